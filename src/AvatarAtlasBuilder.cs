@@ -1,0 +1,103 @@
+/// <summary>
+/// Builds one atlas from player avatars and one from clan avatars, then hands both with their
+/// per-key rects to an AtlasBuildRequest.
+/// </summary>
+internal sealed class AvatarAtlasBuilder : IDependencyInjectable {
+    private UnityEngine.Texture2D _avatarAtlas;
+    private System.Collections.Generic.Dictionary<string, UnityEngine.Rect> _avatarRects;
+    private PresetAvatarMap _presetMap;
+    private Svelto.DataStructures.ReadOnlyDictionary<string, AvatarData> _avatars;
+    private Svelto.DataStructures.ReadOnlyDictionary<string, byte[]> _clanAvatars;
+    private ServiceRequestFactoryHost _requestFactory;
+    private CommandFactory _builderFactory;
+    private PresetAvatarLoader _presetSource;
+
+    void IDependencyInjectable.OnDependenciesInjected() {
+        // The preset map must be loaded before BuildAtlases, which reads it for every avatar
+        // without a custom image.
+        _presetMap = PresetSource.GetPresetMap();
+        ((Svelto.ServiceLayer.IServiceRequestFactory)RequestFactory).Create<GetAvatarsRequest>().SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, AvatarData>>(OnAvatarsReceived)).Execute();
+        ((Svelto.ServiceLayer.IServiceRequestFactory)RequestFactory).Create<GetClanInfoRequest>().SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, LobbyServiceLayer.ClanInfo>>(OnClanInfoReceived)).Execute();
+        // BuildAtlases reads _avatars and _clanAvatars straight away, so both answers must already
+        // have arrived by this point; if either callback has not run, the field is still null and
+        // the build throws.
+        BuildAtlases();
+    }
+
+    [Svelto.IoC.Inject]
+    internal ServiceRequestFactoryHost RequestFactory {
+        private get {
+            return _requestFactory;
+        }
+        set {
+            _requestFactory = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal CommandFactory BuilderFactory {
+        private get {
+            return _builderFactory;
+        }
+        set {
+            _builderFactory = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    internal PresetAvatarLoader PresetSource {
+        private get {
+            return _presetSource;
+        }
+        set {
+            _presetSource = value;
+        }
+    }
+
+    private void OnAvatarsReceived(Svelto.DataStructures.ReadOnlyDictionary<string, AvatarData> avatars) {
+        _avatars = avatars;
+    }
+
+    private void OnClanInfoReceived(Svelto.DataStructures.ReadOnlyDictionary<string, LobbyServiceLayer.ClanInfo> clans) {
+        // Keeps only the avatar bytes per clan key; the capacity matches the incoming count so the
+        // dictionary never grows.
+        System.Collections.Generic.Dictionary<string, byte[]> clanAvatars = new System.Collections.Generic.Dictionary<string, byte[]>(clans.Count);
+        foreach (System.Collections.Generic.KeyValuePair<string, LobbyServiceLayer.ClanInfo> clan in clans) {
+            clanAvatars.Add(clan.Key, clan.Value.ClanAvatar);
+        }
+        _clanAvatars = new Svelto.DataStructures.ReadOnlyDictionary<string, byte[]>(clanAvatars);
+    }
+
+    /// <summary>
+    /// Entries are built in the enumeration order of _avatars, and avatarKeys is taken from the
+    /// same dictionary, so texture i and key i are meant to line up.
+    /// </summary>
+    private void BuildAtlases() {
+        System.Collections.Generic.List<AtlasTextureEntry> entries = new System.Collections.Generic.List<AtlasTextureEntry>(_avatars.Count);
+        foreach (System.Collections.Generic.KeyValuePair<string, AvatarData> avatar in _avatars) {
+            if (avatar.Value.pyv.arsc) {
+                UnityEngine.Texture2D customTexture = AvatarTextureUtility.nna(avatar.Value.pyw);
+                entries.Add(new AtlasTextureEntry(customTexture, true));
+            } else {
+                UnityEngine.Texture2D presetTexture = _presetMap.aoto(avatar.Value.pyv.arsd);
+                entries.Add(new AtlasTextureEntry(presetTexture, false));
+            }
+        }
+        string[] avatarKeys = CollectionHelpers.afjs<string, AvatarData>(_avatars.Keys);
+        UnityEngine.Texture2D[] textures = AvatarTextureUtility.nnf(entries);
+        AvatarTextureUtility.nnb(textures, avatarKeys, out _avatarAtlas, out _avatarRects);
+        // Only textures flagged as custom were created here, so only those are destroyed; preset
+        // textures belong to the preset map and stay alive.
+        for (int i = 0; i < entries.Count; i++) {
+            AtlasTextureEntry entry = entries[i];
+            if (entry.ampa) {
+                UnityEngine.Object.Destroy(entry.amoz);
+            }
+        }
+        UnityEngine.Texture2D clanAtlas;
+        System.Collections.Generic.Dictionary<string, UnityEngine.Rect> clanRects;
+        // The clan atlas is keyed by the same player keys as the avatar atlas.
+        AvatarTextureUtility.nne(avatarKeys, _clanAvatars, out clanAtlas, out clanRects);
+        BuilderFactory.Build<AtlasBuildRequest>().lrr(_avatarAtlas, _avatarRects, clanAtlas, clanRects).Execute();
+    }
+}

@@ -1,0 +1,11 @@
+using Svelto.ECS;
+
+/// <summary>
+/// Node grouping a bot's team and threat components for the engines.
+/// </summary>
+internal sealed class BotNode : NodeWithID
+{
+    public AmmoState Team;
+
+    public dhf Threat;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Node holding a bullet's data and effect components.
+/// </summary>
+internal sealed class BulletNode : Svelto.ECS.NodeWithID
+{
+    public abl bulletData;
+
+    public dda bulletEffect;
+}

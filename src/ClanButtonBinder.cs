@@ -1,0 +1,33 @@
+using UnityEngine;
+using Svelto.IoC;
+using Mothership.GUI.Clan;
+
+internal sealed class ClanButtonBinder : IGameObjectReceiver
+{
+	private IContainer _container;
+
+	[Inject]
+	internal IContainer Container
+	{
+		private get
+		{
+			return _container;
+		}
+		set
+		{
+			_container = value;
+		}
+	}
+
+	/// <summary>
+	/// The object must carry a ButtonView; the controller is injected before the view and
+	/// controller are linked both ways.
+	/// </summary>
+	public void SetGameObject(GameObject obj)
+	{
+		ButtonView component = obj.GetComponent<ButtonView>();
+		yu controller = Container.Inject(new yu());
+		component.InjectController(controller);
+		controller.ltc(component);
+	}
+}

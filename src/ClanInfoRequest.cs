@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Svelto.ServiceLayer;
+
+internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceRequest, IAnswerOnComplete<ClanDataResponse>, IRequestHandler2
+{
+    private bool _done;
+    private bool _isLocalOnly;
+
+    /// <summary>
+    /// Operation code 0 goes to the base class, but GetOperationCode supplies 33 for the actual
+    /// request.
+    /// </summary>
+    public ClanInfoRequest() : base(StringTable2.aaia(462336556), StringTable2.aaia(462336589), 0) { }
+
+    public bool isDone => this._done;
+    void SetDone(bool value) { this._done = value; }
+
+    /// <summary>
+    /// The reset flag sets local-only mode, which makes Execute drop the cache and query the
+    /// server.
+    /// </summary>
+    public bool GetResetRequested() { return this._isLocalOnly; }
+    public void SetResetRequested(bool value) { this._isLocalOnly = value; }
+
+    protected override byte GetOperationCode() { return 33; }
+
+    protected override OperationRequest CreateOperationRequest()
+    {
+        var request = new OperationRequest() {OperationCode = GetOperationCode()};
+
+        return request;
+    }
+
+    protected override ClanDataResponse ParseResponse(OperationResponse photonMessage)
+    {
+        // Marked done before parsing, so an exception while reading parameters still leaves isDone
+        // true.
+        SetDone(true);
+
+        // Only key 31 is checked; keys 32 to 36 are cast without checks, so a reply with 31 but
+        // not the others throws.
+        if (photonMessage.Parameters.ContainsKey((byte)31) == false)
+        {
+            return null;
+        }
+
+        var clanInfoRaw = (Hashtable[])photonMessage.Parameters[(byte)36];
+
+        ClanMember[] clans = new ClanMember[clanInfoRaw.Length];
+
+        for (int i = 0; i < clanInfoRaw.Length; i++)
+        {
+            var clan = clanInfoRaw[i];
+            clans[i] = ClanMember.Deserialize(clan);
+        }
+
+        string name = (string)photonMessage.Parameters[(byte)31];
+        string tag = (string)photonMessage.Parameters[(byte)32];
+        byte[] logo = (byte[])photonMessage.Parameters[(byte)33];
+        SocialServiceLayer.ClanType type = (SocialServiceLayer.ClanType)(int)photonMessage.Parameters[(byte)34];
+
+        SocialServiceLayer.ClanInfo clanInfo = new SocialServiceLayer.ClanInfo(name, tag, type, logo, clans.Length);
+
+        // Cache is replaced on every successful parse; Execute serves later requests from it.
+        ClanCache.clanInfo = clanInfo;
+        // Member names are looked up ignoring case; Add throws if two members share a name in any
+        // casing.
+        ClanCache.clanMembers = new Dictionary<string, ClanMember>(StringComparer.OrdinalIgnoreCase);
+
+        for (int i = 0; i < clans.Length; i++)
+        {
+            var member = clans[i];
+            ClanCache.clanMembers.Add(member.userName, member);
+        }
+
+        return new ClanDataResponse(clanInfo, clans);
+    }
+
+    protected override void OnError(Exception e)
+    {
+        SetDone(true);
+        base.OnError(e);
+    }
+
+    public override void Execute()
+    {
+        // Local-only clears both cache fields first, so the fresh reply repopulates them.
+        if (this._isLocalOnly == true)
+        {
+            ClanCache.clanInfo = null;
+            ClanCache.clanMembers = null;
+
+            base.Execute();
+            return;
+        }
+
+        // Both cache fields must be set, so a half-cleared cache still goes to the server.
+        if (ClanCache.clanInfo != null && ClanCache.clanMembers != null)
+        {
+            SetDone(true);
+
+            if (GetTask() != null)
+            {
+                if (GetTask().succeed != null)
+                {
+                    // Cached answers are delivered synchronously, with members in dictionary order
+                    // rather than server order.
+                    GetTask().succeed(new ClanDataResponse(ClanCache.clanInfo,
+                        CollectionHelpers.ValuesToArray<string, ClanMember>(ClanCache.clanMembers.Values)));
+                }
+            }
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+}

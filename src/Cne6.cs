@@ -1,0 +1,792 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+/// <summary>
+/// Parses one match statistics snapshot from bytes in its constructor. GetData returns that
+/// snapshot.
+/// </summary>
+internal sealed class StatsLoader
+{
+	private StatsSnapshot data;
+
+	public StatsLoader(byte[] bytes)
+	{
+		using (MemoryStream inStream = new MemoryStream(bytes))
+		{
+			using (BinaryReader binaryReader = new BinaryReader(inStream))
+			{
+				// The stream is read strictly in this order: float start time, int32 count, count
+				// records of (uint32 stat id, float, float), then float assists, float damage
+				// dealt, float damage taken, uint32 kill streak, uint32 death streak. With count 2
+				// that is 4 + 4 + 2*12 + 20 = 52 bytes. A shorter buffer makes BinaryReader throw
+				// EndOfStreamException.
+				float startTime = binaryReader.ReadSingle();
+				Dictionary<InGameStatId, float> dictionary = new Dictionary<InGameStatId, float>();
+				Dictionary<InGameStatId, float> dictionary2 = new Dictionary<InGameStatId, float>();
+				int num = binaryReader.ReadInt32();
+				for (int i = 0; i < num; i++)
+				{
+					// If a stat id repeats, the indexer assignment lets the later record overwrite
+					// the earlier one in both dictionaries.
+					InGameStatId key = (InGameStatId)binaryReader.ReadUInt32();
+					float num2 = binaryReader.ReadSingle();
+					float num3 = binaryReader.ReadSingle();
+					dictionary[key] = num2;
+					dictionary2[key] = num3;
+				}
+				float assists = binaryReader.ReadSingle();
+				float damageDealt = binaryReader.ReadSingle();
+				float damageTaken = binaryReader.ReadSingle();
+				uint killStreak = binaryReader.ReadUInt32();
+				uint deathStreak = binaryReader.ReadUInt32();
+				// The constructor arguments come in a different order from the read order, so
+				// match them by name when the layout changes.
+				SetData(new StatsSnapshot(startTime, dictionary, dictionary2, deathStreak, killStreak, damageTaken, assists, damageDealt));
+			}
+		}
+	}
+
+	public StatsSnapshot GetData()
+	{
+		return data;
+	}
+
+	private void SetData(StatsSnapshot snapshot)
+	{
+		data = snapshot;
+	}
+}
+
+internal sealed class AssetRecord
+{
+	public string Name;
+
+	public string Location;
+
+	public uint Checksum;
+
+	public AssetRecord(string name, string location, uint checksum)
+	{
+		Name = name;
+		Location = location;
+		Checksum = checksum;
+	}
+}
+
+/// <summary>
+/// Maps a module interface type to the implementation type to create. Subclasses register pairs
+/// with Bind, and CreateModules builds one instance per pair.
+/// </summary>
+internal abstract class ContextBase : IContextRoot
+{
+	private readonly Dictionary<System.Type, System.Type> bindings = new Dictionary<System.Type, System.Type>();
+
+	protected ContextBase()
+	{
+	}
+
+	public Dictionary<System.Type, IModule> CreateModules()
+	{
+		// Sized to the binding count, since at most one module is created per binding.
+		Dictionary<System.Type, IModule> dictionary = new Dictionary<System.Type, IModule>(bindings.Count);
+		using (Dictionary<System.Type, System.Type>.Enumerator enumerator = bindings.GetEnumerator())
+		{
+			while (enumerator.MoveNext())
+			{
+				KeyValuePair<System.Type, System.Type> current = enumerator.Current;
+				if (!current.Value.IsInstanceOfType(typeof(IModule)))
+				{
+					// Activator needs a public parameterless constructor. The new() constraint on
+					// both Bind overloads ensures one exists.
+					object obj = System.Activator.CreateInstance(current.Value);
+					dictionary.Add(current.Key, (IModule)obj);
+				}
+				else
+				{
+					Utility.Console.LogError(string.Format(StringTable2.aaia(462360356), current.Value), true);
+				}
+			}
+		}
+		return dictionary;
+	}
+
+	protected void Bind<TInterface, TImplementation, TDependency>() where TInterface : IDependentModule<TDependency> where TImplementation : TInterface, new()
+	{
+		// Dictionary.Add throws ArgumentException if the same interface is bound twice, so each
+		// interface maps to only one implementation.
+		bindings.Add(typeof(TInterface), typeof(TImplementation));
+	}
+
+	protected void Bind<TInterface, TImplementation>() where TInterface : IModule where TImplementation : TInterface, new()
+	{
+		bindings.Add(typeof(TInterface), typeof(TImplementation));
+	}
+}
+
+internal sealed class PlayerNode : Svelto.ECS.NodeWithID
+{
+	public CombatState Movement;
+
+	public EntityGroup Input;
+
+	public AmmoState Weapon;
+
+	public AudioPlayer Physics;
+
+	public IPrefabPairProvider Audio;
+
+	public PhysicsBody Animation;
+
+	public EffectsPlayer Effects;
+
+	public DamageReceiver Damage;
+
+	public IPrefabNameProvider Team;
+}
+
+/// <summary>
+/// A weapon slot holds the item, its derived id and magazine, and the handlers that follow the
+/// slot's active state.
+/// </summary>
+internal sealed class WeaponSlot
+{
+	public bool IsVisible;
+
+	public string Label;
+
+	public int Capacity;
+
+	public int SlotIndex;
+
+	public ItemDescriptor Item;
+
+	public int ItemId;
+
+	public int Magazine;
+
+	public Simulation.Hardware.Weapons.CrosshairType Crosshair;
+
+	private bool isActive;
+
+	public Svelto.DataStructures.FasterList<WeaponHandler> Handlers = new Svelto.DataStructures.FasterList<WeaponHandler>();
+
+	public WeaponSlot(int slot, ItemDescriptor descriptor, Simulation.Hardware.Weapons.CrosshairType crosshair)
+	{
+		SlotIndex = slot;
+		Item = descriptor;
+		Crosshair = crosshair;
+		SetItem(descriptor);
+	}
+
+	/// <summary>
+	/// This overload leaves SlotIndex at 0 and Crosshair at its default value.
+	/// </summary>
+	public WeaponSlot(ItemDescriptor descriptor)
+	{
+		SetItem(descriptor);
+	}
+
+	public void AddHandler(WeaponHandler handler)
+	{
+		Handlers.Add(handler);
+		// A handler added after SetActive(true) is switched on here, so late handlers match the
+		// current state.
+		if (isActive)
+		{
+			handler.afos.__n949415ceaf1d6a72a6c2cf71(true);
+		}
+	}
+
+	public void SetActive(bool enabled)
+	{
+		isActive = enabled;
+		for (int num = Handlers.Count - 1; num >= 0; num--)
+		{
+			WeaponHandler handler = Handlers[num];
+			handler.afos.__n949415ceaf1d6a72a6c2cf71(enabled);
+		}
+	}
+
+	private void SetItem(ItemDescriptor desc)
+	{
+		Item = desc;
+		ItemId = ItemUtility.aega(Item);
+		ItemUtility.aegc(ItemId, out Magazine);
+	}
+}
+
+/// <summary>
+/// Binary layout: int32 entry count, then for each entry a BinaryWriter length-prefixed string key
+/// followed by an int32 value.
+/// </summary>
+internal sealed class StringIntTable : BinarySerializable
+{
+	private Dictionary<string, int> entries;
+
+	public StringIntTable(Dictionary<string, int> entries)
+	{
+		SetEntries(entries);
+	}
+
+	public StringIntTable(byte[] binary)
+		: base(binary)
+	{
+	}
+
+	public Dictionary<string, int> GetEntries()
+	{
+		return entries;
+	}
+
+	private void SetEntries(Dictionary<string, int> value)
+	{
+		entries = value;
+	}
+
+	public override byte[] Serialize()
+	{
+		using (MemoryStream memoryStream = new MemoryStream())
+		{
+			using (BinaryWriter binaryWriter = new BinaryWriter(memoryStream))
+			{
+				binaryWriter.Write(GetEntries().Count);
+				// Entries are written in the dictionary's enumeration order. No particular order
+				// is guaranteed, so byte output can differ for equal tables.
+				using (Dictionary<string, int>.Enumerator enumerator = GetEntries().GetEnumerator())
+				{
+					while (enumerator.MoveNext())
+					{
+						KeyValuePair<string, int> current = enumerator.Current;
+						binaryWriter.Write(current.Key);
+						binaryWriter.Write(current.Value);
+					}
+				}
+				return memoryStream.ToArray();
+			}
+		}
+	}
+
+	public override void Deserialize(byte[] binary)
+	{
+		// Starts from an empty table, so entries from earlier calls are discarded.
+		SetEntries(new Dictionary<string, int>());
+		using (MemoryStream input = new MemoryStream(binary))
+		{
+			using (BinaryReader binaryReader = new BinaryReader(input))
+			{
+				int num = binaryReader.ReadInt32();
+				for (int i = 0; i < num; i++)
+				{
+					string text = binaryReader.ReadString();
+					int value = binaryReader.ReadInt32();
+					// Add throws on a duplicate key, so a stream holding the same key twice fails
+					// partway through.
+					GetEntries().Add(text, value);
+				}
+			}
+		}
+	}
+}
+
+/// <summary>
+/// Fans out entity events to subscribers by target type. It also makes sure destruction of a given
+/// transform is handled only once until that transform is cleared again.
+/// </summary>
+internal sealed class EntityChangeNotifier : IDependencyInjectable
+{
+	private HashSet<Transform> processedTransforms;
+
+	private System.Action<int, int> onRelocated;
+
+	private System.Action<int> onRemoved;
+
+	private System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> onEntityAdded;
+
+	private System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> onEntityGroupAdded;
+
+	private System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> onPlayerAdded;
+
+	private System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> onPlayerGroupAdded;
+
+	private System.Action<int, int> onChanged;
+
+	private System.Action onRefresh;
+
+	private System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> onTeamBaseAdded;
+
+	private System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> onTeamBaseGroupAdded;
+
+	private System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> onFusionTowerAdded;
+
+	private System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> onFusionTowerGroupAdded;
+
+	private ScoreService scoring;
+
+	private EntityValidator players;
+
+	private FeatureFlags teams;
+
+	private CommandFactory commandFactory;
+
+	private MessageBus messages;
+
+	/// <summary>
+	/// The static no-op defaults are created once and shared by every instance.
+	/// </summary>
+	private static System.Action<int, int> defaultRelocated;
+
+	private static System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> defaultEntityGroupAdded;
+
+	private static System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> defaultPlayerAdded;
+
+	private static System.Action defaultRefresh;
+
+	private static System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> defaultFusionTowerAdded;
+
+	private static System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> defaultFusionTowerGroupAdded;
+
+	/// <summary>
+	/// Every delegate starts with a no-op, so raising an event needs no null check. Removing a
+	/// subscriber leaves the no-op in place, so the delegate never becomes null.
+	/// </summary>
+	public EntityChangeNotifier()
+	{
+		processedTransforms = new HashSet<Transform>();
+		if (defaultRelocated == null)
+		{
+			defaultRelocated = NoOpRelocated;
+		}
+		onRelocated = defaultRelocated;
+		onRemoved = delegate
+		{
+		};
+		onEntityAdded = delegate
+		{
+		};
+		if (defaultEntityGroupAdded == null)
+		{
+			defaultEntityGroupAdded = NoOpEntityGroupAdded;
+		}
+		onEntityGroupAdded = defaultEntityGroupAdded;
+		if (defaultPlayerAdded == null)
+		{
+			defaultPlayerAdded = NoOpPlayerAdded;
+		}
+		onPlayerAdded = defaultPlayerAdded;
+		onPlayerGroupAdded = delegate
+		{
+		};
+		onChanged = delegate
+		{
+		};
+		if (defaultRefresh == null)
+		{
+			defaultRefresh = NoOpRefresh;
+		}
+		onRefresh = defaultRefresh;
+		onTeamBaseAdded = delegate
+		{
+		};
+		onTeamBaseGroupAdded = delegate
+		{
+		};
+		if (defaultFusionTowerAdded == null)
+		{
+			defaultFusionTowerAdded = NoOpFusionTowerAdded;
+		}
+		onFusionTowerAdded = defaultFusionTowerAdded;
+		if (defaultFusionTowerGroupAdded == null)
+		{
+			defaultFusionTowerGroupAdded = NoOpFusionTowerGroupAdded;
+		}
+		onFusionTowerGroupAdded = defaultFusionTowerGroupAdded;
+	}
+
+	/// <summary>
+	/// Synchronized locks on this instance, so all subscribe and unsubscribe calls on one notifier
+	/// are serialized. Raising events takes no lock.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddRelocatedCallback(System.Action<int, int> callback)
+	{
+		onRelocated += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveRelocatedCallback(System.Action<int, int> callback)
+	{
+		onRelocated -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddRemovedCallback(System.Action<int> callback)
+	{
+		onRemoved += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveRemovedCallback(System.Action<int> callback)
+	{
+		onRemoved -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddEntityAddedCallback(System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onEntityAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveEntityAddedCallback(System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onEntityAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddEntityGroupAddedCallback(System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onEntityGroupAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveEntityGroupAddedCallback(System.Action<int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onEntityGroupAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddPlayerAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onPlayerAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemovePlayerAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onPlayerAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddPlayerGroupAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onPlayerGroupAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemovePlayerGroupAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onPlayerGroupAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddChangedCallback(System.Action<int, int> callback)
+	{
+		onChanged += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveChangedCallback(System.Action<int, int> callback)
+	{
+		onChanged -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddRefreshCallback(System.Action callback)
+	{
+		onRefresh += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveRefreshCallback(System.Action callback)
+	{
+		onRefresh -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddTeamBaseAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onTeamBaseAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveTeamBaseAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onTeamBaseAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddTeamBaseGroupAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onTeamBaseGroupAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveTeamBaseGroupAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onTeamBaseGroupAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddFusionTowerAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onFusionTowerAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveFusionTowerAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>, bool> callback)
+	{
+		onFusionTowerAdded -= callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void AddFusionTowerGroupAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onFusionTowerGroupAdded += callback;
+	}
+
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public void RemoveFusionTowerGroupAddedCallback(System.Action<int, int, Svelto.DataStructures.FasterList<ChunkDamageInfo>> callback)
+	{
+		onFusionTowerGroupAdded -= callback;
+	}
+
+	void IDependencyInjectable.OnDependenciesInjected()
+	{
+		// HandleChannelRequest is registered as the player-removed listener. Each such event
+		// clears one transform from processedTransforms.
+		Messages.AddPlayerRemovedListener(HandleChannelRequest);
+		Messages.AddScoreChangedListener(HandleScoreChanged);
+	}
+
+	[Svelto.IoC.Inject]
+	public ScoreService Scoring
+	{
+		set
+		{
+			scoring = value;
+		}
+		private get
+		{
+			return scoring;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	public EntityValidator Players
+	{
+		set
+		{
+			players = value;
+		}
+		private get
+		{
+			return players;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	public FeatureFlags Teams
+	{
+		set
+		{
+			teams = value;
+		}
+		private get
+		{
+			return teams;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	public CommandFactory CommandFactory
+	{
+		set
+		{
+			commandFactory = value;
+		}
+		private get
+		{
+			return commandFactory;
+		}
+	}
+
+	[Svelto.IoC.Inject]
+	public MessageBus Messages
+	{
+		set
+		{
+			messages = value;
+		}
+		private get
+		{
+			return messages;
+		}
+	}
+
+	public void RaiseRemoved(int id)
+	{
+		// Refresh listeners run before removal listeners for the same id.
+		onRefresh();
+		onRemoved(id);
+	}
+
+	public void DispatchEntityChange(ref EntityChange change)
+	{
+		// Only Player changes raise onChanged and go through destruction handling. TeamBase and
+		// FusionTower changes only raise their added events.
+		if (change.oht == Simulation.Hardware.Weapons.TargetType.Player)
+		{
+			if (change.ohw)
+			{
+				// ohu is read without a null check, so it must always be non-null. ohv may be
+				// null.
+				if (change.ohu.Count > 0)
+				{
+					onEntityAdded(change.ohq, change.ohu, change.ohp);
+				}
+				if (change.ohv != null && change.ohv.Count > 0)
+				{
+					onEntityGroupAdded(change.ohq, change.ohv);
+				}
+			}
+			else
+			{
+				if (change.ohu.Count > 0)
+				{
+					onPlayerAdded(change.ohq, change.ohr, change.ohu, change.ohp);
+				}
+				if (change.ohv != null && change.ohv.Count > 0)
+				{
+					onPlayerGroupAdded(change.ohq, change.ohr, change.ohv);
+				}
+			}
+			// Raised for every Player change, even when both chunk lists are empty.
+			onChanged(change.ohq, change.ohr);
+			if (change.ohp)
+			{
+				// Guards against handling one transform's destruction twice. A repeat is logged as
+				// an exception and the event is not raised again.
+				if (!processedTransforms.Contains(change.oib))
+				{
+					// The validator entry and the score are updated before listeners hear about
+					// the removal and relocation.
+					HandleDestroyed(change.ohr, change.ohq, change.oht);
+					NotifyDestroyed(change.ohr, change.ohq, change.ohw, change.oht);
+					processedTransforms.Add(change.oib);
+				}
+				else
+				{
+					Utility.Console.LogException(new System.Exception(StringTable2.aaia(462403520)));
+				}
+			}
+		}
+		else if (change.oht == Simulation.Hardware.Weapons.TargetType.TeamBase)
+		{
+			if (change.ohu.Count > 0)
+			{
+				onTeamBaseAdded(change.ohq, change.ohr, change.ohu, change.ohp);
+			}
+			if (change.ohv != null && change.ohv.Count > 0)
+			{
+				onTeamBaseGroupAdded(change.ohq, change.ohr, change.ohv);
+			}
+		}
+		else if (change.oht == Simulation.Hardware.Weapons.TargetType.FusionTower)
+		{
+			if (change.ohu.Count > 0)
+			{
+				onFusionTowerAdded(change.ohq, change.ohr, change.ohu, change.ohp);
+			}
+			if (change.ohv != null && change.ohv.Count > 0)
+			{
+				onFusionTowerGroupAdded(change.ohq, change.ohr, change.ohv);
+			}
+		}
+	}
+
+	public void HandlePlayerRemoved(int playerId, string playerName, DisconnectInfo info)
+	{
+		if (Players.aema(Simulation.Hardware.Weapons.TargetType.Player, playerId))
+		{
+			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+			onRemoved(playerId);
+		}
+	}
+
+	private void HandleScoreChanged(int playerId, int score)
+	{
+		// Acts only when the validator still holds the player, so repeated calls for the same id
+		// do nothing after the first.
+		if (Players.aema(Simulation.Hardware.Weapons.TargetType.Player, playerId))
+		{
+			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+			// The relocate command runs before removal listeners are told.
+			CommandFactory.Build<RelocateCommand>().Inject(playerId)
+				.Execute();
+			onRemoved(playerId);
+		}
+	}
+
+	private void HandleChannelRequest(ChannelJoinRequest request)
+	{
+		// Makes the owner's transform eligible for destruction handling again.
+		processedTransforms.Remove(request.ownerInfo.akys.transform);
+	}
+
+	private void NotifyDestroyed(int targetId, int shooterId, bool isGroup, Simulation.Hardware.Weapons.TargetType targetType)
+	{
+		// Removal listeners run before relocation listeners. The shooter id is passed as the
+		// second relocation argument.
+		onRemoved(targetId);
+		onRelocated(targetId, shooterId);
+	}
+
+	private void HandleDestroyed(int targetId, int shooterId, Simulation.Hardware.Weapons.TargetType targetType)
+	{
+		Players.aelz(targetType, targetId);
+		if (targetType == Simulation.Hardware.Weapons.TargetType.Player)
+		{
+			// Only player targets pass the shooter id to the scoring service.
+			Scoring.jmw(shooterId);
+		}
+	}
+
+	private static void NoOpRelocated(int targetId, int shooterId)
+	{
+	}
+
+	private static void NoOpEntityGroupAdded(int id, Svelto.DataStructures.FasterList<ChunkDamageInfo> chunks)
+	{
+	}
+
+	private static void NoOpPlayerAdded(int id, int ownerId, Svelto.DataStructures.FasterList<ChunkDamageInfo> chunks, bool destroyed)
+	{
+	}
+
+	private static void NoOpRefresh()
+	{
+	}
+
+	private static void NoOpFusionTowerAdded(int id, int ownerId, Svelto.DataStructures.FasterList<ChunkDamageInfo> chunks, bool destroyed)
+	{
+	}
+
+	private static void NoOpFusionTowerGroupAdded(int id, int ownerId, Svelto.DataStructures.FasterList<ChunkDamageInfo> chunks)
+	{
+	}
+}
+
+internal struct NamedReference
+{
+	public readonly string Name;
+
+	public readonly ComponentRef Target;
+
+	public NamedReference(string name, ComponentRef target)
+	{
+		Name = name;
+		Target = target;
+	}
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Plain value type, so copies do not share state.
+/// </summary>
+internal struct CubeReward
+{
+	public string Name;
+	public uint Id;
+	public Loot.CubeRarity Rarity;
+
+	public CubeReward(uint id, Loot.CubeRarity rarity, string name)
+	{
+		Id = id;
+		Rarity = rarity;
+		Name = name;
+	}
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+using Svelto.ECS;
+
+/// <summary>
+/// Applies spin timings from weaponStatsTable once, when a weapon node is added. Remove does
+/// nothing.
+/// </summary>
+internal sealed class WeaponStatsEngine : OpBaseEngine, IEngine, INodesEngine, INodeEngine<INode> {
+    public WeaponStatsEngine() {
+    }
+
+    public Type[] AcceptedNodes() {
+      return new Type[1] { typeof (DescriptorNodes) };
+    }
+
+    public void Add(INode obj) {
+      DescriptorNodes descriptorNodes = obj as DescriptorNodes;
+      WeaponStatsData weapon = this.weaponStatsTable[ItemUtility.GetItemKey(descriptorNodes._itemDescriptorComponent.itemDescriptor)];
+      this.ApplyStats(descriptorNodes, weapon);
+    }
+
+    public void Remove(INode obj) {
+    }
+
+    private void ApplyStats(DescriptorNodes node, WeaponStatsData stats) {
+      this.ApplySpinStats(node._itemFunctionComponent, stats);
+    }
+
+    private void ApplySpinStats(IWeaponSpinStatsComponent component, WeaponStatsData stats) {
+      component.spinUpTime = stats.spinUpTime;
+      component.spinDownTime = stats.spinDownTime;
+      component.spinInitialCooldown = stats.spinInitialCooldown;
+    }
+}
+
+/// <summary>
+/// Compares TargetType by value. The hash is the enum's integer, so distinct values never collide.
+/// </summary>
+internal struct TargetTypeComparer : IEqualityComparer<TargetType> {
+    public bool Equals(TargetType x, TargetType y) {
+      return x == y;
+    }
+
+    public int GetHashCode(TargetType targetType) {
+      return (int) targetType;
+    }
+}

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using Svelto.DataStructures;
+using Svelto.IoC;
+using Network.Events;
+using Svelto.ECS;
+using Svelto.Context;
+using Svelto.Ticker;
+using Simulation.SinglePlayer;
+using Type = System.Type;
+
+    internal sealed class DestroyedCubesBonusEngine : cmu, IWaitForFrameworkDestruction, IEngine, INodesEngine, IDependencyInjectable, INodeEngine<INode>, ITickable, ITickableBase
+    {
+        private EntityChangeNotifier _context;
+
+        private axs _eventSender;
+
+        private StatPayload _payload = new StatPayload();
+
+        Type[] INodesEngine.AcceptedNodes()
+        {
+            return new Type[]
+            {
+                typeof(AIAgentDataComponentsNode)
+            };
+        }
+
+        /// <summary>
+        /// Each AI agent gets a history entry keyed by player id, seeded from its cached destroyed
+        /// cubes, with -1 as the initial timer value.
+        /// </summary>
+        void INodeEngine<INode>.Add(INode node)
+        {
+            AIAgentDataComponentsNode agentNode = node as AIAgentDataComponentsNode;
+            if (agentNode != null)
+            {
+                aerp.Add(agentNode.aiBotIdData.playerId, new js(agentNode.destroyedCubesBonusComponent.cachedDestroyedCubes, -1f));
+            }
+        }
+
+        /// <summary>
+        /// Any pending cubes in the history are handed to aesb before the entry is dropped, so
+        /// nothing cached is lost when the agent leaves.
+        /// </summary>
+        void INodeEngine<INode>.Remove(INode node)
+        {
+            AIAgentDataComponentsNode agentNode = node as AIAgentDataComponentsNode;
+            if (agentNode != null)
+            {
+                js history;
+                if (aerp.TryGetValue(agentNode.aiBotIdData.playerId, out history))
+                {
+                    aesb(history);
+                }
+                aerp.Remove(agentNode.aiBotIdData.playerId);
+            }
+        }
+
+        void IDependencyInjectable.OnDependenciesInjected()
+        {
+            Context.AddPlayerAddedCallback(OnCubesDestroyed);
+            aerx();
+        }
+
+        void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+        {
+            Context.RemovePlayerAddedCallback(OnCubesDestroyed);
+            aery();
+        }
+
+        [Inject]
+        public EntityChangeNotifier Context
+        {
+            private get { return _context; }
+            set { _context = value; }
+        }
+
+        [Inject]
+        public axs EventSender
+        {
+            private get { return _eventSender; }
+            set { _eventSender = value; }
+        }
+
+        /// <summary>
+        /// Throws KeyNotFoundException if the player id was never added as an agent node.
+        /// </summary>
+        private void OnCubesDestroyed(int ownerId, int playerId, FasterList<ChunkDamageInfo> destroyedCubes, bool networkCall)
+        {
+            js history = aerp[playerId];
+            Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes = history.her();
+            aesa(ownerId, destroyedCubes, cachedDestroyedCubes);
+            // A network call sends the accumulated cubes at once; otherwise a negative timer value
+            // means no flush is pending yet, so aesd is called.
+            if (networkCall)
+            {
+                SendDestroyCubesBonus(cachedDestroyedCubes);
+                aesb(history);
+            }
+            else if (history.het() < 0f)
+            {
+                aesd(history);
+            }
+        }
+
+        /// <summary>
+        /// The cache is cleared after sending, so the same cubes are never reported twice; the
+        /// shared payload object is refilled on each send.
+        /// </summary>
+        protected override void SendDestroyCubesBonus(Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes)
+        {
+            _payload.ykq(cachedDestroyedCubes);
+            EventSender.__n5731590a96fb8c789bfd9e5e(NetworkEvent.DestroyCubesBonusRequest, _payload);
+            cachedDestroyedCubes.Clear();
+        }
+
+        void ITickable.Tick(float deltaSec)
+        {
+            aerw(deltaSec);
+        }
+    }

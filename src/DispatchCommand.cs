@@ -1,0 +1,19 @@
+internal abstract class DispatchCommand : ServiceAnswerRequest2 {
+    public DispatchCommand(string a, string b, int c) : base(a, b, c) {
+    }
+    protected override short Rank() {
+        return 9;
+    }
+    protected override byte Category() {
+        return 0;
+    }
+    /// <summary>
+    /// Execute does no work itself; the hub receives this command wrapped in a context.
+    /// </summary>
+    public override void Execute() {
+        CommandHub.Instance().Push(new CommandContext(this));
+    }
+    protected void Detach() {
+        CommandHub.Instance().Pop();
+    }
+}

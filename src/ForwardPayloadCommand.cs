@@ -1,0 +1,22 @@
+using Svelto.Command;
+using Svelto.IoC;
+
+internal sealed class ForwardPayloadCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
+{
+	bas payload;
+
+	[Inject]
+	internal beb Forwarder { private get; set; }
+
+	public ICommand Inject(object dependency)
+	{
+		// A dependency of any other type leaves payload null, and Execute then throws.
+		payload = dependency as bas;
+		return this;
+	}
+
+	public void Execute()
+	{
+		Forwarder.vpo(payload.urs, payload.urt);
+	}
+}

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using Fabric;
+using Mothership.GUI.Social;
+using Robocraft.GUI;
+using Svelto.Context;
+using Svelto.IoC;
+using Svelto.Tasks;
+using UnityEngine;
+
+internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
+{
+	dgr friendsData;
+	clk invitesData;
+	DataSubscriptions subscriptions;
+
+	[Inject]
+	internal bju ViewBinder { private get; set; }
+
+	[Inject]
+	internal SocialServiceLocator SubscriptionFactory { private get; set; }
+
+	[Inject]
+	internal ServiceRequestFactory FriendRequestService { private get; set; }
+
+	public override void PlayNotificationSound(GameObject target)
+	{
+		EventManager.Instance.PostEvent(AudioFabricEvent.StringEvents[136], EventAction.PlaySound, null, target);
+	}
+
+	public override void Initialize(NotificationsBoxView view)
+	{
+		base.Initialize(view);
+		// Both data sources exist before binding and refresh, and the subscriptions are made last
+		// so no update arrives before data is set up.
+		friendsData = new dgr(FriendRequestService);
+		invitesData = new clk(FriendRequestService);
+		ViewBinder.xku(view, friendsData);
+		RefreshData();
+		subscriptions = SubscriptionFactory.__naf6efdb879ca27fd988a2194();
+		Subscribe();
+	}
+
+	public void OnFrameworkDestroyed()
+	{
+		// Throws if Initialize never ran, since subscriptions would still be null.
+		subscriptions.Dispose();
+	}
+
+	void Subscribe()
+	{
+		// Five distinct event sources all route to the same list update.
+		subscriptions.__nc3e933e6c1a175893a5cd0a3<ary, Friend, IList<Friend>>(OnFriendChanged, null);
+		subscriptions.__nc3e933e6c1a175893a5cd0a3<bqg, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.__nc3e933e6c1a175893a5cd0a3<cr, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.__nc3e933e6c1a175893a5cd0a3<ISocialEventSubscriber, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.__nc3e933e6c1a175893a5cd0a3<cbk, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.__nc3e933e6c1a175893a5cd0a3<cfb, FriendListUpdate>(UpdateFriendList, null);
+	}
+
+	void UpdateFriendList(IList<Friend> friends)
+	{
+		// Each update restarts the fetch of friends and invites, then applies the pushed list
+		// straight away; the fetch completes later.
+		RefreshData();
+		friendsData.akan(friends);
+		lpl(new GenericComponentMessage(MessageType.RefreshData, lpj.Name, string.Empty));
+	}
+
+	void UpdateFriendList(FriendListUpdate update)
+	{
+		UpdateFriendList(update.otu);
+	}
+
+	void OnFriendChanged(Friend friend, IList<Friend> friends)
+	{
+		UpdateFriendList(friends);
+	}
+
+	public override void HandleComponentMessage(GenericComponentMessage message)
+	{
+	}
+
+	public override void HandleMessage(object message)
+	{
+		if (message is ain)
+		{
+			UpdateFriendList((message as ain).oxq());
+		}
+	}
+
+	void RefreshData()
+	{
+		// Both fetches run in parallel, and the alert is recomputed only after both finish.
+		ParallelTaskCollection tasks = new ParallelTaskCollection();
+		tasks.Add(friendsData.__neb7765f4aacfeca1422e574e());
+		tasks.Add(invitesData.__neb7765f4aacfeca1422e574e());
+		tasks.onComplete += UpdatePendingInvitesAlert;
+		TaskRunner.Instance.Run(tasks);
+	}
+
+	void UpdatePendingInvitesAlert()
+	{
+		int count = invitesData.__nf005b786a8d09dfeea48fe4d();
+		int pendingInvites = 0;
+		for (int i = 0; i < count; i++)
+		{
+			ctz invite = invitesData.__n2ef2cb23529bd33f084ea066<ctz>(i);
+			if (invite.agyo.InviteStatus == FriendInviteStatus.InvitePending)
+			{
+				pendingInvites++;
+			}
+		}
+
+		// The alert shows when at least one invite is pending; zero invites hides it.
+		lpj.ShowAlert(pendingInvites > 0);
+		lpl(new GenericComponentMessage(MessageType.RefreshData, lpj.Name, string.Empty));
+	}
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+
+/// <summary>
+/// Requests the friend list for _data.clanName. A complete list cached in ClanCache.friends is
+/// served without a network round trip.
+/// </summary>
+internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IServiceRequest<ServiceRequestData>, Svelto.ServiceLayer.IAnswerOnComplete<ConfigResponse>, ConfigRequest {
+    private bool _alreadyDone;
+    private bool _isDone;
+    ServiceRequestData _data = new ServiceRequestData(0, null);
+    public FriendsListRequest() : base(StringTable2.GetString(462408711), StringTable2.GetString(462336428), 0) {
+    }
+    protected override byte GetOperationCode() {
+        return (byte) 4;
+    }
+    public bool ResetRequested() {
+        return this._alreadyDone;
+    }
+    public void SetResetRequested(bool reset) {
+        this._alreadyDone = reset;
+    }
+    public void Inject(ServiceRequestData data) {
+        this._data = data;
+    }
+    /// <summary>
+    /// A reset request drops the cache and always queries the server. Otherwise a cached list
+    /// answers at once.
+    /// </summary>
+    public override void Execute() {
+        if (this.ResetRequested()) {
+            ClanCache.friends = (List<Friend>) null;
+            base.Execute();
+        } else if (ClanCache.friends != null) {
+            this.SetDone(true);
+            if (this.GetAnswer() != null && this.GetAnswer().succeed != null) {
+                // The cached answer is flagged not live, matching what ParseResponse returns once
+                // the list is complete.
+                this.GetAnswer().succeed(new ConfigResponse(ClanCache.friends.AsReadOnly(), false, ClanCache.friends.Count, false));
+            }
+        } else {
+            base.Execute();
+        }
+    }
+    protected override OperationRequest CreateOperationRequest() {
+        OperationRequest operationRequest = new OperationRequest();
+        operationRequest.Parameters = new Dictionary<byte, object>();
+        operationRequest.Parameters[(byte) 46] = (object) this._data.clanName;
+        operationRequest.OperationCode = this.GetOperationCode();
+        return operationRequest;
+    }
+    protected override ConfigResponse ParseResponse(OperationResponse response) {
+        this.SetDone(true);
+        Friend[] friendArray = (Friend[]) response.Parameters[(byte) 5];
+        Hashtable[] hashtableArray = (Hashtable[]) response.Parameters[(byte) 9];
+        Hashtable hashtable = (Hashtable) response.Parameters[(byte) 33];
+        int num1 = (int) response.Parameters[(byte) 47];
+        // A server total that differs from a non-zero total already held aborts the merge and
+        // returns an empty list flagged as an error. A held total of zero accepts any count.
+        if (num1 != this._data.friendList.totalCount && this._data.friendList.totalCount != 0) {
+            RemoteLogger.LogErrorWithContext(StringTable2.GetString(462336432), StringTable2.GetString(462336467), null, null);
+            return new ConfigResponse(new List<Friend>(), false, num1, true);
+        }
+        // Friends from this response are appended to those already held in the request data.
+        List<Friend> list = new List<Friend>((IEnumerable<Friend>) this._data.friendList.friends);
+        for (int index = 0; index < friendArray.Length; ++index)
+        {
+            Friend friend = friendArray[index];
+            // A name already present also aborts with the empty error response, so duplicate names
+            // never reach the cache.
+            if (list.Find((Predicate<Friend>) (f => f.Name.Equals(friend.Name))) == null)
+                list.Add(friend);
+            else
+            {
+                RemoteLogger.LogErrorWithContext(StringTable2.GetString(462336432), StringTable2.GetString(462336467), null, null);
+                return new ConfigResponse(new List<Friend>(), false, num1, true);
+            }
+        }
+        for (int index1 = 0; index1 < list.Count; ++index1)
+        {
+            Friend friend1 = list[index1];
+            // Friends without a clan name keep their current avatar.
+            if (friend1.ClanName != null)
+                friend1.ClanAvatar = (byte[]) hashtable[(object) friend1.ClanName];
+            for (int index2 = 0; index2 < hashtableArray.Length; ++index2)
+            {
+                if (friend1.Name == (string) hashtableArray[index2][(object) StringTable2.GetString(462408886)])
+                {
+                    friend1.SetEnergyOverview(new NetworkEnergyOverview((bool) hashtableArray[index2][(object) StringTable2.GetString(462408907)], (int) hashtableArray[index2][(object) StringTable2.GetString(462408950)]));
+                    if (friend1.GetEnergyOverview().hasDailyFriendBonus)
+                        friend1.SetDailyFriendBonusAmount(new DailyFriendDataAmount((byte[]) hashtableArray[index2][(object) StringTable2.GetString(462394450)], (ImageFormat) (int) hashtableArray[index2][(object) StringTable2.GetString(462394490)]));
+                    // Only the first energy entry whose name matches is applied to each friend.
+                    break;
+                }
+            }
+        }
+        bool liveData = true;
+        // The list is cached and marked not live only once it reaches the server total. For
+        // example, 40 of 100 stays live and uncached.
+        if (list.Count >= num1)
+        {
+            liveData = false;
+            ClanCache.friends = list;
+        }
+        return new ConfigResponse(list.AsReadOnly(), liveData, num1, false);
+    }
+    protected override void OnError(Exception ex)
+    {
+        // Marked done before the error is passed on, so isDone also holds after a failure.
+        this.SetDone(true);
+        base.OnError(ex);
+    }
+    public bool isDone
+    {
+        get
+        {
+            return this._isDone;
+        }
+    }
+    private void SetDone(bool done)
+    {
+        this._isDone = done;
+    }
+}

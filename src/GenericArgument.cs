@@ -1,0 +1,8 @@
+/// <summary>
+/// Value type: assigning copies Column and Row, so edits never reach the original.
+/// </summary>
+internal struct GenericArgument
+{
+    public int Column;
+    public int Row;
+}

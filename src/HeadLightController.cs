@@ -1,0 +1,212 @@
+/// <summary>
+/// Tracks the headlight on/off state per player. The local player's state flips on a button press.
+/// Remote players' states follow their input flag.
+/// </summary>
+internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker.ITickable, Svelto.Ticker.ITickableBase
+{
+    private System.Collections.Generic.Dictionary<int, bool> lightStates = new System.Collections.Generic.Dictionary<int, bool>();
+
+    private int localPlayerId;
+
+    private System.Collections.Generic.Dictionary<int, aqp> inputs = new System.Collections.Generic.Dictionary<int, aqp>();
+
+    private System.Collections.Generic.Dictionary<int, System.Action<bool>> listeners = new System.Collections.Generic.Dictionary<int, System.Action<bool>>();
+
+    private bool togglePressed;
+
+    private IAssetLoader targetRegistry;
+
+    private PlayerSpawner targetBinder;
+
+    private MessageBus itemEvents;
+
+    private TargetObjectRegistry lightProvider;
+
+    public HeadLightController()
+    {
+    }
+
+    void IDependencyInjectable.OnDependenciesInjected()
+    {
+        // The local player gets its input from its machine's MachineInputWrapper, found by the
+        // player id the spawner reports.
+        TargetBinder.AddTeamListener(new System.Action<int>((int playerId) =>
+            {
+                localPlayerId = playerId;
+                int machineId = TargetRegistry.afhk(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+                UnityEngine.GameObject machine = LightProvider.GetGameObject(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+                MachineInputWrapper input = machine.GetComponentInChildren<MachineInputWrapper>();
+                RegisterPlayer(playerId, input);
+                return;
+            }));
+
+        ItemEvents.AddPlayerChangedListener(new System.Action<ChannelJoinRequest>(OnPlayerJoined));
+    }
+
+    [Svelto.IoC.Inject]
+    public IAssetLoader TargetRegistry
+    {
+        private get
+        {
+            return targetRegistry;
+        }
+
+        set
+        {
+            targetRegistry = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public PlayerSpawner TargetBinder
+    {
+        private get
+        {
+            return targetBinder;
+        }
+
+        set
+        {
+            targetBinder = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public MessageBus ItemEvents
+    {
+        private get
+        {
+            return itemEvents;
+        }
+
+        set
+        {
+            itemEvents = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public TargetObjectRegistry LightProvider
+    {
+        private get
+        {
+            return lightProvider;
+        }
+
+        set
+        {
+            lightProvider = value;
+        }
+    }
+
+    private void OnPlayerJoined(ChannelJoinRequest request)
+    {
+        // Players joining without an input array are still registered, so state and listener
+        // lookups for them do not throw. Only entries in inputs are ticked.
+        if ((object)request.ownerInfo.akyt != null)
+        {
+            RegisterPlayer(request.channelId, request.ownerInfo.akyt[0]);
+            return;
+        }
+
+        RegisterPlayer(request.channelId, null);
+    }
+
+    private void RegisterPlayer(int playerId, aqp input)
+    {
+        if (input != null)
+        {
+            // A null input keeps any input already stored for this player.
+            inputs[playerId] = input;
+        }
+
+        // Every registration resets the light to on and drops earlier listeners, replacing them
+        // with a no-op.
+        lightStates[playerId] = true;
+        listeners[playerId] = IgnoreToggle;
+    }
+
+    public void RegisterListener(Simulation.HeadLightSwitch lightSwitch, System.Action<bool> listener)
+    {
+        UnityEngine.GameObject root = StringEncoder.ajip(((UnityEngine.Component)lightSwitch).transform);
+        int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
+        int playerId = TargetRegistry.afhi(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+        // The player must already be registered. Otherwise the indexer throws
+        // KeyNotFoundException.
+        listeners[playerId] = (System.Action<bool>)System.Delegate.Combine(listeners[playerId], listener);
+    }
+
+    public void UnregisterListener(Simulation.HeadLightSwitch lightSwitch, System.Action<bool> listener)
+    {
+        // During teardown the provider or the machine object may be gone, so removal is skipped
+        // quietly.
+        if (LightProvider != null)
+        {
+            UnityEngine.GameObject root = StringEncoder.ajip(((UnityEngine.Component)lightSwitch).transform);
+
+            if (LightProvider.HasGameObject(Simulation.Hardware.Weapons.TargetType.Player, root))
+            {
+                int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
+                int playerId = TargetRegistry.afhi(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+                listeners[playerId] = (System.Action<bool>)System.Delegate.Remove(listeners[playerId], listener);
+            }
+        }
+    }
+
+    public void Tick(float deltaTime)
+    {
+        System.Collections.Generic.Dictionary<int, aqp>.Enumerator enumerator = inputs.GetEnumerator();
+
+        while (enumerator.MoveNext())
+        {
+            System.Collections.Generic.KeyValuePair<int, aqp> entry = enumerator.Current;
+
+            // The local player's flag is a held button, so it is edge-detected. Remote flags are
+            // taken as the light state itself.
+            if (entry.Key == localPlayerId)
+            {
+                UpdateLocalLight(entry.Value.toggleLight);
+            }
+            else
+            {
+                UpdateRemoteLight(entry.Key, entry.Value.toggleLight);
+            }
+        }
+    }
+
+    private void UpdateLocalLight(bool toggle)
+    {
+        // Fires once per press. Holding the button does not toggle again until it is released.
+        if (toggle && !togglePressed)
+        {
+            togglePressed = true;
+            lightStates[localPlayerId] = !lightStates[localPlayerId];
+            listeners[localPlayerId].Invoke(lightStates[localPlayerId]);
+        }
+
+        if (!toggle)
+        {
+            togglePressed = false;
+        }
+    }
+
+    private void UpdateRemoteLight(int playerId, bool lightOn)
+    {
+        // Listeners are invoked only on change, not every tick.
+        if (lightOn != lightStates[playerId])
+        {
+            lightStates[playerId] = lightOn;
+            listeners[playerId].Invoke(lightOn);
+        }
+    }
+
+    public bool GetLightState(int playerId)
+    {
+        // Throws for unregistered players.
+        return lightStates[playerId];
+    }
+
+    private static void IgnoreToggle(bool lightOn)
+    {
+    }
+}

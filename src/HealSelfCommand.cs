@@ -1,0 +1,29 @@
+using Network.Events;
+using Svelto.Command;
+using Svelto.Command.Dispatcher;
+using Svelto.IoC;
+
+internal sealed class HealSelfCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
+{
+    private my _payload;
+    private axs _network;
+    [Inject]
+    public axs Network
+    {
+        private get { return _network; }
+        set { _network = value; }
+    }
+    public ICommand Inject(object payload)
+    {
+        _payload = payload as my;
+        return this;
+    }
+
+    /// <summary>
+    /// Sends the payload as-is; a payload of the wrong type arrives as null.
+    /// </summary>
+    public void Execute()
+    {
+        Network.__n5731590a96fb8c789bfd9e5e(NetworkEvent.HealSelf, _payload);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UI.Am;
+
+internal interface IBoolToggle
+{
+    /// <summary>
+    /// The toggle is set and read through paired methods.
+    /// </summary>
+    void SetToggle(bool value);
+    bool GetToggle();
+}

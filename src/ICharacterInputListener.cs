@@ -1,0 +1,13 @@
+using Simulation;
+using Simulation.Hardware.Movement;
+using Svelto.ECS.Legacy;
+using UnityEngine;
+
+/// <summary>
+/// Receives character input as a CharacterInputData value and also carries the
+/// ICharacterInputHandler contract.
+/// </summary>
+internal interface ICharacterInputListener : Svelto.ES.Legacy.IComponent, ICharacterInputHandler
+{
+    void HandleCharacterInput(CharacterInputData inputData);
+}

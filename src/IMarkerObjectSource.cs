@@ -1,0 +1,14 @@
+using UnityEngine;
+using Svelto.ECS.Legacy;
+using UnityEngine.Networking;
+using Extensions;
+using Simulation.Hardware.Weapons;
+
+/// <summary>
+/// Primary and alternate marker objects come from separate calls.
+/// </summary>
+internal interface IMarkerObjectSource
+{
+    GameObject GetMarkerObject();
+    GameObject GetAltMarkerObject();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Read-only speed cap; consumers cannot change it through this contract.
+/// </summary>
+internal interface IMaxSpeedLimit
+{
+    float maxSpeed { get; }
+}

@@ -1,0 +1,16 @@
+using Simulation;
+using Svelto.ECS.Legacy;
+using UI.Party;
+using UnityEngine;
+using UI.Screens;
+using Game;
+
+internal interface IPartyIconHost
+{
+    /// <summary>
+    /// Takes object, so any data type compiles and the implementer has to cast it.
+    /// </summary>
+    void SetData(object data);
+    void AddPartyIcon(PartyIconView icon);
+    void ClearPartyIcons();
+}

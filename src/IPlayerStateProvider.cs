@@ -1,0 +1,7 @@
+/// <summary>
+/// Player state is returned as DataSubscriptions, with no setter here.
+/// </summary>
+internal interface IPlayerStateProvider
+{
+    DataSubscriptions GetPlayerState();
+}

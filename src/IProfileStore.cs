@@ -1,0 +1,18 @@
+using Client.UI.Window;
+using Game;
+using Simulation;
+using UI.Party;
+using Client.UI.Chat;
+
+internal interface IProfileStore
+{
+    string GetUserName();
+    string GetDisplayName();
+    ComponentRef GetChatChannel();
+    bool IsMuted();
+    void SetMuted(bool muted);
+    /// <summary>
+    /// The selection callback is a WeakAction, not a plain delegate.
+    /// </summary>
+    void RegisterChatTarget(ChatTarget target, WeakAction<ChatTarget> onSelected);
+}

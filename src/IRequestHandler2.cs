@@ -1,0 +1,12 @@
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+
+/// <summary>
+/// Task-based service request answering with ClanDataResponse; acknowledgement is read-write.
+/// </summary>
+internal interface IRequestHandler2 : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<ClanDataResponse>
+{
+    bool IsAcknowledged();
+
+    void SetAcknowledged(bool acknowledged);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Generic receiver taking one Receive call per signal of type T.
+/// </summary>
+internal interface ISignalReceiver<T>
+{
+    void Receive(T signal);
+}

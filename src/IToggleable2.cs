@@ -1,0 +1,18 @@
+using UnityEngine;
+using Client.UI;
+
+using Exile.DI;
+using PlayMaker;
+using Simulation.Hardware.Weapons;
+using Simulation.Hardware.Weapons.Nano;
+using JsonFx.Json;
+using Simulation;
+
+/// <summary>
+/// Enabled state is read and written through paired methods rather than through a property.
+/// </summary>
+internal interface IToggleable2
+{
+    bool IsEnabledState();
+    void SetEnabledState(bool enabled);
+}

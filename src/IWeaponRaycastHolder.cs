@@ -1,0 +1,9 @@
+/// <summary>
+/// Weapon raycast is held and replaced through a getter and setter.
+/// </summary>
+internal interface IWeaponRaycastHolder
+{
+    WeaponRaycast GetWeaponRaycast();
+
+    void SetWeaponRaycast(WeaponRaycast weaponRaycast);
+}

@@ -1,0 +1,13 @@
+using Svelto.ES.Legacy;
+
+/// <summary>
+/// Input targets are added, removed or cleared individually through this component.
+/// </summary>
+internal interface IWorldSwitchInput : IComponent
+{
+    void ClearTargets();
+
+    void AddTarget(ICharacterInputHandler target);
+
+    void RemoveTarget(ICharacterInputHandler target);
+}

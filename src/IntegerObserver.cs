@@ -1,0 +1,9 @@
+/// <summary>
+/// Observes int values from the given observable.
+/// </summary>
+internal sealed class IntegerObserver : Svelto.Observer.IntraNamespace.Observer<int>
+{
+    public IntegerObserver(adl observable) : base(observable)
+    {
+    }
+}

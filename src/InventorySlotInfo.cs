@@ -1,0 +1,5 @@
+internal sealed class InventorySlotInfo {
+    public uint Id;
+    public string Name;
+    public UniqueSlotIdentifier SlotIdentifier;
+}

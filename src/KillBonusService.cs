@@ -1,0 +1,102 @@
+/// <summary>
+/// Asks the server for a kill bonus when a relocation reports a player as the source.
+/// </summary>
+internal sealed class KillBonusService : Svelto.Context.IWaitForFrameworkDestruction, IDependencyInjectable
+{
+    private EntityChangeNotifier requests;
+
+    private TargetRegistry targetLookup;
+
+    private axs messages;
+
+    private CommandFactory networkEvents;
+
+    public KillBonusService()
+    {
+    }
+
+    void IDependencyInjectable.OnDependenciesInjected()
+    {
+        Requests.AddRelocatedCallback(new System.Action<int, int>(OnRelocated));
+    }
+
+    void Svelto.Context.IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        // A new delegate of the same method and target compares equal, so removal still matches
+        // the one added earlier.
+        Requests.RemoveRelocatedCallback(new System.Action<int, int>(OnRelocated));
+    }
+
+    [Svelto.IoC.Inject]
+    public EntityChangeNotifier Requests
+    {
+        private get
+        {
+            return requests;
+        }
+
+        set
+        {
+            requests = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public TargetRegistry TargetLookup
+    {
+        private get
+        {
+            return targetLookup;
+        }
+
+        set
+        {
+            targetLookup = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public axs Messages
+    {
+        private get
+        {
+            return messages;
+        }
+
+        set
+        {
+            messages = value;
+        }
+    }
+
+    [Svelto.IoC.Inject]
+    public CommandFactory NetworkEvents
+    {
+        private get
+        {
+            return networkEvents;
+        }
+
+        set
+        {
+            networkEvents = value;
+        }
+    }
+
+    private void OnRelocated(int sourceId, int playerId)
+    {
+        // Only player sources count. Other target types are ignored.
+        if (TargetLookup.nnr(Simulation.Hardware.Weapons.TargetType.Player, sourceId))
+        {
+            RequestKillBonus(playerId);
+        }
+    }
+
+    private void RequestKillBonus(int playerId)
+    {
+        // Sends a one-count record for the player, then the bonus request event, in that order.
+        SpawnRecord record = new SpawnRecord(playerId, TargetLookup.nnn(), 1u, (OwnerReference)4);
+        NetworkEvents.Build<dnz>().Inject(ref record).Execute();
+        Messages.__n5731590a96fb8c789bfd9e5e(Network.Events.NetworkEvent.KillBonusRequest, new baj(playerId));
+    }
+}

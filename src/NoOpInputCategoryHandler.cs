@@ -1,0 +1,22 @@
+/// <summary>
+/// Input mask that allows every category and ignores all changes.
+/// </summary>
+internal sealed class NoOpInputCategoryHandler : IUserInputMask
+{
+    public bool IsInputAllowed(InputMask.UserInputCategory category, int flags)
+    {
+        return true;
+    }
+
+    public void SetInputMaskEnabled(bool enabled)
+    {
+    }
+
+    public void AllowInput(InputMask.UserInputCategory category, int flags)
+    {
+    }
+
+    public void __n8cede6e6e82c6ff236c6a619(InputMask.UserInputCategory category, int flags)
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using Client.UI;
+using Game;
+using Services.Platform;
+using Services.UserRequest;
+using Simulation;
+using Simulation.Hardware.Weapons;
+using Simulation.Hardware.Weapons.Nano;
+using Steamworks;
+using Svelto.ECS.Legacy;
+using Svelto.ECS.Resources;
+using Svelto.ECS.Schedulers;
+using Svelto.ECS.Schedulers.Unity;
+using Svelto.Factories;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
+using Svelto.Tasks.Enumerators;
+using Svelto.DataStructures;
+
+
+using System.Security.Cryptography;
+/// <summary>
+/// Service request whose answer type is PartyStatus; Execute takes no arguments.
+/// </summary>
+internal interface PartyStatusRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<PartyStatus>
+{
+    void Execute();
+}

@@ -1,0 +1,1068 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Authentication;
+using LobbyServiceLayer;
+using Robocraft.BIN;
+using Robocraft.GUI;
+using Simulation.Hardware.Weapons.RocketLauncher;
+using Svelto.Context;
+using Svelto.Factories;
+using Svelto.ServiceLayer;
+using UnityEngine;
+using Svelto.Command;
+using Svelto.DataStructures;
+using Svelto.IoC;
+
+    internal sealed class PracticeLobbyCommand : ICommand, IInjectableCommand<GameModeRequest>
+    {
+        private GameModeRequest gameModeRequest;
+
+        [Inject] public ServiceRequestFactoryHost ServiceRequests
+        {
+            private get;
+            set;
+        }
+
+        [Inject] public CallbackRegistry MatchSession
+        {
+            private get;
+            set;
+        }
+
+        [Inject] public FeatureFlags GameFlow
+        {
+            private get;
+            set;
+        }
+
+        [Inject] public IServiceRequestFactory ServiceRequestFactory
+        {
+            private get;
+            set;
+        }
+
+        [Inject] public PracticeStateController PracticeState
+        {
+            private get;
+            set;
+        }
+
+        [Inject] public PlayerIdProvider PlayerDataStore
+        {
+            private get;
+            set;
+        }
+
+        [Inject] public LobbyStateController LobbyState
+        {
+            private get;
+            set;
+        }
+
+        /// <summary>
+        /// The stored request only supplies the name passed to AskForTrainingMatch at the end.
+        /// </summary>
+        public ICommand Inject(GameModeRequest listener)
+        {
+            this.gameModeRequest = listener;
+
+            return this;
+        }
+
+        public void Execute()
+        {
+            // Practice and lobby state are cleared before any request is made, so answers start
+            // from empty state.
+            this.PracticeState.Reset();
+            this.LobbyState.Clear();
+            
+            this.ServiceRequests.Create<GetClanInfoRequest>().SetAnswer(new ServiceAnswer<ReadOnlyDictionary<string, ClanInfo>>(OnClanAvatarsRequestAnswer)).Execute();
+        }
+
+        private void OnClanAvatarsRequestAnswer(ReadOnlyDictionary<string, ClanInfo> clanInfos)
+        {
+            // The clan avatars are copied out of the answer before being captured by the next
+            // callback.
+            var dict = new Dictionary<string, byte[]>(clanInfos.Count);
+            foreach (var info in clanInfos)
+            {
+                dict.Add(info.Key, info.Value.ClanAvatar);
+            }
+
+            // Requests run as a chain: clan info, then avatar data, then player dependencies. Each
+            // callback passes the earlier results on to the next one.
+            this.ServiceRequestFactory.Create<IAnswerable>()
+                .SetAnswer(new ServiceAnswer<AvatarData>((response) => OnMatchMetaDataAnswer(response, new ReadOnlyDictionary<string, byte[]>(dict))))
+                .Execute();
+        }
+
+        private void OnMatchMetaDataAnswer(AvatarData commanderMetadata, ReadOnlyDictionary<string, byte[]> clanAvatars)
+        {
+            this.ServiceRequests.Create<PlayerMatchDependecyRequest>().SetAnswer(new ServiceAnswer<ReadOnlyDictionary<string, PlayerDataDependency>>((dependencies) => OnDependenciesAnswer(dependencies, commanderMetadata, clanAvatars))).Execute();
+        }
+
+        private void OnDependenciesAnswer(ReadOnlyDictionary<string, PlayerDataDependency> dependencies, AvatarData commanderMetaData, ReadOnlyDictionary<string, byte[]> clanAvatars)
+        {
+            this.PlayerDataStore.SetPlayerDataDependency(new Dictionary<string, PlayerDataDependency>(dependencies));
+
+            var commanderMetaDatas = new Dictionary<string, AvatarData> { { User.Instance().Username, commanderMetaData } };
+
+            var avatarBag = new List<int>();
+
+            // First fill the bag with all avatar indexes
+            for (var i = 0; i < PresetAvatarMap.BUILTIN_AVATAR; i++)
+            {
+                // A built-in avatar index is left out only when the local commander uses a preset
+                // (not a local file) with that index, so no other member gets the same preset
+                // avatar as the local player.
+                if (commanderMetaData.commanderAvatar.isLocalFile)
+                {
+                    avatarBag.Add(i);
+                }
+                else if (commanderMetaData.commanderAvatar.urlHash != i)
+                {
+                    avatarBag.Add(i);
+                }
+            }
+
+            var numAvatarsLeft = avatarBag.Count;
+
+            // Seeded from the millisecond part of the clock, so the seed is always in 0-999.
+            var rand = new System.Random(System.DateTime.UtcNow.Millisecond);
+            foreach (var invitedMember in dependencies)
+            {
+                var member = invitedMember.Key;
+
+                if (member == User.Instance().Username)
+                {
+                    continue;
+                }
+
+                // Picks uniformly among the first numAvatarsLeft entries, which are the avatars
+                // not yet handed out in this round. For example, with bag [0,1,2,3] and index 1,
+                // avatar 1 is used, swapped to the end giving [0,3,2,1], and the next draw only
+                // sees [0,3,2].
+                var index = rand.Next(0, numAvatarsLeft);
+
+                var metaData = new AvatarData(new CommanderAvatarDependency(false, avatarBag[index]), new CommanderImageDependency(null, ImageFormat.Png));
+                commanderMetaDatas.Add(member, metaData);
+
+                var temp = avatarBag[numAvatarsLeft - 1];
+                avatarBag[numAvatarsLeft - 1] = avatarBag[index];
+                avatarBag[index] = temp;
+
+                numAvatarsLeft--;
+                // Once every bag entry has been used the whole bag becomes drawable again, so
+                // avatars only repeat after all of them have been handed out once.
+                if (numAvatarsLeft == 0)
+                {
+                    numAvatarsLeft = avatarBag.Count;
+                }
+            }
+
+            var commanderMetaDataDependencies = new ReadOnlyDictionary<string, AvatarData>(commanderMetaDatas);
+
+            var previewMatchRequest = this.ServiceRequests.Create<PreviewMatchRequest>();
+            previewMatchRequest.Inject(commanderMetaDataDependencies);
+            previewMatchRequest.Execute();
+
+            var broadcastData = new SessionDescriptor(StringTable2.GetString(462371314), 0, string.Empty, GameModeType.PraticeMode, System.DateTime.UtcNow, null);
+
+            var clanInfos = new Dictionary<string, ClanInfo>(clanAvatars.Count);
+            foreach (var clanAvatar in clanAvatars)
+            {
+                // Every clan gets the same name string and keeps its own avatar bytes.
+                clanInfos.Add(clanAvatar.Key, new ClanInfo(StringTable2.GetString(462371074), clanAvatar.Value));
+            }
+
+            var teamContext = new ClanLoadResult(dependencies, broadcastData, commanderMetaDataDependencies, new ReadOnlyDictionary<string, ClanInfo>(clanInfos));
+            
+            // Team data is pushed to the match session before the training match is requested.
+            this.MatchSession.UpdateTeamData(teamContext);
+            
+            this.GameFlow.AskForTrainingMatch(GameModeType.PraticeMode, this.gameModeRequest.GetName());
+        }
+    }
+
+    internal sealed class MenuEventPoster
+    {
+        public MenuEventPoster()
+        {
+        }
+
+        public void PostPrimaryEvent()
+        {
+            this.PostSFXEvent(StringTable2.GetString(462411374));
+        }
+
+        public void PostSecondaryEvent()
+        {
+            this.PostSFXEvent(StringTable2.GetString(462411381));
+        }
+
+        public void PostTertiaryEvent()
+        {
+            this.PostSFXEvent(StringTable2.GetString(462411165));
+        }
+
+        public void PostToggleEvent(bool hover)
+        {
+            string name;
+
+            // Hovering and not hovering post two different sound events.
+            if (hover)
+            {
+                name = StringTable2.GetString(462411169);
+            }
+            else
+            {
+                name = StringTable2.GetString(462411224);
+            }
+
+            this.PostSFXEvent(name);
+        }
+
+        private void PostSFXEvent(string eventName)
+        {
+            Fabric.EventManager.Instance.PostEvent(eventName, Fabric.EventAction.PlaySound);
+        }
+    }
+
+    internal sealed class WidgetClickArgs
+    {
+        internal readonly UIWidget Widget;
+        internal readonly int Index;
+        internal readonly string Label;
+        internal readonly MouseButton Button;
+
+        internal WidgetClickArgs(UIWidget widget, int hash, string spriteName, MouseButton mouseButton)
+        {
+            this.Button = mouseButton;
+            this.Widget = widget;
+            // The hash argument is stored as Index and spriteName as Label.
+            this.Index = hash;
+            this.Label = spriteName;
+        }
+    }
+
+    internal sealed class PlayerEntityNode : Svelto.ECS.NodeWithID
+    {
+        public IFloatValueHolder Motion;
+        public IOptionListProvider Stats;
+        public IAudioSource Loadout;
+        public EntityStateHolder State;
+        public IAngleLimits Link;
+        public ICounterEventSource Counter;
+    }
+    
+    internal sealed class ItemSpriteLookup: IWaitForFrameworkInitialization
+    {
+        [Svelto.IoC.Inject]
+        internal CubeTypeDatabase ItemData { private get; set; }
+
+        readonly Dictionary<ItemCategory, Dictionary<ItemSize, string>> _weaponSpritesNamesMap = new Dictionary<ItemCategory, Dictionary<ItemSize, string>>();
+        
+        public void OnFrameworkInitialized()
+        {
+            InitIconNamesMap();
+        }
+
+        public string GetSpriteName(ItemCategory category, ItemSize size)
+        {
+            var spriteName = string.Empty;
+            // A missing category throws KeyNotFoundException from the indexer. A missing size
+            // makes TryGetValue set spriteName to null, so the caller gets null, not an empty
+            // string.
+            _weaponSpritesNamesMap[category].TryGetValue(size, out spriteName); 
+            return spriteName;
+        }
+
+        public string GetSpriteName(int category, int size)
+        {
+            return GetSpriteName((ItemCategory)category, (ItemSize)size);
+        }
+
+        public string GetSpriteName(ItemDescriptor descriptor)
+        {
+            return GetSpriteName(descriptor.itemCategory, descriptor.itemSize);
+        } 
+
+        public string GetSpriteName(int itemTypeId)
+        {
+            int category;
+            int size;
+            // The type id packs category and size, and it is split back into those two values
+            // here.
+            ItemUtility.DecodeItemTypeId(itemTypeId, out category, out size);
+            return GetSpriteName(category, size);
+        }
+
+        void InitIconNamesMap()
+        {
+            foreach (var cubeTypeID in ItemData.GetCubeTypeIds())
+            {
+                var cubeTypeData = ItemData.GetCubeTypeData((CubeTypeID) cubeTypeID.ID);
+
+                var descriptor = cubeTypeData.cubeData.ItemDescriptor;
+                // Only activable items with a descriptor get an icon entry.
+                if(descriptor == null || !descriptor.isActivable)
+                    continue;
+
+                var category = descriptor.itemCategory;
+                var size = descriptor.itemSize;
+
+                if (!_weaponSpritesNamesMap.ContainsKey(category))
+                {
+                    _weaponSpritesNamesMap.Add(category, new Dictionary<ItemSize, string>());
+                }
+
+                // The first item found for a category and size keeps its sprite name. Later ones
+                // are ignored.
+                if (!_weaponSpritesNamesMap[category].ContainsKey(size))
+                {
+                    _weaponSpritesNamesMap[category].Add(size, cubeTypeData.spriteName);
+                }
+            }
+
+            // LaserCannon sprites are always overwritten after the scan. This indexer throws if no
+            // activable LaserCannon item was found.
+            _weaponSpritesNamesMap[ItemCategory.LaserCannon][ItemSize.Tiny] = StringTable2.GetString(462396503);
+            _weaponSpritesNamesMap[ItemCategory.LaserCannon][ItemSize.Small] = StringTable2.GetString(462396514);
+            _weaponSpritesNamesMap[ItemCategory.LaserCannon][ItemSize.Medium] = StringTable2.GetString(462394252);
+            _weaponSpritesNamesMap[ItemCategory.LaserCannon][ItemSize.Large] = StringTable2.GetString(462394261);
+            _weaponSpritesNamesMap[ItemCategory.LaserCannon][ItemSize.Huge] = StringTable2.GetString(462394303);
+            _weaponSpritesNamesMap[ItemCategory.LaserCannon][ItemSize.Mega] = StringTable2.GetString(462394314);
+        }
+    }
+
+    internal sealed class RocketLauncherProjectilePool: ObjectPool<RocketLauncherProjectileMonoBehaviour>
+    {
+
+    }
+    
+    [ProtoBuf.ProtoContract]
+    internal sealed class ReadyStates: System.IComparable
+    {
+        public enum ReadyState {Invited, Ready, InQueue, InBattle}
+
+        /// <summary>
+        /// ProtoMember numbers identify fields in serialized data, so changing them breaks reading
+        /// data that was already stored.
+        /// </summary>
+        [ProtoBuf.ProtoMember(1)]
+        public readonly string Name;
+
+        /// <summary>
+        /// Current status of the player
+        /// </summary>
+        [ProtoBuf.ProtoMember(2)]
+        public ReadyState Status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+
+        [ProtoBuf.ProtoMember(3)]
+        public CommanderAvatarDependency Avatar
+        {
+            get { return _commanderAvatar; }
+            set { _commanderAvatar = value; }
+        }
+            
+        [ProtoBuf.ProtoMember(4)]
+        public CommanderImageDependency Image
+        {
+            get { return _commanderCustomAvatar; }
+            set { _commanderCustomAvatar = value; }
+        }
+
+        [ProtoBuf.ProtoMember(5)]
+        public long JoinTime
+        {
+            get { return _joinTime; }
+            set { _joinTime = value; }
+        }
+
+        /// <summary>
+        /// Parameterless constructor used by protobuf-net when deserializing.
+        /// </summary>
+        [System.Obsolete("This is used by protobuf and should not otherwise be used")]
+        public ReadyStates()
+        {
+
+        }
+
+        public ReadyStates(string username, ReadyState status, CommanderAvatarDependency avatar, CommanderImageDependency customAvatar, long joinTime)
+        {
+            this.Name = username;
+
+            _status = status;
+            _commanderAvatar = avatar;
+            _commanderCustomAvatar = customAvatar;
+            _joinTime = joinTime;
+        }
+
+        public int CompareTo(object obj)
+        {
+            // A null argument sorts before any instance.
+            if (obj == null) return 1;
+            // Only exact ReadyStates instances are comparable. Subclasses or other types throw.
+            if (obj.GetType() != typeof(ReadyStates))
+                throw new System.ArgumentException(StringTable2.GetString(462363550));
+
+            ReadyStates otherReadyStates = obj as ReadyStates;
+            // Negated, so higher states sort first: InBattle, InQueue, Ready, Invited. Equal
+            // states are then ordered by Name.
+            int compareValue = -this.Status.CompareTo(otherReadyStates.Status);
+            if (compareValue == 0)
+                return this.Name.CompareTo(otherReadyStates.Name);
+
+            return compareValue;
+        }
+
+        ReadyState _status;
+        private CommanderAvatarDependency _commanderAvatar;
+        private CommanderImageDependency _commanderCustomAvatar;
+        long _joinTime;
+    }
+
+    internal sealed class PauseMenuComponent : 
+        Svelto.ES.Legacy.IComponent, IGuiStateProvider, SignalBus
+    {
+        private PauseMenuWidgetMothership _widget;
+        private System.Action OnComponentActivated;
+
+        public PauseMenuComponent()
+        {
+            // Starting with an empty method means the delegate is never null when invoked in
+            // GetGuiModel, even with no listeners. Listeners cannot remove this private method.
+            if (OnComponentActivated == null)
+                OnComponentActivated = DefaultMethod;
+        }
+
+        /// <summary>
+        /// Adding and removing listeners lock on this instance.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        public void AddCloseListener(System.Action listener)
+        {
+            OnComponentActivated += listener;
+        }
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        public void RemoveCloseListener(System.Action listener)
+        {
+            OnComponentActivated -= listener;
+        }
+
+        [Inject]
+        public IBoolReceiver MenuVisibility { private get; set; }
+
+        [Inject]
+        public IGuiScreenManager GameMode { private get; set; }
+
+        [Inject]
+        internal CommandFactory Factory { private get; set; }
+
+        [Inject]
+        internal FeatureFlags Navigation { private get; set; }
+        
+        public GuiScreens GetGuiScreen()
+        {
+            return GuiScreens.PauseMenu;
+        }
+
+        public TopBarStyle GetTopBarStyle()
+        {
+            if (this.GameMode.HasBattleStarted())
+                return TopBarStyle.OffScreen;
+
+            return TopBarStyle.Default;
+        }
+         
+        public ShortCutMode GetShortCutMode()
+        {
+            return ShortCutMode.OnlyEsc;
+        }
+
+        public bool IsGuiVisible()
+        {
+            return true;
+        }
+
+        public bool IsTopBarVisible()
+        {
+            return false;
+        }
+
+        public void SetGuiBlocked(bool b)
+        {
+        }
+
+        public bool IsShortCutsVisible()
+        {
+            return false;
+        }
+
+        public HudStyle GetAnchorElement()
+        {
+            return HudStyle.Auto;
+        }
+
+        public void SetPauseMenu(PauseMenuWidgetMothership widget)
+        {
+            _widget = widget;
+        }
+
+        public void AssignWidget(InteractionData widget)
+        {
+            // Any widget that is not a PauseMenuWidgetMothership becomes null here. GetGuiModel
+            // and IsGuiBlocked need a non-null widget.
+            SetPauseMenu(widget as PauseMenuWidgetMothership);
+        }
+
+        public PlayerSession GetGuiModel()
+        {
+            PauseMenuWidgetMothership.PauseMenuStyle style;
+
+            if (this.GameMode.HasBattleStarted())
+            {
+                style = PauseMenuWidgetMothership.PauseMenuStyle.InPlay;
+            }
+            else
+            {
+                style = PauseMenuWidgetMothership.PauseMenuStyle.InMenu;
+            }
+
+            // The widget is shown and focus is taken before the listeners run.
+            _widget.Show(style);
+            MenuVisibility.CheckFocus(true);
+
+            OnComponentActivated(); 
+
+            return PlayerSession.Shown;
+        }
+
+        /// <summary>
+        /// This call hides the menu and releases focus as a side effect, then always reports true.
+        /// </summary>
+        public bool IsGuiBlocked()
+        {
+            _widget.Hide();
+            MenuVisibility.CheckFocus(false);
+
+            return true;
+        }
+
+        public bool IsTutorialActive()
+        {
+            // Returns false while no widget has been assigned.
+            if (_widget == null)
+                return false;
+            return _widget.IsActive(); 
+        }
+
+        private void QuitInPlay()
+        {
+            _widget.ShowConfirmQuitDialog(true);
+        }
+
+        private void ConfirmedQuitMatch()
+        {
+            GamePlayCommunicator.LocalQuitMatch();
+        }
+
+        private void AttemptQuitInMenu()
+        {
+            Factory.Build<CheckActiveLobbyCommand>().Execute();
+        }
+
+        private void CancelledQuitMatch()
+        {
+            _widget.ShowConfirmQuitDialog(false);
+        }
+
+        public void OnButtonPressed(ButtonType button)
+        {
+            if (button == ButtonType.QuitGame)
+            {
+                // The two quit paths depend on whether the battle has started.
+                if (!this.GameMode.HasBattleStarted())
+                {
+                    QuitInPlay();
+                }
+                else
+                {
+                    AttemptQuitInMenu();
+                }
+            }
+
+            // These checks are independent ifs, but each button value matches at most one of them.
+            if (button == ButtonType.Confirm)
+            {
+                ConfirmedQuitMatch();
+            }
+
+            if (button == ButtonType.Cancel)
+            {
+                CancelledQuitMatch();
+            }
+
+            if (button == ButtonType.ResumeGame)
+            {
+                GameMode.UpdateHideGUI(true);
+            }
+        }
+
+        private static void DefaultMethod()
+        {
+        }
+    }
+    
+    
+    internal sealed class WeaponSwitchAudioPlayer: IWaitForFrameworkDestruction, IDependencyInjectable
+    {
+        private WeaponSwitchNotifier _weaponSwitchEvents;
+
+        [Svelto.IoC.Inject]
+        internal WeaponSwitchNotifier WeaponSwitchEvents
+        {
+            private get { return _weaponSwitchEvents;}
+            set { _weaponSwitchEvents = value; }
+        }
+        
+        void IDependencyInjectable.OnDependenciesInjected()
+        {
+            // Subscribes once dependencies are injected, and unsubscribes on framework destruction
+            // with the same method, so the removal matches.
+            _weaponSwitchEvents.AddWeaponSwitchListener(OnCurrentWeaponCategoryChanged);
+        }
+
+        void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+        {
+            _weaponSwitchEvents.RemoveWeaponSwitchListener(OnCurrentWeaponCategoryChanged);
+        }
+        
+        void OnCurrentWeaponCategoryChanged(int id, ItemDescriptor newDescriptor)
+        {
+            var audioEventType = GetAudioEventTypeFromItemCategory(newDescriptor);
+            Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(audioEventType), Fabric.EventAction.PlaySound);
+        }
+
+        AudioFabricGameEvents GetAudioEventTypeFromItemCategory(ItemDescriptor descriptor)
+        {
+            switch (descriptor.itemCategory)
+            {
+                case ItemCategory.LaserCannon: return AudioFabricGameEvents.WeaponSwitch_Laser;
+                case ItemCategory.NanoBeam: return AudioFabricGameEvents.WeaponSwitch_Nano;
+                case ItemCategory.PlasmaCannon: return AudioFabricGameEvents.WeaponSwitch_Plasma;
+                case ItemCategory.RailGun: return AudioFabricGameEvents.WeaponSwitch_Rail;
+                case ItemCategory.TeslaRam: return AudioFabricGameEvents.WeaponSwitch_Tesla;
+                case ItemCategory.Aeroflak: return AudioFabricGameEvents.WeaponSwitch_AeroFlak;
+                case ItemCategory.RocketLauncher: return AudioFabricGameEvents.WeaponSwitch_RocketLauncher;
+                case ItemCategory.Seeker: return AudioFabricGameEvents.WeaponSwitch_Seeker;
+                case ItemCategory.Ion: return AudioFabricGameEvents.WeaponSwitch_IonDistorter;
+                case ItemCategory.Chaingun: return AudioFabricGameEvents.WeaponSwitch_ChainGun;
+                // Categories not listed fall back to the laser switch sound.
+                default: return AudioFabricGameEvents.WeaponSwitch_Laser;
+            }
+        }
+    }
+
+    internal sealed class ProfanityFilter : IWaitForFrameworkDestruction, IDependencyInjectable
+    {
+        private LocalizationSettings _localization;
+
+        [Svelto.IoC.Inject]
+        internal LocalizationSettings Localization
+        {
+            private get { return _localization;}
+            set { _localization = value; }
+        }
+
+        private Node _rootN;
+        private string _originalString;
+        private List<int> _index = new List<int>();
+        private List<int> _length = new List<int>();
+
+        private List<TwoDimensionKey> _rules = new List<TwoDimensionKey>();
+        private List<char> _deletedLett = new List<char>();
+
+        private bool _active = true;
+        private bool _loaded;
+        private bool _initialized;
+
+        public ProfanityFilter()
+        {
+        }
+
+        void IDependencyInjectable.OnDependenciesInjected()
+        {
+            Localization.AddFilterToggleListener(OnFilterToggled);
+        }
+
+        void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+        {
+            Localization.RemoveFilterToggleListener(OnFilterToggled);
+        }
+
+        public void LoadRules(string language)
+        {
+            // One language name is redirected to another before the resource paths are built.
+            if (language == StringTable2.GetString(462407860))
+                language = StringTable2.GetString(462362997);
+
+            string path = StringTable2.GetString(462362759) + language + StringTable2.GetString(462362799) + language;
+            TextAsset rulesFile = Resources.Load<TextAsset>(path);
+
+            path = StringTable2.GetString(462362759) + language + StringTable2.GetString(462362786) + language;
+            TextAsset deletedFile = Resources.Load<TextAsset>(path);
+
+            path = StringTable2.GetString(462362759) + language + StringTable2.GetString(462362805) + language;
+            TextAsset wordsFile = Resources.Load<TextAsset>(path);
+
+            // All three resources must be present. Otherwise the filter stays inactive for
+            // filtering, although _initialized is still set below.
+            _loaded = wordsFile != null && rulesFile != null && deletedFile != null;
+
+            if (_loaded)
+            {
+                ReadFile(wordsFile, rulesFile, deletedFile);
+            }
+            else
+            {
+                Utility.Console.Log(StringTable2.GetString(462362824));
+            }
+
+            _initialized = true;
+        }
+
+        public bool IsInitialized()
+        {
+            return _initialized;
+        }
+
+        private void ReadFile(TextAsset wordsFile, TextAsset rulesFile, TextAsset deletedFile)
+        {
+            // The tree and lists are cleared first, so loading another language replaces the
+            // previous data instead of merging with it.
+            ResetParser();
+            ReadAA(wordsFile);
+            ReadDD(rulesFile);
+            ReadDel(deletedFile);
+        }
+
+        private void OnFilterToggled(bool active)
+        {
+            SetActive(active);
+        }
+
+        private void SetActive(bool active)
+        {
+            _active = active;
+        }
+        
+        private void ResetParser()
+        {
+            _rootN = null;
+            _rootN = new Node('r');
+            _originalString = string.Empty;
+            _index.Clear();
+            _length.Clear();
+
+            _rules.Clear();
+            _deletedLett.Clear();
+        }
+
+        private void ReadAA(TextAsset file)
+        {
+            char[] split = { '\n', ',', '\r' };
+            // Words may be separated by newlines, commas or carriage returns, and empty entries
+            // are dropped.
+            var stringlines = new List<string>(file.text.Split(split, System.StringSplitOptions.RemoveEmptyEntries));
+            AddwordCase(stringlines);
+        }
+
+        private void ReadDD(TextAsset file)
+        {
+            if(file != null)
+            {
+                char[] split = { '\n' };
+                var stringlines = new List<string>(file.text.Split(split, System.StringSplitOptions.RemoveEmptyEntries));
+                foreach (string line in stringlines)
+                {
+                    // Only lines with at least three characters count. Characters 0 and 2 form the
+                    // pair, and character 1 is ignored.
+                    if (line.Length >= 3)
+                    {
+                        TwoDimensionKey key = new TwoDimensionKey(line[0], line[2]);
+                        _rules.Add(key);
+                    }
+                }
+            }
+        }
+
+        private void ReadDel(TextAsset file)
+        {
+            if(file != null)
+            {
+                char[] split = { '\n' };
+                var stringlines = new List<string>(file.text.Split(split, System.StringSplitOptions.RemoveEmptyEntries));
+                foreach (string line in stringlines)
+                {
+                    // Only the first character of each line is used. Empty lines were already
+                    // removed by the split.
+                    _deletedLett.Add(line[0]);
+                }
+            }
+        }
+        
+        private void AddwordCase(List<string> wordList)
+        {
+            foreach (string word in wordList)
+            {
+                Node current = _rootN;
+                for (int letter = 0; letter < word.Length; letter++)
+                {
+                    // A word that is a prefix of an existing word only sets end on an existing
+                    // node.
+                    Node node = current.nodeList.Find(p => p.key.Equals(word[letter]));
+                    if (node == null)
+                    {
+                        if (letter == word.Length - 1)
+                        {
+                            node = new Node(word[letter]);
+                            node.end = true;
+                            current.nodeList.Add(node);
+                        }
+                        else
+                        {
+                            node = new Node(word[letter]);
+                            node.end = false;
+                            current.nodeList.Add(node);
+                        }
+                    }
+                    else
+                    {
+                        if (letter == word.Length - 1)
+                        {
+                            node.end = true;
+                        }
+                    }
+                    current = node;
+                }
+            }
+        }
+
+        public string Filter(string str)
+        {
+            // When the filter is switched off or the word lists failed to load, the input is
+            // returned unchanged.
+            if (!_active || !_loaded)
+                return str;
+
+            _index.Clear();
+            _length.Clear();
+            _originalString = str;
+            // Matching runs on the lower-cased copy, but the recorded positions are applied to the
+            // original text.
+            string temp = str.ToLower();
+            ParsingNormal(ref temp);
+            return ApplyChange();
+        }
+
+        private void ParsingNormal(ref string str)
+        {
+            for (int pointer = 0; pointer < str.Length; pointer++)
+            {
+                // A search starts at every position, so overlapping matches are all recorded.
+                NormalSearch(ref str, pointer, pointer, false, _rootN, 0);
+            }
+        }
+
+        /// <summary>
+        /// Recursive trie walk. pointer is the character being read, startpos is where the current
+        /// match began, canStart is true once a match has begun, prenode is the trie node reached
+        /// so far, and count is how many '*' wildcards this path has consumed.
+        /// </summary>
+        private void NormalSearch(ref string str, int pointer, int startpos, bool canStart, Node prenode, int count)
+        {
+            if (pointer >= str.Length) return;
+            char ch = str[pointer];
+
+            Node node;
+            List<Node> temp = new List<Node>();
+
+            // Only the call at position 0 that has not yet started a match tries two extra
+            // entries: a root child keyed by a space, and rule substitutions for the first
+            // character.
+            if (pointer == 0 && !canStart)
+            {
+                Node n = _rootN.nodeList.Find(Predicate);
+                if (n != null)
+                {
+                    NormalSearch(ref str, 0, 0, true, n, count);
+                }
+                List<TwoDimensionKey> keys = _rules.FindAll(p => p.X.Equals(ch));
+                foreach (TwoDimensionKey key in keys)
+                {
+                   Node n2 = prenode.nodeList.Find(p => p.key.Equals(key.Y));
+                    if (n2 != null)
+                        temp.Add(n2);
+                }
+            }
+
+            node = prenode.nodeList.Find(p => p.key.Equals(ch));
+
+            // A '*' in the input may stand for any next letter of a word, but at most twice along
+            // one path.
+            if (ch == '*' && count < 2)
+            {
+                count++;
+                foreach (Node n in prenode.nodeList)
+                {
+                    temp.Add(n);
+                }
+            }
+
+            // Once a match has begun, characters from the deleted list are skipped without
+            // advancing in the trie. A listed '.' would let "c.a.t" match "cat".
+            if (_deletedLett.Contains(ch) && canStart)
+            {
+                NormalSearch(ref str, pointer + 1, startpos, canStart, prenode, count);
+            }
+            else if (node == null && canStart)
+            {
+                if (pointer > 0)
+                {
+                    // A repeated character with no matching child stays on the same node, so
+                    // "caaat" still reaches the end of "cat". If that node ends a word, the span
+                    // up to here is recorded first.
+                    if (ch == str[pointer - 1])
+                    {
+                        if (prenode.end)
+                        {
+                            _index.Add(startpos);
+                            _length.Add(pointer);
+                        }
+                        NormalSearch(ref str, pointer + 1, startpos, canStart, prenode, count);
+                    }
+                    else
+                    {
+                        // Rule pairs (X,Y) let input character X be walked as Y.
+                        List<TwoDimensionKey> keys = _rules.FindAll(p => p.X.Equals(ch));
+                        foreach (TwoDimensionKey key in keys)
+                        {
+                            node = prenode.nodeList.Find(p => p.key.Equals(key.Y));
+                            if (node != null)
+                                temp.Add(node);
+                        }
+                    }
+                }
+            }
+            else if (node != null)
+            {
+                temp.Add(node);
+                if (pointer > 0 && ch == str[pointer - 1] && prenode.end)
+                {
+                    _index.Add(startpos);
+                    _length.Add(pointer);
+                    NormalSearch(ref str, pointer + 1, startpos, canStart, prenode, count);
+                }
+            }
+            
+            foreach (Node n in temp)
+            {
+                if (!canStart)
+                {
+                    canStart = true;
+                    // When the first step is the space-keyed root child, the match starts after
+                    // the space so the space itself is not masked.
+                    startpos = n.key == ' ' ? pointer + 1 : pointer;
+                }
+
+                if (n.end)
+                {
+                    // _length holds the inclusive end position, not a length. ApplyChange turns it
+                    // into a length.
+                    _index.Add(startpos);
+                    _length.Add(pointer);
+                }
+                NormalSearch(ref str, pointer + 1, startpos, canStart, n, count);
+            }
+        }
+
+        private string ApplyChange(char newLetter = '\0')
+        {
+            string newString = _originalString;
+            for(int i = 0; i < _index.Count; i++)
+            {
+                // The end is inclusive, so start 2 and end 4 mask 3 characters.
+                int length = _length[i] - _index[i] + 1;
+                if (length > _originalString.Length)
+                    length = _originalString.Length;
+                if (length <= 0)
+                    continue;
+                newString = newString.Remove(_index[i], length);
+                string replace;
+                if (newLetter == '\0')
+                    replace = new string('~', length );
+                else
+                    replace = new string(newLetter, length);
+                // Each replacement has the same length as the text it removes, so positions
+                // recorded for later matches stay valid.
+                newString = newString.Insert(_index[i], replace);
+            }
+
+            // With the default '~' mask, every occurrence of a fixed table string is then removed,
+            // which can shorten the result.
+            if(newLetter == '\0')
+                newString = newString.Replace(StringTable2.GetString(462362868), string.Empty);
+
+            return newString;
+        }
+
+        private static bool Predicate(Node obj)
+        {
+            return obj.key.Equals(' ');
+        }
+    }
+    
+    internal sealed class StringDataContainer : IGenericComponentDataContainer
+    {
+        private string url;
+    
+        public StringDataContainer(string url)
+        {
+            this.PackData(url);
+        }
+
+        public void PackData<T>(T arg)
+        {
+            // Only string arguments are stored. Any other type clears the stored value.
+            if (typeof(T) == typeof(string))
+            {
+                url = arg as string;
+            }
+            else
+            {
+                url = string.Empty;
+            }
+        }
+
+        public T UnpackData<T>()
+        {
+            if (typeof(T) == typeof(string))
+            {
+                T str = (T)System.Convert.ChangeType(url, typeof(T));
+                return str;
+            }
+            else
+            {
+                // Asking for a non-string type also clears the stored value before returning the
+                // type's default.
+                url = string.Empty;
+                return default(T);
+            }
+        }
+    }

@@ -1,0 +1,46 @@
+/// <summary>
+/// Fetches the player profile once. Later calls answer from ClanCache.tds without a server trip.
+/// </summary>
+internal sealed class PlayerProfileRequest : RequestBase<System.Collections.Generic.Dictionary<string, object>>, Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<System.Collections.Generic.Dictionary<string, object>>, did
+{
+    public PlayerProfileRequest() : base(StringTable2.aaia(462408711), StringTable2.aaia(462336022), 0)
+    {
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override byte OperationCode()
+    {
+        return (byte)24;
+    }
+
+    public override void Execute()
+    {
+        if ((object)ClanCache.tds != null)
+        {
+            // The answer is invoked synchronously when the cache is set.
+            kjr().succeed.Invoke(ClanCache.tds);
+        }
+        else
+        {
+            base.Execute();
+        }
+    }
+
+    protected override ExitGames.Client.Photon.OperationRequest CreateOperation()
+    {
+        return new ExitGames.Client.Photon.OperationRequest()
+        {
+            OperationCode = OperationCode()
+        };
+    }
+
+    protected override System.Collections.Generic.Dictionary<string, object> ReadResponse(ExitGames.Client.Photon.OperationResponse response)
+    {
+        // The profile is in response parameter 30. A missing key throws, and a different type
+        // throws InvalidCastException.
+        System.Collections.Generic.Dictionary<string, object> profile = (System.Collections.Generic.Dictionary<string, object>)((System.Collections.Generic.Dictionary<byte, object>)response.Parameters)[(byte)30];
+        // This fills the cache that Execute checks, so any later request skips the network.
+        ClanCache.tds = profile;
+        return profile;
+    }
+}

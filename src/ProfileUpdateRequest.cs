@@ -1,0 +1,33 @@
+using Svelto.ServiceLayer;
+using ExitGames.Client.Photon;
+using System.Collections.Generic;
+
+internal sealed class ProfileUpdateRequest : clo, IServiceRequest, IAnswerOnComplete, IServiceRequest<bsr>, kg
+{
+    private bsr _data;
+
+    public ProfileUpdateRequest() : base(StringTable2.aaia(462408711), StringTable2.aaia(462337325), 0) {}
+    protected override byte GetOperationCode() { return 17; }
+
+    public void Inject(bsr data) { _data = data; }
+
+    /// <summary>
+    /// Updates the cached clan entry, then broadcasts a clone so receivers do not share the cache
+    /// object.
+    /// </summary>
+    protected override void HandleResponse(OperationResponse callResult)
+    {
+        ClanCache.tdt.aiyz(_data.zsd, _data.zse);
+		bci.vbs().vbv<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.tdt.Clone());
+    }
+
+    protected override OperationRequest BuildOperationRequest()
+    {
+        var request = new OperationRequest();
+        request.OperationCode = GetOperationCode();
+        request.Parameters = new Dictionary<byte, object>();
+        // Only zse is sent, under key 3.
+        request.Parameters[3] = _data.zse;
+        return request;
+    }
+}

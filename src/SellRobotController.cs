@@ -1,0 +1,133 @@
+using System;
+using Svelto.Context;
+
+/// <summary>
+/// Drives the sell-robot dialog: opens it for a robot, sends the sell request and refreshes the
+/// garage afterwards.
+/// </summary>
+internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDependencyInjectable {
+    private SellRobotDialog _dialog;
+    private uint _robotId;
+    [Svelto.IoC.Inject]
+    internal Svelto.ServiceLayer.IServiceRequestFactory RequestFactory {
+      private get {
+        return this._requestFactory;
+      }
+      set {
+        this._requestFactory = value;
+      }
+    }
+    private Svelto.ServiceLayer.IServiceRequestFactory _requestFactory;
+    [Svelto.IoC.Inject]
+    internal ICubeWorld GarageState {
+      private get {
+        return this._garageState;
+      }
+      set {
+        this._garageState = value;
+      }
+    }
+    private ICubeWorld _garageState;
+    [Svelto.IoC.Inject]
+    internal IModalEventSource Ticker {
+      private get {
+        return this._ticker;
+      }
+      set {
+        this._ticker = value;
+      }
+    }
+    private IModalEventSource _ticker;
+    [Svelto.IoC.Inject]
+    internal TextEventSource LoadingScreen {
+      private get {
+        return this._loadingScreen;
+      }
+      set {
+        this._loadingScreen = value;
+      }
+    }
+    private TextEventSource _loadingScreen;
+    [Svelto.IoC.Inject]
+    internal LoadingScreenController Notifier {
+      private get {
+        return this._notifier;
+      }
+      set {
+        this._notifier = value;
+      }
+    }
+    private LoadingScreenController _notifier;
+
+    void IDependencyInjectable.OnDependenciesInjected() {
+      // Any Ticker event closes the dialog.
+      this.Ticker.AddListener(new Action(this.CloseDialog));
+    }
+
+    public void OnFrameworkDestroyed() {
+      this.Ticker.RemoveListener(new Action(this.CloseDialog));
+    }
+
+    public void SetDialog(SellRobotDialog dialog) {
+      // Detaches from the previous dialog so one click never sends two sell requests.
+      if ((UnityEngine.Object) this._dialog != (UnityEngine.Object) null)
+        this._dialog.sellSelectedGarageSlotRobot -= new Action(this.OnSellRequested);
+      this._dialog = dialog;
+      this._dialog.sellSelectedGarageSlotRobot += new Action(this.OnSellRequested);
+    }
+
+    public void ClearDialog(SellRobotDialog dialog) {
+      // A dialog other than the current one is ignored, so a stale dialog cannot detach the active
+      // one.
+      if (!((UnityEngine.Object) this._dialog == (UnityEngine.Object) dialog))
+        return;
+      this._dialog.sellSelectedGarageSlotRobot -= new Action(this.OnSellRequested);
+      this._dialog = (SellRobotDialog) null;
+    }
+
+    private void CloseDialog() {
+      ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+    }
+
+    private void OnSellFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {
+      this.Notifier.Hide();
+      ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+      ErrorReporter.Report(behaviour);
+      Utility.Console.Log(StringTable2.GetString(462358700));
+      // The garage is refreshed and the selection reset even on failure, since GarageState was
+      // reset before the request.
+      this.LoadingScreen.RefreshGarage(new Action(() => {
+        this.LoadingScreen.ResetSelection();
+        this.LoadingScreen.UpdateDisplay();
+      }));
+    }
+
+    public void Open(uint robotId) {
+      // OnSellRequested and OnGarageRefreshed both read this id, so it must stay unchanged until
+      // the sale completes.
+      this._robotId = robotId;
+      ((UnityEngine.Component) this._dialog).gameObject.SetActive(true);
+    }
+
+    private void OnSellRequested() {
+      // The indicator is shown and the garage locked before the request. Both success and failure
+      // hide the indicator.
+      this.Notifier.Show(StringTable2.GetString(462373135));
+      this.LoadingScreen.Lock();
+      this.GarageState.Reset();
+      ISellRobotRequest sellRobotAnswer = this.RequestFactory.Create<ISellRobotRequest, uint>(this._robotId);
+      sellRobotAnswer.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(new Action<uint>(soldRobotId => {
+        this.Notifier.Hide();
+        ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+        Utility.Console.Log(StringTable2.GetString(462358687));
+        // The sold robot is removed from the display only after the garage refresh has completed.
+        this.LoadingScreen.RefreshGarage(new Action(this.OnGarageRefreshed));
+      }), new Action<Svelto.ServiceLayer.ServiceBehaviour>(this.OnSellFailed)));
+      sellRobotAnswer.Execute();
+    }
+
+    private void OnGarageRefreshed() {
+      this.LoadingScreen.RemoveRobot(this._robotId);
+      this.LoadingScreen.UpdateDisplay();
+    }
+}

@@ -1,0 +1,44 @@
+using Svelto.ServiceLayer;
+using Svelto.IoC;
+
+internal sealed class ServiceDataLoader : IDependencyInjectable
+{
+	private bmw _data;
+
+	private IServiceRequestFactory _requestFactory;
+
+	/// <summary>
+	/// The request fires as soon as dependencies arrive, so GetResult returns null until the answer
+	/// comes back.
+	/// </summary>
+	void IDependencyInjectable.OnDependenciesInjected()
+	{
+		RequestData();
+	}
+
+	[Inject]
+	internal IServiceRequestFactory RequestFactory
+	{
+		private get
+		{
+			return _requestFactory;
+		}
+		set
+		{
+			_requestFactory = value;
+		}
+	}
+
+	internal bmw GetResult()
+	{
+		return _data;
+	}
+
+	private void RequestData()
+	{
+		atx request = RequestFactory.Create<atx>();
+		// The answer arrives asynchronously; _data is overwritten on each successful answer.
+		request.SetAnswer(new ServiceAnswer<bmw>(result => _data = result));
+		((IServiceRequest)request).Execute();
+	}
+}

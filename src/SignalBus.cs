@@ -1,0 +1,14 @@
+using Client.UI;
+using Game;
+using Services.Cube;
+using UI.Inventory.Carousel;
+using UnityEngine;
+
+/// <summary>
+/// Two entry points: one for interaction data and one for button presses by ButtonType.
+/// </summary>
+internal interface SignalBus
+{
+    void OnInteraction(InteractionData data);
+    void OnButtonPressed(ButtonType buttonType);
+}

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+internal sealed class SpawnPlacementMessage : BinarySerializable
+{
+	public int TeamIndex;
+	public int MachineIndex;
+	public Vector3 Position;
+	public Quaternion Rotation;
+	public string PlayerName;
+	public int Score;
+	/// <summary>
+	/// Lookup is never serialized, so on a deserialized message it is always the empty default.
+	/// </summary>
+	public Dictionary<uint, int> Lookup = new Dictionary<uint, int>();
+
+	public SpawnPlacementMessage(byte[] serializedBuffer) : base(serializedBuffer)
+	{
+	}
+
+	public SpawnPlacementMessage(Dictionary<uint, int> lookup, int teamIndex, int machineIndex, Vector3 position, Quaternion rotation, string playerName, int score)
+	{
+		Lookup = lookup;
+		TeamIndex = teamIndex;
+		MachineIndex = machineIndex;
+		PlayerName = playerName;
+		Score = score;
+		Position = position;
+		Rotation = rotation;
+	}
+
+	/// <summary>
+	/// Order is team, machine, name, score, position, rotation; Deserialize must read in the same
+	/// order.
+	/// </summary>
+	public override byte[] Serialize()
+	{
+		using (MemoryStream stream = new MemoryStream())
+		{
+			using (BinaryWriter writer = new BinaryWriter(stream))
+			{
+				// Team and machine indices keep only their low byte, so values above 255 wrap,
+				// e.g. 300 arrives as 44.
+				writer.Write((byte)TeamIndex);
+				writer.Write((byte)MachineIndex);
+				// BinaryWriter prefixes the string with its length; a null PlayerName throws here.
+				writer.Write(PlayerName);
+				writer.Write(Score);
+
+				// Position packs into three 16-bit values and rotation into three more, using
+				// ranges that apply only to spawning.
+				FloatQuantizer.aaq position = FloatQuantizer.mni(Position, FloatQuantizer.QuantizationRange.SpawnPosition);
+				writer.Write(position.mnk);
+				writer.Write(position.mnl);
+				writer.Write(position.mnm);
+
+				FloatQuantizer.aar rotation = FloatQuantizer.mng(Rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
+				writer.Write(rotation.mnn);
+				writer.Write(rotation.mno);
+				writer.Write(rotation.mnp);
+
+				return stream.ToArray();
+			}
+		}
+	}
+
+	public override void Deserialize(byte[] buffer)
+	{
+		using (MemoryStream stream = new MemoryStream(buffer))
+		{
+			using (BinaryReader reader = new BinaryReader(stream))
+			{
+				TeamIndex = reader.ReadByte();
+				MachineIndex = reader.ReadByte();
+				PlayerName = reader.ReadString();
+				Score = reader.ReadInt32();
+
+				FloatQuantizer.aaq position = new FloatQuantizer.aaq();
+				position.mnk = reader.ReadInt16();
+				position.mnl = reader.ReadInt16();
+				position.mnm = reader.ReadInt16();
+				Position = FloatQuantizer.mnj(position, FloatQuantizer.QuantizationRange.SpawnPosition);
+
+				FloatQuantizer.aar rotation = new FloatQuantizer.aar();
+				rotation.mnn = reader.ReadInt16();
+				rotation.mno = reader.ReadInt16();
+				rotation.mnp = reader.ReadInt16();
+				Rotation = FloatQuantizer.mnh(rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Svelto.Observer;
+
+/// <summary>
+/// An observable that carries NetworkStunnedMachineData to its subscribers.
+/// </summary>
+sealed class StunnedMachineObservable : Observable<NetworkStunnedMachineData>
+{
+    public StunnedMachineObservable()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Enabled by default.
+/// </summary>
+internal sealed class ToggleState
+{
+	public bool isEnabled = true;
+}

@@ -1,0 +1,151 @@
+/// <summary>
+/// Turns world-switch key presses into events, firing only the listeners that implement the
+/// matching interface.
+/// </summary>
+internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwitchInput {
+    private event System.Action<bool> OnToggled = delegate { };
+    private event System.Action OnSwitchAxisOne = delegate { };
+    private event System.Action OnSwitchAxisZero = delegate { };
+    private event System.Action OnSwitchAxisFourA = delegate { };
+    private event System.Action OnSwitchAxisFourB = delegate { };
+    private event System.Action OnSwitchAxisFourC = delegate { };
+    private event System.Action OnSwitchAxisFourD = delegate { };
+    private event System.Action OnSwitchAxisFourE = delegate { };
+    private event System.Action OnSwitchAxisTwo = delegate { };
+    private event System.Action OnSwitchAxisThree = delegate { };
+    private IUserInputMask _inputService;
+
+    [Svelto.IoC.Inject]
+    internal IUserInputMask InputService {
+        private get {
+            return _inputService;
+        }
+        set {
+            _inputService = value;
+        }
+    }
+
+    /// <summary>
+    /// Each interface a listener implements adds one subscription, so a listener can receive
+    /// several events.
+    /// </summary>
+    public void RegisterListeners(ICharacterInputHandler listener) {
+        if (listener is IToggleable) {
+            OnToggled += new System.Action<bool>((listener as IToggleable).SetToggled);
+        }
+        if (listener is SwitchAxisZeroEvent) {
+            OnSwitchAxisZero += new System.Action((listener as SwitchAxisZeroEvent).__neb3b82d51272188fd56043d3);
+        }
+        if (listener is SwitchAxisOneEvent) {
+            OnSwitchAxisOne += new System.Action((listener as SwitchAxisOneEvent).__nbc45b75309c2bf4042c818a4);
+        }
+        if (listener is IDisposableComponent) {
+            OnSwitchAxisFourA += new System.Action((listener as IDisposableComponent).Dispose);
+        }
+        if (listener is SwitchAxisFourBEvent) {
+            OnSwitchAxisFourB += new System.Action((listener as SwitchAxisFourBEvent).__n7f08e8f8e3b968e45cf72971);
+        }
+        if (listener is IDisposableLogic) {
+            OnSwitchAxisFourC += new System.Action((listener as IDisposableLogic).Dispose);
+        }
+        if (listener is SwitchAxisFourDEvent) {
+            OnSwitchAxisFourD += new System.Action((listener as SwitchAxisFourDEvent).__nc2107415b632acf7737e6cd7);
+        }
+        if (listener is IResettableComponent) {
+            OnSwitchAxisFourE += new System.Action((listener as IResettableComponent).Reset);
+        }
+        if (listener is SwitchAxisTwoEvent) {
+            OnSwitchAxisTwo += new System.Action((listener as SwitchAxisTwoEvent).__n9c85d1a7ed43aa28df0434f1);
+        }
+        if (listener is IDisposableBehaviour) {
+            OnSwitchAxisThree += new System.Action((listener as IDisposableBehaviour).Dispose);
+        }
+    }
+
+    /// <summary>
+    /// Must mirror RegisterListeners exactly; removal matches delegates by target and method, so a
+    /// fresh delegate built from the same instance method still unsubscribes.
+    /// </summary>
+    public void UnregisterListeners(ICharacterInputHandler listener) {
+        if (listener is IToggleable) {
+            OnToggled -= new System.Action<bool>((listener as IToggleable).SetToggled);
+        }
+        if (listener is SwitchAxisZeroEvent) {
+            OnSwitchAxisZero -= new System.Action((listener as SwitchAxisZeroEvent).__neb3b82d51272188fd56043d3);
+        }
+        if (listener is SwitchAxisOneEvent) {
+            OnSwitchAxisOne -= new System.Action((listener as SwitchAxisOneEvent).__nbc45b75309c2bf4042c818a4);
+        }
+        if (listener is IDisposableComponent) {
+            OnSwitchAxisFourA -= new System.Action((listener as IDisposableComponent).Dispose);
+        }
+        if (listener is SwitchAxisFourBEvent) {
+            OnSwitchAxisFourB -= new System.Action((listener as SwitchAxisFourBEvent).__n7f08e8f8e3b968e45cf72971);
+        }
+        if (listener is IDisposableLogic) {
+            OnSwitchAxisFourC -= new System.Action((listener as IDisposableLogic).Dispose);
+        }
+        if (listener is SwitchAxisFourDEvent) {
+            OnSwitchAxisFourD -= new System.Action((listener as SwitchAxisFourDEvent).__nc2107415b632acf7737e6cd7);
+        }
+        if (listener is IResettableComponent) {
+            OnSwitchAxisFourE -= new System.Action((listener as IResettableComponent).Reset);
+        }
+        if (listener is SwitchAxisTwoEvent) {
+            OnSwitchAxisTwo -= new System.Action((listener as SwitchAxisTwoEvent).__n9c85d1a7ed43aa28df0434f1);
+        }
+        if (listener is IDisposableBehaviour) {
+            OnSwitchAxisThree -= new System.Action((listener as IDisposableBehaviour).Dispose);
+        }
+    }
+
+    /// <summary>
+    /// The toggle is checked on its own, so it can fire in the same frame as a switch key.
+    /// </summary>
+    public void ProcessInput() {
+        if (InputManager.zaa().zac(StringTable2.aaia(462397428))) {
+            OnToggled.Invoke(true);
+        } else if (InputManager.zaa().zad(StringTable2.aaia(462397428))) {
+            OnToggled.Invoke(false);
+        }
+        // The switch keys form one else-if chain: at most one switch event fires per frame, and
+        // earlier keys win when several go down together.
+        if (InputManager.zaa().zac(StringTable2.aaia(462397279))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0)) {
+                OnSwitchAxisZero.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397232))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1)) {
+                OnSwitchAxisOne.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397300))) {
+            // Five different keys share axis index 4, so one mask entry allows or blocks all of
+            // them together.
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
+                OnSwitchAxisFourA.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397072))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
+                OnSwitchAxisFourB.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397117))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
+                OnSwitchAxisFourC.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397057))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
+                OnSwitchAxisFourD.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397291))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
+                OnSwitchAxisFourE.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397217))) {
+            if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 2)) {
+                OnSwitchAxisTwo.Invoke();
+            }
+        } else if (InputManager.zaa().zac(StringTable2.aaia(462397415)) && InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3)) {
+            OnSwitchAxisThree.Invoke();
+        }
+    }
+}
