@@ -20,7 +20,7 @@ public static class ABTest
 
     public static string AbGroupName
     {
-        get { return null; }
+        get { return GroupNames[AbGroup]; }
     }
 
     public static int AbGroup

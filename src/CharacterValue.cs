@@ -17,19 +17,25 @@ internal sealed class CharacterValue : StackItem
         _value = value;
     }
 
-    public override object GetBoxedValue()
+    public override object BoxedValue
     {
-        return GetValue();
+        get
+        {
+            return GetValue();
+        }
+
+        set
+        {
+            SetValue(Convert.ToChar(value));
+        }
     }
 
-    public override void SetBoxedValue(object value)
+    public override int TypeId
     {
-        SetValue(Convert.ToChar(value));
-    }
-
-    public override int GetKind()
-    {
-        return 11;
+        get
+        {
+            return 11;
+        }
     }
 
     /// <summary>
@@ -39,52 +45,52 @@ internal sealed class CharacterValue : StackItem
     /// </summary>
     public override StackItem CopyFrom(StackItem other)
     {
-        abkt(other.abks());
-        switch (other.GetKind())
+        SetKey(other.GetKey());
+        switch (other.TypeId)
         {
             case 6:
-                // Convert.ToChar throws OverflowException for values outside the char range,
-                // unlike the casts below.
-                SetValue(Convert.ToChar(((cda)other).acjq()));
+                // A bool goes through Convert.ToByte to char 0 or 1, as in UnsignedIntValue;
+                // Convert.ToChar(bool) alone always throws InvalidCastException.
+                SetValue((char)Convert.ToByte(((BoolValue)other).GetValue()));
                 break;
             case 4:
-                SetValue((char)((TokenHolder)other).adml());
+                SetValue((char)((TokenHolder)other).GetValue());
                 break;
             case 20:
-                SetValue((char)((aux)other).ssx());
+                SetValue((char)((ShortValue)other).GetValue());
                 break;
             case 15:
-                SetValue((char)((axm)other).tqn());
+                SetValue((char)((DoubleValue)other).GetValue());
                 break;
             case 10:
                 SetValue((char)((UnsignedIntValue)other).GetValue());
                 break;
             case 8:
-                SetValue((char)((aee)other).nlg());
+                SetValue((char)((LongValue)other).GetValue());
                 break;
             case 18:
-                SetValue((char)((azc)other).uba());
+                SetValue((char)((UnsignedShortValue)other).GetValue());
                 break;
             case 2:
-                SetValue((char)(int)((cau)other).abse());
+                SetValue((char)(int)((IntValue)other).GetValue());
                 break;
             case 3:
-                SetValue((char)(uint)((auy)other).sta());
+                SetValue((char)(uint)((SByteValue)other).GetValue());
                 break;
             case 16:
-                SetValue(Convert.ToChar(((bky)other).xvn()));
+                SetValue(Convert.ToChar(((StringValue)other).GetValue()));
                 break;
             case 14:
-                SetValue((char)((ano)other).qdh());
+                SetValue((char)((FloatValue)other).GetValue());
                 break;
             case 1:
-                SetValue((char)((czn)other).aimr());
+                SetValue((char)((ByteValue)other).GetValue());
                 break;
             case 11:
                 SetValue(((CharacterValue)other).GetValue());
                 break;
             case 23:
-                SetValue(Convert.ToChar((object)((awy)other).tks()));
+                SetValue(Convert.ToChar((object)((EnumValue)other).GetValue()));
                 break;
             // Any kind not listed here cannot be converted to a char.
             default:
@@ -98,7 +104,7 @@ internal sealed class CharacterValue : StackItem
         CharacterValue copy = new CharacterValue();
         copy.SetValue(_value);
         // The clone gets both the value and the shared state copied from this item.
-        copy.abkt(abks());
+        copy.SetKey(GetKey());
         return copy;
     }
 }

@@ -96,7 +96,7 @@ sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEve
     {
         LoadingIndicator.Hide();
 
-        ErrorReporter.abac(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody,
+        ErrorReporter.ShowErrorDialog(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody,
             StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462405065)),
             behaviour.alternativeText,
             () =>

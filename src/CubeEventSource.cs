@@ -1,5 +1,4 @@
 using Simulation;
-using Radical.Exile.Structs;
 using Svelto.WeakEvents;
 using System;
 using UnityEngine;

@@ -34,16 +34,3 @@ internal sealed class WeaponStatsEngine : OpBaseEngine, IEngine, INodesEngine, I
       component.spinInitialCooldown = stats.spinInitialCooldown;
     }
 }
-
-/// <summary>
-/// Compares TargetType by value. The hash is the enum's integer, so distinct values never collide.
-/// </summary>
-internal struct TargetTypeComparer : IEqualityComparer<TargetType> {
-    public bool Equals(TargetType x, TargetType y) {
-      return x == y;
-    }
-
-    public int GetHashCode(TargetType targetType) {
-      return (int) targetType;
-    }
-}

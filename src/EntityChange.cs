@@ -1,32 +1,31 @@
 using Simulation;
-using Simulation.Hardware.Movement;
 using Simulation.Hardware.Weapons;
 using Svelto.DataStructures;
 using UnityEngine;
 
 /// <summary>
-/// A default instance has false flags, zero ranges and Priority, and null Body and Muzzle.
+/// A default instance has false flags, zero ids and Priority, and null Body and oib.
 /// </summary>
 internal struct EntityChange
 {
-	public bool IsArmed;
+	public bool ohp;
 
 	/// <summary>
-	/// MinRange and MaxRange are independent fields, and nothing here keeps min at or below max.
+	/// ohq and ohr are independent ids.
 	/// </summary>
-	public int MinRange;
+	public int ohq;
 
-	public int MaxRange;
+	public int ohr;
 
 	public int Priority;
 
-	public TargetType TargetKind;
+	public TargetType oht;
 
-	public FasterList<ChunkDamageInfo> Candidates;
+	public FasterList<ChunkDamageInfo> ohu;
 
-	public FasterList<ChunkDamageInfo> Blockers;
+	public FasterList<ChunkDamageInfo> ohv;
 
-	public bool IsLocked;
+	public bool ohw;
 
 	public CubeEventSource Map;
 
@@ -36,5 +35,5 @@ internal struct EntityChange
 
 	public Rigidbody Body;
 
-	public Transform Muzzle;
+	public Transform oib;
 }

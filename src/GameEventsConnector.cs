@@ -134,7 +134,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
         // listeners are never called.
         Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>> answer = new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>>(new System.Action<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>>(OnPlayerDataLoaded), (Svelto.ServiceLayer.ServiceBehaviour behaviour) =>
             {
-                ErrorReporter.abab(behaviour);
+                ErrorReporter.Report(behaviour);
                 return;
             });
         request.SetAnswer(answer);

@@ -323,7 +323,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
 
     void OnServerTimeFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter.abab(behaviour);
+        ErrorReporter.Report(behaviour);
     }
 
     void OnUserName(string userName)
@@ -335,7 +335,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
 
     void OnUserNameFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter.abab(behaviour);
+        ErrorReporter.Report(behaviour);
     }
 
     /// <summary>
@@ -382,7 +382,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
 
     void OnPlayerStatsFailed(ServiceBehaviour behaviour)
     {
-        ErrorReporter.abab(behaviour);
+        ErrorReporter.Report(behaviour);
     }
 
     void OnStatusValue(uint value)

@@ -261,6 +261,7 @@ internal interface IMachineSideHolder
 
 internal interface ITutorialScreenController
 {
+    void Preload();
     void SetTutorialScreen(TutorialScreenBase p0);
     void ShowTutorial();
     void HideTutorial();

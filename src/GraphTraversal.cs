@@ -14,6 +14,7 @@ internal sealed class GraphTraversal
 		context.frontier = new Queue<NodeType>();
 		context.visited = new Dictionary<NodeType, bool>();
 		context.frontier.Enqueue(start);
+		context.visited.Add(start, false);
 		while (context.frontier.Count > 0)
 		{
 			// A fresh visitor per node carries the current node into the neighbour callback, so
@@ -41,8 +42,8 @@ internal sealed class GraphTraversal
 		internal void OnNeighbour(T neighbour)
 		{
 			// Only unseen neighbours are enqueued, so cycles terminate and each node is reached
-			// through a single edge. The start node is never added to visited, so an edge leading
-			// back to it enqueues and visits it a second time.
+			// through a single edge. The start node counts as seen, so an edge back to it is
+			// ignored.
 			if (!context.visited.ContainsKey(neighbour))
 			{
 				context.visited.Add(neighbour, false);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI.Am;
 
 internal interface IBoolToggle
 {

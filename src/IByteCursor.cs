@@ -1,10 +1,8 @@
-using Byn.Awrtc.Native;
 using ExitGames.Client.Photon;
 using Simulation;
 using Simulation.Hardware.Weapons;
 using System;
 using UnityEngine;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Disposable, and every cursor returned by CloneCursor is disposable too.

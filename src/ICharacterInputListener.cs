@@ -1,5 +1,4 @@
 using Simulation;
-using Simulation.Hardware.Movement;
 using Svelto.ECS.Legacy;
 using UnityEngine;
 

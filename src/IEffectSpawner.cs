@@ -3,11 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Exile.DI;
-using PlayMaker;
 using Simulation.Hardware.Weapons;
-using Simulation.Hardware.Weapons.Nano;
-using JsonFx.Json;
 
 internal interface IEffectSpawner
 {

@@ -1,11 +1,6 @@
 using UnityEngine;
-using Client.UI;
 
-using Exile.DI;
-using PlayMaker;
 using Simulation.Hardware.Weapons;
-using Simulation.Hardware.Weapons.Nano;
-using JsonFx.Json;
 using Simulation;
 
 /// <summary>

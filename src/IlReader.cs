@@ -459,6 +459,6 @@ sealed class IlReader : IDisposable
         }
 
         // Little-endian: bytes 01 02 03 04 read as 0x04030201.
-        return buffer[end - 1] << 24 | buffer[end - 4] << 8 | buffer[end - 2] << 16 | buffer[end - 3];
+        return buffer[end - 4] | buffer[end - 3] << 8 | buffer[end - 2] << 16 | buffer[end - 1] << 24;
     }
 }

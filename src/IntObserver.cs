@@ -5,7 +5,7 @@ using Svelto.Observer.IntraNamespace;
 /// </summary>
 internal sealed class IntObserver : Observer<int>
 {
-    public IntObserver(aza dispatcher) : base(dispatcher)
+    public IntObserver(IntObservable dispatcher) : base(dispatcher)
     {
     }
 }

@@ -3,7 +3,7 @@
 /// </summary>
 internal sealed class IntegerObserver : Svelto.Observer.IntraNamespace.Observer<int>
 {
-    public IntegerObserver(adl observable) : base(observable)
+    public IntegerObserver(IntObservable observable) : base(observable)
     {
     }
 }

@@ -134,12 +134,12 @@ internal sealed partial class MethodInvoker {
 
 	private void HandleLoadFirstArgument(StackItem item)
 	{
-		this.hny(this.hgc[0].__n54dcb18d2a7a10ee24fec0e7());
+		this.hny(this.hgc[0].Clone());
 	}
 
 	private void HandleCastClass(StackItem item)
 	{
-		int typeToken = (item as TokenHolder).adml();
+		int typeToken = (item as TokenHolder).GetValue();
 		System.Type expectedType = this.ResolveType(typeToken);
 		StackItem value = this.hhv();
 		// A failed check throws InvalidCastException instead of pushing null.
@@ -197,7 +197,7 @@ internal sealed partial class MethodInvoker {
 			System.Type type = this.ResolveType(this.hfq.gnn());
 			if (type != MethodInvoker.hex && this.hft.Count > 0)
 			{
-				result = DynamicInvoker.agvc(null, type).__nd8826dbb6a3c1b2776be3189(this.hhv()).__ne0b2388c94469e5b413b0871();
+				result = DynamicInvoker.agvc(null, type).CopyFrom(this.hhv()).BoxedValue;
 			}
 			else
 			{
@@ -215,7 +215,7 @@ internal sealed partial class MethodInvoker {
 				{
 					ArgumentHolder holder = (ArgumentHolder)this.hgc[i];
 					System.Type parameterType = this.ResolveType(parameter.zoy());
-					arguments[i] = DynamicInvoker.agvc(null, parameterType.GetElementType()).__nd8826dbb6a3c1b2776be3189(holder.nhj()).__ne0b2388c94469e5b413b0871();
+					arguments[i] = DynamicInvoker.agvc(null, parameterType.GetElementType()).CopyFrom(holder.nhj()).BoxedValue;
 				}
 			}
 			// Per-call state is cleared so the next run starts without stale arguments.

@@ -41,7 +41,7 @@ internal sealed class PreReleaseGate : IDependencyInjectable {
 	/// On failure the flag keeps its default of false.
 	/// </summary>
 	void OnRequestFailed(ServiceBehaviour behaviour) {
-		ErrorReporter.abab(behaviour);
+		ErrorReporter.Report(behaviour);
 	}
 
 	public bool IsBeforeCutoff() {

@@ -26,7 +26,7 @@ internal sealed class StartupDataLoader : IWaitForFrameworkInitialization
 			(ServiceBehaviour behaviour) =>
 			{
 				isLoading = false;
-				ErrorReporter.abab(behaviour);
+				ErrorReporter.Report(behaviour);
 			})).Execute();
 	}
 

@@ -33,14 +33,14 @@ internal sealed class StartupLogger : Svelto.Context.IWaitForFrameworkDestructio
 
     void Svelto.Context.IWaitForFrameworkInitialization.OnFrameworkInitialized()
     {
-        // The same delegate shape is registered at initialization and passed to aler at
+        // The same delegate shape is registered at initialization and passed to RemoveListener at
         // destruction, so the two stay paired.
-        Messages.aleq(new System.Action(LogStartup));
+        Messages.AddListener(new System.Action(LogStartup));
     }
 
     void Svelto.Context.IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        Messages.aler(new System.Action(LogStartup));
+        Messages.RemoveListener(new System.Action(LogStartup));
     }
 
     [Svelto.IoC.Inject]

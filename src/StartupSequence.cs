@@ -23,11 +23,11 @@ sealed class StartupSequence : ga
     {
         argn.__nedd57646a16106ad05e79ff8(ShortCutMode.NoKeyboardInputAllowed);
         gdz();
-        StartupServices.__n00080cbf49bc604a2640adef();
+        StartupServices.Preload();
 
         while (!StartupServices.CanGoNext())
             yield return null;
-        StartupServices.__n3877dec9f572ee614d88e17b();
+        StartupServices.GoNext();
 
         while (!StartupServices.IsTutorialCompleted())
             yield return null;
@@ -58,7 +58,7 @@ sealed class StartupSequence : ga
         while (gao)
             yield return null;
 
-        yield return argf.nja(new Action<ServiceBehaviour>(ErrorReporter.abab));
+        yield return argf.nja(new Action<ServiceBehaviour>(ErrorReporter.Report));
 
         yield return argz.akmi();
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// The audio part of a player node.
+/// </summary>
+internal interface AudioPlayer
+{
+}

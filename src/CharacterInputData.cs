@@ -1,0 +1,6 @@
+/// <summary>
+/// One frame of character input.
+/// </summary>
+internal struct CharacterInputData
+{
+}

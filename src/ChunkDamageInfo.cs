@@ -1,0 +1,6 @@
+/// <summary>
+/// Damage dealt to one chunk of a machine.
+/// </summary>
+internal struct ChunkDamageInfo
+{
+}

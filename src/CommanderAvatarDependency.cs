@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's preset avatar.
+/// </summary>
+internal class CommanderAvatarDependency
+{
+}

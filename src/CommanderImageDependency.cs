@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's own avatar image.
+/// </summary>
+internal class CommanderImageDependency
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A placed cube in a grid.
+/// </summary>
+internal class CubeBlock
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One face of a cube.
+/// </summary>
+internal struct CubeFace
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Input for cube building.
+/// </summary>
+internal struct CubeInput
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Identifies a type of cube.
+/// </summary>
+internal struct CubeTypeID
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Data a view subscribes to.
+/// </summary>
+internal class DataSubscriptions
+{
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Simulation.Hardware.Weapons;
+
+/// <summary>
+/// The cube events of each machine in battle, by target type and machine id.
+/// </summary>
+internal sealed class DisconnectInfo
+{
+	readonly Dictionary<TargetType, Dictionary<int, CubeEventSource>> cubeEvents = new Dictionary<TargetType, Dictionary<int, CubeEventSource>>();
+
+	public CubeEventSource GetCubeEvents(TargetType targetType, int machineId)
+	{
+		return cubeEvents[targetType][machineId];
+	}
+}

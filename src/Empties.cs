@@ -1,0 +1,7 @@
+/// <summary>
+/// One shared empty array per element type.
+/// </summary>
+internal static class Empties<T>
+{
+	public static readonly T[] ecu = new T[0];
+}

@@ -1,0 +1,10 @@
+using Simulation.Hardware.Weapons;
+
+/// <summary>
+/// The entities of each target type that still count in battle.
+/// </summary>
+internal interface EntityValidator
+{
+	bool aema(TargetType targetType, int id);
+	void aelz(TargetType targetType, int id);
+}

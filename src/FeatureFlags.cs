@@ -1,0 +1,6 @@
+/// <summary>
+/// The team rules of a battle.
+/// </summary>
+internal interface FeatureFlags
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The GUI screens.
+/// </summary>
+internal enum GuiScreens
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Anchor styles of the HUD.
+/// </summary>
+internal enum HudStyle
+{
+}

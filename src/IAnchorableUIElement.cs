@@ -1,0 +1,6 @@
+/// <summary>
+/// A UI element that can be anchored.
+/// </summary>
+internal interface IAnchorableUIElement
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a component that takes character input.
+/// </summary>
+internal interface ICharacterInputHandler
+{
+}

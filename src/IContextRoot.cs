@@ -1,0 +1,6 @@
+/// <summary>
+/// A context that creates its modules.
+/// </summary>
+internal interface IContextRoot
+{
+}

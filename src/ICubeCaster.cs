@@ -1,0 +1,6 @@
+/// <summary>
+/// Casts cubes into a grid.
+/// </summary>
+internal interface ICubeCaster
+{
+}

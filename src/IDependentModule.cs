@@ -1,0 +1,6 @@
+/// <summary>
+/// A module that depends on another.
+/// </summary>
+internal interface IDependentModule<T> : IModule
+{
+}

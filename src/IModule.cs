@@ -1,0 +1,6 @@
+/// <summary>
+/// A module a ContextBase creates.
+/// </summary>
+internal interface IModule
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Ids of the statistics kept during a match.
+/// </summary>
+internal enum InGameStatId
+{
+}

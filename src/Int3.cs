@@ -1,0 +1,6 @@
+/// <summary>
+/// A grid position of three ints.
+/// </summary>
+internal struct Int3
+{
+}

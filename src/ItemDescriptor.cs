@@ -1,0 +1,6 @@
+/// <summary>
+/// Describes an item a machine carries.
+/// </summary>
+internal class ItemDescriptor
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The model of a machine: its cubes.
+/// </summary>
+internal class MachineModel
+{
+}

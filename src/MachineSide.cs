@@ -1,0 +1,6 @@
+/// <summary>
+/// Sides of a machine.
+/// </summary>
+internal enum MachineSide
+{
+}

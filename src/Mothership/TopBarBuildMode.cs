@@ -1,0 +1,9 @@
+namespace Mothership
+{
+	/// <summary>
+	/// Modes of the top bar while building.
+	/// </summary>
+	internal enum TopBarBuildMode
+	{
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A machine stunned in battle, as the network reports it.
+/// </summary>
+internal struct NetworkStunnedMachineData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's data in a match.
+/// </summary>
+internal class PlayerDataDependency
+{
+}

@@ -1,0 +1,9 @@
+namespace Robocraft.GUI
+{
+	/// <summary>
+	/// Kinds of GUI components.
+	/// </summary>
+	internal enum GUIComponentType
+	{
+	}
+}

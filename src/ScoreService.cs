@@ -1,0 +1,7 @@
+/// <summary>
+/// Scores kills for the shooter.
+/// </summary>
+internal interface ScoreService
+{
+	void jmw(int shooterId);
+}

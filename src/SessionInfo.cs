@@ -1,0 +1,6 @@
+/// <summary>
+/// A session, named by its id.
+/// </summary>
+internal sealed class SessionInfo
+{
+}

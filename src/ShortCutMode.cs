@@ -1,0 +1,9 @@
+internal enum ShortCutMode
+{
+	AllShortCuts,
+	AllExceptEsc,
+	OnlyEsc,
+	OnlyGUINoSwitching,
+	AnyKeyClear,
+	NoKeyboardInputAllowed
+}

@@ -1,0 +1,9 @@
+namespace Simulation.Hardware.Weapons
+{
+	/// <summary>
+	/// Crosshair kinds of weapons.
+	/// </summary>
+	internal enum CrosshairType
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Simulation
+{
+	/// <summary>
+	/// Kinds of map ping.
+	/// </summary>
+	internal enum PingType
+	{
+	}
+}

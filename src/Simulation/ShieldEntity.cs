@@ -1,0 +1,9 @@
+namespace Simulation
+{
+	/// <summary>
+	/// A shield in battle.
+	/// </summary>
+	internal class ShieldEntity
+	{
+	}
+}

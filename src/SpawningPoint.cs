@@ -1,0 +1,6 @@
+/// <summary>
+/// A place a machine can spawn at.
+/// </summary>
+internal class SpawningPoint
+{
+}

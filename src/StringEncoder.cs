@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene helpers.
+/// </summary>
+internal static class StringEncoder
+{
+	/// <summary>
+	/// The object at the top of the transform's hierarchy.
+	/// </summary>
+	public static GameObject GetRoot(Transform transform)
+	{
+		while (transform.parent != null)
+			transform = transform.parent;
+		return transform.gameObject;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A change to a target in battle.
+/// </summary>
+internal struct TargetEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The targets of a battle.
+/// </summary>
+internal interface TargetRegistry
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Styles of the top bar.
+/// </summary>
+internal enum TopBarStyle
+{
+}

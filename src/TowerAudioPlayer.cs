@@ -1,0 +1,6 @@
+/// <summary>
+/// Plays a tower's sounds.
+/// </summary>
+internal class TowerAudioPlayer
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Makes the sounds of towers.
+/// </summary>
+internal interface TowerSoundFactory
+{
+}

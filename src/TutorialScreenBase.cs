@@ -1,0 +1,7 @@
+/// <summary>
+/// A tutorial screen, made of steps.
+/// </summary>
+internal class TutorialScreenBase
+{
+	public int StepCount;
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Follows a weapon slot's active state through its switch.
+/// </summary>
+internal sealed class WeaponHandler
+{
+	public IWeaponSwitch afos;
+}
+
+/// <summary>
+/// Switches a weapon's parts on and off.
+/// </summary>
+internal interface IWeaponSwitch
+{
+	void __n949415ceaf1d6a72a6c2cf71(bool active);
+}

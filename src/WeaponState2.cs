@@ -1,0 +1,6 @@
+/// <summary>
+/// The state of a weapon.
+/// </summary>
+internal class WeaponState2
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The modes the world switch moves between.
+/// </summary>
+internal enum WorldSwitchMode
+{
+}

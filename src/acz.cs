@@ -1,0 +1,6 @@
+/// <summary>
+/// A typed action notification.
+/// </summary>
+internal struct acz
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Wraps the input of a machine.
+/// </summary>
+internal class aqp
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A service whose state can be reset.
+/// </summary>
+internal interface bxa
+{
+	void aaxb();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The model a GUI screen shows.
+/// </summary>
+internal class cow
+{
+}

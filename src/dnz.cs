@@ -1,0 +1,6 @@
+/// <summary>
+/// Data of an entity.
+/// </summary>
+internal class dnz
+{
+}

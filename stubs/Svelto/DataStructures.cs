@@ -1,0 +1,124 @@
+// Stand-in for Svelto.DataStructures: FasterList (array-backed list), ThreadSafeQueue and ReadOnlyDictionary.
+using System;
+using System.Collections.Generic;
+
+namespace Svelto.DataStructures
+{
+	public class FasterList<T>
+	{
+		T[] items;
+		int count;
+
+		public FasterList() : this(4)
+		{
+		}
+
+		public FasterList(int initialSize)
+		{
+			items = new T[Math.Max(initialSize, 1)];
+		}
+
+		public int Count
+		{
+			get { return count; }
+		}
+
+		public T this[int index]
+		{
+			get
+			{
+				if ((uint)index >= (uint)count)
+					throw new ArgumentOutOfRangeException("index");
+				return items[index];
+			}
+		}
+
+		public void Add(T item)
+		{
+			if (count == items.Length)
+				Array.Resize(ref items, count * 2);
+			items[count++] = item;
+		}
+
+		public void AddRange(ICollection<T> collection)
+		{
+			foreach (T item in collection)
+				Add(item);
+		}
+
+		/// <summary>
+		/// Moves the last item into the removed slot, so the order of the rest is not kept.
+		/// </summary>
+		public void UnorderredRemoveAt(int index)
+		{
+			if ((uint)index >= (uint)count)
+				throw new ArgumentOutOfRangeException("index");
+			count--;
+			items[index] = items[count];
+			items[count] = default(T);
+		}
+	}
+
+	public sealed class ThreadSafeQueue<T>
+	{
+		readonly Queue<T> queue = new Queue<T>();
+
+		public int Count
+		{
+			get { lock (queue) return queue.Count; }
+		}
+
+		public void Enqueue(T item)
+		{
+			lock (queue)
+				queue.Enqueue(item);
+		}
+
+		/// <summary>
+		/// Takes every queued item, oldest first, and leaves the queue empty.
+		/// </summary>
+		public T[] DequeueAll()
+		{
+			lock (queue)
+			{
+				T[] items = queue.ToArray();
+				queue.Clear();
+				return items;
+			}
+		}
+
+		public void Clear()
+		{
+			lock (queue)
+				queue.Clear();
+		}
+	}
+
+	/// <summary>
+	/// A read-only view of a dictionary; changes to the wrapped dictionary show through.
+	/// </summary>
+	public sealed class ReadOnlyDictionary<TKey, TValue>
+	{
+		readonly IDictionary<TKey, TValue> dictionary;
+
+		public ReadOnlyDictionary(IDictionary<TKey, TValue> dictionary)
+		{
+			this.dictionary = dictionary;
+		}
+
+		public int Count
+		{
+			get { return dictionary.Count; }
+		}
+
+		public TValue this[TKey key]
+		{
+			get { return dictionary[key]; }
+		}
+
+		public bool TryGetValue(TKey key, out TValue value)
+		{
+			return dictionary.TryGetValue(key, out value);
+		}
+	}
+}

@@ -1,0 +1,86 @@
+// Stand-in for Svelto.ECS and its legacy parts (Svelto.ECS.Legacy, Svelto.ES.Legacy): engine and node contracts, nodes with an ID, and value dispatchers.
+using System;
+
+namespace Svelto.ECS
+{
+	public interface IEngine
+	{
+	}
+
+	public interface INode
+	{
+	}
+
+	public interface INodeEngine<T> : IEngine
+	{
+		void Add(T obj);
+		void Remove(T obj);
+	}
+
+	/// <summary>
+	/// An engine that receives, through Add and Remove, the nodes of the types it accepts.
+	/// </summary>
+	public interface INodesEngine : INodeEngine<INode>
+	{
+		Type[] AcceptedNodes();
+	}
+
+	public class NodeWithID : INode
+	{
+		public int ID;
+	}
+
+	/// <summary>
+	/// Holds a value and hands it to the subscribers every time it is assigned.
+	/// </summary>
+	public class DispatcherOnChange<T>
+	{
+		T current;
+
+		public event Action<T> subscribers;
+
+		public T value
+		{
+			get { return current; }
+			set
+			{
+				current = value;
+				Action<T> notify = subscribers;
+				if (notify != null)
+					notify(value);
+			}
+		}
+	}
+}
+
+namespace Svelto.ECS.Legacy
+{
+	/// <summary>
+	/// Hands each dispatched value, with the sender given at construction, to the subscribers.
+	/// </summary>
+	public class Dispatcher<S, T>
+	{
+		readonly S sender;
+
+		public event Action<S, T> subscribers;
+
+		public Dispatcher(S sender)
+		{
+			this.sender = sender;
+		}
+
+		public void Dispatch(ref T value)
+		{
+			Action<S, T> notify = subscribers;
+			if (notify != null)
+				notify(sender, value);
+		}
+	}
+}
+
+namespace Svelto.ES.Legacy
+{
+	public interface IComponent
+	{
+	}
+}
