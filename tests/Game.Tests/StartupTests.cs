@@ -64,6 +64,36 @@ namespace Game.Tests
 			UnityEngine.Object.Destroy(game.Scene);
 		}
 
+		sealed class UnknownOperationRequest : WebServiceRequest<int>
+		{
+			public UnknownOperationRequest() : base("title", "body", 5)
+			{
+			}
+
+			protected override byte GetOperationCode()
+			{
+				return 200;
+			}
+
+			protected override int ParseResponse(ExitGames.Client.Photon.OperationResponse response)
+			{
+				return 1;
+			}
+		}
+
+		[Fact]
+		public void AWebServiceRequestTheServerRefusesReachesTheFailureCallback()
+		{
+			bool succeeded = false;
+			Svelto.ServiceLayer.ServiceBehaviour failure = null;
+			new UnknownOperationRequest().SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<int>(value => succeeded = true, behaviour => failure = behaviour)).Execute();
+			GameStart.RunFrames(3);
+
+			Assert.False(succeeded);
+			Assert.Equal("title", failure.errorTitle);
+			Assert.Equal(5, failure.errorCode);
+		}
+
 		[Fact]
 		public void PreReleaseGateTakesAStoredPreferenceWithoutAskingTheServer()
 		{
