@@ -23,17 +23,17 @@ abstract class AnswerableRequest<T> : RequestBase2, IAnswerOnComplete<T>
         try
         {
             result = onAnswerCompleted(response);
-            // Inside the try, so a throwing completion handler also reaches onAnswerError and
+            // Inside the try, so a throwing completion handler also reaches OnFailed and
             // skips the success callback.
             onCompleteEvent();
         }
         catch(Exception e)
         {
-            onAnswerError(e);
+            OnFailed(e);
             return;
         }
 
-        // Outside the try, so a throwing success callback is not reported through onAnswerError.
+        // Outside the try, so a throwing success callback is not reported through OnFailed.
         if(GetAnswer() != null && GetAnswer().succeed != null)
             GetAnswer().succeed(result);
     }

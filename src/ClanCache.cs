@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using SocialServiceLayer;
 
 /// <summary>
 /// Process-wide state. ClanInfoRequest3 reads lastClan and members together and always replaces

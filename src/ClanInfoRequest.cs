@@ -26,7 +26,7 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
 
     protected override byte GetOperationCode() { return 33; }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         var request = new OperationRequest() {OperationCode = GetOperationCode()};
 
@@ -101,13 +101,13 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
         {
             SetDone(true);
 
-            if (GetTask() != null)
+            if (GetAnswer() != null)
             {
-                if (GetTask().succeed != null)
+                if (GetAnswer().succeed != null)
                 {
                     // Cached answers are delivered synchronously, with members in dictionary order
                     // rather than server order.
-                    GetTask().succeed(new ClanDataResponse(ClanCache.clanInfo,
+                    GetAnswer().succeed(new ClanDataResponse(ClanCache.clanInfo,
                         CollectionHelpers.ValuesToArray<string, ClanMember>(ClanCache.clanMembers.Values)));
                 }
             }

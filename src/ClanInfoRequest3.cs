@@ -37,8 +37,8 @@ sealed class ClanInfoRequest3 : RequestBase<ClanDataResponse>, IServiceRequest, 
         if (ClanCache.lastClan != null && ClanCache.members != null &&
             ClanCache.lastClan.ClanName.Equals(clanName, StringComparison.OrdinalIgnoreCase))
         {
-            // Answers synchronously and bypasses ReadResponse, so the cache is not rewritten.
-            kjr().succeed.Invoke(new ClanDataResponse(ClanCache.lastClan, ClanCache.members));
+            // Answers synchronously and bypasses ParseResponse, so the cache is not rewritten.
+            GetAnswer().succeed.Invoke(new ClanDataResponse(ClanCache.lastClan, ClanCache.members));
             SetDone(true);
         }
         else
@@ -47,7 +47,7 @@ sealed class ClanInfoRequest3 : RequestBase<ClanDataResponse>, IServiceRequest, 
         }
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         Dictionary<byte, object> parameters = new Dictionary<byte, object>();
         parameters.Add((byte)31, clanName);
@@ -61,7 +61,7 @@ sealed class ClanInfoRequest3 : RequestBase<ClanDataResponse>, IServiceRequest, 
         SetDone(true);
     }
 
-    protected override ClanDataResponse ReadResponse(OperationResponse response)
+    protected override ClanDataResponse ParseResponse(OperationResponse response)
     {
         // Without parameter 31, the response counts as no clan. It returns null and leaves the
         // cache untouched.

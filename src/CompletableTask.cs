@@ -26,15 +26,15 @@ internal abstract class CompletableTask<TResult> : PhotonRequestBase2<TResult>, 
     /// <summary>
     /// The base runs first, so isDone turns true only after its completion work.
     /// </summary>
-    protected override void __ne5ebe864508e6ad29a42a9ee()
+    protected override void onCompleteEvent()
     {
-        base.__ne5ebe864508e6ad29a42a9ee();
+        base.onCompleteEvent();
         SetDone(true);
     }
 
-    protected override void __n7dbd2187d3176aca2032e4cb(System.Exception exception)
+    protected override void OnFailed(System.Exception exception)
     {
-        base.__n7dbd2187d3176aca2032e4cb(exception);
+        base.OnFailed(exception);
         SetDone(true);
     }
 

@@ -29,7 +29,7 @@ internal sealed class CrateCategoryRequest :
         this.category = category;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -16,9 +16,9 @@ internal sealed class DelayedServiceRequester : IDependencyInjectable, ITickable
     void IDependencyInjectable.OnDependenciesInjected()
     {
         changeTracker.mzr(new Action(OnChanged));
-        guiScreenManager.__ncaf4a2a3b74700d057e29bbe(new Action(() =>
+        guiScreenManager.AddScreenChangedListener(new Action(() =>
         {
-            GuiScreens screen = guiScreenManager.__ne69b227622632067bba83b6e();
+            GuiScreens screen = guiScreenManager.GetCurrentScreen();
             // Entering any of these screens sends a pending request at once instead of waiting for
             // the timer.
             if (screen == GuiScreens.Garage || screen == GuiScreens.RobotShop || screen == GuiScreens.PauseMenu || screen == GuiScreens.EnterPlanetDialogue || screen == GuiScreens.CubeDepot || screen == GuiScreens.ForgeScreen || screen == GuiScreens.RecyclerScreen)

@@ -1,10 +1,10 @@
 internal abstract class DispatchCommand : ServiceAnswerRequest2 {
     public DispatchCommand(string a, string b, int c) : base(a, b, c) {
     }
-    protected override short Rank() {
+    protected override short GetDefaultShortCode() {
         return 9;
     }
-    protected override byte Category() {
+    protected override byte GetDefaultByteCode() {
         return 0;
     }
     /// <summary>

@@ -10,14 +10,19 @@ internal static class ErrorReporter
 	/// </summary>
 	public static void ShowErrorDialog(ErrorDialogData data, string stackTrace, bool logError)
 	{
-		string text = data.title + ": " + data.body + " [" + data.buttonText + "]";
+		string text = data.title + ": " + data.body + " [" + data.buttonText + "]" + (data.alternativeText != null ? " [" + data.alternativeText + "]" : string.Empty);
 		if (logError && stackTrace != null)
 			text += System.Environment.NewLine + stackTrace;
 		UnityEngine.Debug.LogError(text);
 	}
 
+	/// <summary>
+	/// A failed request's dialog: retry, and the request's alternative when it has one. A failure
+	/// with a known reason shows the reason's text instead of the request's error body.
+	/// </summary>
 	public static void Report(ServiceBehaviour behaviour)
 	{
-		ShowErrorDialog(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody, behaviour.alternativeText, behaviour.Alternative), null, true);
+		string body = behaviour.reasonID != ErrorReason.STR_REASON_CODE_NONE ? StringTableBase<StringTable>.Instance.GetString(behaviour.reasonID.ToString()) : behaviour.errorBody;
+		ShowErrorDialog(new ErrorDialogData(behaviour.errorTitle, body, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462405065)), behaviour.alternativeText, behaviour.MainBehaviour, behaviour.Alternative), null, true);
 	}
 }

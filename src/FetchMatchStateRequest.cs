@@ -33,7 +33,7 @@ using ExitGames.Client.Photon;
             if (_completed == false && PhotonSessionState.aetq.HasValue && PhotonSessionState.aetr.HasValue && PhotonSessionState.aets.HasValue && PhotonSessionState.aett.HasValue) {
                 var result = new agx(PhotonSessionState.aetq.Value, PhotonSessionState.aets.Value, PhotonSessionState.aett.Value, PhotonSessionState.aetr.Value);
                 // Succeeds synchronously, so callers get the answer before Execute returns.
-                kjr().succeed(result);
+                GetAnswer().succeed(result);
             } else {
                 base.Execute();
             }

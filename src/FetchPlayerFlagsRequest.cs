@@ -11,22 +11,22 @@ internal sealed class FetchPlayerFlagsRequest : PhotonRequestBase2<PlayerFlags>,
     }
 
     public void ClearCachedResult() {
-        PhotonSessionState.aesm = null;
+        PhotonSessionState.aetd = null;
     }
 
     public override void Execute() {
         // A cached value skips the network call and answers at once, but only if a success
         // callback has been set.
         if (PhotonSessionState.aetd.HasValue) {
-            if (kjr() != null && kjr().succeed != null) {
-                kjr().succeed.Invoke(PhotonSessionState.aetd.Value);
+            if (GetAnswer() != null && GetAnswer().succeed != null) {
+                GetAnswer().succeed.Invoke(PhotonSessionState.aetd.Value);
             }
         } else {
             base.Execute();
         }
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest CreateOperationRequest() {
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest() {
         return new ExitGames.Client.Photon.OperationRequest { Parameters = new System.Collections.Generic.Dictionary<byte, object>(), OperationCode = GetOperationCode() };
     }
 

@@ -36,7 +36,7 @@ internal sealed class FetchProfileRequest : CompletableTask<ProfileResult>, ISer
 		}
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{

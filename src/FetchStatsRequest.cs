@@ -75,10 +75,10 @@ internal sealed class FetchStatsRequest : WebServiceRequest<PlayerStatsData>, IS
     /// Errors also mark the task done so waiters are not left hanging; the callback still receives
     /// true.
     /// </summary>
-    protected override void OnError(Exception exception)
+    protected override void OnFailed(Exception exception)
     {
         Complete();
-        base.OnError(exception);
+        base.OnFailed(exception);
     }
 
     void Complete()
@@ -93,7 +93,7 @@ internal sealed class FetchStatsRequest : WebServiceRequest<PlayerStatsData>, IS
 
     internal void InvokeBaseComplete()
     {
-        RunCompletion();
+        onCompleteEvent();
     }
 
     int _statA;

@@ -22,7 +22,7 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 		m_nickName = nickName;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{
@@ -34,7 +34,7 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 		};
 	}
 
-	protected override IList<Friend> ParseOperationResponse(OperationResponse response)
+	protected override IList<Friend> ParseResponse(OperationResponse response)
 	{
 		// Parameter 1 echoes the nickname; matching is exact and case-sensitive against cached
 		// names.

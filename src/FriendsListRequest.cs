@@ -43,7 +43,7 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
             base.Execute();
         }
     }
-    protected override OperationRequest CreateOperationRequest() {
+    protected override OperationRequest BuildOperationRequest() {
         OperationRequest operationRequest = new OperationRequest();
         operationRequest.Parameters = new Dictionary<byte, object>();
         operationRequest.Parameters[(byte) 46] = (object) this._data.clanName;

@@ -22,20 +22,17 @@ internal sealed class GetStringArrayRequest : PhotonServiceRequest<string[]>, IS
 		base.Execute();
 	}
 
-	protected override byte OperationCode
+	protected override byte GetOperationCode()
 	{
-		get
-		{
-			return 13;
-		}
+		return 13;
 	}
 
-	protected override OperationRequest BuildOpRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest();
 	}
 
-	protected override string[] ProcessResponse(OperationResponse response)
+	protected override string[] ParseResponse(OperationResponse response)
 	{
 		// Caches the response array for the rest of the session.
 		PhotonSessionState.cachedStrings = (string[])response.Parameters[20];

@@ -3,4 +3,12 @@
 /// </summary>
 internal enum GuiScreens
 {
+	None,
+	Garage,
+	RobotShop,
+	PauseMenu,
+	EnterPlanetDialogue,
+	CubeDepot,
+	ForgeScreen,
+	RecyclerScreen
 }

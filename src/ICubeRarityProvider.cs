@@ -1,4 +1,3 @@
-using Cubes;
 using Svelto.ECS.Legacy;
 using UnityEngine;
 

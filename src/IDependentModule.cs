@@ -1,6 +1,7 @@
 /// <summary>
-/// A module that depends on another.
+/// A module whose listeners hear the values it reads.
 /// </summary>
 internal interface IDependentModule<T> : IModule
 {
+	void AddListener(System.Action<T> listener);
 }

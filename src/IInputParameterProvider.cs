@@ -3,9 +3,6 @@ using System.Collections;
 using Svelto.DataStructures;
 using Svelto.ECS.Legacy;
 using Svelto.Context;
-using Svelto.ECS.Resources;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage.Caching;
 using FasterList = Svelto.DataStructures.FasterList<System.Collections.IEnumerator>;
 
 internal interface IInputParameterProvider

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using Fabric;
-using CodeStage.AntiCheat.ObscuredTypes;
 using System.Runtime.CompilerServices;
-using PlayMaker;
 
 internal interface IPlayMakerRegistry
 {

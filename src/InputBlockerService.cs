@@ -50,4 +50,8 @@ internal interface InputBlockerService
     bool IsInteractive();
 
     void ResetScreen(GuiScreens screen);
+
+    bool IsInputBlocked();
+
+    void SetInputBlocked(bool blocked);
 }

@@ -1,4 +1,3 @@
-using Generic.StringTable;
 using Svelto.Factories;
 using Svelto.IoC;
 using UnityEngine;
@@ -43,7 +42,7 @@ sealed class LoadingScreenController
 
         _openCount++;
         _screenObject.SetActive(true);
-        InputBlocker.SetBlocked(true);
+        InputBlocker.SetInputBlocked(true);
     }
 
     public void Hide()
@@ -60,7 +59,7 @@ sealed class LoadingScreenController
             _screenObject.SetActive(false);
             // Undoes any change made by MakeOpaque, so the next Show starts at the saved opacity.
             _loadingScreen.BackgroundOpacity = _defaultOpacity;
-            InputBlocker.SetBlocked(false);
+            InputBlocker.SetInputBlocked(false);
         }
     }
 

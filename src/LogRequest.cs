@@ -17,7 +17,7 @@ internal sealed class LogRequest : PhotonRequestBase, IServiceRequest, IAnswerOn
         return 71;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
         {

@@ -83,7 +83,7 @@ internal sealed class MachineModelUploadTask :
         return this;
     }
 
-    protected override OperationRequest BuildRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         // Only the first selected slot is used. The same index is reused later to store the model
         // once the server accepts it.

@@ -1,6 +1,6 @@
 using ExitGames.Client.Photon;
 
-internal abstract class PhotonRequestBase<T> : sx<T>
+internal abstract class PhotonRequestBase<T> : PhotonRequestBase2<T>
 {
     public PhotonRequestBase(string serviceName, string operationName, int attempts) : base(serviceName, operationName, attempts)
     {
@@ -29,7 +29,7 @@ internal abstract class PhotonRequestBase<T> : sx<T>
     /// Builds a request with only an operation code and no parameters; subclasses that send data
     /// override this.
     /// </summary>
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         return new OperationRequest
 		{

@@ -1,5 +1,5 @@
 /// <summary>
-/// Fetches the player profile once. Later calls answer from ClanCache.tds without a server trip.
+/// Fetches the player profile once. Later calls answer from ClanCache.cachedValues without a server trip.
 /// </summary>
 internal sealed class PlayerProfileRequest : RequestBase<System.Collections.Generic.Dictionary<string, object>>, Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<System.Collections.Generic.Dictionary<string, object>>, did
 {
@@ -8,17 +8,17 @@ internal sealed class PlayerProfileRequest : RequestBase<System.Collections.Gene
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override byte OperationCode()
+    protected override byte GetOperationCode()
     {
         return (byte)24;
     }
 
     public override void Execute()
     {
-        if ((object)ClanCache.tds != null)
+        if ((object)ClanCache.cachedValues != null)
         {
             // The answer is invoked synchronously when the cache is set.
-            kjr().succeed.Invoke(ClanCache.tds);
+            GetAnswer().succeed.Invoke(ClanCache.cachedValues);
         }
         else
         {
@@ -26,21 +26,21 @@ internal sealed class PlayerProfileRequest : RequestBase<System.Collections.Gene
         }
     }
 
-    protected override ExitGames.Client.Photon.OperationRequest CreateOperation()
+    protected override ExitGames.Client.Photon.OperationRequest BuildOperationRequest()
     {
         return new ExitGames.Client.Photon.OperationRequest()
         {
-            OperationCode = OperationCode()
+            OperationCode = GetOperationCode()
         };
     }
 
-    protected override System.Collections.Generic.Dictionary<string, object> ReadResponse(ExitGames.Client.Photon.OperationResponse response)
+    protected override System.Collections.Generic.Dictionary<string, object> ParseResponse(ExitGames.Client.Photon.OperationResponse response)
     {
         // The profile is in response parameter 30. A missing key throws, and a different type
         // throws InvalidCastException.
         System.Collections.Generic.Dictionary<string, object> profile = (System.Collections.Generic.Dictionary<string, object>)((System.Collections.Generic.Dictionary<byte, object>)response.Parameters)[(byte)30];
         // This fills the cache that Execute checks, so any later request skips the network.
-        ClanCache.tds = profile;
+        ClanCache.cachedValues = profile;
         return profile;
     }
 }

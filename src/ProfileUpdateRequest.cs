@@ -15,10 +15,10 @@ internal sealed class ProfileUpdateRequest : clo, IServiceRequest, IAnswerOnComp
     /// Updates the cached clan entry, then broadcasts a clone so receivers do not share the cache
     /// object.
     /// </summary>
-    protected override void HandleResponse(OperationResponse callResult)
+    protected override void OnResponse(OperationResponse callResult)
     {
-        ClanCache.tdt.aiyz(_data.zsd, _data.zse);
-		bci.vbs().vbv<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.tdt.Clone());
+        ClanCache.sharedCache.aiyz(_data.zsd, _data.zse);
+		EventDispatcher.GetInstance().Dispatch<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.sharedCache.Clone());
     }
 
     protected override OperationRequest BuildOperationRequest()

@@ -25,7 +25,7 @@ sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, 
         payload = injectable;
     }
 
-    protected override OperationRequest CreateOperationRequest()
+    protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest op = new OperationRequest();
 
@@ -48,7 +48,7 @@ sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, 
         base.OnFailed(obj);
     }
 
-    protected override uint ReadResponse(OperationResponse response)
+    protected override uint ParseResponse(OperationResponse response)
     {
         // A negative id from the server wraps to a large uint when cast.
         uint id = (uint)Convert.ToInt32(response.Parameters[(byte)48]);

@@ -1,17 +1,20 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 /// <summary>
-/// One connection to a game server through a Photon peer. Answers arrive when the connection is
-/// serviced: polling IsConnected services it, and so does a request until its answer is in.
+/// One connection to a game server through a Photon peer. Once connecting, it services the peer
+/// every frame, which delivers the server's answers and events; polling IsConnected services it
+/// too.
 /// </summary>
-internal sealed class ServiceConnection : IPhotonPeerListener
+internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 {
 	public static readonly ServiceConnection WebServices = new ServiceConnection("WebServices");
 	public static readonly ServiceConnection Lobby = new ServiceConnection("Lobby");
 	public static readonly ServiceConnection Social = new ServiceConnection("Social");
 	public static readonly ServiceConnection Chat = new ServiceConnection("Chat");
+	public static readonly ServiceConnection SinglePlayer = new ServiceConnection("SinglePlayer");
 
 	/// <summary>
 	/// The servers run on this machine.
@@ -21,6 +24,7 @@ internal sealed class ServiceConnection : IPhotonPeerListener
 	readonly PhotonPeer peer;
 	readonly string application;
 	readonly Dictionary<byte, Queue<Action<OperationResponse>>> waiting = new Dictionary<byte, Queue<Action<OperationResponse>>>();
+	Action<EventData> onEvent = delegate { };
 	bool connecting;
 	bool connected;
 
@@ -36,6 +40,7 @@ internal sealed class ServiceConnection : IPhotonPeerListener
 			return;
 		connecting = true;
 		peer.Connect(ServerAddress, application);
+		Svelto.Tasks.TaskRunner.Instance.Run(ServiceEachFrame());
 	}
 
 	public bool IsConnected()
@@ -44,9 +49,13 @@ internal sealed class ServiceConnection : IPhotonPeerListener
 		return connected;
 	}
 
+	public void AddEventListener(Action<EventData> listener)
+	{
+		onEvent += listener;
+	}
+
 	/// <summary>
-	/// Connects first when needed and services the connection each frame until the answer is in;
-	/// answers to one operation code come back in the order sent.
+	/// Connects first when needed; answers to one operation code come back in the order sent.
 	/// </summary>
 	public void Send(OperationRequest request, Action<OperationResponse> onResponse)
 	{
@@ -54,19 +63,13 @@ internal sealed class ServiceConnection : IPhotonPeerListener
 		byte operationCode = request.OperationCode;
 		if (!waiting.ContainsKey(operationCode))
 			waiting[operationCode] = new Queue<Action<OperationResponse>>();
-		bool answered = false;
-		waiting[operationCode].Enqueue(response =>
-		{
-			answered = true;
-			onResponse(response);
-		});
+		waiting[operationCode].Enqueue(onResponse);
 		peer.OpCustom(request, true);
-		Svelto.Tasks.TaskRunner.Instance.Run(ServiceUntil(() => answered));
 	}
 
-	System.Collections.IEnumerator ServiceUntil(Func<bool> answered)
+	IEnumerator ServiceEachFrame()
 	{
-		while (!answered())
+		while (connecting)
 		{
 			yield return null;
 			peer.Service();
@@ -82,5 +85,10 @@ internal sealed class ServiceConnection : IPhotonPeerListener
 	void IPhotonPeerListener.OnOperationResponse(OperationResponse operationResponse)
 	{
 		waiting[operationResponse.OperationCode].Dequeue()(operationResponse);
+	}
+
+	void IPhotonPeerListener.OnEvent(EventData eventData)
+	{
+		onEvent(eventData);
 	}
 }

@@ -93,6 +93,23 @@ internal sealed class WeaponStatsRequest : PhotonRequestBase2<IDictionary<int, W
     }
 
     /// <summary>
+    /// The table arrives as an array of weapon records under parameter 1; each is parsed and the
+    /// table cached by weapon id, so later requests answer from the cache.
+    /// </summary>
+    protected override IDictionary<int, WeaponStatsData> ParseResponse(OperationResponse response)
+    {
+        Dictionary<int, WeaponStatsData> table = new Dictionary<int, WeaponStatsData>();
+        foreach (Hashtable record in (Hashtable[])response.Parameters[1])
+        {
+            WeaponStatsData stats = ParseWeaponStats(record);
+            table[stats.id] = stats;
+        }
+        PhotonSessionState.WeaponStats = table;
+        MarkDone();
+        return new ReadOnlyDictionary<int, WeaponStatsData>(table);
+    }
+
+    /// <summary>
     /// Progress jumps straight to 1; no intermediate progress is reported.
     /// </summary>
     private void MarkDone()

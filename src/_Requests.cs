@@ -17,7 +17,7 @@ internal sealed class ProfileRequest : PhotonRequestBase2<bvf>, IServiceRequest,
 		return 20;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		return new OperationRequest
 		{
@@ -30,7 +30,7 @@ internal sealed class ProfileRequest : PhotonRequestBase2<bvf>, IServiceRequest,
 	/// Response keys 20 and 19 must be present with bool and string values, or the lookup or cast
 	/// throws.
 	/// </summary>
-	protected override bvf ParseOperationResponse(OperationResponse response)
+	protected override bvf ParseResponse(OperationResponse response)
 	{
 		bool flag = (bool)response.Parameters[20];
 		string text = (string)response.Parameters[19];
@@ -56,7 +56,7 @@ internal sealed class SyncCountRequest : PhotonRequestBase2<abt>, IServiceReques
 	}
 
 	/// <summary>
-	/// Must be called before the request runs; CreateOperationRequest and ParseOperationResponse
+	/// Must be called before the request runs; BuildOperationRequest and ParseResponse
 	/// both dereference this value.
 	/// </summary>
 	public void Inject(abt value)
@@ -64,7 +64,7 @@ internal sealed class SyncCountRequest : PhotonRequestBase2<abt>, IServiceReques
 		dependency = value;
 	}
 
-	protected override OperationRequest CreateOperationRequest()
+	protected override OperationRequest BuildOperationRequest()
 	{
 		OperationRequest request = new OperationRequest();
 		request.Parameters = new Dictionary<byte, object>();
@@ -76,7 +76,7 @@ internal sealed class SyncCountRequest : PhotonRequestBase2<abt>, IServiceReques
 		return request;
 	}
 
-	protected override abt ParseOperationResponse(OperationResponse response)
+	protected override abt ParseResponse(OperationResponse response)
 	{
 		// On success, replaces the session array with a one-element array holding the synced
 		// value; the response content itself is ignored.

@@ -23,6 +23,11 @@ namespace Utility
 			UnityEngine.Debug.LogError(showStack ? message + System.Environment.NewLine + System.Environment.StackTrace : message);
 		}
 
+		public static void LogError(string message, string stackTrace)
+		{
+			UnityEngine.Debug.LogError(message + System.Environment.NewLine + stackTrace);
+		}
+
 		public static void LogException(System.Exception exception)
 		{
 			UnityEngine.Debug.LogException(exception);

@@ -19,6 +19,29 @@ namespace ExitGames.Client.Photon
 	{
 		void OnOperationResponse(OperationResponse operationResponse);
 		void OnStatusChanged(StatusCode statusCode);
+		void OnEvent(EventData eventData);
+	}
+
+	/// <summary>
+	/// Photon's hashtable: any keys, any values.
+	/// </summary>
+	public class Hashtable : Dictionary<object, object>
+	{
+		public new object this[object key]
+		{
+			get
+			{
+				object value;
+				return TryGetValue(key, out value) ? value : null;
+			}
+			set { base[key] = value; }
+		}
+	}
+
+	public sealed class EventData
+	{
+		public byte Code;
+		public Dictionary<byte, object> Parameters = new Dictionary<byte, object>();
 	}
 
 	public sealed class OperationRequest
@@ -54,6 +77,8 @@ namespace ExitGames.Client.Photon
 		public bool Connect(string serverAddress, string applicationName)
 		{
 			server = Servers.StandInServer.Find(applicationName);
+			if (server != null)
+				server.Connected(this);
 			StatusCode status = server != null ? StatusCode.Connect : StatusCode.Disconnect;
 			Answer(() => listener.OnStatusChanged(status));
 			return true;
@@ -85,6 +110,14 @@ namespace ExitGames.Client.Photon
 		{
 			while (answers.Count > 0 && answers.Peek().Key < UnityEngine.Time.frameCount)
 				answers.Dequeue().Value();
+		}
+
+		/// <summary>
+		/// The server raises an event to this peer; it arrives from the next frame on.
+		/// </summary>
+		public void Raise(EventData eventData)
+		{
+			Answer(() => listener.OnEvent(eventData));
 		}
 
 		void Answer(System.Action delivery)

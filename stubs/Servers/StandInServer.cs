@@ -31,6 +31,22 @@ namespace Servers
 			servers["WebServices"] = new WebServicesServer(new PlayerRecord());
 		}
 
+		readonly List<PhotonPeer> clients = new List<PhotonPeer>();
+
+		public virtual void Connected(PhotonPeer client)
+		{
+			clients.Add(client);
+		}
+
+		/// <summary>
+		/// Raises an event to every client connected to this server.
+		/// </summary>
+		protected void RaiseEvent(byte code, Dictionary<byte, object> parameters)
+		{
+			foreach (PhotonPeer client in clients)
+				client.Raise(new EventData { Code = code, Parameters = parameters });
+		}
+
 		public OperationResponse Handle(byte operationCode, Dictionary<byte, object> parameters)
 		{
 			OperationResponse response = new OperationResponse();

@@ -95,30 +95,12 @@ namespace Svelto.DataStructures
 	}
 
 	/// <summary>
-	/// A read-only view of a dictionary; changes to the wrapped dictionary show through.
+	/// A read-only view of a dictionary; the framework's own collection does this work.
 	/// </summary>
-	public sealed class ReadOnlyDictionary<TKey, TValue>
+	public sealed class ReadOnlyDictionary<TKey, TValue> : System.Collections.ObjectModel.ReadOnlyDictionary<TKey, TValue>
 	{
-		readonly IDictionary<TKey, TValue> dictionary;
-
-		public ReadOnlyDictionary(IDictionary<TKey, TValue> dictionary)
+		public ReadOnlyDictionary(IDictionary<TKey, TValue> dictionary) : base(dictionary)
 		{
-			this.dictionary = dictionary;
-		}
-
-		public int Count
-		{
-			get { return dictionary.Count; }
-		}
-
-		public TValue this[TKey key]
-		{
-			get { return dictionary[key]; }
-		}
-
-		public bool TryGetValue(TKey key, out TValue value)
-		{
-			return dictionary.TryGetValue(key, out value);
 		}
 	}
 }

@@ -1,8 +1,4 @@
-// Stand-in for the Svelto.WeakEvents and Svelto.Factories namespaces, which compiled scripts import without using any of their members yet.
+// Stand-in for the Svelto.WeakEvents namespace, which compiled scripts import without using any of its members yet.
 namespace Svelto.WeakEvents
-{
-}
-
-namespace Svelto.Factories
 {
 }

@@ -11,7 +11,7 @@ namespace Svelto.ServiceLayer
 
 	public interface IServiceRequest<TDependency> : IServiceRequest
 	{
-		IServiceRequest Inject(TDependency registerData);
+		void Inject(TDependency registerData);
 	}
 
 	public interface IServiceAnswer<T>
@@ -33,14 +33,46 @@ namespace Svelto.ServiceLayer
 		public Action<ServiceBehaviour> failed { get; private set; }
 	}
 
+	/// <summary>
+	/// The answer of a request that returns no value.
+	/// </summary>
+	public interface IServiceAnswer
+	{
+		Action succeed { get; }
+		Action<ServiceBehaviour> failed { get; }
+	}
+
+	public class ServiceAnswer : IServiceAnswer
+	{
+		public ServiceAnswer(Action succeed, Action<ServiceBehaviour> failed = null)
+		{
+			this.succeed = succeed;
+			this.failed = failed;
+		}
+
+		public Action succeed { get; private set; }
+
+		public Action<ServiceBehaviour> failed { get; private set; }
+	}
+
 	public interface IAnswerOnComplete<T>
 	{
 		IServiceRequest SetAnswer(IServiceAnswer<T> answer);
 	}
 
+	public interface IAnswerOnComplete
+	{
+		IServiceRequest SetAnswer(IServiceAnswer answer);
+	}
+
 	public interface IServiceRequestFactory
 	{
 		TRequest Create<TRequest>() where TRequest : class, IServiceRequest;
+
+		/// <summary>
+		/// Creates the request with its dependency already injected.
+		/// </summary>
+		TRequest Create<TRequest, TDependency>(TDependency dependency) where TRequest : class, IServiceRequest<TDependency>;
 	}
 
 	/// <summary>
@@ -63,6 +95,13 @@ namespace Svelto.ServiceLayer
 				throw new InvalidOperationException("Svelto.ServiceLayer: no request class related to " + typeof(TRequest).FullName);
 			return (TRequest)create();
 		}
+
+		public TRequest Create<TRequest, TDependency>(TDependency dependency) where TRequest : class, IServiceRequest<TDependency>
+		{
+			TRequest request = Create<TRequest>();
+			request.Inject(dependency);
+			return request;
+		}
 	}
 
 	/// <summary>
@@ -82,9 +121,14 @@ namespace Svelto.ServiceLayer
 
 		public string errorBody { get; private set; }
 
-		public int errorCode { get; private set; }
+		public int errorCode { get; set; }
 
 		public Exception exceptionThrown { get; set; }
+
+		/// <summary>
+		/// The game's reason for the failure, when it has one (a stand-in may name a game type).
+		/// </summary>
+		internal ErrorReason reasonID { get; set; }
 
 		public Action MainBehaviour { get; set; }
 

@@ -66,7 +66,7 @@ namespace Game.Tests
 
 		sealed class UnknownOperationRequest : WebServiceRequest<int>
 		{
-			public UnknownOperationRequest() : base("title", "body", 5)
+			public UnknownOperationRequest() : base("title", "body", 1)
 			{
 			}
 
@@ -91,7 +91,7 @@ namespace Game.Tests
 
 			Assert.False(succeeded);
 			Assert.Equal("title", failure.errorTitle);
-			Assert.Equal(5, failure.errorCode);
+			Assert.Equal(Servers.StandInServer.UnknownOperation, failure.errorCode);
 		}
 
 		[Fact]

@@ -1,0 +1,6 @@
+/// <summary>
+/// The result of an activation.
+/// </summary>
+internal sealed class ActivationResult
+{
+}

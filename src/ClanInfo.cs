@@ -1,0 +1,6 @@
+/// <summary>
+/// A clan.
+/// </summary>
+internal sealed class ClanInfo
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A member of a clan.
+/// </summary>
+internal sealed class ClanMember
+{
+}

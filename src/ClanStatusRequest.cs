@@ -1,0 +1,6 @@
+/// <summary>
+/// The event under which clan status updates are dispatched.
+/// </summary>
+internal sealed class ClanStatusRequest
+{
+}

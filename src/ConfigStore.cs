@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The client's settings, by key; the remote log host points at this machine.
+/// </summary>
+internal static class ConfigStore
+{
+	static readonly Dictionary<string, object> settings = new Dictionary<string, object>
+	{
+		{ "462404590", "localhost:9999" }
+	};
+
+	/// <summary>
+	/// value is the default of T when the key has no setting.
+	/// </summary>
+	public static bool iya<T>(string key, out T value)
+	{
+		object setting;
+		bool found = settings.TryGetValue(key, out setting);
+		value = found ? (T)setting : default(T);
+		return found;
+	}
+}

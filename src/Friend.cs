@@ -1,0 +1,6 @@
+/// <summary>
+/// A friend of the player.
+/// </summary>
+internal sealed class Friend
+{
+}

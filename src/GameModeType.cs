@@ -1,0 +1,6 @@
+/// <summary>
+/// The kinds of match.
+/// </summary>
+internal enum GameModeType
+{
+}

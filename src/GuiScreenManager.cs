@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Shows one GUI screen at a time and keeps the way back: showing a screen puts the one before it
+/// on the back stack. Screen changes reach both kinds of listener. It also keeps the HUD, cursor,
+/// shortcut mode and input-blocked states.
+/// </summary>
+internal sealed class GuiScreenManager : IGuiScreenManager
+{
+	readonly Dictionary<GuiScreens, IGuiStateProvider> screens = new Dictionary<GuiScreens, IGuiStateProvider>();
+	readonly Stack<GuiScreens> back = new Stack<GuiScreens>();
+	Action onChanged = delegate { };
+	Action<GuiScreens> onScreenChanged = delegate { };
+	GuiScreens current = GuiScreens.None;
+	ShortCutMode shortCutMode = ShortCutMode.AllShortCuts;
+	bool hudVisible = true;
+	bool cursorVisible = true;
+	bool inputBlocked;
+
+	public void AddScreenChangedListener(Action listener) { onChanged += listener; }
+
+	public void RemoveScreenChangedListener(Action listener) { onChanged -= listener; }
+
+	public void AddScreenChangedListener(Action<GuiScreens> listener) { onScreenChanged += listener; }
+
+	public void RemoveScreenChangedListener(Action<GuiScreens> listener) { onScreenChanged -= listener; }
+
+	public void RegisterScreens(IGuiStateProvider[] providers)
+	{
+		foreach (IGuiStateProvider provider in providers)
+			screens[provider.GetGuiScreen()] = provider;
+	}
+
+	public IGuiStateProvider GetScreen(GuiScreens screen)
+	{
+		IGuiStateProvider provider;
+		return screens.TryGetValue(screen, out provider) ? provider : null;
+	}
+
+	public GuiScreens GetCurrentScreen() { return current; }
+
+	public string GetCurrentScreenName() { return current.ToString(); }
+
+	public bool IsScreenOfType(GuiScreens screen) { return current == screen; }
+
+	public bool IsScreenOpen() { return current != GuiScreens.None; }
+
+	public bool IsScreenVisible() { return IsScreenOpen() && hudVisible; }
+
+	public bool IsScreenActive() { return IsScreenOpen() && !inputBlocked; }
+
+	public void ShowScreen(GuiScreens screen)
+	{
+		if (screen == current)
+			return;
+		if (current != GuiScreens.None)
+			back.Push(current);
+		ChangeTo(screen);
+	}
+
+	public void SelectScreen(GuiScreens screen) { ShowScreen(screen); }
+
+	public void HideScreen(GuiScreens screen)
+	{
+		if (screen == current)
+			NavigateBack();
+	}
+
+	public void HideCurrentScreen() { NavigateBack(); }
+
+	public void ShowCurrentScreen() { SetHudVisible(true); }
+
+	public void HideAll()
+	{
+		back.Clear();
+		ChangeTo(GuiScreens.None);
+	}
+
+	public void ResetScreen(GuiScreens screen)
+	{
+		if (screen == current)
+			HideAll();
+	}
+
+	public bool CanNavigateBack() { return back.Count > 0; }
+
+	/// <summary>
+	/// With no way back, going back closes the current screen.
+	/// </summary>
+	public void NavigateBack() { ChangeTo(back.Count > 0 ? back.Pop() : GuiScreens.None); }
+
+	public ShortCutMode GetShortCutMode() { return shortCutMode; }
+
+	public void SetShortCutMode(ShortCutMode mode) { shortCutMode = mode; }
+
+	public bool IsHudVisible() { return hudVisible; }
+
+	public void SetHudVisible(bool visible) { hudVisible = visible; }
+
+	public void SetCursorVisible(bool visible) { cursorVisible = visible; }
+
+	public bool IsTransitioning() { return false; }
+
+	public bool IsLoading() { return inputBlocked; }
+
+	public bool IsInteractive() { return !inputBlocked && cursorVisible; }
+
+	public bool IsInputBlocked() { return inputBlocked; }
+
+	public void SetInputBlocked(bool blocked) { inputBlocked = blocked; }
+
+	void ChangeTo(GuiScreens screen)
+	{
+		current = screen;
+		onChanged();
+		onScreenChanged(screen);
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A request a PlayMaker action makes.
+/// </summary>
+internal interface IPlayMakerDataRequest
+{
+}

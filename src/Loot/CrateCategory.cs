@@ -1,0 +1,9 @@
+namespace Loot
+{
+	/// <summary>
+	/// The categories of loot crates.
+	/// </summary>
+	internal enum CrateCategory
+	{
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The network settings of a session.
+/// </summary>
+internal sealed class NetworkConfig
+{
+}

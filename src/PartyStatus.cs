@@ -1,0 +1,6 @@
+/// <summary>
+/// The state of the player's party.
+/// </summary>
+internal sealed class PartyStatus
+{
+}

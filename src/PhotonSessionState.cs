@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// What this session has already learnt from the lobby; null means not asked yet, and the
+/// requests answer from here instead of asking again.
+/// </summary>
+internal static class PhotonSessionState
+{
+	public static CommanderAvatarDependency Name;
+	public static CommanderImageDependency AvatarId;
+	public static bool StrafeRunToggle;
+	public static bool DodgeToggle;
+	public static bool BarrelRollToggle;
+	public static Dictionary<uint, CubeRarityData> CubeRarities;
+	public static Dictionary<int, WeaponStatsData> WeaponStats;
+	public static ProfileResult cachedProfile;
+	public static string[] cachedStrings;
+	public static PlayerFlags? aetd;
+	public static uint? aetq;
+	public static uint? aetr;
+	public static uint? aets;
+	public static bool? aett;
+	public static uint[] aese;
+	public static Dictionary<uint, RobotCache> aesg = new Dictionary<uint, RobotCache>();
+
+	/// <summary>
+	/// The data cached for one robot.
+	/// </summary>
+	internal sealed class RobotCache
+	{
+		public object ameh;
+		public object amek;
+		public object amem;
+		public object amei;
+	}
+}

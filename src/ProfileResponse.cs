@@ -1,0 +1,6 @@
+/// <summary>
+/// A profile as a service answers it.
+/// </summary>
+internal sealed class ProfileResponse
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One queued request.
+/// </summary>
+internal sealed class RequestEntry
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A handle on queued requests.
+/// </summary>
+internal sealed class RequestHandle
+{
+}

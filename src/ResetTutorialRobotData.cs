@@ -1,0 +1,7 @@
+/// <summary>
+/// Which tutorial robot to reset.
+/// </summary>
+internal struct ResetTutorialRobotData
+{
+	public uint jou;
+}

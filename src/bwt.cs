@@ -1,0 +1,6 @@
+/// <summary>
+/// The module that handles the single-player server's missing robot.
+/// </summary>
+internal interface bwt : IDependentModule<string>
+{
+}
