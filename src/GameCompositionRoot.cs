@@ -1,6 +1,9 @@
 using Svelto.Context;
+using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
+using Svelto.Ticker;
+using SinglePlayerServiceLayer.Photon;
 
 /// <summary>
 /// Builds the container, binds the game's classes, and starts them as the framework does.
@@ -8,6 +11,7 @@ using Svelto.ServiceLayer;
 internal sealed class GameCompositionRoot : ICompositionRoot
 {
 	readonly ContextNotifier notifier = new ContextNotifier();
+	readonly ITicker ticker = new UnityTicker();
 	IContainer container;
 	StartupSequence startupSequence;
 
@@ -40,6 +44,16 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.BindSelf<StartupDataLoader>();
 		container.BindSelf<StartupBootstrap>();
 		container.BindSelf<StartupSequence>();
+		container.Bind<ITicker>().AsInstance(ticker);
+		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory());
+		container.Bind<InputBlockerService>().AsSingle<GuiScreenManager>();
+		container.Bind<IGuiScreenManager>().AsSingle<GuiScreenManager>();
+		container.Bind<LongEventSource>().AsSingle<ConnectionStatusNotifier>();
+		container.BindSelf<LoadingScreenController>();
+		container.BindSelf<acg>();
+		container.BindSelf<DelayedServiceRequester>();
+		container.BindSelf<ServiceDataLoader>();
+		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}
 
@@ -49,10 +63,27 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.Build<bxa>();
 		container.Build<PreReleaseGate>();
 		container.Build<StartupDataLoader>();
+		container.Build<LongEventSource>();
+		container.Build<ServiceDataLoader>();
+		ticker.Add(container.Build<DelayedServiceRequester>());
 		StartupBootstrap bootstrap = container.Build<StartupBootstrap>();
 		startupSequence = container.Build<StartupSequence>();
 		notifier.NotifyFrameworkInitialized();
 		Svelto.Tasks.TaskRunner.Instance.Run(bootstrap.Run());
+	}
+
+	/// <summary>
+	/// Creates the event handler modules, binds them for their listeners and hands them the
+	/// lobby's and the single-player server's events.
+	/// </summary>
+	void StartServiceEvents()
+	{
+		System.Collections.Generic.Dictionary<System.Type, IModule> modules = new ServiceEventContext().CreateModules();
+		container.Bind<dfg>().AsInstance((dfg)modules[typeof(dfg)]);
+		container.Bind<bwt>().AsInstance((bwt)modules[typeof(bwt)]);
+		new LobbyEventHandler(ServiceConnection.Lobby);
+		new EventHandlerBase<SinglePlayerEventCode>(ServiceConnection.SinglePlayer, EventRegistry.GetInstance().GetSinglePlayerEvents());
+		ServiceConnection.SinglePlayer.Connect();
 	}
 
 	public void OnContextDestroyed()

@@ -1,4 +1,4 @@
-// Stand-in for the game's web-services server: the real clock, the player's startup data and tutorial state.
+// Stand-in for the game's web-services server: the real clock, the player's startup data, tutorial state, account, stats and saved changes.
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +17,11 @@ namespace Servers
 			this.player = player;
 		}
 
+		public PlayerRecord Record
+		{
+			get { return player; }
+		}
+
 		protected override bool Answer(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer)
 		{
 			switch (operationCode)
@@ -30,6 +35,15 @@ namespace Servers
 					return true;
 				case TutorialState:
 					answer[1] = player.TutorialCompleted;
+					return true;
+				case 4:
+					player.SavedChanges.AddRange((int[])parameters[1]);
+					return true;
+				case 5:
+					answer[1] = player.Name;
+					return true;
+				case 62:
+					answer[70] = new ExitGames.Client.Photon.Hashtable { { "462355964", player.Stats[0] }, { "462355743", player.Stats[1] }, { "462355774", player.Stats[2] }, { "462355799", player.Stats[3] } };
 					return true;
 			}
 			return false;

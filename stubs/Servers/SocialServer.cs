@@ -1,0 +1,29 @@
+// Stand-in for the game's social server: the player's social profile and status.
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public sealed class SocialServer : StandInServer
+	{
+		readonly PlayerRecord player;
+
+		public SocialServer(PlayerRecord player)
+		{
+			this.player = player;
+		}
+
+		protected override bool Answer(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer)
+		{
+			switch (operationCode)
+			{
+				case 17:
+					player.Status = (string)parameters[3];
+					return true;
+				case 24:
+					answer[30] = new Dictionary<string, object>(player.SocialProfile);
+					return true;
+			}
+			return false;
+		}
+	}
+}

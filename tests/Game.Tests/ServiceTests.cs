@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using Servers;
+using Svelto.ServiceLayer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class ServiceTests
+	{
+		[Fact]
+		public void ConnectionStatusNotifierHandsTheServerClockToListenersBehindTheLoadingScreen()
+		{
+			GameStart game = new GameStart();
+			GameStart.RunFrames(3);
+			LongEventSource notifier = game.Get<LongEventSource>();
+			InputBlockerService screens = game.Get<InputBlockerService>();
+			List<long> ticks = new List<long>();
+			notifier.AddTickListener(ticks.Add);
+			Assert.True(screens.IsInputBlocked());
+
+			GameStart.RunFrames(3);
+			Assert.False(screens.IsInputBlocked());
+			Assert.Single(ticks);
+			Assert.InRange(new DateTime(ticks[0], DateTimeKind.Utc), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
+
+			notifier.RemoveSyncListener(null);
+			GameStart.RunFrames(3);
+			Assert.Equal(2, ticks.Count);
+			UnityEngine.Object.Destroy(game.Scene);
+		}
+
+		[Fact]
+		public void DelayedServiceRequesterSendsChangesThreeSecondsAfterTheLastOneOrAtOnceOnTheGarage()
+		{
+			GameStart game = new GameStart();
+			GameStart.RunFrames(1);
+			acg changes = game.Get<acg>();
+			List<int> saved = StandInServer.Player.SavedChanges;
+			saved.Clear();
+			changes.RecordChange(5);
+			GameStart.RunFrames(150);
+			changes.RecordChange(6);
+			GameStart.RunFrames(150);
+			Assert.Empty(saved);
+			GameStart.RunFrames(40);
+			Assert.Equal(new[] { 5, 6 }, saved);
+
+			changes.RecordChange(7);
+			game.Get<IGuiScreenManager>().ShowScreen(GuiScreens.Garage);
+			GameStart.RunFrames(3);
+			Assert.Equal(new[] { 5, 6, 7 }, saved);
+			Assert.Contains("462340024", game.Log);
+			UnityEngine.Object.Destroy(game.Scene);
+		}
+
+		[Fact]
+		public void ServiceDataLoaderHoldsThePlayersAccountOnceItArrives()
+		{
+			GameStart game = new GameStart();
+			ServiceDataLoader loader = game.Get<ServiceDataLoader>();
+			Assert.Null(loader.GetResult());
+			GameStart.RunFrames(3);
+			Assert.Equal("player", loader.GetResult().Name);
+			UnityEngine.Object.Destroy(game.Scene);
+		}
+
+		[Fact]
+		public void RequestQueueStoreKeepsTheLastTwentyGroupsAndOnlyEmptyHandleQueues()
+		{
+			RequestQueueStore store = new RequestQueueStore();
+			for (int i = 0; i < 25; i++)
+				store.Enqueue(1, 2, new List<RequestEntry>());
+
+			Assert.Equal(20, store.GetGroup(2).Count);
+			Assert.Equal(0, store.GetHandle(1).Count);
+			store.RemoveGroup(2);
+			Assert.Null(store.GetGroup(2));
+		}
+
+		sealed class TextRequest : AnswerableRequest<string>
+		{
+			public TextRequest() : base("title", "body", 0)
+			{
+			}
+
+			protected override byte GetOperationCode()
+			{
+				return 20;
+			}
+
+			protected override string onAnswerCompleted(OperationResponse result)
+			{
+				return (string)result.Parameters[19];
+			}
+		}
+
+		[Fact]
+		public void AnAnswerableRequestParsesItsAnswerAndAnUnreadableOneFails()
+		{
+			string text = null;
+			new TextRequest().SetAnswer(new ServiceAnswer<string>(value => text = value)).Execute();
+			GameStart.RunFrames(3);
+			Assert.Equal("garage", text);
+
+			StandInServer.Player.ProfileText = null;
+			ServiceBehaviour failure = null;
+			bool succeeded = false;
+			new TextRequest().SetAnswer(new ServiceAnswer<string>(value => succeeded = true, behaviour => failure = behaviour)).Execute();
+			StandInServer.Player.ProfileText = "garage";
+			GameStart.RunFrames(3);
+			Assert.True(succeeded);
+			Assert.Null(failure);
+		}
+
+		[Fact]
+		public void ThePlayerWithNoRobotHearsItFromTheSinglePlayerServer()
+		{
+			StandInServer.Start();
+			StandInServer.Player.RobotCount = 0;
+			GameStart.RunFrames(2);
+			GameStart game = new GameStart();
+			List<string> heard = new List<string>();
+			game.Get<bwt>().AddListener(heard.Add);
+			GameStart.RunFrames(3);
+
+			Assert.Contains(string.Empty, heard);
+			UnityEngine.Object.Destroy(game.Scene);
+			StandInServer.Start();
+			GameStart.RunFrames(2);
+		}
+	}
+}
