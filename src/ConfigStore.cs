@@ -1,13 +1,15 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The client's settings, by key; the remote log host points at this machine.
+/// The client's settings, by key: the remote log host points at this machine, and the user is
+/// the one the stand-in servers hold.
 /// </summary>
 internal static class ConfigStore
 {
 	static readonly Dictionary<string, object> settings = new Dictionary<string, object>
 	{
-		{ "462404590", "localhost:9999" }
+		{ "462404590", "localhost:9999" },
+		{ "username", "player" }
 	};
 
 	/// <summary>

@@ -53,6 +53,9 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.BindSelf<acg>();
 		container.BindSelf<DelayedServiceRequester>();
 		container.BindSelf<ServiceDataLoader>();
+		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
+		container.BindSelf<CallbackRegistry>();
+		container.BindSelf<PlayerIdProvider>();
 		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}

@@ -31,5 +31,8 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<kg, ProfileUpdateRequest>();
 		AddRelation<aen, FileWriteRequest>();
 		AddRelation<IAnswerable, ServiceAnswerRequest>();
+		AddRelation<GetClanInfoRequest, GetClanInfoRequest>();
+		AddRelation<PlayerMatchDependecyRequest, PlayerMatchDependecyRequest>();
+		AddRelation<PreviewMatchRequest, PreviewMatchRequest>();
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's lobby server: answers the lobby operations from the player's record and raises the lobby's events.
+// Stand-in for the game's lobby server: answers the lobby operations from the player's record (flags, profile, stats, tables, rooms, practice matches) and raises the lobby's events.
 using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
@@ -50,6 +50,15 @@ namespace Servers
 					return true;
 				case 79:
 					answer[1] = RarityTable();
+					return true;
+				case 60:
+					answer[1] = player.MatchPlayers.ToArray();
+					return true;
+				case 61:
+					player.MatchPreview = new Dictionary<string, int>((Dictionary<string, int>)parameters[1]);
+					return true;
+				case 62:
+					player.TrainingMatches.Add((string)parameters[2]);
 					return true;
 				case 88:
 					answer[96] = new Hashtable { { "462357040", player.Points[0] }, { "462357057", player.Points[1] } };

@@ -1,4 +1,4 @@
-// Stand-in for the game's social server: the player's social profile and status.
+// Stand-in for the game's social server: the player's social profile, status and the clans of match players.
 using System.Collections.Generic;
 
 namespace Servers
@@ -18,6 +18,9 @@ namespace Servers
 			{
 				case 17:
 					player.Status = (string)parameters[3];
+					return true;
+				case 35:
+					answer[1] = new Dictionary<string, byte[]>(player.Clans);
 					return true;
 				case 24:
 					answer[30] = new Dictionary<string, object>(player.SocialProfile);

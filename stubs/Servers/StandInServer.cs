@@ -135,5 +135,9 @@ namespace Servers
 		public int SyncedCount;
 		public string Status;
 		public int RobotCount = 1;
+		public List<string> MatchPlayers = new List<string> { "player", "mate", "rival" };
+		public Dictionary<string, byte[]> Clans = new Dictionary<string, byte[]> { { "462371074", new byte[] { 7 } } };
+		public Dictionary<string, int> MatchPreview;
+		public List<string> TrainingMatches = new List<string>();
 	}
 }

@@ -131,5 +131,27 @@ namespace Game.Tests
 			StandInServer.Start();
 			GameStart.RunFrames(2);
 		}
+	
+		[Fact]
+		public void APracticeMatchHandsOutTheOtherPresetsPushesTeamDataAndAsksForTheMatch()
+		{
+			GameStart game = new GameStart();
+			GameStart.RunFrames(3);
+			PhotonSessionState.Name = new CommanderAvatarDependency(false, 2);
+			List<ClanLoadResult> teams = new List<ClanLoadResult>();
+			game.Get<CallbackRegistry>().Register(teams.Add);
+
+			game.Get<CommandFactory>().Build<PracticeLobbyCommand>().Inject(new GameModeRequest("map", false)).Execute();
+			GameStart.RunFrames(8);
+
+			Dictionary<string, int> preview = StandInServer.Player.MatchPreview;
+			Assert.Equal(2, preview["player"]);
+			Assert.NotEqual(preview["mate"], preview["rival"]);
+			Assert.DoesNotContain(2, new[] { preview["mate"], preview["rival"] });
+			Assert.Equal("462371314", teams[0].Session.Name);
+			Assert.Equal(new byte[] { 7 }, teams[0].Clans["462371074"].ClanAvatar);
+			Assert.Contains("map", StandInServer.Player.TrainingMatches);
+			UnityEngine.Object.Destroy(game.Scene);
+		}
 	}
 }
