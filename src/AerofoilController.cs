@@ -10,7 +10,7 @@ using UnityEngine;
 /// Sums the aerofoils on a rigidbody to set lift, carry capacity and a speed-dependent angular
 /// drag.
 /// </summary>
-internal sealed class AerofoilController : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization, IComponent, IPhysicallyTickable, ITickableBase, lt
+internal sealed class AerofoilController : IWaitForFrameworkDestruction, IWaitForFrameworkInitialization, IComponent, IPhysicallyTickable, ITickableBase, IAlignmentRectifierListener
 {
     private Rigidbody _rigidbody;
 

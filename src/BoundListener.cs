@@ -186,10 +186,10 @@ internal sealed class ColliderBoundsSnapshot : IVector3Pair
         var boxColliderTransform = localColliders.GetComponent<Transform>();
         var entityViewTransform = StringEncoder.GetLocalPlayerEntityTransform(boxColliderTransform);
         var rotatedOffset = Vector3.zero;
-        // Rotating the size can make components negative, so each axis is made absolute
-        // afterwards; e.g. a 90° turn about Y maps (2,1,4) to roughly (4,1,-2), which becomes
-        // (4,1,2).
-        rotatedOffset = boxColliderTransform.rotation * localColliders.bounds.size;
+        // The collider's bounds are already turned to the world's axes, so their size is the
+        // turned size: a (2,1,4) box turned 90° about Y gives (4,1,2). Turning that size by the
+        // transform's rotation again, as this did, gave (2,1,4) back.
+        rotatedOffset = localColliders.bounds.size;
 
         for (int i = 0; i < 3; i++)
             rotatedOffset[i] = Mathf.Abs(rotatedOffset[i]);

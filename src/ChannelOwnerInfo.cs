@@ -1,7 +1,9 @@
 /// <summary>
-/// The owner of a channel: the player's object in the scene.
+/// The owner of a channel: the player's machine object in the scene, its id and its inputs.
 /// </summary>
 internal sealed class ChannelOwnerInfo
 {
 	public UnityEngine.GameObject akys;
+	public int akyz;
+	public aqp[] akyt;
 }

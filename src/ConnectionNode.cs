@@ -35,7 +35,7 @@ internal sealed class ConnectionNode
     public void SetNodeData(ChunkDamageInfo nodeData)
     {
         _nodeData = nodeData;
-        _connectionPoints = _nodeData.ahdg().connectionPoints;
+        _connectionPoints = _nodeData.GetTypeInfo().connectionPoints;
     }
 
     public ConnectionNode GetParent()

@@ -43,7 +43,7 @@ internal sealed class ContinuousCollisionEngine : Svelto.ECS.SingleNodeEngine<Ph
     protected override void Add(PhysicsNode node) {
         // Only the node owned by this client is tracked; a later owned node replaces the earlier
         // one.
-        if (node.aayd.ownedByMe) {
+        if (node.aayd.IsLocalPlayer()) {
             _node = node;
         }
     }

@@ -3,4 +3,15 @@
 /// </summary>
 internal class CubeBlock
 {
+	readonly ChunkDamageInfo cubeData;
+
+	public CubeBlock(ChunkDamageInfo cubeData)
+	{
+		this.cubeData = cubeData;
+	}
+
+	public ChunkDamageInfo GetCubeData()
+	{
+		return cubeData;
+	}
 }

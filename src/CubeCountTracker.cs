@@ -31,7 +31,7 @@ internal sealed class CubeCountTracker : IWaitForFrameworkInitialization, IUintL
 	public void OnFrameworkInitialized()
 	{
 		IndexSourceProvider.AddSelectionListener(OnIndexChanged);
-		EntrySourceProvider.AddEntriesListener(OnEntriesChanged);
+		EntrySourceProvider.RequestEntries(OnEntriesChanged);
 		CubeEventSourceProvider.AddCubeAddedListener((position, cube) =>
 		{
 			if (cube != null)

@@ -34,7 +34,7 @@ internal sealed class CubeRotateCommand : ICommand, IInjectableCommand<string>
     public void Execute()
     {
         MachineModel machineModel = this.CubeSource.GetMachineModel();
-        Vector3 vector = this.CubeSource.GetPersonalisedSubMenuCentre(machineModel);
+        Vector3 vector = this.CubeSource.GetCenterOfMass(machineModel);
         // The x and z values are truncated toward zero and y is dropped. For example, (2.7, 5,
         // -1.4) becomes (2, 0, -1).
         Int3 intKey = new Int3((int)vector.x, 0, (int)vector.z);
@@ -46,7 +46,7 @@ internal sealed class CubeRotateCommand : ICommand, IInjectableCommand<string>
             return;
         }
 
-        HashSet<ChunkDamageInfo> availableMenus = this.CubeSource.GetSubMenus();
+        HashSet<ChunkDamageInfo> availableMenus = this.CubeSource.GetDamagedChunks();
 
         if (this.CubeGraph.DoesSubMenuReturnsToPlayer(availableMenus, intKey))
         {

@@ -48,7 +48,7 @@ abstract class CubeSpawnerBase : ISpawnFactory
     protected GameObject SpawnCore(CubeTypeID cubeID, bool useSvelto)
     {
 
-        var cubeType = CubeDatabase.__n01605b74960b9cd5ec30ec36(cubeID);
+        var cubeType = CubeDatabase.GetCubeTypeData(cubeID);
         var prefab = cubeType.prefab.GetComponent<CubeInstance>();
 
         GameObject cubeGameObject;

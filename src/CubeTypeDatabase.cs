@@ -36,4 +36,9 @@ internal interface CubeTypeDatabase
     bool IsCubeTypeIdValid(uint cubeTypeId);
 
     uint GetCubeTypeNumber(CubeTypeID cubeTypeId);
+
+    /// <summary>
+    /// How much a cube of this type counts toward the build limit.
+    /// </summary>
+    uint GetCubeWeight(CubeTypeID cubeTypeId);
 }

@@ -3,4 +3,10 @@
 /// </summary>
 internal struct CubeTypeID
 {
+	public uint ID;
+
+	public CubeTypeID(uint id)
+	{
+		ID = id;
+	}
 }

@@ -12,4 +12,12 @@ internal sealed class DisconnectInfo
 	{
 		return cubeEvents[targetType][machineId];
 	}
+
+	public void SetCubeEvents(TargetType targetType, int machineId, CubeEventSource machineCubes)
+	{
+		Dictionary<int, CubeEventSource> machines;
+		if (!cubeEvents.TryGetValue(targetType, out machines))
+			cubeEvents[targetType] = machines = new Dictionary<int, CubeEventSource>();
+		machines[machineId] = machineCubes;
+	}
 }

@@ -61,7 +61,7 @@ internal interface IPositionTracker
 
 internal interface IStatusProvider
 {
-    bool IsActive();
+    bool IsDestroyed();
     /// <summary>
     /// Svelto legacy dispatchers carry the sender and an int argument. Listeners get the provider
     /// itself back and can query IsActive on it.
@@ -184,8 +184,8 @@ internal interface IFloatSettable
 internal interface ICountedState
 {
     int GetCount();
-    bool IsEnabled();
-    bool IsReady();
+    bool IsLocalPlayer();
+    bool IsAiControlled();
 }
 
 internal interface IFloatListProvider

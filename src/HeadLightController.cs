@@ -33,7 +33,7 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
         TargetBinder.AddTeamListener(new System.Action<int>((int playerId) =>
             {
                 localPlayerId = playerId;
-                int machineId = TargetRegistry.afhk(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+                int machineId = TargetRegistry.GetMachineId(Simulation.Hardware.Weapons.TargetType.Player, playerId);
                 UnityEngine.GameObject machine = LightProvider.GetGameObject(Simulation.Hardware.Weapons.TargetType.Player, machineId);
                 MachineInputWrapper input = machine.GetComponentInChildren<MachineInputWrapper>();
                 RegisterPlayer(playerId, input);
@@ -128,9 +128,9 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
 
     public void RegisterListener(Simulation.HeadLightSwitch lightSwitch, System.Action<bool> listener)
     {
-        UnityEngine.GameObject root = StringEncoder.ajip(((UnityEngine.Component)lightSwitch).transform);
+        UnityEngine.GameObject root = StringEncoder.GetRoot(((UnityEngine.Component)lightSwitch).transform);
         int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
-        int playerId = TargetRegistry.afhi(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+        int playerId = TargetRegistry.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
         // The player must already be registered. Otherwise the indexer throws
         // KeyNotFoundException.
         listeners[playerId] = (System.Action<bool>)System.Delegate.Combine(listeners[playerId], listener);
@@ -142,12 +142,12 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
         // quietly.
         if (LightProvider != null)
         {
-            UnityEngine.GameObject root = StringEncoder.ajip(((UnityEngine.Component)lightSwitch).transform);
+            UnityEngine.GameObject root = StringEncoder.GetRoot(((UnityEngine.Component)lightSwitch).transform);
 
             if (LightProvider.HasGameObject(Simulation.Hardware.Weapons.TargetType.Player, root))
             {
                 int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
-                int playerId = TargetRegistry.afhi(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+                int playerId = TargetRegistry.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
                 listeners[playerId] = (System.Action<bool>)System.Delegate.Remove(listeners[playerId], listener);
             }
         }

@@ -6,7 +6,7 @@ using Svelto.ES.Legacy;
 /// </summary>
 internal interface ICharacterInputSource : IComponent, ICharacterInputListener, ICharacterInputHandler
 {
-    void AddEventListener(Action<CharacterInputData> listener);
+    void AddCharacterInputHandler(Action<CharacterInputData> listener);
 
-    void RemoveEventListener(Action<CharacterInputData> listener);
+    void RemoveCharacterInputHandler(Action<CharacterInputData> listener);
 }

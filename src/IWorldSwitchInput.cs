@@ -7,7 +7,7 @@ internal interface IWorldSwitchInput : IComponent
 {
     void ClearTargets();
 
-    void AddTarget(ICharacterInputHandler target);
+    void RegisterListeners(ICharacterInputHandler target);
 
-    void RemoveTarget(ICharacterInputHandler target);
+    void UnregisterListeners(ICharacterInputHandler target);
 }

@@ -3,4 +3,7 @@
 /// </summary>
 internal enum MachineSide
 {
+	Center,
+	Left,
+	Right
 }

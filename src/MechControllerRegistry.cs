@@ -11,7 +11,7 @@ using UnityEngine;
 /// Keeps one controller per spawned machine, keyed by machine id, and ticks all of them each frame
 /// and physics step.
 /// </summary>
-internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependencyInjectable, IPhysicallyTickable
+internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependencyInjectable, IPhysicallyTickable, ITickable
 {
     protected Dictionary<int, aad> machineControllers = new Dictionary<int, aad>();
 
@@ -55,7 +55,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
 
     private void OnEntityDestroyed(DestroyedEntity entity)
     {
-        int machineId = assetLoader.afhk(TargetType.Player, entity.alas);
+        int machineId = assetLoader.GetMachineId(TargetType.Player, entity.Id);
         // Removing an id that is not present is a no-op.
         machineControllers.Remove(machineId);
     }
@@ -68,7 +68,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     protected virtual void OnMachineSpawned(ChannelJoinRequest request)
     {
         int machineId = request.ownerInfo.akyz;
-        if (targetRegistry.nnr(TargetType.Player, request.channelId))
+        if (targetRegistry.IsLocalPlayer(TargetType.Player, request.channelId))
         {
             machineControllers[machineId] = objectFactory.ewa(typeof(bei), new object[]
             {
@@ -81,7 +81,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
             }) as bei;
             machineControllers[machineId].met(machineId);
         }
-        else if (FeatureFlags.jqc())
+        else if (FeatureFlags.IsClient())
         {
             machineControllers[machineId] = new bcj(request.ownerInfo.akys, disconnectInfo, request.ownerInfo.akys.GetComponentInChildren<MachineInputWrapperRemoteClient>());
             machineControllers[machineId].met(machineId);
@@ -117,7 +117,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     /// </summary>
     public void SetInputEnabled(bool enabled)
     {
-        int machineId = assetLoader.afhk(TargetType.Player, targetRegistry.nnn());
+        int machineId = assetLoader.GetMachineId(TargetType.Player, targetRegistry.GetLocalPlayerId());
         aad controller;
         if (machineControllers.TryGetValue(machineId, out controller))
         {
@@ -127,7 +127,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
 
     public void ClearInput()
     {
-        int machineId = assetLoader.afhk(TargetType.Player, targetRegistry.nnn());
+        int machineId = assetLoader.GetMachineId(TargetType.Player, targetRegistry.GetLocalPlayerId());
         aad controller;
         if (machineControllers.TryGetValue(machineId, out controller))
         {
@@ -141,14 +141,14 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     /// </summary>
     public void ForwardLegEvent(CubeMechLeg leg)
     {
-        GameObject machine = StringEncoder.ajip(leg.T);
+        GameObject machine = StringEncoder.GetRoot(leg.T);
         int machineId = targetObjectRegistry.GetId(TargetType.Player, machine);
         machineControllers[machineId].__nd985e1f2d975c762918ea32e(leg);
     }
 
     public void RouteLegEvent(CubeMechLeg leg)
     {
-        GameObject machine = StringEncoder.ajip(leg.T);
+        GameObject machine = StringEncoder.GetRoot(leg.T);
         if (machine != null)
         {
             if (targetObjectRegistry.HasGameObject(TargetType.Player, machine))

@@ -14,4 +14,13 @@ internal static class StringEncoder
 			transform = transform.parent;
 		return transform.gameObject;
 	}
+
+	/// <summary>
+	/// The transform of the entity the object belongs to: the top of its hierarchy, where a
+	/// machine keeps its rigidbody.
+	/// </summary>
+	public static Transform GetLocalPlayerEntityTransform(Transform transform)
+	{
+		return GetRoot(transform).transform;
+	}
 }

@@ -34,7 +34,7 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
             OnToggled += new System.Action<bool>((listener as IToggleable).SetToggled);
         }
         if (listener is SwitchAxisZeroEvent) {
-            OnSwitchAxisZero += new System.Action((listener as SwitchAxisZeroEvent).__neb3b82d51272188fd56043d3);
+            OnSwitchAxisZero += new System.Action((listener as SwitchAxisZeroEvent).Trigger);
         }
         if (listener is SwitchAxisOneEvent) {
             OnSwitchAxisOne += new System.Action((listener as SwitchAxisOneEvent).__nbc45b75309c2bf4042c818a4);
@@ -43,19 +43,19 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
             OnSwitchAxisFourA += new System.Action((listener as IDisposableComponent).Dispose);
         }
         if (listener is SwitchAxisFourBEvent) {
-            OnSwitchAxisFourB += new System.Action((listener as SwitchAxisFourBEvent).__n7f08e8f8e3b968e45cf72971);
+            OnSwitchAxisFourB += new System.Action((listener as SwitchAxisFourBEvent).TriggerRecharge);
         }
         if (listener is IDisposableLogic) {
             OnSwitchAxisFourC += new System.Action((listener as IDisposableLogic).Dispose);
         }
         if (listener is SwitchAxisFourDEvent) {
-            OnSwitchAxisFourD += new System.Action((listener as SwitchAxisFourDEvent).__nc2107415b632acf7737e6cd7);
+            OnSwitchAxisFourD += new System.Action((listener as SwitchAxisFourDEvent).Rebuild);
         }
         if (listener is IResettableComponent) {
             OnSwitchAxisFourE += new System.Action((listener as IResettableComponent).Reset);
         }
         if (listener is SwitchAxisTwoEvent) {
-            OnSwitchAxisTwo += new System.Action((listener as SwitchAxisTwoEvent).__n9c85d1a7ed43aa28df0434f1);
+            OnSwitchAxisTwo += new System.Action((listener as SwitchAxisTwoEvent).RefreshState);
         }
         if (listener is IDisposableBehaviour) {
             OnSwitchAxisThree += new System.Action((listener as IDisposableBehaviour).Dispose);
@@ -71,7 +71,7 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
             OnToggled -= new System.Action<bool>((listener as IToggleable).SetToggled);
         }
         if (listener is SwitchAxisZeroEvent) {
-            OnSwitchAxisZero -= new System.Action((listener as SwitchAxisZeroEvent).__neb3b82d51272188fd56043d3);
+            OnSwitchAxisZero -= new System.Action((listener as SwitchAxisZeroEvent).Trigger);
         }
         if (listener is SwitchAxisOneEvent) {
             OnSwitchAxisOne -= new System.Action((listener as SwitchAxisOneEvent).__nbc45b75309c2bf4042c818a4);
@@ -80,23 +80,39 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
             OnSwitchAxisFourA -= new System.Action((listener as IDisposableComponent).Dispose);
         }
         if (listener is SwitchAxisFourBEvent) {
-            OnSwitchAxisFourB -= new System.Action((listener as SwitchAxisFourBEvent).__n7f08e8f8e3b968e45cf72971);
+            OnSwitchAxisFourB -= new System.Action((listener as SwitchAxisFourBEvent).TriggerRecharge);
         }
         if (listener is IDisposableLogic) {
             OnSwitchAxisFourC -= new System.Action((listener as IDisposableLogic).Dispose);
         }
         if (listener is SwitchAxisFourDEvent) {
-            OnSwitchAxisFourD -= new System.Action((listener as SwitchAxisFourDEvent).__nc2107415b632acf7737e6cd7);
+            OnSwitchAxisFourD -= new System.Action((listener as SwitchAxisFourDEvent).Rebuild);
         }
         if (listener is IResettableComponent) {
             OnSwitchAxisFourE -= new System.Action((listener as IResettableComponent).Reset);
         }
         if (listener is SwitchAxisTwoEvent) {
-            OnSwitchAxisTwo -= new System.Action((listener as SwitchAxisTwoEvent).__n9c85d1a7ed43aa28df0434f1);
+            OnSwitchAxisTwo -= new System.Action((listener as SwitchAxisTwoEvent).RefreshState);
         }
         if (listener is IDisposableBehaviour) {
             OnSwitchAxisThree -= new System.Action((listener as IDisposableBehaviour).Dispose);
         }
+    }
+
+    /// <summary>
+    /// Drops every listener at once.
+    /// </summary>
+    public void ClearTargets() {
+        OnToggled = delegate { };
+        OnSwitchAxisOne = delegate { };
+        OnSwitchAxisZero = delegate { };
+        OnSwitchAxisFourA = delegate { };
+        OnSwitchAxisFourB = delegate { };
+        OnSwitchAxisFourC = delegate { };
+        OnSwitchAxisFourD = delegate { };
+        OnSwitchAxisFourE = delegate { };
+        OnSwitchAxisTwo = delegate { };
+        OnSwitchAxisThree = delegate { };
     }
 
     /// <summary>

@@ -47,6 +47,18 @@ namespace Svelto.DataStructures
 		}
 
 		/// <summary>
+		/// Removes the first equal item as UnorderredRemoveAt does; false when there is none.
+		/// </summary>
+		public bool UnorderredRemove(T item)
+		{
+			int index = Array.IndexOf(items, item, 0, count);
+			if (index < 0)
+				return false;
+			UnorderredRemoveAt(index);
+			return true;
+		}
+
+		/// <summary>
 		/// Moves the last item into the removed slot, so the order of the rest is not kept.
 		/// </summary>
 		public void UnorderredRemoveAt(int index)

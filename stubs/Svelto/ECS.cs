@@ -1,5 +1,6 @@
-// Stand-in for Svelto.ECS and its legacy parts (Svelto.ECS.Legacy, Svelto.ES.Legacy): engine and node contracts, nodes with an ID, and value dispatchers.
+// Stand-in for Svelto.ECS and its legacy parts (Svelto.ECS.Legacy, Svelto.ES.Legacy): engine and node contracts, nodes with an ID, the node database engines query, and value dispatchers.
 using System;
+using Svelto.DataStructures;
 
 namespace Svelto.ECS
 {
@@ -23,6 +24,47 @@ namespace Svelto.ECS
 	public interface INodesEngine : INodeEngine<INode>
 	{
 		Type[] AcceptedNodes();
+	}
+
+	/// <summary>
+	/// Takes, through Add and Remove, the nodes of the one type it is written for.
+	/// </summary>
+	public abstract class SingleNodeEngine<T> : INodesEngine where T : class, INode
+	{
+		public Type[] AcceptedNodes()
+		{
+			return new Type[] { typeof(T) };
+		}
+
+		void INodeEngine<INode>.Add(INode obj)
+		{
+			Add((T)obj);
+		}
+
+		void INodeEngine<INode>.Remove(INode obj)
+		{
+			Remove((T)obj);
+		}
+
+		protected abstract void Add(T node);
+
+		protected abstract void Remove(T node);
+	}
+
+	/// <summary>
+	/// The nodes built so far, by type, in the order they were built.
+	/// </summary>
+	public interface IEngineNodeDB
+	{
+		FasterReadOnlyListCast<INode, T> QueryNodes<T>() where T : INode;
+	}
+
+	/// <summary>
+	/// An engine the engines root hands the node database to.
+	/// </summary>
+	public interface IQueryableNodeEngine : IEngine
+	{
+		IEngineNodeDB nodesDB { set; }
 	}
 
 	public class NodeWithID : INode

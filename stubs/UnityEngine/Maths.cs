@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's maths types (Vector3, Quaternion, Bounds, RaycastHit, Mathf, Random), with real arithmetic.
+// Stand-in for the Unity engine's maths types (Vector3, Quaternion, Bounds, Color, RaycastHit, Mathf, Random), with real arithmetic.
 using System;
 
 namespace UnityEngine
@@ -16,6 +16,77 @@ namespace UnityEngine
 			this.z = z;
 		}
 
+		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+
+		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
+
+		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
+
+		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
+
+		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+
+		public float this[int index]
+		{
+			get { return index == 0 ? x : index == 1 ? y : index == 2 ? z : throw new IndexOutOfRangeException("Invalid Vector3 index!"); }
+			set
+			{
+				if (index == 0) x = value;
+				else if (index == 1) y = value;
+				else if (index == 2) z = value;
+				else throw new IndexOutOfRangeException("Invalid Vector3 index!");
+			}
+		}
+
+		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+
+		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
+
+		/// <summary>
+		/// A vector shorter than 1e-5 normalises to zero, as in the engine.
+		/// </summary>
+		public Vector3 normalized
+		{
+			get
+			{
+				float length = magnitude;
+				return length > 1E-05f ? this / length : zero;
+			}
+		}
+
+		public static float Dot(Vector3 a, Vector3 b)
+		{
+			return a.x * b.x + a.y * b.y + a.z * b.z;
+		}
+
+		public static Vector3 Cross(Vector3 a, Vector3 b)
+		{
+			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		}
+
+		/// <summary>
+		/// The angle in degrees between the two, 0 if either is (nearly) zero; a NaN component gives
+		/// NaN, as in the engine.
+		/// </summary>
+		public static float Angle(Vector3 from, Vector3 to)
+		{
+			float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+			if (denominator < 1E-15f)
+				return 0f;
+			float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
+			return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+		}
+
+		public static Vector3 Min(Vector3 a, Vector3 b)
+		{
+			return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
+		}
+
+		public static Vector3 Max(Vector3 a, Vector3 b)
+		{
+			return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
+		}
+
 		public static Vector3 operator +(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -29,6 +100,21 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d)
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
+		public static Vector3 operator *(float d, Vector3 a)
+		{
+			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
+		public static Vector3 operator /(Vector3 a, float d)
+		{
+			return new Vector3(a.x / d, a.y / d, a.z / d);
+		}
+
+		public static Vector3 operator -(Vector3 a)
+		{
+			return new Vector3(-a.x, -a.y, -a.z);
 		}
 
 		/// <summary>
@@ -63,18 +149,117 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
+		public float x;
+		public float y;
+		public float z;
+		public float w;
+
+		public Quaternion(float x, float y, float z, float w)
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+			this.w = w;
+		}
+
+		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
+		/// <summary>
+		/// A turn of angle degrees about the axis (normalised here).
+		/// </summary>
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			Vector3 unit = axis.normalized;
+			double half = angle * Mathf.Deg2Rad * 0.5;
+			float sin = (float)Math.Sin(half);
+			return new Quaternion(unit.x * sin, unit.y * sin, unit.z * sin, (float)Math.Cos(half));
+		}
+
+		public static Quaternion Inverse(Quaternion rotation)
+		{
+			return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w);
+		}
+
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+
+		public static Vector3 operator *(Quaternion rotation, Vector3 point)
+		{
+			Vector3 u = new Vector3(rotation.x, rotation.y, rotation.z);
+			Vector3 t = Vector3.Cross(u, point) * 2f;
+			return point + t * rotation.w + Vector3.Cross(u, t);
+		}
 	}
 
+	/// <summary>
+	/// An axis-aligned box.
+	/// </summary>
 	public struct Bounds
 	{
+		public Vector3 center;
+		public Vector3 size;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			this.center = center;
+			this.size = size;
+		}
+
+		public Vector3 extents { get { return size * 0.5f; } }
+
+		public Vector3 min { get { return center - extents; } }
+
+		public Vector3 max { get { return center + extents; } }
+
+		/// <summary>
+		/// Grows to hold the other box too.
+		/// </summary>
+		public void Encapsulate(Bounds bounds)
+		{
+			Vector3 low = Vector3.Min(min, bounds.min);
+			Vector3 high = Vector3.Max(max, bounds.max);
+			center = (low + high) * 0.5f;
+			size = high - low;
+		}
+	}
+
+	public struct Color
+	{
+		public float r;
+		public float g;
+		public float b;
+		public float a;
+
+		public Color(float r, float g, float b, float a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 	}
 
 	public struct RaycastHit
 	{
+		public Vector3 point;
+		public Vector3 normal;
+		public float distance;
+		public Collider collider;
 	}
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = (float)(Math.PI / 180.0);
+		public const float Rad2Deg = (float)(180.0 / Math.PI);
+
 		public static float Sqrt(float f)
 		{
 			return (float)Math.Sqrt(f);
@@ -88,6 +273,33 @@ namespace UnityEngine
 		public static float Abs(float f)
 		{
 			return Math.Abs(f);
+		}
+
+		public static float Min(float a, float b)
+		{
+			return a < b ? a : b;
+		}
+
+		public static float Max(float a, float b)
+		{
+			return a > b ? a : b;
+		}
+
+		/// <summary>
+		/// NaN passes through unchanged, as in the engine.
+		/// </summary>
+		public static float Clamp(float value, float min, float max)
+		{
+			if (value < min)
+				return min;
+			if (value > max)
+				return max;
+			return value;
+		}
+
+		public static float Clamp01(float value)
+		{
+			return Clamp(value, 0f, 1f);
 		}
 	}
 

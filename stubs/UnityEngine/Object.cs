@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour, Transform): objects with components, driven by PlayerLoop.
+// Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour, Transform): objects with components in a transform hierarchy, driven by PlayerLoop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,9 +8,50 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		static int lastInstanceId;
+
 		public string name;
 
 		internal bool destroyed;
+
+		internal int instanceId = NewInstanceId();
+
+		internal static int NewInstanceId()
+		{
+			return --lastInstanceId;
+		}
+
+		public int GetInstanceID()
+		{
+			return instanceId;
+		}
+
+		/// <summary>
+		/// A destroyed object equals null, as in the engine.
+		/// </summary>
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = (object)a == null || a.destroyed;
+			bool bNull = (object)b == null || b.destroyed;
+			if (aNull || bNull)
+				return aNull && bNull;
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			return ReferenceEquals(this, other);
+		}
+
+		public override int GetHashCode()
+		{
+			return instanceId;
+		}
 
 		public static void Destroy(Object obj)
 		{
@@ -21,12 +62,58 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 		}
+
+		/// <summary>
+		/// Copies the object with its components and children; once the whole copy is built its
+		/// MonoBehaviours wake as if just added.
+		/// </summary>
+		public static T Instantiate<T>(T original) where T : Object
+		{
+			GameObject gameObject = original as GameObject;
+			if (gameObject == null)
+				throw new ArgumentException("Instantiate: only GameObjects can be copied");
+			List<MonoBehaviour> woken = new List<MonoBehaviour>();
+			GameObject copy = Clone(gameObject, null, woken);
+			foreach (MonoBehaviour behaviour in woken)
+				PlayerLoop.Added(behaviour);
+			return (T)(Object)copy;
+		}
+
+		static GameObject Clone(GameObject original, Transform parent, List<MonoBehaviour> woken)
+		{
+			GameObject copy = new GameObject(original.name);
+			copy.layer = original.layer;
+			copy.transform.parent = parent;
+			copy.transform.localPosition = original.transform.localPosition;
+			copy.transform.localRotation = original.transform.localRotation;
+			copy.SetActive(original.activeSelf);
+			foreach (Component component in original.components)
+			{
+				if (component is Transform || component.destroyed)
+					continue;
+				Component clone = (Component)component.MemberwiseClone();
+				clone.Copied(copy);
+				copy.components.Add(clone);
+				if (clone is MonoBehaviour behaviour)
+					woken.Add(behaviour);
+			}
+			foreach (Transform child in original.transform.children)
+				Clone(child.gameObject, copy.transform, woken);
+			return copy;
+		}
 	}
 
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		bool active = true;
+
+		/// <summary>
+		/// A prefab asset: its behaviours never run; copies of it are scene objects.
+		/// </summary>
+		internal bool asset;
+
+		public int layer;
 
 		public GameObject() : this(string.Empty)
 		{
@@ -44,13 +131,20 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return active; } }
 
-		public bool activeInHierarchy { get { return active && !destroyed; } }
+		public bool activeInHierarchy
+		{
+			get { return active && !destroyed && !asset && ((object)transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
 
 		/// <summary>
 		/// Components added while inactive wake on activation, as in the engine.
 		/// </summary>
 		public void SetActive(bool value)
 		{
+			if (active == value)
+				return;
+			if (!value)
+				PlayerLoop.Deactivating(this);
 			active = value;
 			if (value)
 				PlayerLoop.Activated(this);
@@ -72,6 +166,40 @@ namespace UnityEngine
 					return found;
 			return null;
 		}
+
+		public T[] GetComponents<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			foreach (Component component in components)
+				if (component is T match && !component.destroyed)
+					found.Add(match);
+			return found.ToArray();
+		}
+
+		/// <summary>
+		/// Depth first, this object first; only active objects are searched, as in the engine.
+		/// </summary>
+		public T GetComponentInChildren<T>() where T : class
+		{
+			T[] found = GetComponentsInChildren<T>();
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			Collect(this, found);
+			return found.ToArray();
+		}
+
+		static void Collect<T>(GameObject gameObject, List<T> found) where T : class
+		{
+			if (!gameObject.activeInHierarchy)
+				return;
+			found.AddRange(gameObject.GetComponents<T>());
+			foreach (Transform child in gameObject.transform.children)
+				Collect(child.gameObject, found);
+		}
 	}
 
 	public class Component : Object
@@ -90,11 +218,75 @@ namespace UnityEngine
 		{
 			return owner.GetComponent<T>();
 		}
+
+		public T GetComponentInChildren<T>() where T : class
+		{
+			return owner.GetComponentInChildren<T>();
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			return owner.GetComponentsInChildren<T>();
+		}
+
+		/// <summary>
+		/// Fits a member-wise copy of this component to its new object.
+		/// </summary>
+		internal virtual void Copied(GameObject copy)
+		{
+			gameObject = copy;
+			instanceId = NewInstanceId();
+		}
 	}
 
+	/// <summary>
+	/// Position and rotation relative to the parent; the world values follow the parent chain.
+	/// </summary>
 	public class Transform : Component
 	{
-		public Transform parent;
+		internal readonly List<Transform> children = new List<Transform>();
+		Transform parentTransform;
+
+		public Vector3 localPosition;
+		public Quaternion localRotation = Quaternion.identity;
+
+		/// <summary>
+		/// A new parent keeps the object where it is in the world, as in the engine.
+		/// </summary>
+		public Transform parent
+		{
+			get { return parentTransform; }
+			set
+			{
+				Vector3 worldPosition = position;
+				Quaternion worldRotation = rotation;
+				if ((object)parentTransform != null)
+					parentTransform.children.Remove(this);
+				parentTransform = value;
+				if ((object)value != null)
+					value.children.Add(this);
+				position = worldPosition;
+				rotation = worldRotation;
+			}
+		}
+
+		public Vector3 position
+		{
+			get { return (object)parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition; }
+			set { localPosition = (object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return (object)parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
+			set { localRotation = (object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+		}
+
+		public Vector3 right { get { return rotation * Vector3.right; } }
+
+		public Vector3 up { get { return rotation * Vector3.up; } }
+
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 	}
 
 	public class Behaviour : Component
@@ -110,12 +302,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Lifecycle methods (Awake, Start, Update, FixedUpdate, OnDestroy) are found by reflection as
-	/// in the engine, whatever their access.
+	/// Lifecycle methods (Awake, OnEnable, Start, Update, FixedUpdate, OnDisable, OnDestroy) are
+	/// found by reflection as in the engine, whatever their access.
 	/// </summary>
 	public class MonoBehaviour : Behaviour
 	{
-		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal List<Coroutine> coroutines = new List<Coroutine>();
 		internal bool awake;
 		internal bool started;
 
@@ -133,6 +325,14 @@ namespace UnityEngine
 			foreach (Coroutine coroutine in coroutines)
 				coroutine.done = true;
 			coroutines.Clear();
+		}
+
+		internal override void Copied(GameObject copy)
+		{
+			base.Copied(copy);
+			coroutines = new List<Coroutine>();
+			awake = false;
+			started = false;
 		}
 
 		internal void Call(string method)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: the host calls RunFrame once a frame, which runs Awake/Start/FixedUpdate/Update and steps coroutines.
+// Stand-in for the Unity engine's player loop: the host calls RunFrame once a frame, which runs Awake/OnEnable/Start/FixedUpdate, the physics step, Update, and steps coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,24 +12,50 @@ namespace UnityEngine
 		internal static void Added(Component component)
 		{
 			MonoBehaviour behaviour = component as MonoBehaviour;
-			if (behaviour == null)
+			if ((object)behaviour == null)
 				return;
 			behaviours.Add(behaviour);
 			if (component.gameObject.activeInHierarchy)
 				Wake(behaviour);
 		}
 
+		/// <summary>
+		/// Behaviours on the object and below it that are now active wake, or are enabled again.
+		/// </summary>
 		internal static void Activated(GameObject gameObject)
 		{
 			foreach (MonoBehaviour behaviour in behaviours.ToArray())
-				if (behaviour.gameObject == gameObject && !behaviour.awake)
+			{
+				if (!IsUnder(behaviour.gameObject, gameObject) || !behaviour.gameObject.activeInHierarchy)
+					continue;
+				if (!behaviour.awake)
 					Wake(behaviour);
+				else if (behaviour.enabled)
+					Invoke(behaviour, "OnEnable");
+			}
+		}
+
+		internal static void Deactivating(GameObject gameObject)
+		{
+			foreach (MonoBehaviour behaviour in behaviours.ToArray())
+				if (IsUnder(behaviour.gameObject, gameObject) && behaviour.awake && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+					Invoke(behaviour, "OnDisable");
+		}
+
+		static bool IsUnder(GameObject gameObject, GameObject root)
+		{
+			for (Transform transform = gameObject.transform; (object)transform != null; transform = transform.parent)
+				if (ReferenceEquals(transform.gameObject, root))
+					return true;
+			return false;
 		}
 
 		static void Wake(MonoBehaviour behaviour)
 		{
 			behaviour.awake = true;
 			Invoke(behaviour, "Awake");
+			if (behaviour.enabled && !behaviour.destroyed)
+				Invoke(behaviour, "OnEnable");
 		}
 
 		public static void RunFrame()
@@ -45,6 +71,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in behaviours.ToArray())
 				if (Runs(behaviour) && behaviour.started)
 					Invoke(behaviour, "FixedUpdate");
+			Physics.Simulate(Time.fixedDeltaTime);
 			foreach (MonoBehaviour behaviour in behaviours.ToArray())
 				if (Runs(behaviour) && behaviour.started)
 					Invoke(behaviour, "Update");
@@ -58,21 +85,33 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Destroying an object destroys its components and its children; enabled behaviours are
+		/// disabled first.
+		/// </summary>
 		internal static void Destroy(Object obj)
 		{
 			GameObject gameObject = obj as GameObject;
-			List<Component> components = gameObject != null ? new List<Component>(gameObject.components) : new List<Component> { (Component)obj };
+			if ((object)gameObject != null)
+			{
+				foreach (Transform child in gameObject.transform.children.ToArray())
+					Destroy(child.gameObject);
+			}
+			List<Component> components = (object)gameObject != null ? new List<Component>(gameObject.components) : new List<Component> { (Component)obj };
+			bool wasActive = (object)gameObject != null ? gameObject.activeInHierarchy : ((Component)obj).gameObject.activeInHierarchy;
 			obj.destroyed = true;
 			foreach (Component component in components)
 			{
-				if (component.destroyed && component != obj)
+				if (component.destroyed && !ReferenceEquals(component, obj))
 					continue;
 				component.destroyed = true;
 				MonoBehaviour behaviour = component as MonoBehaviour;
-				if (behaviour == null)
+				if ((object)behaviour == null)
 					continue;
 				behaviour.StopAllCoroutines();
 				behaviours.Remove(behaviour);
+				if (wasActive && behaviour.awake && behaviour.enabled)
+					Invoke(behaviour, "OnDisable");
 				Invoke(behaviour, "OnDestroy");
 			}
 		}

@@ -63,7 +63,7 @@ namespace Simulation.Hardware.Movement
             }
         }
 
-        bool IStatusProvider.IsActive()
+        bool IStatusProvider.IsDestroyed()
         {
             return _destroyed;
         }

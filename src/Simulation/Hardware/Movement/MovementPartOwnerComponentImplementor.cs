@@ -20,8 +20,8 @@ namespace Simulation.Hardware.Movement
 
         int ICountedState.GetCount() { return _machineId; }
 
-        bool ICountedState.IsEnabled() { return _ownedByMe; }
+        bool ICountedState.IsLocalPlayer() { return _ownedByMe; }
 
-        bool ICountedState.IsReady() { return _ownedByAi; }
+        bool ICountedState.IsAiControlled() { return _ownedByAi; }
     }
 }

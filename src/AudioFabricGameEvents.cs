@@ -1,0 +1,10 @@
+/// <summary>
+/// The game's audio events.
+/// </summary>
+internal enum AudioFabricGameEvents
+{
+	SubMenuSwap,
+	CubeRotate,
+	MechLegStep,
+	MechLegStepAi
+}

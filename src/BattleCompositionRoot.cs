@@ -1,0 +1,275 @@
+using System.Collections.Generic;
+using Servers;
+using Simulation.Hardware.Movement;
+using Simulation.Hardware.Weapons;
+using Svelto.Context;
+using Svelto.ECS;
+using Svelto.Factories;
+using Svelto.IoC;
+using Svelto.Observer;
+using Svelto.Ticker;
+using UnityEngine;
+
+/// <summary>
+/// Builds the battle as the engine loads its scene: binds the battle's classes, builds each robot
+/// of the match the battle server starts, with the entities of its parts in the engines root, and
+/// lets the ticker tick the engines each frame and physics step.
+/// </summary>
+internal sealed class BattleCompositionRoot : ICompositionRoot
+{
+	/// <summary>
+	/// A robot of the battle: its machine object and cube grid, and what the battle keeps of its
+	/// cubes: their views, how they hang together from the first cube, and their bounds.
+	/// </summary>
+	internal sealed class Robot
+	{
+		public BattleServer.Robot data;
+		public GameObject machine;
+		public MachineCubeGrid grid;
+		public readonly List<ViewBinding> views = new List<ViewBinding>();
+		public readonly Dictionary<Byte3, ConnectionNode> connections = new Dictionary<Byte3, ConnectionNode>();
+		public CompoundBoundsNode bounds;
+	}
+
+	readonly ContextNotifier notifier = new ContextNotifier();
+	readonly List<Robot> robots = new List<Robot>();
+	readonly List<ITickableBase> tickables = new List<ITickableBase>();
+	IContainer container;
+	UnityTicker ticker;
+	EnginesRoot enginesRoot;
+	GameObject ground;
+
+	public IContainer Container
+	{
+		get { return container; }
+	}
+
+	public List<Robot> Robots
+	{
+		get { return robots; }
+	}
+
+	public IEngineNodeDB Nodes
+	{
+		get { return enginesRoot; }
+	}
+
+	public void OnContextCreated(UnityContext context)
+	{
+		container = new Container(notifier);
+		Observable<MachineStunnedData> stuns = new Observable<MachineStunnedData>();
+		BattlePlayers players = new BattlePlayers();
+		CubeLimits limits = new CubeLimits();
+		InstanceIdObservable instanceIds = new InstanceIdObservable();
+		container.Bind<IContainer>().AsInstance(container);
+		container.Bind<CommandFactory>().AsInstance(new CommandFactory(container));
+		container.Bind<Observable<MachineStunnedData>>().AsInstance(stuns);
+		container.Bind<ec>().AsInstance(new ec(stuns));
+		container.Bind<BattlePlayers>().AsInstance(players);
+		container.Bind<TargetRegistry>().AsInstance(players);
+		container.Bind<IAssetLoader>().AsInstance(players);
+		container.Bind<EntityValidator>().AsInstance(players);
+		container.Bind<CubeLimits>().AsInstance(limits);
+		container.Bind<ISelectionSource>().AsInstance(limits);
+		container.Bind<EntrySource>().AsInstance(limits);
+		container.Bind<InstanceIdObservable>().AsInstance(instanceIds);
+		container.Bind<IInstanceIdDispatcher>().AsInstance(instanceIds);
+		container.Bind<CubeTypeDatabase>().AsInstance(new CubeTypeList());
+		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory());
+		container.Bind<ISpawnFactory>().AsSingle<CubeSpawnAdapter>();
+		container.Bind<IUserInputMask>().AsSingle<InputMask>();
+		container.Bind<IObjectFactory>().AsSingle<CubeCellLookup>();
+		container.Bind<IGuiScreenManager>().AsSingle<GuiScreenManager>();
+		container.BindSelf<CubeFactory>();
+		container.BindSelf<DisconnectInfo>();
+		container.BindSelf<TargetObjectRegistry>();
+		container.BindSelf<MessageBus>();
+		container.BindSelf<PhysicsSettingsProvider>();
+		container.BindSelf<ca>();
+		container.BindSelf<AerofoilController>();
+		container.BindSelf<MechControllerRegistry>();
+		container.BindSelf<WorldSwitchInput>();
+		container.BindSelf<CubeCountTracker>();
+		container.BindSelf<CubeActionService>();
+		container.BindSelf<SubMenuSwapEngine>();
+	}
+
+	/// <summary>
+	/// The machines and their grids come first, so the local grid can be bound; then the services
+	/// start; then the cubes are spawned and each robot's player joins.
+	/// </summary>
+	public void OnContextInitialized()
+	{
+		BattleServer.Match match = new BattleServer().StartMatch();
+		FeatureFlags.isClient = !match.againstBots;
+		Dictionary<uint, CubeTypeData> cubeTypes = new Dictionary<uint, CubeTypeData>();
+		foreach (BattleServer.CubeType type in match.cubeTypes)
+			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight };
+		container.Build<CubeTypeDatabase>().LoadCubeTypes(cubeTypes);
+		ground = new GameObject("Ground");
+		ground.transform.position = new Vector3(0f, -0.5f, 0f);
+		ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
+
+		MachineInputWrapper localInput = null;
+		foreach (BattleServer.Robot data in match.robots)
+		{
+			Robot robot = NewMachine(data);
+			if (data.isLocal)
+			{
+				localInput = robot.machine.GetComponent<MachineInputWrapper>();
+				container.Bind<CubeEventSource>().AsInstance(robot.grid);
+				List<RangeEntry> tiers = new List<RangeEntry>();
+				foreach (uint limit in match.tierLimits)
+					tiers.Add(new RangeEntry { maxCubes = limit });
+				container.Build<CubeLimits>().SetTiers(tiers);
+				container.Build<CubeLimits>().SetTier(data.tier);
+			}
+		}
+
+		ticker = new UnityTicker();
+		CharacterInputNotifier characterInput = new CharacterInputNotifier();
+		characterInput.AddCharacterInputHandler(localInput.HandleCharacterInput);
+		Tick(new CharacterInputEngine(characterInput, container.Build<WorldSwitchInput>()));
+		Tick(container.Build<MechControllerRegistry>());
+		Tick(container.Build<AerofoilController>());
+		container.Build<CubeCountTracker>();
+		enginesRoot = new EnginesRoot(ticker);
+		IEngine[] engines = { container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine() };
+		foreach (IEngine engine in engines)
+		{
+			enginesRoot.AddEngine(engine);
+			tickables.Add((ITickableBase)engine);
+		}
+		notifier.NotifyFrameworkInitialized();
+
+		foreach (Robot robot in robots)
+			BuildCubes(robot);
+	}
+
+	public void OnContextDestroyed()
+	{
+		notifier.NotifyFrameworkDeinitialized();
+		foreach (ITickableBase tickable in tickables)
+			ticker.Remove(tickable);
+		foreach (Robot robot in robots)
+			Object.Destroy(robot.machine);
+		Object.Destroy(ground);
+	}
+
+	void Tick(ITickableBase tickable)
+	{
+		ticker.Add(tickable);
+		tickables.Add(tickable);
+	}
+
+	/// <summary>
+	/// The machine stands on its wheels at the robot's place, with its input and its centre
+	/// object; its player joins the battle's players and its grid the machines' grids.
+	/// </summary>
+	Robot NewMachine(BattleServer.Robot data)
+	{
+		Robot robot = new Robot { data = data, machine = new GameObject("Machine" + data.machineId) };
+		robot.machine.transform.position = new Vector3(data.x, 0.5f, data.z);
+		robot.machine.AddComponent<Rigidbody>().mass = data.cubes.Length;
+		GameObject centre = new GameObject("MachineCenter");
+		centre.transform.parent = robot.machine.transform;
+		centre.AddComponent<MachineCenter>();
+		if (data.isLocal)
+			robot.machine.AddComponent<MachineInputWrapper>();
+		else if (data.isAi)
+			robot.machine.AddComponent<AIInputWrapper>();
+		else
+			robot.machine.AddComponent<MachineInputWrapperRemoteClient>();
+		robot.grid = new MachineCubeGrid(robot.machine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
+		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.isLocal);
+		container.Build<DisconnectInfo>().SetCubeEvents(TargetType.Player, data.machineId, robot.grid);
+		container.Build<TargetObjectRegistry>().Register(TargetType.Player, data.machineId, robot.machine);
+		robots.Add(robot);
+		return robot;
+	}
+
+	/// <summary>
+	/// Each cube is spawned on its cell, its scripts injected and owned, put on the grid, its
+	/// entity built from its descriptor holder and its instance id sent on; then the machine's
+	/// centre of mass, cube graph and bounds follow from the cubes, and its player joins.
+	/// </summary>
+	void BuildCubes(Robot robot)
+	{
+		ISpawnFactory spawner = container.Build<ISpawnFactory>();
+		CubeTypeDatabase cubeTypes = container.Build<CubeTypeDatabase>();
+		CommandFactory commands = container.Build<CommandFactory>();
+		foreach (BattleServer.Cube cube in robot.data.cubes)
+		{
+			CubeTypeID type = new CubeTypeID(cube.type);
+			Byte3 cell = new Byte3(cube.x, cube.y, cube.z);
+			GameObject cubeObject = spawner.CreateCubeObject(type, Vector3.zero, Quaternion.identity, TargetType.Player);
+			cubeObject.transform.parent = robot.machine.transform;
+			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
+			cubeObject.transform.localRotation = Quaternion.identity;
+			foreach (MonoBehaviour behaviour in cubeObject.GetComponents<MonoBehaviour>())
+				container.Inject(behaviour);
+			MovementPartOwnerComponentImplementor owner = cubeObject.GetComponent<MovementPartOwnerComponentImplementor>();
+			if (owner != null)
+				owner.SetOwner(robot.data.machineId, robot.data.isLocal, robot.data.isAi);
+			AudioGameObjectComponentImplementor audio = cubeObject.GetComponent<AudioGameObjectComponentImplementor>();
+			if (audio != null)
+				audio.Initialise(robot.machine);
+			ChunkDamageInfo chunk = new ChunkDamageInfo(cubeTypes.GetCubeTypeData(type), cell);
+			robot.grid.AddCube(cell, chunk, cubeObject);
+			robot.views.Add(new ViewBinding(cubeObject.transform, chunk));
+			IEntityDescriptorHolder holder = cubeObject.GetComponent<IEntityDescriptorHolder>();
+			if (holder != null)
+				enginesRoot.BuildEntity(cubeObject.GetInstanceID(), holder.BuildDescriptorType());
+			commands.Build<DispatchInstanceIdCommand>().Inject(new SpawnRequest(robot.data.machineId, cell)).Execute();
+		}
+		robot.machine.GetComponent<Rigidbody>().centerOfMass = robot.grid.GetCenterOfMass(robot.grid.GetMachineModel());
+		ConnectCubes(robot);
+		List<ColliderDescriptor> colliders = new List<ColliderDescriptor>();
+		foreach (Collider collider in robot.machine.GetComponentsInChildren<Collider>())
+		{
+			ColliderBoundsSnapshot snapshot = new ColliderBoundsSnapshot(collider);
+			colliders.Add(new ColliderDescriptor { Bounds = new Bounds(snapshot.GetVectorB(), snapshot.GetVectorA()) });
+		}
+		robot.bounds = new CompoundBoundsNode(colliders.ToArray());
+		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { akys = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
+		container.Build<MessageBus>().RaisePlayerChanged(new ChannelJoinRequest(robot.data.playerId, robot.machine.name, 1, false, ownerInfo, false));
+	}
+
+	/// <summary>
+	/// Walks the grid from the first cube across shared faces: each cube reached hangs under the
+	/// cube it was reached from, one deeper.
+	/// </summary>
+	void ConnectCubes(Robot robot)
+	{
+		Queue<Byte3> open = new Queue<Byte3>();
+		Byte3 first = new Byte3(robot.data.cubes[0].x, robot.data.cubes[0].y, robot.data.cubes[0].z);
+		robot.connections[first] = NewConnectionNode(robot, first);
+		open.Enqueue(first);
+		while (open.Count > 0)
+		{
+			Byte3 cell = open.Dequeue();
+			ConnectionNode node = robot.connections[cell];
+			foreach (Int3 face in new[] { new Int3(1, 0, 0), new Int3(-1, 0, 0), new Int3(0, 1, 0), new Int3(0, -1, 0), new Int3(0, 0, 1), new Int3(0, 0, -1) })
+			{
+				Int3 next = new Int3(cell.x + face.x, cell.y + face.y, cell.z + face.z);
+				if (!robot.grid.IsOccupied(next))
+					continue;
+				Byte3 nextCell = new Byte3((byte)next.x, (byte)next.y, (byte)next.z);
+				if (robot.connections.ContainsKey(nextCell))
+					continue;
+				ConnectionNode child = NewConnectionNode(robot, nextCell);
+				child.SetParent(node);
+				node.AddChild(child);
+				robot.connections[nextCell] = child;
+				open.Enqueue(nextCell);
+			}
+		}
+	}
+
+	static ConnectionNode NewConnectionNode(Robot robot, Byte3 cell)
+	{
+		ConnectionNode node = new ConnectionNode();
+		node.SetNodeData(robot.grid.GetCubeBlock(cell).GetCubeData());
+		return node;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Where a cube type shows in build mode.
+/// </summary>
+internal enum BuildVisibility
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A point on a cube where a neighbouring cube can connect.
+/// </summary>
+internal sealed class ConnectionPoint
+{
+}

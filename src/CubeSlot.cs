@@ -1,0 +1,6 @@
+/// <summary>
+/// A slot an item cube sits in.
+/// </summary>
+internal sealed class CubeSlot
+{
+}

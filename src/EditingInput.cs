@@ -1,0 +1,6 @@
+/// <summary>
+/// One frame of build-mode editing input.
+/// </summary>
+internal struct EditingInput
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// An order to a visual effect.
+/// </summary>
+internal enum EffectCommand
+{
+}

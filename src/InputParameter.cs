@@ -1,0 +1,6 @@
+/// <summary>
+/// One tunable parameter of an input mapping.
+/// </summary>
+internal sealed class InputParameter
+{
+}

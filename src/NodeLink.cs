@@ -1,0 +1,6 @@
+/// <summary>
+/// The link between two nodes of the spatial tree.
+/// </summary>
+internal sealed class NodeLink
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The physics settings of a battle.
+/// </summary>
+internal sealed class PhysicsSettingsProvider
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The settings of a rotor.
+/// </summary>
+internal sealed class RotorData
+{
+}

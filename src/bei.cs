@@ -1,0 +1,68 @@
+using Simulation.Hardware.Movement;
+using UnityEngine;
+
+/// <summary>
+/// Controller of a machine this client simulates, the local player's or an AI's. Each frame it
+/// takes what the input asks (nothing while input is off or the machine is stunned); each physics
+/// step it turns that into drive forces on the machine's wheels. Its machine's leg steps play its
+/// step sound.
+/// </summary>
+internal sealed class bei : aad
+{
+	readonly AudioFabricGameEvents stepSound;
+	readonly PhysicsSettingsProvider physicsSettings;
+	bool stunned;
+	float forward;
+	float turn;
+
+	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, PhysicsSettingsProvider physicsSettings, ec stuns) : this(machine, cubeEvents, input, stepSound, stuns)
+	{
+		this.physicsSettings = physicsSettings;
+	}
+
+	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, ec stuns) : base(machine, cubeEvents, input)
+	{
+		this.stepSound = stepSound;
+		stuns.AddAction(OnMachineStunned);
+	}
+
+	void OnMachineStunned(ref MachineStunnedData stunData)
+	{
+		if (stunData.machineId == machineId)
+			stunned = stunData.isStunned;
+	}
+
+	public override void __nd56982fc2a9c029d0f11e464(float deltaTime)
+	{
+		bool driven = inputEnabled && !stunned;
+		forward = driven ? input.forwardAxis : 0f;
+		turn = driven ? input.horizontalAxis : 0f;
+	}
+
+	/// <summary>
+	/// The forward input accelerates the machine by each wheel's acceleration, shared between the
+	/// wheels; e.g. full input on a 100 kg machine with two wheels of acceleration 5 asks 250 N of
+	/// each wheel.
+	/// </summary>
+	public override void __na51582a62ef1100f3f8607b7(float deltaTime)
+	{
+		Rigidbody body = machine.GetComponent<Rigidbody>();
+		WheelPartComponentImplementor[] wheels = machine.GetComponentsInChildren<WheelPartComponentImplementor>();
+		foreach (WheelPartComponentImplementor wheel in wheels)
+		{
+			wheel.stopped = forward == 0f && turn == 0f;
+			wheel.turning = turn != 0f;
+			wheel.pendingForce += machine.transform.forward * (forward * wheel.acceleration * body.mass / wheels.Length);
+		}
+	}
+
+	public override void __nd985e1f2d975c762918ea32e(CubeMechLeg leg)
+	{
+		Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(stepSound));
+	}
+
+	public override void __nc543c613039b7e862823bd9e(CubeMechLeg leg)
+	{
+		Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(stepSound));
+	}
+}

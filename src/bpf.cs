@@ -1,0 +1,13 @@
+/// <summary>
+/// Sizes shared by the cube graph.
+/// </summary>
+internal static class bpf
+{
+	/// <summary>
+	/// How many neighbours a cube's lists start with room for: one per face.
+	/// </summary>
+	public static int yxx()
+	{
+		return 6;
+	}
+}

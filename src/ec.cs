@@ -1,0 +1,12 @@
+using Svelto.Observer;
+using Svelto.Observer.IntraNamespace;
+
+/// <summary>
+/// Runs its actions on every machine stun or recovery the battle's stun observable dispatches.
+/// </summary>
+internal sealed class ec : Observer<MachineStunnedData>
+{
+	public ec(Observable<MachineStunnedData> stuns) : base(stuns)
+	{
+	}
+}

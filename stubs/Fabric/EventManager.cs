@@ -1,0 +1,23 @@
+// Stand-in for Fabric, the audio library: events posted to its event manager are kept in the order posted, since there is no sound to play.
+using System.Collections.Generic;
+
+namespace Fabric
+{
+	public sealed class EventManager
+	{
+		static readonly EventManager instance = new EventManager();
+
+		internal readonly List<string> posted = new List<string>();
+
+		public static EventManager Instance
+		{
+			get { return instance; }
+		}
+
+		public bool PostEvent(string eventName)
+		{
+			posted.Add(eventName);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, built on first load and kept out of the scene.
+using System;
+using System.Collections.Generic;
+using Simulation.Hardware.Movement;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
+
+		/// <summary>
+		/// The battle object of each cube prefab: a one-unit box, and the parts the cube is.
+		/// </summary>
+		static readonly Dictionary<string, Action<GameObject>> battleParts = new Dictionary<string, Action<GameObject>>
+		{
+			{ "Cube", cube => cube.AddComponent<BoxCollider>() },
+			{ "Wheel", Wheel },
+			{ "Wing", Wing },
+			{ "HoverBlade", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.Hover.HoverBladeEntityDescriptorHolder>() },
+			{ "InsectLeg", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.InsectLegs.InsectLegEntityDescriptorHolder>() },
+			{ "MechLeg", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.MechLegs.MechLegEntityDescriptorHolder>().gameObject.AddComponent<CubeMechLeg>() }
+		};
+
+		/// <summary>
+		/// Null for a name with no asset, as in the engine.
+		/// </summary>
+		public static T Load<T>(string path) where T : Object
+		{
+			GameObject prefab;
+			if (!loaded.TryGetValue(path, out prefab))
+			{
+				Action<GameObject> parts;
+				if (!battleParts.TryGetValue(path, out parts))
+					return null;
+				loaded[path] = prefab = Asset(path);
+				GameObject editorCube = Asset(path);
+				editorCube.AddComponent<BoxCollider>();
+				editorCube.AddComponent<Renderer>();
+				GameObject simulationCube = Asset(path);
+				parts(simulationCube);
+				CubeInstance instance = prefab.AddComponent<CubeInstance>();
+				instance.editorCube = editorCube;
+				instance.simulationCube = simulationCube;
+			}
+			return prefab as T;
+		}
+
+		static GameObject Asset(string name)
+		{
+			GameObject asset = new GameObject(name);
+			asset.asset = true;
+			return asset;
+		}
+
+		static GameObject MovementPart(GameObject cube)
+		{
+			cube.AddComponent<BoxCollider>();
+			cube.AddComponent<BaseMovementPartComponentImplementor>();
+			cube.AddComponent<MovementPartOwnerComponentImplementor>();
+			cube.AddComponent<AudioGameObjectComponentImplementor>();
+			return cube;
+		}
+
+		/// <summary>
+		/// The wheel collider sits on a child at the cube's centre.
+		/// </summary>
+		static void Wheel(GameObject cube)
+		{
+			MovementPart(cube).AddComponent<WheelPartComponentImplementor>();
+			cube.AddComponent<Simulation.Hardware.Movement.Wheeled.WheelEntityDescriptorHolder>();
+			GameObject wheel = new GameObject("WheelCollider");
+			wheel.transform.parent = cube.transform;
+			wheel.AddComponent<WheelCollider>();
+		}
+
+		static void Wing(GameObject cube)
+		{
+			cube.AddComponent<BoxCollider>();
+			CubeAerofoil wing = cube.AddComponent<CubeAerofoil>();
+			wing.maxCarryingMass = 50f;
+			wing.angularDragMax = 2f;
+			wing.optimumVelocity = 10f;
+			wing.numAerofoilsForMaxAngularDrag = 2f;
+		}
+	}
+}
