@@ -41,11 +41,4 @@ internal abstract class PhotonRequestBase2<T> : RequestBase2, IAnswerOnComplete<
 		if (GetAnswer() != null && GetAnswer().succeed != null)
 			GetAnswer().succeed(result);
 	}
-
-	protected override void OnFailed(Exception exception)
-	{
-		rxn.exceptionThrown = exception;
-		if (GetAnswer() != null && GetAnswer().failed != null)
-			GetAnswer().failed(rxn);
-	}
 }

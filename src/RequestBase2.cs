@@ -65,9 +65,9 @@ internal abstract class RequestBase2 : IServiceRequest
 	protected virtual void OnFailed(Exception exception)
 	{
 		rxn.exceptionThrown = exception;
-		IServiceAnswer untyped = answer as IServiceAnswer;
-		if (untyped != null && untyped.failed != null)
-			untyped.failed(rxn);
+		IServiceAnswerBase set = answer as IServiceAnswerBase;
+		if (set != null && set.failed != null)
+			set.failed(rxn);
 	}
 
 	protected object processAnswer()

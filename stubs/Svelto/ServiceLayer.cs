@@ -14,10 +14,17 @@ namespace Svelto.ServiceLayer
 		void Inject(TDependency registerData);
 	}
 
-	public interface IServiceAnswer<T>
+	/// <summary>
+	/// What every answer has, whatever it answers with: the failure callback.
+	/// </summary>
+	public interface IServiceAnswerBase
+	{
+		Action<ServiceBehaviour> failed { get; }
+	}
+
+	public interface IServiceAnswer<T> : IServiceAnswerBase
 	{
 		Action<T> succeed { get; }
-		Action<ServiceBehaviour> failed { get; }
 	}
 
 	public class ServiceAnswer<T> : IServiceAnswer<T>
@@ -36,10 +43,9 @@ namespace Svelto.ServiceLayer
 	/// <summary>
 	/// The answer of a request that returns no value.
 	/// </summary>
-	public interface IServiceAnswer
+	public interface IServiceAnswer : IServiceAnswerBase
 	{
 		Action succeed { get; }
-		Action<ServiceBehaviour> failed { get; }
 	}
 
 	public class ServiceAnswer : IServiceAnswer

@@ -82,13 +82,16 @@ namespace Game.Tests
 
 		sealed class TextRequest : AnswerableRequest<string>
 		{
-			public TextRequest() : base("title", "body", 0)
+			readonly byte operation;
+
+			public TextRequest(byte operation) : base("title", "body", 0)
 			{
+				this.operation = operation;
 			}
 
 			protected override byte GetOperationCode()
 			{
-				return 20;
+				return operation;
 			}
 
 			protected override string onAnswerCompleted(OperationResponse result)
@@ -101,18 +104,16 @@ namespace Game.Tests
 		public void AnAnswerableRequestParsesItsAnswerAndAnUnreadableOneFails()
 		{
 			string text = null;
-			new TextRequest().SetAnswer(new ServiceAnswer<string>(value => text = value)).Execute();
+			new TextRequest(20).SetAnswer(new ServiceAnswer<string>(value => text = value)).Execute();
 			GameStart.RunFrames(3);
 			Assert.Equal("garage", text);
 
-			StandInServer.Player.ProfileText = null;
 			ServiceBehaviour failure = null;
 			bool succeeded = false;
-			new TextRequest().SetAnswer(new ServiceAnswer<string>(value => succeeded = true, behaviour => failure = behaviour)).Execute();
-			StandInServer.Player.ProfileText = "garage";
+			new TextRequest(13).SetAnswer(new ServiceAnswer<string>(value => succeeded = true, behaviour => failure = behaviour)).Execute();
 			GameStart.RunFrames(3);
-			Assert.True(succeeded);
-			Assert.Null(failure);
+			Assert.False(succeeded);
+			Assert.IsType<KeyNotFoundException>(failure.exceptionThrown);
 		}
 
 		[Fact]
