@@ -21,7 +21,7 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 	internal IChatPresenter MessagePresenter { private get; set; }
 
 	[Inject]
-	internal ServiceContainer RequestFactory { get; set; }
+	internal ServiceRequestFactory RequestFactory { get; set; }
 
 	/// <summary>
 	/// Global channel data is loaded once, when dependencies arrive; CreateChannel before that

@@ -9,7 +9,8 @@ internal static class ConfigStore
 	static readonly Dictionary<string, object> settings = new Dictionary<string, object>
 	{
 		{ "462404590", "localhost:9999" },
-		{ "username", "player" }
+		{ "username", "player" },
+		{ "globalChatChannels", new[] { "general" } }
 	};
 
 	/// <summary>

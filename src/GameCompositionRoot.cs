@@ -56,6 +56,12 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
 		container.BindSelf<CallbackRegistry>();
 		container.BindSelf<PlayerIdProvider>();
+		container.BindSelf<ChannelRegistry>();
+		container.Bind<IChatDataProvider>().AsSingle<ChatDataProvider>();
+		container.Bind<IChatPresenter>().AsSingle<ChatPresenter>();
+		container.BindSelf<ChatFilterPresenter>();
+		container.BindSelf<LocalizationSettings>();
+		container.BindSelf<ProfanityFilter>();
 		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}
@@ -68,6 +74,8 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.Build<StartupDataLoader>();
 		container.Build<LongEventSource>();
 		container.Build<ServiceDataLoader>();
+		container.Build<ChannelRegistry>();
+		container.Build<ProfanityFilter>();
 		ticker.Add(container.Build<DelayedServiceRequester>());
 		StartupBootstrap bootstrap = container.Build<StartupBootstrap>();
 		startupSequence = container.Build<StartupSequence>();

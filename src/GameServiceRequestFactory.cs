@@ -1,3 +1,4 @@
+using ChatServiceLayer;
 using Svelto.ServiceLayer;
 
 /// <summary>
@@ -34,5 +35,10 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<GetClanInfoRequest, GetClanInfoRequest>();
 		AddRelation<PlayerMatchDependecyRequest, PlayerMatchDependecyRequest>();
 		AddRelation<PreviewMatchRequest, PreviewMatchRequest>();
+		AddRelation<ChatChannelRequestService, ChatChannelRequestService>();
+		AddRelation<DisconnectChatChannelService, DisconnectChatChannelService>();
+		AddRelation<CreateCustomChannelService, CreateCustomChannelService>();
+		AddRelation<LoadChatChannelsService, LoadChatChannelsService>();
+		AddRelation<LoadCustomChatChannelsService, LoadCustomChatChannelsService>();
 	}
 }

@@ -1,8 +1,5 @@
-using Client.UI.Window;
 using Game;
 using Simulation;
-using UI.Party;
-using Client.UI.Chat;
 
 internal interface IProfileStore
 {

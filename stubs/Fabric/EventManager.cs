@@ -3,6 +3,11 @@ using System.Collections.Generic;
 
 namespace Fabric
 {
+	public enum EventAction
+	{
+		PlaySound
+	}
+
 	public sealed class EventManager
 	{
 		static readonly EventManager instance = new EventManager();
@@ -18,6 +23,11 @@ namespace Fabric
 		{
 			posted.Add(eventName);
 			return true;
+		}
+
+		public bool PostEvent(string eventName, EventAction action)
+		{
+			return PostEvent(eventName);
 		}
 	}
 }

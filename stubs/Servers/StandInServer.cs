@@ -33,7 +33,7 @@ namespace Servers
 			PlayerRecord player = new PlayerRecord();
 			servers["Lobby"] = new LobbyServer(player);
 			servers["Social"] = new SocialServer(player);
-			servers["Chat"] = new ConnectionOnlyServer();
+			servers["Chat"] = new ChatServer(player);
 			servers["WebServices"] = new WebServicesServer(player);
 			servers["SinglePlayer"] = new SinglePlayerServer(player);
 		}
@@ -89,17 +89,6 @@ namespace Servers
 		/// Fills the answer's parameters; false when this server has no such operation.
 		/// </summary>
 		protected abstract bool Answer(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer);
-	}
-
-	/// <summary>
-	/// A server that only accepts connections in this build.
-	/// </summary>
-	sealed class ConnectionOnlyServer : StandInServer
-	{
-		protected override bool Answer(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer)
-		{
-			return false;
-		}
 	}
 
 	/// <summary>

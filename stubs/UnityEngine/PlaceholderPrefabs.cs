@@ -8,7 +8,8 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>
 		{
-			{ "462400153", prefab => prefab.AddComponent<GenericLoadingScreen>() }
+			{ "462400153", prefab => prefab.AddComponent<GenericLoadingScreen>() },
+			{ "ChatFilter", prefab => prefab.AddComponent<ChatFilterView>().popupList = prefab.AddComponent<UIPopupList>() }
 		};
 
 		/// <summary>

@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, built on first load and kept out of the scene.
+// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, built on first load and kept out of the scene; text assets are the .txt files of the Resources folder beside the program.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Simulation.Hardware.Movement;
 
 namespace UnityEngine
@@ -27,6 +28,11 @@ namespace UnityEngine
 		/// </summary>
 		public static T Load<T>(string path) where T : Object
 		{
+			if (typeof(T) == typeof(TextAsset))
+			{
+				string file = Path.Combine(Folder, path + ".txt");
+				return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) as T : null;
+			}
 			GameObject prefab;
 			if (!loaded.TryGetValue(path, out prefab))
 			{
@@ -44,6 +50,14 @@ namespace UnityEngine
 				instance.simulationCube = simulationCube;
 			}
 			return prefab as T;
+		}
+
+		/// <summary>
+		/// The Resources folder the text assets are read from.
+		/// </summary>
+		public static string Folder
+		{
+			get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}
 
 		static GameObject Asset(string name)

@@ -1,0 +1,22 @@
+/// <summary>
+/// The colours of chat lines, as the colour codes that start a line.
+/// </summary>
+internal static class ChatColours
+{
+	public enum ChatColour
+	{
+		Default,
+		FloatingEmotes
+	}
+
+	public static string amwy(ChatColour colour)
+	{
+		switch (colour)
+		{
+			case ChatColour.FloatingEmotes:
+				return "[ffcc00]";
+			default:
+				return "[ffffff]";
+		}
+	}
+}

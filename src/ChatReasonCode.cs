@@ -1,0 +1,6 @@
+/// <summary>
+/// Why the chat refused a request.
+/// </summary>
+internal enum ChatReasonCode
+{
+}

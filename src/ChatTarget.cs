@@ -1,0 +1,6 @@
+/// <summary>
+/// Where a chat line goes.
+/// </summary>
+internal sealed class ChatTarget
+{
+}

@@ -1,0 +1,4 @@
+internal interface IChatDataProvider
+{
+	GlobalChatChannelsStruct GetGlobalChatChannels();
+}

@@ -1,0 +1,6 @@
+using Simulation.Hardware.Weapons.RocketLauncher;
+
+    internal sealed class RocketLauncherProjectilePool: ObjectPool<RocketLauncherProjectileMonoBehaviour>
+    {
+
+    }
