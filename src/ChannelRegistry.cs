@@ -80,9 +80,8 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 
 	internal void RemoveChannel(IChatChannel chatChannel)
 	{
-		// Removes by name, while other paths key by GetKey; the two only match when they return
-		// the same string.
-		RemoveChannelEntry(chatChannel.GetName());
+		// Removes by key, as every other path does.
+		RemoveChannelEntry(chatChannel.GetKey());
 	}
 
 	/// <summary>
@@ -117,9 +116,11 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 			}
 		}
 
-		// When currentChannel is last or absent, wraps to the first connected channel, which may
-		// be currentChannel itself.
-		return GetFirstAvailableChannel();
+		// When currentChannel is last in the walking direction or absent, wraps to the first
+		// connected channel in that direction, which may be currentChannel itself.
+		if (!forward)
+			channels.Reverse();
+		return channels.Find(channel => !channel.IsDisconected());
 	}
 
 	internal void FetchChannelList(Action onDone)
