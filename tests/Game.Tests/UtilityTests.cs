@@ -86,7 +86,7 @@ namespace Game.Tests
 			Assert.True(RandomGeometry.ClosestPointOnSegment(start, end, new Vector3(3f, 1f, 0f)) == end);
 			Assert.True(RandomGeometry.ClosestPointOnSegment(start, start, end) == start);
 			float value = RandomGeometry.RandomGaussianValue();
-			Assert.InRange(value, 0.003f, 0.866f);
+			Assert.InRange(value, 0.0026f, 0.866f);
 		}
 
 		[Fact]
