@@ -36,6 +36,7 @@ internal interface CubeEventSource
     void AddDamagedChunk(ChunkDamageInfo chunk);
     void AddDestroyedChunk(ChunkDamageInfo chunk);
     int GetCubeCount();
+    IEnumerable<ChunkDamageInfo> GetCubes();
     System.Collections.Generic.List<global::UnityEngine.GameObject> GetNeighbours(Byte3 gridPosition, bool includeDiagonals, bool includeSelf);
     MachineModel GetMachineModel();
     void DestroyCube(Byte3 gridPosition);

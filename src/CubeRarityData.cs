@@ -3,24 +3,24 @@
 /// </summary>
 internal sealed class CubeRarityData
 {
-	public readonly string Id;
+	public readonly string Name;
 	public readonly Loot.CubeRarity Rarity;
 	public readonly uint LocalMin;
 	public readonly uint LocalMax;
-	public readonly int Index;
+	public readonly int ForgeCost;
 	public readonly bool SndLineVCrossing;
 	public readonly bool Colliding;
-	public readonly bool InActive;
+	public readonly bool InCrate;
 
-	public CubeRarityData(string id, Loot.CubeRarity rarity, uint localMin, uint localMax, int index, bool sndLineVCrossing, bool colliding, bool inActive)
+	public CubeRarityData(string name, Loot.CubeRarity rarity, uint localMin, uint localMax, int forgeCost, bool sndLineVCrossing, bool colliding, bool inCrate)
 	{
-		Id = id;
+		Name = name;
 		Rarity = rarity;
 		LocalMin = localMin;
 		LocalMax = localMax;
-		Index = index;
+		ForgeCost = forgeCost;
 		SndLineVCrossing = sndLineVCrossing;
 		Colliding = colliding;
-		InActive = inActive;
+		InCrate = inCrate;
 	}
 }

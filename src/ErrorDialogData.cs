@@ -11,6 +11,13 @@ internal sealed class ErrorDialogData
 	public readonly System.Action onButton;
 	public readonly System.Action onAlternative;
 
+	/// <summary>
+	/// A button that only closes the dialog.
+	/// </summary>
+	public ErrorDialogData(string title, string body, string buttonText) : this(title, body, buttonText, null, null, null)
+	{
+	}
+
 	public ErrorDialogData(string title, string body, string buttonText, System.Action onButton) : this(title, body, buttonText, null, onButton, null)
 	{
 	}

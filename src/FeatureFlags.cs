@@ -5,6 +5,8 @@ internal interface FeatureFlags
 {
 	void AskForTrainingMatch(GameModeType mode, string map);
 
+	void SetProgressReset(bool reset);
+
 	/// <summary>
 	/// True when a battle server simulates the other players' machines; false when this game
 	/// simulates every machine itself, as in a battle against AI bots.

@@ -407,7 +407,7 @@ internal interface IGuiStateProvider : Svelto.ES.Legacy.IComponent
     bool IsTopBarVisible();
     bool IsShortCutsVisible();
     HudStyle GetAnchorElement();
-    cow GetGuiModel();
+    PlayerSession GetGuiModel();
     bool IsGuiBlocked();
     void SetGuiBlocked(bool p0);
     bool IsTutorialActive();
@@ -689,6 +689,8 @@ internal interface IGuiScreenManager : InputBlockerService
     bool IsScreenActive();
     bool IsScreenOfType(GuiScreens p0);
     void HideCurrentScreen();
+    bool HasBattleStarted();
+    void UpdateHideGUI(bool p0);
 }
 
 internal interface IPrefabNameProvider

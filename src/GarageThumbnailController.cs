@@ -3,6 +3,7 @@ using Mothership.Garage.Thumbnail;
 using Svelto.Context;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
+using Svelto.Tasks;
 using System;
 using System.Text;
 using UnityEngine;

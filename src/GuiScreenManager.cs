@@ -4,9 +4,11 @@ using System.Collections.Generic;
 /// <summary>
 /// Shows one GUI screen at a time and keeps the way back: showing a screen puts the one before it
 /// on the back stack. Screen changes reach both kinds of listener. It also keeps the HUD, cursor,
-/// shortcut mode and input-blocked states.
+/// shortcut mode and input-blocked states. A registered screen is shown (GetGuiModel) when it
+/// becomes current and hidden (IsGuiBlocked) when it is left; a screen that is still closing
+/// answers false there and stays current.
 /// </summary>
-internal sealed class GuiScreenManager : IGuiScreenManager
+internal sealed class GuiScreenManager : IGuiScreenManager, IModalEventSource, IBoolReceiver
 {
 	readonly Dictionary<GuiScreens, IGuiStateProvider> screens = new Dictionary<GuiScreens, IGuiStateProvider>();
 	readonly Stack<GuiScreens> back = new Stack<GuiScreens>();
@@ -17,6 +19,7 @@ internal sealed class GuiScreenManager : IGuiScreenManager
 	bool hudVisible = true;
 	bool cursorVisible = true;
 	bool inputBlocked;
+	bool battleStarted;
 
 	public void AddScreenChangedListener(Action listener) { onChanged += listener; }
 
@@ -52,7 +55,7 @@ internal sealed class GuiScreenManager : IGuiScreenManager
 
 	public void ShowScreen(GuiScreens screen)
 	{
-		if (screen == current)
+		if (screen == current || !Leave())
 			return;
 		if (current != GuiScreens.None)
 			back.Push(current);
@@ -73,6 +76,8 @@ internal sealed class GuiScreenManager : IGuiScreenManager
 
 	public void HideAll()
 	{
+		if (!Leave())
+			return;
 		back.Clear();
 		ChangeTo(GuiScreens.None);
 	}
@@ -88,7 +93,36 @@ internal sealed class GuiScreenManager : IGuiScreenManager
 	/// <summary>
 	/// With no way back, going back closes the current screen.
 	/// </summary>
-	public void NavigateBack() { ChangeTo(back.Count > 0 ? back.Pop() : GuiScreens.None); }
+	public void NavigateBack()
+	{
+		if (Leave())
+			ChangeTo(back.Count > 0 ? back.Pop() : GuiScreens.None);
+	}
+
+	/// <summary>
+	/// Resuming hides the current screen.
+	/// </summary>
+	public void UpdateHideGUI(bool hide)
+	{
+		if (hide)
+			HideCurrentScreen();
+	}
+
+	public bool HasBattleStarted() { return battleStarted; }
+
+	internal void SetBattleStarted(bool started) { battleStarted = started; }
+
+	/// <summary>
+	/// A modal dialog closes when the screen changes.
+	/// </summary>
+	public void AddListener(Action listener) { AddScreenChangedListener(listener); }
+
+	public void RemoveListener(Action listener) { RemoveScreenChangedListener(listener); }
+
+	/// <summary>
+	/// A menu that takes the focus shows the cursor, and hides it when it lets go.
+	/// </summary>
+	public void SetValue(bool focused) { SetCursorVisible(focused); }
 
 	public ShortCutMode GetShortCutMode() { return shortCutMode; }
 
@@ -110,9 +144,18 @@ internal sealed class GuiScreenManager : IGuiScreenManager
 
 	public void SetInputBlocked(bool blocked) { inputBlocked = blocked; }
 
+	bool Leave()
+	{
+		IGuiStateProvider leaving = GetScreen(current);
+		return leaving == null || leaving.IsGuiBlocked();
+	}
+
 	void ChangeTo(GuiScreens screen)
 	{
 		current = screen;
+		IGuiStateProvider entering = GetScreen(screen);
+		if (entering != null)
+			entering.GetGuiModel();
 		onChanged();
 		onScreenChanged(screen);
 	}

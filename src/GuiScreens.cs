@@ -10,5 +10,7 @@ internal enum GuiScreens
 	EnterPlanetDialogue,
 	CubeDepot,
 	ForgeScreen,
-	RecyclerScreen
+	RecyclerScreen,
+	LeagueScreen,
+	LevelUpScreen
 }

@@ -3,4 +3,6 @@
 /// </summary>
 internal enum HudStyle
 {
+	None,
+	Auto
 }

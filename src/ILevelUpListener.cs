@@ -1,6 +1,5 @@
 using UnityEngine;
 using Fabric;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 internal interface ILevelUpListener
 {

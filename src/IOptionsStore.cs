@@ -1,4 +1,3 @@
-using Client.Multiplayer.WebSocket;
 using Simulation;
 using UnityEngine;
 

@@ -3,4 +3,5 @@
 /// </summary>
 internal class ItemDescriptor
 {
+	public ItemCategory itemCategory;
 }

@@ -145,7 +145,7 @@ internal sealed class LevelUpScreenController :
     /// Building the model starts the unlocked-screen display, and the ticking starts only after
     /// that display calls back. The CPU value shown is the last one OnCpuChanged received.
     /// </summary>
-    public GuiModelType GetGuiModel()
+    public PlayerSession GetGuiModel()
     {
         this.levelUpWidget.ShowCPUOnlyUnlockedScreen(
             this.cpuValue,
@@ -159,7 +159,7 @@ internal sealed class LevelUpScreenController :
                     });
             });
 
-        return GuiModelType.Default;
+        return PlayerSession.Default;
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ internal sealed class LevelUpScreenController :
     private void OnHideAnimationFinished()
     {
         this.hideAnimationFinished = true;
-        this.Navigator.HideCurrentScreen(true);
+        this.Navigator.HideCurrentScreen();
     }
 
     private void HandleLevelUpFailure(ServiceBehaviour failBehaviour)

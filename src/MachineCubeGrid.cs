@@ -168,6 +168,11 @@ internal sealed class MachineCubeGrid : CubeEventSource
 		return blocks.Count;
 	}
 
+	public IEnumerable<ChunkDamageInfo> GetCubes()
+	{
+		return chunks.Values;
+	}
+
 	/// <summary>
 	/// The objects of the occupied cells around the cell: the six face neighbours, or all 26 with
 	/// diagonals, and the cell itself when asked.

@@ -116,11 +116,11 @@ internal sealed class MachineModelUploadTask :
         return new UploadResult(machineId, (uint)this.slotIndex);
     }
 
-    protected override void HandleError(Exception exception)
+    protected override void OnFailed(Exception exception)
     {
         // On error, the waiters are told false before the base error handling runs.
         this.Finish(false);
-        base.HandleError(exception);
+        base.OnFailed(exception);
     }
 
     /// <summary>

@@ -7,4 +7,12 @@ internal sealed class MatchFlow : FeatureFlags
 	{
 		new TrainingMatchRequest(mode, map).Execute();
 	}
+
+	/// <summary>
+	/// Kept with the player's preferences, so it outlives the reset it records.
+	/// </summary>
+	public void SetProgressReset(bool reset)
+	{
+		UnityEngine.PlayerPrefs.SetInt("ProgressReset", reset ? 1 : 0);
+	}
 }

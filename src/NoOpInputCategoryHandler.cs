@@ -16,7 +16,7 @@ internal sealed class NoOpInputCategoryHandler : IUserInputMask
     {
     }
 
-    public void __n8cede6e6e82c6ff236c6a619(InputMask.UserInputCategory category, int flags)
+    public void BlockInput(InputMask.UserInputCategory category, int flags)
     {
     }
 }

@@ -22,6 +22,8 @@ internal static class PhotonSessionState
 	public static bool? aett;
 	public static uint[] aese;
 	public static Dictionary<uint, RobotCache> aesg = new Dictionary<uint, RobotCache>();
+	public static Dictionary<uint, SlotState> slots = new Dictionary<uint, SlotState>();
+	public static List<uint> selectedSlots = new List<uint>();
 
 	/// <summary>
 	/// The data cached for one robot.
@@ -32,5 +34,14 @@ internal static class PhotonSessionState
 		public object amek;
 		public object amem;
 		public object amei;
+	}
+
+	/// <summary>
+	/// A garage slot as the garage shows it: its robot's name and model.
+	/// </summary>
+	internal sealed class SlotState
+	{
+		public string name;
+		public MachineModel machineModel;
 	}
 }

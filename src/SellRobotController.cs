@@ -114,7 +114,7 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
       // hide the indicator.
       this.Notifier.Show(StringTable2.GetString(462373135));
       this.LoadingScreen.Lock();
-      this.GarageState.Reset();
+      this.GarageState.ClearWorld();
       ISellRobotRequest sellRobotAnswer = this.RequestFactory.Create<ISellRobotRequest, uint>(this._robotId);
       sellRobotAnswer.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(new Action<uint>(soldRobotId => {
         this.Notifier.Hide();

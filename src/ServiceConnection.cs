@@ -54,6 +54,11 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 		onEvent += listener;
 	}
 
+	public void RemoveEventListener(Action<EventData> listener)
+	{
+		onEvent -= listener;
+	}
+
 	/// <summary>
 	/// Connects first when needed; answers to one operation code come back in the order sent.
 	/// </summary>

@@ -1,7 +1,5 @@
 using Client.UI;
 using Game;
-using Services.Cube;
-using UI.Inventory.Carousel;
 using UnityEngine;
 
 /// <summary>

@@ -3,4 +3,7 @@
 /// </summary>
 internal enum TopBarStyle
 {
+	Default,
+	OffScreen,
+	FullScreenInterface
 }

@@ -51,7 +51,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     [Inject] internal LoadingScreenController UploadNotifier { private get; set; }
     [Inject] internal SubmissionTracker ProcessRunner { private get; set; }
     [Inject] internal LockedCubesDialog UploadBatcher { private get; set; }
-    [Inject] internal LongEventSource UploadGate { private get; set; }
+    [Inject] internal PlayerBalance UploadGate { private get; set; }
     [Inject] internal RobotValidator CubeTypeProvider { private get; set; }
     [Inject] internal CubeStatsCache CubeStatsProvider { private get; set; }
     [Inject] internal CubeTypeDatabase ItemDataProvider { private get; set; }
@@ -133,10 +133,10 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
             uint buildCost = 0;
             foreach (ChunkDamageInfo cube in CubeCollection.GetCubes())
             {
-                CubeTypeID cubeType = cube.GetCubeData().cubeType;
+                CubeTypeID cubeType = cube.GetTypeInfo().cubeType;
                 // Every cube type must exist in the rarity map, or this indexer throws.
                 CubeRarityData rarity = _cubeRarities[cubeType.ID];
-                buildCost += (uint)rarity.forgeCost;
+                buildCost += (uint)rarity.ForgeCost;
             }
             // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150.
             buildCost += (uint)Math.Ceiling((double)buildCost * _costMarkup);
@@ -186,7 +186,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     void OnUploadFailed(ServiceBehaviour behaviour)
     {
         UploadNotifier.Hide();
-        ErrorReporter.ReportServiceError(behaviour);
+        ErrorReporter.Report(behaviour);
     }
 
     void OnSubmissionRemoved()
@@ -203,9 +203,9 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
         Dictionary<CubeTypeID, CubeReward> rewardsByType = new Dictionary<CubeTypeID, CubeReward>();
         foreach (ChunkDamageInfo cube in CubeCollection.GetCubes())
         {
-            CubeTypeID cubeType = cube.GetCubeData().cubeType;
+            CubeTypeID cubeType = cube.GetTypeInfo().cubeType;
             CubeRarityData rarity = _cubeRarities[cubeType.ID];
-            if (!rarity.inCrate)
+            if (!rarity.InCrate)
             {
                 if (rewardsByType.ContainsKey(cubeType))
                 {
@@ -216,7 +216,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
                 }
                 else
                 {
-                    rewardsByType[cubeType] = new CubeReward(1u, rarity.rarity, rarity.name);
+                    rewardsByType[cubeType] = new CubeReward(1u, rarity.Rarity, rarity.Name);
                 }
             }
         }

@@ -19,5 +19,10 @@ namespace Fabric
 			posted.Add(eventName);
 			return true;
 		}
+
+		public bool PostEvent(string eventName, EventAction action)
+		{
+			return PostEvent(eventName);
+		}
 	}
 }

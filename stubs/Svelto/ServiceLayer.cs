@@ -50,6 +50,13 @@ namespace Svelto.ServiceLayer
 			this.failed = failed;
 		}
 
+		/// <summary>
+		/// An answer that only handles failure.
+		/// </summary>
+		public ServiceAnswer(Action<ServiceBehaviour> failed) : this(null, failed)
+		{
+		}
+
 		public Action succeed { get; private set; }
 
 		public Action<ServiceBehaviour> failed { get; private set; }

@@ -16,10 +16,22 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+		static readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
 		public static bool HasKey(string key)
 		{
-			return ints.ContainsKey(key);
+			return ints.ContainsKey(key) || floats.ContainsKey(key);
+		}
+
+		public static float GetFloat(string key)
+		{
+			float value;
+			return floats.TryGetValue(key, out value) ? value : 0f;
+		}
+
+		public static void SetFloat(string key, float value)
+		{
+			floats[key] = value;
 		}
 
 		public static int GetInt(string key)
@@ -41,6 +53,7 @@ namespace UnityEngine
 		public static void DeleteAll()
 		{
 			ints.Clear();
+			floats.Clear();
 		}
 	}
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// The states of a button.
+/// </summary>
+internal enum ButtonState
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Where a cast hit.
+/// </summary>
+internal struct HitResult
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A HUD view that takes the HUD's style.
+/// </summary>
+internal interface IKillStatsListener
+{
+	void SetStyle(HudStyle style);
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Shows popups.
+/// </summary>
+internal interface IPopupFactory
+{
+}
+
+/// <summary>
+/// The popups of the menus.
+/// </summary>
+internal sealed class PopupFactory : IPopupFactory
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A filter applied to a list of items.
+/// </summary>
+internal sealed class ItemFilter
+{
+}

@@ -1,0 +1,9 @@
+namespace Mothership
+{
+	/// <summary>
+	/// The kinds of robot shop transaction.
+	/// </summary>
+	internal enum RobotShopTransactionType
+	{
+	}
+}

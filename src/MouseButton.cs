@@ -1,0 +1,6 @@
+/// <summary>
+/// The mouse button of a click.
+/// </summary>
+internal enum MouseButton
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The data of one overclock level.
+/// </summary>
+internal sealed class OverclockerLevelData
+{
+}

@@ -1,0 +1,9 @@
+namespace Simulation
+{
+	/// <summary>
+	/// Shows an overclock level.
+	/// </summary>
+	internal sealed class OverclockLevelView
+	{
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the three audio volumes in the player's preferences; storing them tells the listeners.
+/// Volumes are clamped to 0..1.
+/// </summary>
+internal sealed class VolumeSettings : xm
+{
+	static readonly string[] keys = { "Volume1", "Volume2", "Volume3" };
+	Action<float, float, float> listeners;
+
+	public void llq(Action<float, float, float> listener)
+	{
+		listeners += listener;
+	}
+
+	public bool llw()
+	{
+		return PlayerPrefs.HasKey(keys[0]);
+	}
+
+	public float llx()
+	{
+		return PlayerPrefs.GetFloat(keys[0]);
+	}
+
+	public float lly()
+	{
+		return PlayerPrefs.GetFloat(keys[1]);
+	}
+
+	public float llz()
+	{
+		return PlayerPrefs.GetFloat(keys[2]);
+	}
+
+	public void lls(float first, float second, float third)
+	{
+		first = Mathf.Clamp01(first);
+		second = Mathf.Clamp01(second);
+		third = Mathf.Clamp01(third);
+		PlayerPrefs.SetFloat(keys[0], first);
+		PlayerPrefs.SetFloat(keys[1], second);
+		PlayerPrefs.SetFloat(keys[2], third);
+		if (listeners != null)
+			listeners(first, second, third);
+	}
+
+	public void lma()
+	{
+		listeners = null;
+	}
+}

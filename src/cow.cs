@@ -1,6 +1,0 @@
-/// <summary>
-/// The model a GUI screen shows.
-/// </summary>
-internal class cow
-{
-}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Lets go of what it holds when the game shuts down.
+/// </summary>
+internal interface dnm
+{
+	void Release();
+}

@@ -1,0 +1,13 @@
+// Stand-in for Fabric's GroupComponent (an audio group whose volume applies to the sounds in it) and its EventAction: a group keeps the volume it is given.
+namespace Fabric
+{
+	public class GroupComponent : UnityEngine.Component
+	{
+		public float Volume = 1f;
+	}
+
+	public enum EventAction
+	{
+		PlaySound
+	}
+}
