@@ -38,6 +38,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	UnityTicker ticker;
 	EnginesRoot enginesRoot;
 	GameObject ground;
+	GameObject pauseMenu;
 
 	public IContainer Container
 	{
@@ -92,6 +93,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<CubeCountTracker>();
 		container.BindSelf<CubeActionService>();
 		container.BindSelf<SubMenuSwapEngine>();
+		container.Bind<IBoolReceiver>().AsSingle<GuiScreenManager>();
+		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
+		container.Bind<StatsUpdateRegistry>().AsSingle<StyleController>();
+		container.BindSelf<WeaponSwitchNotifier>();
+		container.BindSelf<WeaponSwitchAudioPlayer>();
+		container.BindSelf<PauseMenuComponent>();
 	}
 
 	/// <summary>
@@ -102,6 +109,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	{
 		BattleServer.Match match = new BattleServer().StartMatch();
 		FeatureFlags.isClient = !match.againstBots;
+		StartBattleScreens();
 		Dictionary<uint, CubeTypeData> cubeTypes = new Dictionary<uint, CubeTypeData>();
 		foreach (BattleServer.CubeType type in match.cubeTypes)
 			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight };
@@ -146,9 +154,26 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			BuildCubes(robot);
 	}
 
+	/// <summary>
+	/// The battle has started for the screens; the pause menu, with its widget, is one of them,
+	/// and weapon switches are heard.
+	/// </summary>
+	void StartBattleScreens()
+	{
+		GuiScreenManager screens = (GuiScreenManager)container.Build<IGuiScreenManager>();
+		screens.SetBattleStarted(true);
+		pauseMenu = new GameObject("PauseMenu");
+		pauseMenu.SetActive(false);
+		PauseMenuComponent pause = container.Build<PauseMenuComponent>();
+		pause.OnInteraction(pauseMenu.AddComponent<PauseMenuWidgetMothership>());
+		screens.RegisterScreens(new IGuiStateProvider[] { pause });
+		container.Build<WeaponSwitchAudioPlayer>();
+	}
+
 	public void OnContextDestroyed()
 	{
 		notifier.NotifyFrameworkDeinitialized();
+		Object.Destroy(pauseMenu);
 		foreach (ITickableBase tickable in tickables)
 			ticker.Remove(tickable);
 		foreach (Robot robot in robots)

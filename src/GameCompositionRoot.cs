@@ -4,6 +4,7 @@ using Svelto.IoC;
 using Svelto.ServiceLayer;
 using Svelto.Ticker;
 using SinglePlayerServiceLayer.Photon;
+using UnityEngine;
 
 /// <summary>
 /// Builds the container, binds the game's classes, and starts them as the framework does.
@@ -14,6 +15,9 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 	readonly ITicker ticker = new UnityTicker();
 	IContainer container;
 	StartupSequence startupSequence;
+	GameObject garageMachine;
+	GameObject audioGroups;
+	GameObject menuViews;
 
 	public bool IsStartupDone
 	{
@@ -56,6 +60,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
 		container.BindSelf<CallbackRegistry>();
 		container.BindSelf<PlayerIdProvider>();
+		BindGarage();
 		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}
@@ -71,6 +76,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		ticker.Add(container.Build<DelayedServiceRequester>());
 		StartupBootstrap bootstrap = container.Build<StartupBootstrap>();
 		startupSequence = container.Build<StartupSequence>();
+		StartGarage();
 		notifier.NotifyFrameworkInitialized();
 		Svelto.Tasks.TaskRunner.Instance.Run(bootstrap.Run());
 	}
@@ -89,8 +95,122 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		ServiceConnection.SinglePlayer.Connect();
 	}
 
+	/// <summary>
+	/// The garage: its slots, its cube world on the garage machine's grid, the upload, sale and
+	/// thumbnail of its robots; premium, the menus' screens, volumes and settings.
+	/// </summary>
+	void BindGarage()
+	{
+		garageMachine = new GameObject("GarageMachine");
+		CubeLimits limits = new CubeLimits();
+		CubeTypeList cubeTypes = new CubeTypeList();
+		System.Collections.Generic.Dictionary<uint, CubeTypeData> types = new System.Collections.Generic.Dictionary<uint, CubeTypeData>();
+		foreach (Servers.BattleServer.CubeType type in new Servers.BattleServer().cubeTypes)
+			types[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight };
+		cubeTypes.LoadCubeTypes(types);
+		container.Bind<CubeEventSource>().AsInstance(new MachineCubeGrid(garageMachine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue)));
+		container.Bind<CubeTypeDatabase>().AsInstance(cubeTypes);
+		container.Bind<ISpawnFactory>().AsSingle<CubeFactory>();
+		container.Bind<ISelectionSource>().AsInstance(limits);
+		container.Bind<EntrySource>().AsInstance(limits);
+		container.Bind<IUintListeners>().AsSingle<CubeCountTracker>();
+		container.Bind<ICubeWorld>().AsSingle<GarageCubeWorld>();
+		container.Bind<TextEventSource>().AsSingle<GarageSlots>();
+		container.Bind<SlotRegistry>().AsSingle<GarageSlots>();
+		container.Bind<IModalEventSource>().AsSingle<GuiScreenManager>();
+		container.Bind<IBoolReceiver>().AsSingle<GuiScreenManager>();
+		container.Bind<IUserInputMask>().AsSingle<NoOpInputCategoryHandler>();
+		container.Bind<IPremiumStateProvider>().AsSingle<PremiumTracker>();
+		container.Bind<IPremiumTimer>().AsSingle<PremiumTracker>();
+		container.Bind<IPremiumExpiryEvents>().AsSingle<PremiumTracker>();
+		container.Bind<IDataStorage>().AsSingle<DataStorage>();
+		container.Bind<IPopupFactory>().AsSingle<PopupFactory>();
+		container.Bind<xm>().AsSingle<VolumeSettings>();
+		container.Bind<dnm>().AsSingle<VolumeController>();
+		container.BindSelf<VolumeController>();
+		container.BindSelf<VolumeChangedEvent>();
+		container.BindSelf<PlayerBalance>();
+		container.BindSelf<SubmissionTracker>();
+		container.BindSelf<LockedCubesDialog>();
+		container.BindSelf<RobotValidator>();
+		container.BindSelf<Mothership.Garage.Thumbnail.ThumbnailStorage>();
+		container.BindSelf<TriggerUploadPresenter>();
+		container.BindSelf<GarageThumbnailController>();
+		container.BindSelf<SellRobotController>();
+		container.BindSelf<PremiumBonusScreen>();
+		container.BindSelf<LevelUpScreenController>();
+		container.BindSelf<LeagueScreenComponent>();
+		container.BindSelf<PauseMenuComponent>();
+	}
+
+	/// <summary>
+	/// Before the framework starts: the volumes get their audio groups, the garage and premium
+	/// load, the screens register, the presenters listen and the default key bindings apply.
+	/// </summary>
+	void StartGarage()
+	{
+		audioGroups = new GameObject("AudioGroups");
+		container.Build<VolumeController>().SetGroups(audioGroups.AddComponent<Fabric.GroupComponent>(), audioGroups.AddComponent<Fabric.GroupComponent>(), audioGroups.AddComponent<Fabric.GroupComponent>());
+		container.Build<IUintListeners>();
+		container.Build<TextEventSource>();
+		ticker.Add((PremiumTracker)container.Build<IPremiumTimer>());
+		container.Build<IGuiScreenManager>().RegisterScreens(new IGuiStateProvider[] { container.Build<PauseMenuComponent>(), container.Build<LeagueScreenComponent>(), container.Build<LevelUpScreenController>() });
+		BuildMenuViews();
+		new KeyBindingDispatcher(new InputDispatcher(), 1, 0).DispatchKeyBindings(0, Rewired.ControllerType.Keyboard);
+	}
+
+	/// <summary>
+	/// The menu scene's views, hidden until shown, each handed to what drives it: the upload
+	/// views and the thumbnail camera, the garage's slot list, the sell dialog, the pause menu,
+	/// the league and level-up screens and the recycler and forge panels.
+	/// </summary>
+	void BuildMenuViews()
+	{
+		menuViews = new GameObject("MenuViews");
+		Mothership.Garage.Thumbnail.ThumbnailCreator thumbnails = View<Mothership.Garage.Thumbnail.ThumbnailCreator>();
+		TriggerUploadPresenter upload = container.Build<TriggerUploadPresenter>();
+		upload.BindTriggerView(View<TriggerUploadView>());
+		upload.BindSubmissionView(View<RobotSubmissionView>());
+		upload.BindThumbnailCreator(thumbnails);
+		GarageThumbnailController garageThumbnails = container.Build<GarageThumbnailController>();
+		garageThumbnails.SetThumbnailCreator(thumbnails);
+		garageThumbnails.SetThumbnailReadyCallback(View<GarageSlotView>().ShowThumbnail);
+		container.Build<SellRobotController>().SetDialog(View<SellRobotDialog>());
+		container.Build<PauseMenuComponent>().OnInteraction(View<PauseMenuWidgetMothership>());
+		container.Build<LeagueScreenComponent>().SetScreen(View<Mothership.LeagueScreen>());
+		container.Build<LevelUpScreenController>().BindWidget(View<LevelUpMothershipWidget>());
+		PremiumBonusScreen premium = container.Build<PremiumBonusScreen>();
+		premium.RegisterRecycler(Mothership.Recycler.ScreenType.Recycler, RecyclerView());
+		premium.RegisterRecycler(Mothership.Recycler.ScreenType.Forge, RecyclerView());
+	}
+
+	T View<T>() where T : Component, new()
+	{
+		GameObject view = new GameObject(typeof(T).Name);
+		view.transform.parent = menuViews.transform;
+		view.SetActive(false);
+		return view.AddComponent<T>();
+	}
+
+	Mothership.Recycler.CubeRecycler RecyclerView()
+	{
+		Mothership.Recycler.CubeRecycler recycler = View<Mothership.Recycler.CubeRecycler>();
+		recycler.PremiumBonusButtonLabel = recycler.gameObject.AddComponent<UILabel>();
+		recycler.PremiumBonusActiveLabel = recycler.gameObject.AddComponent<UILabel>();
+		recycler.GetPremiumGameObject = new GameObject("GetPremium");
+		recycler.GetPremiumGameObject.transform.parent = recycler.transform;
+		recycler.HasPremiumGameObject = new GameObject("HasPremium");
+		recycler.HasPremiumGameObject.transform.parent = recycler.transform;
+		return recycler;
+	}
+
 	public void OnContextDestroyed()
 	{
 		notifier.NotifyFrameworkDeinitialized();
+		container.Build<dnm>().Release();
+		container.Build<ICubeWorld>().ClearWorld();
+		Object.Destroy(garageMachine);
+		Object.Destroy(audioGroups);
+		Object.Destroy(menuViews);
 	}
 }

@@ -34,5 +34,20 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<GetClanInfoRequest, GetClanInfoRequest>();
 		AddRelation<PlayerMatchDependecyRequest, PlayerMatchDependecyRequest>();
 		AddRelation<PreviewMatchRequest, PreviewMatchRequest>();
+		AddRelation<GarageLoadRequest, GarageLoadRequest>();
+		AddRelation<ISellRobotRequest, SellRobotRequest>();
+		AddRelation<IMachineUploadTask, MachineModelUploadTask>();
+		AddRelation<SlotUpdateRequest, SlotUpdateRequest>();
+		AddRelation<SlotSaveRequest, SlotSaveRequest>();
+		AddRelation<ThumbnailRenderRequest, ThumbnailRenderRequest>();
+		AddRelation<ThumbnailLoadRequest, ThumbnailLoadRequest>();
+		AddRelation<ILoadUploadSettingsRequest, LoadUploadSettingsRequest>();
+		AddRelation<ILoadSubmissionCountRequest, LoadSubmissionCountRequest>();
+		AddRelation<IUploadRobotRequest, UploadRobotRequest>();
+		AddRelation<BalanceRequest, BalanceRequest>();
+		AddRelation<GetPremiumBonusRequest, GetPremiumBonusRequest>();
+		AddRelation<LoadPremiumInfoRequest, LoadPremiumInfoRequest>();
+		AddRelation<GetCPULevelUpDetails, GetCPULevelUpDetails>();
+		AddRelation<IProcessableRequest, LeagueStatusRequest>();
 	}
 }

@@ -138,14 +138,16 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
                 CubeRarityData rarity = _cubeRarities[cubeType.ID];
                 buildCost += (uint)rarity.ForgeCost;
             }
-            // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150.
-            buildCost += (uint)Math.Ceiling((double)buildCost * _costMarkup);
+            // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150. The
+            // products are taken in float, as the ratios are; widened first, 0.15f's error would
+            // round 150 up to 151.
+            buildCost += (uint)Math.Ceiling(buildCost * _costMarkup);
             // Fee rounds up too: 1150 with 0.1 gives 115, compared against the balance.
-            uint uploadFee = (uint)Math.Ceiling((double)buildCost * _uploadFeeRatio);
+            uint uploadFee = (uint)Math.Ceiling(buildCost * _uploadFeeRatio);
             bool canAfford = uploadFee <= balance;
 
             // Earnings shown use the marked-up cost: 1150 with 0.5 gives 575.
-            _submissionView.Show(UploadQuota.GetRobotName(), _thumbnail, (uint)Math.Ceiling((double)buildCost * _earningsRatio), uploadFee, canAfford);
+            _submissionView.Show(UploadQuota.GetRobotName(), _thumbnail, (uint)Math.Ceiling(buildCost * _earningsRatio), uploadFee, canAfford);
         });
     }
 

@@ -5,7 +5,7 @@ using ExitGames.Client.Photon;
 
 namespace Servers
 {
-	public sealed class LobbyServer : StandInServer
+	public sealed partial class LobbyServer : StandInServer
 	{
 		public const short RoomNotFound = 4;
 		public const byte ErrorInQueueEvent = 1;
@@ -76,7 +76,7 @@ namespace Servers
 					answer[48] = (int)robot;
 					return true;
 			}
-			return false;
+			return AnswerGarage(operationCode, parameters, answer);
 		}
 
 		/// <summary>
@@ -110,9 +110,12 @@ namespace Servers
 		Dictionary<string, Hashtable> RarityTable()
 		{
 			Dictionary<string, Hashtable> table = new Dictionary<string, Hashtable>();
-			int index = 0;
 			foreach (KeyValuePair<uint, string> cube in player.CubeRarities)
-				table[cube.Key.ToString("X")] = new Hashtable { { "462354849", cube.Value }, { "462354721", 1u }, { "462354741", 3u }, { "462354759", index++ }, { "462354567", cube.Key.ToString() } };
+			{
+				int forgeCost;
+				player.ForgeCosts.TryGetValue(cube.Key, out forgeCost);
+				table[cube.Key.ToString("X")] = new Hashtable { { "462354849", cube.Value }, { "462354721", 1u }, { "462354741", 3u }, { "462354759", forgeCost }, { "462354805", player.CrateCubes.Contains(cube.Key) }, { "462354567", cube.Key.ToString() } };
+			}
 			return table;
 		}
 

@@ -106,7 +106,7 @@ namespace Servers
 	/// What the servers hold of one returning player: it has finished the tutorial and owns a
 	/// robot, a weapon table and cube rarities, and it keeps what the player saves.
 	/// </summary>
-	public sealed class PlayerRecord
+	public sealed partial class PlayerRecord
 	{
 		public string Name = "player";
 		public bool TutorialCompleted = true;
@@ -124,7 +124,7 @@ namespace Servers
 		public Dictionary<string, object> ProfileValues = new Dictionary<string, object> { { "wins", 7L } };
 		public Dictionary<string, object> SocialProfile = new Dictionary<string, object> { { "name", "player" }, { "level", 12L } };
 		public Dictionary<int, float> WeaponDamage = new Dictionary<int, float> { { 101, 25f }, { 102, 60f } };
-		public Dictionary<uint, string> CubeRarities = new Dictionary<uint, string> { { 0x1A, "462354868" }, { 0x2B, "462354925" } };
+		public Dictionary<uint, string> CubeRarities = new Dictionary<uint, string> { { 0x1A, "462354868" }, { 0x2B, "462354925" }, { 1, "462354868" }, { 2, "462354925" } };
 		public uint[] MatchState = { 77, 3, 1 };
 		public bool MatchStarted = true;
 		public Dictionary<string, int> Rooms = new Dictionary<string, int> { { "practice", 1 } };

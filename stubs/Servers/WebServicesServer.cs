@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Servers
 {
-	public sealed class WebServicesServer : StandInServer
+	public sealed partial class WebServicesServer : StandInServer
 	{
 		public const byte ServerTime = 1;
 		public const byte StartupData = 2;
@@ -46,7 +46,7 @@ namespace Servers
 					answer[70] = new ExitGames.Client.Photon.Hashtable { { "462355964", player.Stats[0] }, { "462355743", player.Stats[1] }, { "462355774", player.Stats[2] }, { "462355799", player.Stats[3] } };
 					return true;
 			}
-			return false;
+			return AnswerShop(operationCode, parameters, answer);
 		}
 	}
 }
