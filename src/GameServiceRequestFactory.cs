@@ -40,5 +40,20 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<CreateCustomChannelService, CreateCustomChannelService>();
 		AddRelation<LoadChatChannelsService, LoadChatChannelsService>();
 		AddRelation<LoadCustomChatChannelsService, LoadCustomChatChannelsService>();
+		AddRelation<GarageLoadRequest, GarageLoadRequest>();
+		AddRelation<ISellRobotRequest, SellRobotRequest>();
+		AddRelation<IMachineUploadTask, MachineModelUploadTask>();
+		AddRelation<SlotUpdateRequest, SlotUpdateRequest>();
+		AddRelation<SlotSaveRequest, SlotSaveRequest>();
+		AddRelation<ThumbnailRenderRequest, ThumbnailRenderRequest>();
+		AddRelation<ThumbnailLoadRequest, ThumbnailLoadRequest>();
+		AddRelation<ILoadUploadSettingsRequest, LoadUploadSettingsRequest>();
+		AddRelation<ILoadSubmissionCountRequest, LoadSubmissionCountRequest>();
+		AddRelation<IUploadRobotRequest, UploadRobotRequest>();
+		AddRelation<BalanceRequest, BalanceRequest>();
+		AddRelation<GetPremiumBonusRequest, GetPremiumBonusRequest>();
+		AddRelation<LoadPremiumInfoRequest, LoadPremiumInfoRequest>();
+		AddRelation<GetCPULevelUpDetails, GetCPULevelUpDetails>();
+		AddRelation<IProcessableRequest, LeagueStatusRequest>();
 	}
 }

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Svelto.Context;
 using Svelto.IoC;
 
     internal sealed class PauseMenuComponent : 
@@ -90,7 +89,7 @@ using Svelto.IoC;
             _widget = widget;
         }
 
-        public void AssignWidget(InteractionData widget)
+        public void OnInteraction(InteractionData widget)
         {
             // Any widget that is not a PauseMenuWidgetMothership becomes null here. GetGuiModel
             // and IsGuiBlocked need a non-null widget.
@@ -112,7 +111,7 @@ using Svelto.IoC;
 
             // The widget is shown and focus is taken before the listeners run.
             _widget.Show(style);
-            MenuVisibility.CheckFocus(true);
+            MenuVisibility.SetValue(true);
 
             OnComponentActivated(); 
 
@@ -125,7 +124,7 @@ using Svelto.IoC;
         public bool IsGuiBlocked()
         {
             _widget.Hide();
-            MenuVisibility.CheckFocus(false);
+            MenuVisibility.SetValue(false);
 
             return true;
         }
@@ -162,8 +161,9 @@ using Svelto.IoC;
         {
             if (button == ButtonType.QuitGame)
             {
-                // The two quit paths depend on whether the battle has started.
-                if (!this.GameMode.HasBattleStarted())
+                // In a battle quitting asks to confirm first; in the menus it checks for an
+                // active lobby.
+                if (this.GameMode.HasBattleStarted())
                 {
                     QuitInPlay();
                 }

@@ -12,67 +12,6 @@ using Svelto.DataStructures;
 using Svelto.IoC;
 
 
-    internal sealed class MenuEventPoster
-    {
-        public MenuEventPoster()
-        {
-        }
-
-        public void PostPrimaryEvent()
-        {
-            this.PostSFXEvent(StringTable2.GetString(462411374));
-        }
-
-        public void PostSecondaryEvent()
-        {
-            this.PostSFXEvent(StringTable2.GetString(462411381));
-        }
-
-        public void PostTertiaryEvent()
-        {
-            this.PostSFXEvent(StringTable2.GetString(462411165));
-        }
-
-        public void PostToggleEvent(bool hover)
-        {
-            string name;
-
-            // Hovering and not hovering post two different sound events.
-            if (hover)
-            {
-                name = StringTable2.GetString(462411169);
-            }
-            else
-            {
-                name = StringTable2.GetString(462411224);
-            }
-
-            this.PostSFXEvent(name);
-        }
-
-        private void PostSFXEvent(string eventName)
-        {
-            Fabric.EventManager.Instance.PostEvent(eventName, Fabric.EventAction.PlaySound);
-        }
-    }
-
-    internal sealed class WidgetClickArgs
-    {
-        internal readonly UIWidget Widget;
-        internal readonly int Index;
-        internal readonly string Label;
-        internal readonly MouseButton Button;
-
-        internal WidgetClickArgs(UIWidget widget, int hash, string spriteName, MouseButton mouseButton)
-        {
-            this.Button = mouseButton;
-            this.Widget = widget;
-            // The hash argument is stored as Index and spriteName as Label.
-            this.Index = hash;
-            this.Label = spriteName;
-        }
-    }
-
     internal sealed class ProfanityFilter : IWaitForFrameworkDestruction, IDependencyInjectable
     {
         private LocalizationSettings _localization;

@@ -51,7 +51,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     [Inject] internal LoadingScreenController UploadNotifier { private get; set; }
     [Inject] internal SubmissionTracker ProcessRunner { private get; set; }
     [Inject] internal LockedCubesDialog UploadBatcher { private get; set; }
-    [Inject] internal LongEventSource UploadGate { private get; set; }
+    [Inject] internal PlayerBalance UploadGate { private get; set; }
     [Inject] internal RobotValidator CubeTypeProvider { private get; set; }
     [Inject] internal CubeStatsCache CubeStatsProvider { private get; set; }
     [Inject] internal CubeTypeDatabase ItemDataProvider { private get; set; }
@@ -133,19 +133,21 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
             uint buildCost = 0;
             foreach (ChunkDamageInfo cube in CubeCollection.GetCubes())
             {
-                CubeTypeID cubeType = cube.GetCubeData().cubeType;
+                CubeTypeID cubeType = cube.GetTypeInfo().cubeType;
                 // Every cube type must exist in the rarity map, or this indexer throws.
                 CubeRarityData rarity = _cubeRarities[cubeType.ID];
-                buildCost += (uint)rarity.forgeCost;
+                buildCost += (uint)rarity.ForgeCost;
             }
-            // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150.
-            buildCost += (uint)Math.Ceiling((double)buildCost * _costMarkup);
+            // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150. The
+            // products are taken in float, as the ratios are; widened first, 0.15f's error would
+            // round 150 up to 151.
+            buildCost += (uint)Math.Ceiling(buildCost * _costMarkup);
             // Fee rounds up too: 1150 with 0.1 gives 115, compared against the balance.
-            uint uploadFee = (uint)Math.Ceiling((double)buildCost * _uploadFeeRatio);
+            uint uploadFee = (uint)Math.Ceiling(buildCost * _uploadFeeRatio);
             bool canAfford = uploadFee <= balance;
 
             // Earnings shown use the marked-up cost: 1150 with 0.5 gives 575.
-            _submissionView.Show(UploadQuota.GetRobotName(), _thumbnail, (uint)Math.Ceiling((double)buildCost * _earningsRatio), uploadFee, canAfford);
+            _submissionView.Show(UploadQuota.GetRobotName(), _thumbnail, (uint)Math.Ceiling(buildCost * _earningsRatio), uploadFee, canAfford);
         });
     }
 
@@ -186,7 +188,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     void OnUploadFailed(ServiceBehaviour behaviour)
     {
         UploadNotifier.Hide();
-        ErrorReporter.ReportServiceError(behaviour);
+        ErrorReporter.Report(behaviour);
     }
 
     void OnSubmissionRemoved()
@@ -203,9 +205,9 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
         Dictionary<CubeTypeID, CubeReward> rewardsByType = new Dictionary<CubeTypeID, CubeReward>();
         foreach (ChunkDamageInfo cube in CubeCollection.GetCubes())
         {
-            CubeTypeID cubeType = cube.GetCubeData().cubeType;
+            CubeTypeID cubeType = cube.GetTypeInfo().cubeType;
             CubeRarityData rarity = _cubeRarities[cubeType.ID];
-            if (!rarity.inCrate)
+            if (!rarity.InCrate)
             {
                 if (rewardsByType.ContainsKey(cubeType))
                 {
@@ -216,7 +218,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
                 }
                 else
                 {
-                    rewardsByType[cubeType] = new CubeReward(1u, rarity.rarity, rarity.name);
+                    rewardsByType[cubeType] = new CubeReward(1u, rarity.Rarity, rarity.Name);
                 }
             }
         }

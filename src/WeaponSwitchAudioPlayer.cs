@@ -1,5 +1,4 @@
 using Svelto.Context;
-using Svelto.IoC;
 
     internal sealed class WeaponSwitchAudioPlayer: IWaitForFrameworkDestruction, IDependencyInjectable
     {
@@ -48,3 +47,4 @@ using Svelto.IoC;
                 default: return AudioFabricGameEvents.WeaponSwitch_Laser;
             }
         }
+    }
