@@ -92,6 +92,19 @@ sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEve
         request.Execute();
     }
 
+    public void SetListener(Action<long> callback)
+    {
+        singleListener = callback;
+        if (callback != null)
+            AddSyncListener(value =>
+            {
+                if (singleListener != null)
+                    singleListener(value);
+            });
+    }
+
+    Action<long> singleListener;
+
     void OnServiceError(ServiceBehaviour behaviour)
     {
         LoadingIndicator.Hide();

@@ -3,24 +3,24 @@
 /// </summary>
 internal sealed class CubeRarityData
 {
-	public readonly string Name;
-	public readonly Loot.CubeRarity Rarity;
-	public readonly uint LocalMin;
-	public readonly uint LocalMax;
-	public readonly int ForgeCost;
-	public readonly bool SndLineVCrossing;
-	public readonly bool Colliding;
-	public readonly bool InCrate;
+	public readonly string name;
+	public readonly Loot.CubeRarity rarity;
+	public readonly uint localMin;
+	public readonly uint localMax;
+	public readonly int forgeCost;
+	public readonly bool sndLineVCrossing;
+	public readonly bool colliding;
+	public readonly bool inCrate;
 
 	public CubeRarityData(string name, Loot.CubeRarity rarity, uint localMin, uint localMax, int forgeCost, bool sndLineVCrossing, bool colliding, bool inCrate)
 	{
-		Name = name;
-		Rarity = rarity;
-		LocalMin = localMin;
-		LocalMax = localMax;
-		ForgeCost = forgeCost;
-		SndLineVCrossing = sndLineVCrossing;
-		Colliding = colliding;
-		InCrate = inCrate;
+		this.name = name;
+		this.rarity = rarity;
+		this.localMin = localMin;
+		this.localMax = localMax;
+		this.forgeCost = forgeCost;
+		this.sndLineVCrossing = sndLineVCrossing;
+		this.colliding = colliding;
+		this.inCrate = inCrate;
 	}
 }

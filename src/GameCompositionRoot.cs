@@ -137,7 +137,6 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.Bind<dnm>().AsSingle<VolumeController>();
 		container.BindSelf<VolumeController>();
 		container.BindSelf<VolumeChangedEvent>();
-		container.BindSelf<PlayerBalance>();
 		container.BindSelf<SubmissionTracker>();
 		container.BindSelf<LockedCubesDialog>();
 		container.BindSelf<RobotValidator>();

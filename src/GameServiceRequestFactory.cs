@@ -10,7 +10,7 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 	{
 		AddRelation<ServerTimeRequest, ServerTimeRequest>();
 		AddRelation<bde, bde>();
-		AddRelation<bbw, ClockSyncRequest>();
+		AddRelation<bbw, BalanceSyncRequest>();
 		AddRelation<dbt, SaveChangesRequest>();
 		AddRelation<atx, AccountRequest>();
 		AddRelation<IPhotonRequest, FetchPlayerFlagsRequest>();
@@ -50,7 +50,6 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<ILoadUploadSettingsRequest, LoadUploadSettingsRequest>();
 		AddRelation<ILoadSubmissionCountRequest, LoadSubmissionCountRequest>();
 		AddRelation<IUploadRobotRequest, UploadRobotRequest>();
-		AddRelation<BalanceRequest, BalanceRequest>();
 		AddRelation<GetPremiumBonusRequest, GetPremiumBonusRequest>();
 		AddRelation<LoadPremiumInfoRequest, LoadPremiumInfoRequest>();
 		AddRelation<GetCPULevelUpDetails, GetCPULevelUpDetails>();

@@ -12,4 +12,10 @@ internal interface LongEventSource
     void AddSyncListener(Action<long> listener);
 
     void RemoveSyncListener(Action<long> listener);
+
+    /// <summary>
+    /// Sets the one listener that hears the next value asked for; null clears it, so a late value
+    /// reaches no one.
+    /// </summary>
+    void SetListener(Action<long> listener);
 }

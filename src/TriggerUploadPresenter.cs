@@ -51,7 +51,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     [Inject] internal LoadingScreenController UploadNotifier { private get; set; }
     [Inject] internal SubmissionTracker ProcessRunner { private get; set; }
     [Inject] internal LockedCubesDialog UploadBatcher { private get; set; }
-    [Inject] internal PlayerBalance UploadGate { private get; set; }
+    [Inject] internal LongEventSource UploadGate { private get; set; }
     [Inject] internal RobotValidator CubeTypeProvider { private get; set; }
     [Inject] internal CubeStatsCache CubeStatsProvider { private get; set; }
     [Inject] internal CubeTypeDatabase ItemDataProvider { private get; set; }
@@ -136,11 +136,9 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
                 CubeTypeID cubeType = cube.GetTypeInfo().cubeType;
                 // Every cube type must exist in the rarity map, or this indexer throws.
                 CubeRarityData rarity = _cubeRarities[cubeType.ID];
-                buildCost += (uint)rarity.ForgeCost;
+                buildCost += (uint)rarity.forgeCost;
             }
-            // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150. The
-            // products are taken in float, as the ratios are; widened first, 0.15f's error would
-            // round 150 up to 151.
+            // Markup raises the base cost, rounding up: 1000 with 0.15 gives 1000 + 150 = 1150.
             buildCost += (uint)Math.Ceiling(buildCost * _costMarkup);
             // Fee rounds up too: 1150 with 0.1 gives 115, compared against the balance.
             uint uploadFee = (uint)Math.Ceiling(buildCost * _uploadFeeRatio);
@@ -207,7 +205,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
         {
             CubeTypeID cubeType = cube.GetTypeInfo().cubeType;
             CubeRarityData rarity = _cubeRarities[cubeType.ID];
-            if (!rarity.InCrate)
+            if (!rarity.inCrate)
             {
                 if (rewardsByType.ContainsKey(cubeType))
                 {
@@ -218,7 +216,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
                 }
                 else
                 {
-                    rewardsByType[cubeType] = new CubeReward(1u, rarity.Rarity, rarity.Name);
+                    rewardsByType[cubeType] = new CubeReward(1u, rarity.rarity, rarity.name);
                 }
             }
         }

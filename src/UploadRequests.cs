@@ -86,23 +86,3 @@ internal sealed class UploadRobotRequest : WebServiceRequest<bool>, IUploadRobot
 		return (bool)response.Parameters[1];
 	}
 }
-
-/// <summary>
-/// Loads the player's balance from the web services.
-/// </summary>
-internal sealed class BalanceRequest : WebServiceRequest<long>
-{
-	public BalanceRequest() : base(string.Empty, string.Empty, 0)
-	{
-	}
-
-	protected override byte GetOperationCode()
-	{
-		return 9;
-	}
-
-	protected override long ParseResponse(OperationResponse response)
-	{
-		return Convert.ToInt64(response.Parameters[1]);
-	}
-}

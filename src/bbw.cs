@@ -1,5 +1,5 @@
 /// <summary>
-/// Syncs with the web services' clock; the flag asks for the sync to reach every listener.
+/// Asks for the player's balance; the flag asks for the answer to reach every listener.
 /// </summary>
 internal interface bbw : Svelto.ServiceLayer.IServiceRequest<bool>, Svelto.ServiceLayer.IAnswerOnComplete<long>
 {

@@ -63,7 +63,7 @@ namespace Game.Tests
 		{
 			PhotonSessionState.CubeRarities = null;
 			Outcome<Svelto.DataStructures.ReadOnlyDictionary<uint, CubeRarityData>> loaded = Run(factory.Create<ICubeRarityLoader>());
-			Assert.Equal(Loot.CubeRarity.Epic, loaded.Value[0x2B].Rarity);
+			Assert.Equal(Loot.CubeRarity.Epic, loaded.Value[0x2B].rarity);
 
 			PhotonSessionState.CubeRarities = null;
 			StandInServer.Player.CubeRarities[0x3C] = "unknown";

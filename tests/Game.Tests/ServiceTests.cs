@@ -11,7 +11,7 @@ namespace Game.Tests
 	public class ServiceTests
 	{
 		[Fact]
-		public void ConnectionStatusNotifierHandsTheServerClockToListenersBehindTheLoadingScreen()
+		public void ConnectionStatusNotifierHandsTheBalanceToListenersBehindTheLoadingScreen()
 		{
 			GameStart game = new GameStart();
 			GameStart.RunFrames(3);
@@ -23,8 +23,7 @@ namespace Game.Tests
 
 			GameStart.RunFrames(3);
 			Assert.False(screens.IsInputBlocked());
-			Assert.Single(ticks);
-			Assert.InRange(new DateTime(ticks[0], DateTimeKind.Utc), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
+			Assert.Equal(new[] { StandInServer.Player.Balance }, ticks);
 
 			notifier.RemoveSyncListener(null);
 			GameStart.RunFrames(3);

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 /// <summary>
-/// Asks the web services for their clock in ticks.
+/// Asks the web services for the player's balance.
 /// </summary>
-internal sealed class ClockSyncRequest : WebServiceRequest<long>, bbw
+internal sealed class BalanceSyncRequest : WebServiceRequest<long>, bbw
 {
 	bool broadcast;
 
-	public ClockSyncRequest() : base(string.Empty, string.Empty, 0)
+	public BalanceSyncRequest() : base(string.Empty, string.Empty, 0)
 	{
 	}
 
@@ -19,7 +19,7 @@ internal sealed class ClockSyncRequest : WebServiceRequest<long>, bbw
 
 	protected override byte GetOperationCode()
 	{
-		return 1;
+		return 9;
 	}
 
 	protected override OperationRequest BuildOperationRequest()
@@ -29,6 +29,6 @@ internal sealed class ClockSyncRequest : WebServiceRequest<long>, bbw
 
 	protected override long ParseResponse(OperationResponse response)
 	{
-		return (long)response[1];
+		return System.Convert.ToInt64(response[1]);
 	}
 }
