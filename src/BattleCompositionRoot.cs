@@ -7,6 +7,7 @@ using Svelto.ECS;
 using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.Observer;
+using Svelto.ServiceLayer;
 using Svelto.Ticker;
 using UnityEngine;
 
@@ -39,6 +40,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	EnginesRoot enginesRoot;
 	GameObject ground;
 	GameObject pauseMenu;
+	readonly List<GameObject> teamBases = new List<GameObject>();
 
 	public IContainer Container
 	{
@@ -99,6 +101,30 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<WeaponSwitchNotifier>();
 		container.BindSelf<WeaponSwitchAudioPlayer>();
 		container.BindSelf<PauseMenuComponent>();
+		BindTelemetry();
+	}
+
+	/// <summary>
+	/// The battle's events that telemetry reports, and the game-events session it reports to.
+	/// </summary>
+	void BindTelemetry()
+	{
+		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
+		container.Bind<IServiceRequestFactory>().AsInstance(requestFactory);
+		container.Bind<ServiceRequestFactory>().AsInstance(requestFactory);
+		container.Bind<INetworkSession>().AsSingle<GameEventsConnector>();
+		container.Bind<BodyRegistry>().AsSingle<TargetObjectRegistry>();
+		container.Bind<SignalBus>().AsSingle<PauseMenuComponent>();
+		container.Bind<ScoreService>().AsSingle<ScoreBoard>();
+		container.Bind<IEventDispatcher>().AsSingle<LootCubeEvents>();
+		container.BindSelf<EntityChangeNotifier>();
+		container.BindSelf<TargetEventHub>();
+		container.BindSelf<DamageRegistry>();
+		container.BindSelf<ShieldEvents>();
+		container.BindSelf<ShipNames>();
+		container.BindSelf<ShipStats>();
+		container.BindSelf<PlayerStateEvents>();
+		container.BindSelf<WeaponContext>();
 	}
 
 	/// <summary>
@@ -148,10 +174,38 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			enginesRoot.AddEngine(engine);
 			tickables.Add((ITickableBase)engine);
 		}
+		StartTelemetry(match);
 		notifier.NotifyFrameworkInitialized();
 
 		foreach (Robot robot in robots)
 			BuildCubes(robot);
+		container.Build<BattlePlayers>().Start();
+		container.Build<ShipStats>().Start();
+	}
+
+	/// <summary>
+	/// A match with team bases is reported on by the team-base reporter, any other by the weapon
+	/// event reporter; the reporter listens from here on, and the bases then join with their health.
+	/// </summary>
+	void StartTelemetry(BattleServer.Match match)
+	{
+		if (match.teamBases.Length > 0)
+			container.Bind<HardwareTelemetry>().AsSingle<TeamBaseEventReporter>();
+		else
+			container.Bind<HardwareTelemetry>().AsSingle<WeaponEventReporter>();
+		HardwareTelemetry telemetry = container.Build<HardwareTelemetry>();
+		telemetry.SetContext(container.Build<WeaponContext>());
+		Tick(telemetry);
+		foreach (BattleServer.TeamBase teamBase in match.teamBases)
+		{
+			GameObject baseObject = new GameObject("TeamBase" + teamBase.teamId);
+			baseObject.transform.position = new Vector3(teamBase.x, 0f, teamBase.z);
+			baseObject.AddComponent<Rigidbody>();
+			teamBases.Add(baseObject);
+			container.Build<TargetObjectRegistry>().Register(TargetType.TeamBase, teamBase.machineId, baseObject);
+			container.Build<BattlePlayers>().AddTeamBase(teamBase.teamId, teamBase.machineId);
+			container.Build<DamageRegistry>().AddTarget(TargetType.TeamBase, teamBase.teamId, teamBase.health);
+		}
 	}
 
 	/// <summary>
@@ -179,6 +233,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		foreach (Robot robot in robots)
 			Object.Destroy(robot.machine);
 		Object.Destroy(ground);
+		foreach (GameObject teamBase in teamBases)
+			Object.Destroy(teamBase);
 	}
 
 	void Tick(ITickableBase tickable)
@@ -206,7 +262,9 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		else
 			robot.machine.AddComponent<MachineInputWrapperRemoteClient>();
 		robot.grid = new MachineCubeGrid(robot.machine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
-		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.isLocal);
+		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.teamId, data.isLocal);
+		container.Build<ShipNames>().SetName(data.playerId, data.name);
+		container.Build<DamageRegistry>().AddTarget(TargetType.Player, data.playerId, data.cubes.Length);
 		container.Build<DisconnectInfo>().SetCubeEvents(TargetType.Player, data.machineId, robot.grid);
 		container.Build<TargetObjectRegistry>().Register(TargetType.Player, data.machineId, robot.machine);
 		robots.Add(robot);

@@ -1,27 +1,48 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Simulation.Hardware.Weapons;
 
 /// <summary>
-/// The players of a battle: which machine each drives, which one is the local player, and which
-/// targets still count in the battle.
+/// The targets of a battle: the players, which machine each drives and which team each is on,
+/// which one is the local player, the teams' bases (a base's id is its team's), which targets
+/// still count in the battle, and whether the match has started.
 /// </summary>
 internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValidator
 {
-	readonly Dictionary<int, int> machineByPlayer = new Dictionary<int, int>();
-	readonly Dictionary<int, int> playerByMachine = new Dictionary<int, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> machineByTarget = new Dictionary<KeyValuePair<TargetType, int>, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> targetByMachine = new Dictionary<KeyValuePair<TargetType, int>, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> teams = new Dictionary<KeyValuePair<TargetType, int>, int>();
 	readonly HashSet<KeyValuePair<TargetType, int>> live = new HashSet<KeyValuePair<TargetType, int>>();
 	int localPlayerId = -1;
+	bool started;
 
 	/// <summary>
-	/// A player joins the battle with the machine it drives and counts as a live target.
+	/// A player joins the battle with the machine it drives and its team, and counts as a live
+	/// target.
 	/// </summary>
-	public void AddPlayer(int playerId, int machineId, bool isLocal)
+	public void AddPlayer(int playerId, int machineId, int teamId, bool isLocal)
 	{
-		machineByPlayer[playerId] = machineId;
-		playerByMachine[machineId] = playerId;
-		live.Add(new KeyValuePair<TargetType, int>(TargetType.Player, playerId));
+		AddTarget(TargetType.Player, playerId, machineId, teamId);
 		if (isLocal)
 			localPlayerId = playerId;
+	}
+
+	public void AddTeamBase(int teamId, int machineId)
+	{
+		AddTarget(TargetType.TeamBase, teamId, machineId, teamId);
+	}
+
+	void AddTarget(TargetType targetType, int id, int machineId, int teamId)
+	{
+		machineByTarget[Key(targetType, id)] = machineId;
+		targetByMachine[Key(targetType, machineId)] = id;
+		teams[Key(targetType, id)] = teamId;
+		live.Add(Key(targetType, id));
+	}
+
+	public void Start()
+	{
+		started = true;
 	}
 
 	public bool IsLocalPlayer(TargetType targetType, int id)
@@ -35,16 +56,62 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	}
 
 	/// <summary>
-	/// Throws KeyNotFoundException for a player not in the battle.
+	/// On the local player's team; throws KeyNotFoundException for a target not in the battle.
+	/// </summary>
+	public bool IsAlly(TargetType targetType, int id)
+	{
+		return GetTeamId(targetType, id) == GetTeamId(TargetType.Player, localPlayerId);
+	}
+
+	public int GetTeamId(TargetType targetType, int id)
+	{
+		return teams[Key(targetType, id)];
+	}
+
+	public List<int> GetIds(TargetType targetType)
+	{
+		List<int> ids = new List<int>();
+		foreach (KeyValuePair<TargetType, int> target in teams.Keys)
+			if (target.Key == targetType)
+				ids.Add(target.Value);
+		return ids;
+	}
+
+	public ReadOnlyCollection<int> nod(TargetType targetType, int teamId)
+	{
+		List<int> ids = new List<int>();
+		foreach (KeyValuePair<KeyValuePair<TargetType, int>, int> target in teams)
+			if (target.Key.Key == targetType && target.Value == teamId)
+				ids.Add(target.Key.Value);
+		return ids.AsReadOnly();
+	}
+
+	public bool IsReady()
+	{
+		return localPlayerId != -1;
+	}
+
+	public bool HasStarted()
+	{
+		return started;
+	}
+
+	/// <summary>
+	/// Throws KeyNotFoundException for a target not in the battle.
 	/// </summary>
 	public int GetMachineId(TargetType targetType, int playerId)
 	{
-		return machineByPlayer[playerId];
+		return machineByTarget[Key(targetType, playerId)];
 	}
 
 	public int GetPlayerId(TargetType targetType, int machineId)
 	{
-		return playerByMachine[machineId];
+		return targetByMachine[Key(targetType, machineId)];
+	}
+
+	public int GetCount(TargetType targetType)
+	{
+		return GetIds(targetType).Count;
 	}
 
 	/// <summary>
@@ -52,7 +119,7 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// </summary>
 	public bool aema(TargetType targetType, int id)
 	{
-		return live.Contains(new KeyValuePair<TargetType, int>(targetType, id));
+		return live.Contains(Key(targetType, id));
 	}
 
 	/// <summary>
@@ -60,6 +127,11 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// </summary>
 	public void aelz(TargetType targetType, int id)
 	{
-		live.Remove(new KeyValuePair<TargetType, int>(targetType, id));
+		live.Remove(Key(targetType, id));
+	}
+
+	static KeyValuePair<TargetType, int> Key(TargetType targetType, int id)
+	{
+		return new KeyValuePair<TargetType, int>(targetType, id);
 	}
 }

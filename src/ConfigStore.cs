@@ -8,7 +8,8 @@ internal static class ConfigStore
 {
 	static readonly Dictionary<string, object> settings = new Dictionary<string, object>
 	{
-		{ "462404590", "localhost:9999" },
+		// The remote log host: host and port, then the mark of a log address.
+		{ "462404590", "127.0.0.1:9999:462399259" },
 		{ "username", "player" },
 		{ "globalChatChannels", new[] { "general" } }
 	};

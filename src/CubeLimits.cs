@@ -20,6 +20,11 @@ internal sealed class CubeLimits : ISelectionSource, EntrySource
 			listener(tier);
 	}
 
+	public void RemoveSelectionListener(Action<uint> listener)
+	{
+		onTierChanged -= listener;
+	}
+
 	/// <summary>
 	/// The tiers come through the callback once loaded, at once if they already are.
 	/// </summary>

@@ -1,18 +1,11 @@
-using Assets.Scripts.Game.Crates;
-using Client.Multiplayer.WebSocket;
-using DevTools.Console;
 using Game;
-using Platform;
 using Simulation;
 using Simulation.Hardware.Weapons;
 using Simulation.Hardware.Weapons.Nano;
 using Svelto.ECS.Legacy;
 using System;
 using System.Collections.Generic;
-using UI.Inventory.Carousel;
-using UI.PeopleHub.Common;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Cube inventory contract; counts, capacities and limits are uint, so none of them can be

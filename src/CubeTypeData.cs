@@ -15,5 +15,9 @@ internal sealed class CubeTypeData
 	public int value;
 	public ItemDescriptor itemDescriptor;
 	public BuildVisibility buildVisibility;
+	/// <summary>
+	/// The string key of the cube's name.
+	/// </summary>
+	public string nameStrKey;
 	public List<ConnectionPoint> connectionPoints = new List<ConnectionPoint>();
 }

@@ -9,4 +9,9 @@ internal struct CubeTypeID
 	{
 		ID = id;
 	}
+
+	public static explicit operator CubeTypeID(uint id)
+	{
+		return new CubeTypeID(id);
+	}
 }

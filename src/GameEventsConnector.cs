@@ -34,7 +34,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
 
     private Svelto.ServiceLayer.IServiceRequestFactory requestFactory;
 
-    private ServiceRequestFactoryHost requests;
+    private Svelto.ServiceLayer.ServiceRequestFactory requests;
 
     private PlayerStateEvents cellLayout;
 
@@ -129,7 +129,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
 
     void Svelto.Context.IWaitForFrameworkInitialization.OnFrameworkInitialized()
     {
-        dqm request = ((Svelto.ServiceLayer.IServiceRequestFactory)Requests).Create<dqm>();
+        PlayerMatchDependecyRequest request = ((Svelto.ServiceLayer.IServiceRequestFactory)Requests).Create<PlayerMatchDependecyRequest>();
         // On failure the behaviour goes to the error reporter. No session is created and dataReady
         // listeners are never called.
         Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>> answer = new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>>(new System.Action<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>>(OnPlayerDataLoaded), (Svelto.ServiceLayer.ServiceBehaviour behaviour) =>
@@ -173,7 +173,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
     }
 
     [Svelto.IoC.Inject]
-    public ServiceRequestFactoryHost Requests
+    public Svelto.ServiceLayer.ServiceRequestFactory Requests
     {
         private get
         {

@@ -50,7 +50,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
     public CubeStateService CubeState { private get; set; }
 
     [Inject]
-    public ServiceContainer Services { get; set; }
+    public ServiceRequestFactory Services { get; set; }
 
     [Inject]
     public ChangeEventSource Changes { private get; set; }
@@ -67,12 +67,12 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
     /// </summary>
     void IWaitForFrameworkInitialization.OnFrameworkInitialized()
     {
-        UintSignals.__n021661f6fc3d1a55dd9ee987(OnUintValue);
+        UintSignals.AddSelectionListener(OnUintValue);
         FloatSignals.AddFloatListener(OnFloatValue);
         StatusSignals.AddUintListener(OnStatusValue);
-        LongSignals.__n732aeb48382c2641b02c277f(OnLongValue);
+        LongSignals.AddTickListener(OnLongValue);
         Changes.aiar(OnChapterChanged);
-        CubeState.__n6f508630152dc6aaf61449b7(OnCubeCountChanged);
+        CubeState.AddCountChangedListener(OnCubeCountChanged);
         TextEvents.sgl(OnInitialCubesReady);
         TextEvents.sgf(OnTextReceived);
         TextEvents.sgq(OnTrackingStopped);
@@ -86,12 +86,12 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
     /// </summary>
     void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
     {
-        UintSignals.__n91a689d22551121c0bb5b2de(OnUintValue);
-        FloatSignals.AddFloatChangedListener(OnFloatValue);
+        UintSignals.RemoveSelectionListener(OnUintValue);
+        FloatSignals.RemoveFloatListener(OnFloatValue);
         StatusSignals.RemoveUintListener(OnStatusValue);
-        LongSignals.__n91f8a62e474cdfb8c4404762(OnLongValue);
+        LongSignals.RemoveTickListener(OnLongValue);
         Changes.aias(OnChapterChanged);
-        CubeState.__n3e743d992b3e617c5bc51758(OnCubeCountChanged);
+        CubeState.RemoveCountChangedListener(OnCubeCountChanged);
         TextEvents.sgm(OnInitialCubesReady);
         TextEvents.sgg(OnTextReceived);
         TextEvents.sgr(OnTrackingStopped);
@@ -140,11 +140,11 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         _cubeNames = new Dictionary<uint, string>();
         // There is one cube key per database entry, each sized 10 and named by the cube's name
         // string key; a duplicate id makes Add throw.
-        var cubeKeys = new OwGameEventsDllWrapper.Key[CubeDatabase.__nc693e2c53039b26a94dfc8dd().Count];
+        var cubeKeys = new OwGameEventsDllWrapper.Key[CubeDatabase.GetCubeTypeIds().Count];
         int index = 0;
-        foreach (CubeTypeID cubeId in CubeDatabase.__nc693e2c53039b26a94dfc8dd())
+        foreach (CubeTypeID cubeId in CubeDatabase.GetCubeTypeIds())
         {
-            _cubeNames.Add(cubeId.ID, CubeDatabase.__n01605b74960b9cd5ec30ec36((CubeTypeID)cubeId.ID).nameStrKey);
+            _cubeNames.Add(cubeId.ID, CubeDatabase.GetCubeTypeData((CubeTypeID)cubeId.ID).nameStrKey);
             cubeKeys[index] = new OwGameEventsDllWrapper.Key { Name = _cubeNames[cubeId.ID], Size = 10u };
             index++;
         }
@@ -192,7 +192,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         transactionRequest.SetAnswer(new ServiceAnswer<ToggleFlags>(flags =>
         {
             // The settings value is written only when this flag is set; otherwise nothing is sent.
-            if (flags.akss)
+            if (flags.Active)
             {
                 OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
                 if (flags.Enabled)
@@ -241,13 +241,13 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
     {
         _trackingCubes = true;
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
-        for (int i = 0; i < CubeDatabase.__nc693e2c53039b26a94dfc8dd().Count; i++)
+        for (int i = 0; i < CubeDatabase.GetCubeTypeIds().Count; i++)
         {
-            CubeTypeID cubeId = CubeDatabase.__nc693e2c53039b26a94dfc8dd()[i];
+            CubeTypeID cubeId = CubeDatabase.GetCubeTypeIds()[i];
             // Only cubes with a registered name and a state entry are reported.
-            if (_cubeNames.ContainsKey(cubeId.ID) && CubeState.__n725038ea09adfc304a33ee2d(cubeId))
+            if (_cubeNames.ContainsKey(cubeId.ID) && CubeState.HasCube(cubeId))
             {
-                SetInfo(StringTable2.aaia(462367931), _cubeNames[cubeId.ID], CubeState.__n5d04334c29bba9d9849a5df5(cubeId).ToString());
+                SetInfo(StringTable2.aaia(462367931), _cubeNames[cubeId.ID], CubeState.GetCubeCount(cubeId).ToString());
             }
         }
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
@@ -280,7 +280,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
         SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368161), value.ToString());
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
-        UintSignals.__n91a689d22551121c0bb5b2de(OnUintValue);
+        UintSignals.RemoveSelectionListener(OnUintValue);
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
         SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368207), value.ToString());
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
-        FloatSignals.RemoveFloatChangedListener(OnFloatValue);
+        FloatSignals.RemoveFloatListener(OnFloatValue);
     }
 
     void OnLongValue(long value)
@@ -398,7 +398,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
     /// </summary>
     void SetInfo(string category, string key, string value)
     {
-        string encoded = StringEncoder.ajiw(value);
+        string encoded = StringEncoder.Encode(value);
         uint length = (uint)encoded.Length;
         OwGameEventsDllWrapper.owgame_events_set_info_key(_eventsHandle, category, key, length, encoded);
     }

@@ -9,9 +9,9 @@ using Svelto.ServiceLayer;
 /// whose robot differs from what the garage last knew (at the first load, from the robot its
 /// saved thumbnail shows). The display shows the selected slot's robot in the garage world and
 /// the session; while a sale locks the garage, the display keeps what it shows until the garage
-/// is loaded again.
+/// is loaded again, and cube counts stop counting until then.
 /// </summary>
-internal sealed class GarageSlots : TextEventSource, SlotRegistry, IWaitForFrameworkInitialization
+internal sealed class GarageSlots : TextEventSource, SlotRegistry, ChangeEventSource, IWaitForFrameworkInitialization
 {
 	List<GarageLoadRequest.Slot> slots = new List<GarageLoadRequest.Slot>();
 	int selected;
@@ -19,6 +19,11 @@ internal sealed class GarageSlots : TextEventSource, SlotRegistry, IWaitForFrame
 	bool loaded;
 	bool locked;
 	Action<UniqueSlotIdentifier, uint, uint> onSlotChanged = delegate { };
+	Action onLoaded = delegate { };
+	Action<string> onRobotNameShown = delegate { };
+	Action<uint> onRobotShown = delegate { };
+	Action onCountingStopped = delegate { };
+	Action onCountingStarted = delegate { };
 
 	[Inject]
 	internal IServiceRequestFactory RequestFactory { private get; set; }
@@ -56,7 +61,11 @@ internal sealed class GarageSlots : TextEventSource, SlotRegistry, IWaitForFrame
 			slots = garage.slots;
 			activeUploadId = garage.activeUploadId;
 			selected = Math.Min(selected, Math.Max(slots.Count - 1, 0));
-			locked = false;
+			if (locked)
+			{
+				locked = false;
+				onCountingStarted();
+			}
 			foreach (GarageLoadRequest.Slot slot in slots)
 			{
 				uint hash;
@@ -66,6 +75,7 @@ internal sealed class GarageSlots : TextEventSource, SlotRegistry, IWaitForFrame
 					onSlotChanged(new UniqueSlotIdentifier(slot.slot), slot.xmlHash, slot.version);
 			}
 			loaded = true;
+			onLoaded();
 			if (onRefreshed != null)
 				onRefreshed();
 		}, ErrorReporter.Report)).Execute();
@@ -87,17 +97,70 @@ internal sealed class GarageSlots : TextEventSource, SlotRegistry, IWaitForFrame
 		PhotonSessionState.selectedSlots.Clear();
 		PhotonSessionState.selectedSlots.Add(shown);
 		World.SetMachineModel(PhotonSessionState.slots[shown].machineModel);
+		onRobotNameShown(slots[selected].name);
+		onRobotShown(slots[selected].robotId);
 	}
 
 	public void Lock()
 	{
 		locked = true;
+		onCountingStopped();
 	}
 
 	public void RemoveRobot(uint robotId)
 	{
 		slots.RemoveAll(slot => slot.robotId == robotId);
 		selected = Math.Min(selected, Math.Max(slots.Count - 1, 0));
+	}
+
+	public void sgl(Action listener)
+	{
+		onLoaded += listener;
+	}
+
+	public void sgm(Action listener)
+	{
+		onLoaded -= listener;
+	}
+
+	public void sgf(Action<string> listener)
+	{
+		onRobotNameShown += listener;
+	}
+
+	public void sgg(Action<string> listener)
+	{
+		onRobotNameShown -= listener;
+	}
+
+	public void sgq(Action listener)
+	{
+		onCountingStopped += listener;
+	}
+
+	public void sgr(Action listener)
+	{
+		onCountingStopped -= listener;
+	}
+
+	public void sgs(Action listener)
+	{
+		onCountingStarted += listener;
+	}
+
+	public void sgt(Action listener)
+	{
+		onCountingStarted -= listener;
+	}
+
+	public void aiar(Action<uint> listener)
+	{
+		onRobotShown += listener;
+	}
+
+	public void aias(Action<uint> listener)
+	{
+		onRobotShown -= listener;
 	}
 
 	public void AddListenerForGarageSlotChange(Action<UniqueSlotIdentifier, uint, uint> listener)

@@ -253,7 +253,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		// when a is the player.
 		this.Hits.AddPlayerAddedCallback(delegate(int a, int b, FasterList<ChunkDamageInfo> c, bool g)
 		{
-			if (this.Targets.nnr(TargetType.Player, a))
+			if (this.Targets.IsLocalPlayer(TargetType.Player, a))
 			{
 				if (!this.DamageDealt.ContainsKey(a))
 				{
@@ -265,7 +265,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				}
 				foreach (ChunkDamageInfo chunk in c)
 				{
-					this.DamageDealt[a][b] = this.DamageDealt[a][b] + (float)this.Weights.__n9b1815a3bb5c811bb94a49d5(chunk.ahdg().cubeType);
+					this.DamageDealt[a][b] = this.DamageDealt[a][b] + (float)this.Weights.GetCubeWeight(chunk.GetTypeInfo().cubeType);
 				}
 			}
 		});
@@ -280,14 +280,14 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 
 	private void OnCubesDestroyed(int a, int b, FasterList<ChunkDamageInfo> c, TargetType g)
 	{
-		bool flag = this.Targets.nnr(TargetType.Player, a);
-		bool flag2 = this.Targets.nnr(TargetType.Player, b);
+		bool flag = this.Targets.IsLocalPlayer(TargetType.Player, a);
+		bool flag2 = this.Targets.IsLocalPlayer(TargetType.Player, b);
 		uint num = 0U;
 		for (int i = 0; i < c.Count; i++)
 		{
 			// num is the summed weight of every destroyed cube type in this batch. An empty list
 			// gives 0.
-			num += (uint)this.Weights.__n9b1815a3bb5c811bb94a49d5(c[i].ahdg().cubeType);
+			num += (uint)this.Weights.GetCubeWeight(c[i].GetTypeInfo().cubeType);
 		}
 		// The threatened mark is dropped once the target's value is back above 0.25, so a later
 		// drop below that can announce low health again.
@@ -322,11 +322,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367431),
 					StringTable2.aaia(462367443),
-					this.Names.akex(b),
+					this.Names.GetPlayerNameFromID(b),
 					StringTable2.aaia(462367443),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367467),
-					this.Stats.rry().ToString(),
+					this.Stats.GetElapsedTime().ToString(),
 					StringTable2.aaia(462367481)
 				};
 				if (sender.IsActive)
@@ -337,8 +337,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						HardwareTelemetry.EventPayload.Append(array[i]);
 					}
 					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent.SetName(StringEncoder.ajiw(text));
-					owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+					owGameEvent.SetName(StringEncoder.Encode(text));
+					owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 				}
 			}
@@ -353,11 +353,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				array2[3] = StringTable2.aaia(462367408);
 				array2[4] = StringTable2.aaia(462367253);
 				array2[5] = StringTable2.aaia(462367443);
-				array2[6] = this.Names.akex(a);
+				array2[6] = this.Names.GetPlayerNameFromID(a);
 				array2[7] = StringTable2.aaia(462367443);
 				array2[8] = StringTable2.aaia(462367408);
 				array2[9] = StringTable2.aaia(462367467);
-				array2[10] = this.Stats.rry().ToString();
+				array2[10] = this.Stats.GetElapsedTime().ToString();
 				array2[11] = StringTable2.aaia(462367481);
 				string[] array3 = array2;
 				if (sender2.IsActive)
@@ -368,8 +368,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						HardwareTelemetry.EventPayload.Append(array3[j]);
 					}
 					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent2.SetName(StringEncoder.ajiw(text2));
-					owGameEvent2.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+					owGameEvent2.SetName(StringEncoder.Encode(text2));
+					owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
 				}
 			}
@@ -389,7 +389,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		{
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367467),
-			this.Stats.rry().ToString(),
+			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
 		if (sender.IsActive)
@@ -400,8 +400,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				HardwareTelemetry.EventPayload.Append(array[i]);
 			}
 			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.ajiw(text));
-			owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+			owGameEvent.SetName(StringEncoder.Encode(text));
+			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 		}
 	}
@@ -415,11 +415,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367314),
 			StringTable2.aaia(462367443),
-			this.Names.akex(a),
+			this.Names.GetPlayerNameFromID(a),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367467),
-			this.Stats.rry().ToString(),
+			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
 		if (sender.IsActive)
@@ -430,8 +430,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				HardwareTelemetry.EventPayload.Append(array[i]);
 			}
 			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.ajiw(text));
-			owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+			owGameEvent.SetName(StringEncoder.Encode(text));
+			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 		}
 	}
@@ -445,11 +445,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367114),
 			StringTable2.aaia(462367443),
-			this.Names.akex(a),
+			this.Names.GetPlayerNameFromID(a),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367467),
-			this.Stats.rry().ToString(),
+			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
 		if (sender.IsActive)
@@ -460,8 +460,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				HardwareTelemetry.EventPayload.Append(array[i]);
 			}
 			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.ajiw(text));
-			owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+			owGameEvent.SetName(StringEncoder.Encode(text));
+			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 		}
 	}
@@ -475,16 +475,16 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367166),
 			StringTable2.aaia(462367443),
-			this.Names.akex(a),
+			this.Names.GetPlayerNameFromID(a),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367253),
 			StringTable2.aaia(462367443),
-			this.Names.akex(b),
+			this.Names.GetPlayerNameFromID(b),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367467),
-			this.Stats.rry().ToString(),
+			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
 		if (sender.IsActive)
@@ -495,8 +495,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				HardwareTelemetry.EventPayload.Append(array[i]);
 			}
 			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.ajiw(text));
-			owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+			owGameEvent.SetName(StringEncoder.Encode(text));
+			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 		}
 		// An action by a clears its low-health mark, so a later low-health drop can be announced
@@ -517,7 +517,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			{
 				StringTable2.aaia(462367377),
 				StringTable2.aaia(462367467),
-				this.Stats.rry().ToString(),
+				this.Stats.GetElapsedTime().ToString(),
 				StringTable2.aaia(462367481)
 			};
 			if (sender.IsActive)
@@ -528,8 +528,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					HardwareTelemetry.EventPayload.Append(array[i]);
 				}
 				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-				owGameEvent.SetName(StringEncoder.ajiw(text));
-				owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+				owGameEvent.SetName(StringEncoder.Encode(text));
+				owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 				return;
 			}
@@ -541,7 +541,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			string[] array2 = new string[4];
 			array2[0] = StringTable2.aaia(462367377);
 			array2[1] = StringTable2.aaia(462367467);
-			array2[2] = this.Stats.rry().ToString();
+			array2[2] = this.Stats.GetElapsedTime().ToString();
 			array2[3] = StringTable2.aaia(462367481);
 			string[] array3 = array2;
 			if (sender2.IsActive)
@@ -552,8 +552,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					HardwareTelemetry.EventPayload.Append(array3[j]);
 				}
 				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-				owGameEvent2.SetName(StringEncoder.ajiw(text2));
-				owGameEvent2.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+				owGameEvent2.SetName(StringEncoder.Encode(text2));
+				owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
 			}
 		}
@@ -571,15 +571,18 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.Shots.__n10f20e0def002a6ceb1a5263(new Action<int, int>(this.OnUnitAction));
 		this.Shields.izx(new Action<int>(this.OnShieldEventFirst));
 		this.Shields.izz(new Action<int>(this.OnShieldEventSecond));
+		this.Notifier.UnsubscribeSecondary(new Action<int, int, FasterList<ChunkDamageInfo>, TargetType>(this.OnCubesDestroyed));
+		this.Hits.RemoveEntityAddedCallback(new Action<int, FasterList<ChunkDamageInfo>, bool>(this.OnEntityChanged));
+		this.Hits.RemoveRefreshCallback(new Action(this.OnRefreshed));
 	}
 
 	/// <summary>
-	/// Cube weight is recorded against the local id from the target registry as the attacker. It is
-	/// read by the next Tick flush.
+	/// Cube weight is recorded with the shooter a as the attacker and the local id from the target
+	/// registry, the player it hit, as the target. It is read by the next Tick flush.
 	/// </summary>
 	private void OnEntityChanged(int a, FasterList<ChunkDamageInfo> b, bool c)
 	{
-		int num = this.Targets.nnn();
+		int num = this.Targets.GetLocalPlayerId();
 		if (!this.DamageDealt.ContainsKey(a))
 		{
 			this.DamageDealt.Add(a, new Dictionary<int, float>());
@@ -590,7 +593,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		}
 		foreach (ChunkDamageInfo chunk in b)
 		{
-			this.DamageDealt[a][num] = this.DamageDealt[a][num] + (float)this.Weights.__n9b1815a3bb5c811bb94a49d5(chunk.ahdg().cubeType);
+			this.DamageDealt[a][num] = this.DamageDealt[a][num] + (float)this.Weights.GetCubeWeight(chunk.GetTypeInfo().cubeType);
 		}
 	}
 
@@ -610,7 +613,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				while (enumerator2.MoveNext())
 				{
 					KeyValuePair<int, float> keyValuePair2 = enumerator2.Current;
-					bool flag = this.Targets.nnr(TargetType.Player, keyValuePair2.Key);
+					bool flag = this.Targets.IsLocalPlayer(TargetType.Player, keyValuePair2.Key);
 					if (flag)
 					{
 						HardwareTelemetry sender = this;
@@ -623,11 +626,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							StringTable2.aaia(462367408),
 							StringTable2.aaia(462367253),
 							StringTable2.aaia(462367443),
-							this.Names.akex(keyValuePair.Key),
+							this.Names.GetPlayerNameFromID(keyValuePair.Key),
 							StringTable2.aaia(462367443),
 							StringTable2.aaia(462367408),
 							StringTable2.aaia(462367467),
-							this.Stats.rry().ToString(),
+							this.Stats.GetElapsedTime().ToString(),
 							StringTable2.aaia(462367481)
 						};
 						if (sender.IsActive)
@@ -638,8 +641,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 								HardwareTelemetry.EventPayload.Append(array[i]);
 							}
 							OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-							owGameEvent.SetName(StringEncoder.ajiw(text));
-							owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+							owGameEvent.SetName(StringEncoder.Encode(text));
+							owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 							OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 						}
 					}
@@ -654,11 +657,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						array2[3] = StringTable2.aaia(462367408);
 						array2[4] = StringTable2.aaia(462367431);
 						array2[5] = StringTable2.aaia(462367443);
-						array2[6] = this.Names.akex(keyValuePair2.Key);
+						array2[6] = this.Names.GetPlayerNameFromID(keyValuePair2.Key);
 						array2[7] = StringTable2.aaia(462367443);
 						array2[8] = StringTable2.aaia(462367408);
 						array2[9] = StringTable2.aaia(462367467);
-						array2[10] = this.Stats.rry().ToString();
+						array2[10] = this.Stats.GetElapsedTime().ToString();
 						array2[11] = StringTable2.aaia(462367481);
 						string[] array3 = array2;
 						if (sender2.IsActive)
@@ -669,8 +672,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 								HardwareTelemetry.EventPayload.Append(array3[j]);
 							}
 							OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-							owGameEvent2.SetName(StringEncoder.ajiw(text2));
-							owGameEvent2.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+							owGameEvent2.SetName(StringEncoder.Encode(text2));
+							owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 							OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
 						}
 					}
@@ -692,11 +695,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367253),
 								StringTable2.aaia(462367443),
-								this.Names.akex(keyValuePair.Key),
+								this.Names.GetPlayerNameFromID(keyValuePair.Key),
 								StringTable2.aaia(462367443),
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367467),
-								this.Stats.rry().ToString(),
+								this.Stats.GetElapsedTime().ToString(),
 								StringTable2.aaia(462367481)
 							};
 							if (sender3.IsActive)
@@ -707,8 +710,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 									HardwareTelemetry.EventPayload.Append(array4[k]);
 								}
 								OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent3 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-								owGameEvent3.SetName(StringEncoder.ajiw(text3));
-								owGameEvent3.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+								owGameEvent3.SetName(StringEncoder.Encode(text3));
+								owGameEvent3.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 								OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender3.EventSource.GetSessionHandle(), ref owGameEvent3);
 							}
 						}
@@ -724,11 +727,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367431),
 								StringTable2.aaia(462367443),
-								this.Names.akex(keyValuePair2.Key),
+								this.Names.GetPlayerNameFromID(keyValuePair2.Key),
 								StringTable2.aaia(462367443),
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367467),
-								this.Stats.rry().ToString(),
+								this.Stats.GetElapsedTime().ToString(),
 								StringTable2.aaia(462367481)
 							};
 							if (sender4.IsActive)
@@ -739,8 +742,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 									HardwareTelemetry.EventPayload.Append(array5[l]);
 								}
 								OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent4 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-								owGameEvent4.SetName(StringEncoder.ajiw(text4));
-								owGameEvent4.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+								owGameEvent4.SetName(StringEncoder.Encode(text4));
+								owGameEvent4.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 								OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender4.EventSource.GetSessionHandle(), ref owGameEvent4);
 							}
 						}
@@ -764,27 +767,27 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	{
 		this.ScanTimer += a;
 		this.UpdateTimer += a;
-		List<int> list = this.Targets.noa(TargetType.Player);
-		int team = this.Targets.nnv(TargetType.Player, this.Targets.nnn());
+		List<int> list = this.Targets.GetIds(TargetType.Player);
+		int team = this.Targets.GetTeamId(TargetType.Player, this.Targets.GetLocalPlayerId());
 		ReadOnlyCollection<int> readOnlyCollection = this.Targets.nod(TargetType.Player, team);
-		// Each valid member of the player's team that has a rigidbody is paired with every valid
-		// player-type entity that has one. Entities without a rigidbody are skipped.
+		// Each valid member of the player's team that has a rigidbody is paired with every other
+		// valid player-type entity that has one. Entities without a rigidbody are skipped.
 		for (int i = readOnlyCollection.Count - 1; i >= 0; i--)
 		{
 			int num = readOnlyCollection[i];
 			if (this.Validity.aema(TargetType.Player, num))
 			{
-				int num2 = this.Ids.afhk(TargetType.Player, num);
-				Rigidbody rigidbody = this.Bodies.akqr(TargetType.Player, num2);
+				int num2 = this.Ids.GetMachineId(TargetType.Player, num);
+				Rigidbody rigidbody = this.Bodies.GetRigidbody(TargetType.Player, num2);
 				if (!(rigidbody == null))
 				{
 					for (int j = list.Count - 1; j >= 0; j--)
 					{
 						int num3 = list[j];
-						if (this.Validity.aema(TargetType.Player, num3))
+						if (num3 != num && this.Validity.aema(TargetType.Player, num3))
 						{
-							int num4 = this.Ids.afhk(TargetType.Player, num3);
-							Rigidbody rigidbody2 = this.Bodies.akqr(TargetType.Player, num4);
+							int num4 = this.Ids.GetMachineId(TargetType.Player, num3);
+							Rigidbody rigidbody2 = this.Bodies.GetRigidbody(TargetType.Player, num4);
 							if (!(rigidbody2 == null))
 							{
 								float num5 = Vector3.SqrMagnitude(rigidbody.worldCenterOfMass - rigidbody2.worldCenterOfMass);
@@ -810,16 +813,16 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 											StringTable2.aaia(462367377),
 											StringTable2.aaia(462366849),
 											StringTable2.aaia(462367443),
-											this.Names.akex(num),
+											this.Names.GetPlayerNameFromID(num),
 											StringTable2.aaia(462367443),
 											StringTable2.aaia(462367408),
 											StringTable2.aaia(462366895),
 											StringTable2.aaia(462367443),
-											this.Names.akex(num3),
+											this.Names.GetPlayerNameFromID(num3),
 											StringTable2.aaia(462367443),
 											StringTable2.aaia(462367408),
 											StringTable2.aaia(462367467),
-											this.Stats.rry().ToString(),
+											this.Stats.GetElapsedTime().ToString(),
 											StringTable2.aaia(462367481)
 										};
 										if (sender.IsActive)
@@ -830,8 +833,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 												HardwareTelemetry.EventPayload.Append(array[k]);
 											}
 											OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-											owGameEvent.SetName(StringEncoder.ajiw(text));
-											owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+											owGameEvent.SetName(StringEncoder.Encode(text));
+											owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 											OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 										}
 									}
@@ -869,7 +872,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			{
 				// On expiry, the wording depends on whether the entity is the player, and the key
 				// is then removed.
-				if (!this.Targets.nnr(TargetType.Player, keyValuePair.Key))
+				if (!this.Targets.IsLocalPlayer(TargetType.Player, keyValuePair.Key))
 				{
 					HardwareTelemetry sender2 = this;
 					string text2 = StringTable2.aaia(462366909);
@@ -878,11 +881,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462367431),
 						StringTable2.aaia(462367443),
-						this.Names.akex(keyValuePair.Key),
+						this.Names.GetPlayerNameFromID(keyValuePair.Key),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
-						this.Stats.rry().ToString(),
+						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
 					if (sender2.IsActive)
@@ -893,8 +896,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							HardwareTelemetry.EventPayload.Append(array2[l]);
 						}
 						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent2.SetName(StringEncoder.ajiw(text2));
-						owGameEvent2.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+						owGameEvent2.SetName(StringEncoder.Encode(text2));
+						owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
 					}
 				}
@@ -907,11 +910,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462367253),
 						StringTable2.aaia(462367443),
-						this.Names.akex(keyValuePair.Key),
+						this.Names.GetPlayerNameFromID(keyValuePair.Key),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
-						this.Stats.rry().ToString(),
+						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
 					if (sender3.IsActive)
@@ -922,8 +925,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							HardwareTelemetry.EventPayload.Append(array3[m]);
 						}
 						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent3 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent3.SetName(StringEncoder.ajiw(text3));
-						owGameEvent3.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+						owGameEvent3.SetName(StringEncoder.Encode(text3));
+						owGameEvent3.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender3.EventSource.GetSessionHandle(), ref owGameEvent3);
 					}
 				}
@@ -950,9 +953,9 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	protected virtual void OnDamageDealt(int a, int b, int c, TargetType g)
 	{
-		if (this.Targets.nnr(TargetType.Player, a))
+		if (this.Targets.IsLocalPlayer(TargetType.Player, a))
 		{
-			if (this.Targets.nnr(TargetType.Player, b))
+			if (this.Targets.IsLocalPlayer(TargetType.Player, b))
 			{
 				HardwareTelemetry.EventPayload.Length = 0;
 				// The two flags passed on are whether the attacker is the player and whether the
@@ -973,7 +976,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				}
 			}
 		}
-		else if (this.Targets.nnr(TargetType.Player, b))
+		else if (this.Targets.IsLocalPlayer(TargetType.Player, b))
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
 			if (c < 0)
@@ -1016,7 +1019,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					(num * 100f).ToString(),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367467),
-					this.Stats.rry().ToString(),
+					this.Stats.GetElapsedTime().ToString(),
 					StringTable2.aaia(462367481)
 				};
 				if (sender.IsActive)
@@ -1027,8 +1030,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						HardwareTelemetry.EventPayload.Append(array[i]);
 					}
 					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent.SetName(StringEncoder.ajiw(text));
-					owGameEvent.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+					owGameEvent.SetName(StringEncoder.Encode(text));
+					owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
 				}
 				this.ThreatenedTargets.Add(b);
@@ -1060,14 +1063,14 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462366760),
 						StringTable2.aaia(462367443),
-						this.Names.akex(b),
+						this.Names.GetPlayerNameFromID(b),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462366968),
 						(num * 100f).ToString(),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
-						this.Stats.rry().ToString(),
+						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
 					if (sender2.IsActive)
@@ -1078,8 +1081,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							HardwareTelemetry.EventPayload.Append(array2[j]);
 						}
 						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent2.SetName(StringEncoder.ajiw(text2));
-						owGameEvent2.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+						owGameEvent2.SetName(StringEncoder.Encode(text2));
+						owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
 					}
 					this.ThreatenedTargets.Add(b);
@@ -1098,7 +1101,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			}
 			else if (num < 0.25f && !this.ThreatenedTargets.Contains(b))
 			{
-				if (!this.Targets.nny(TargetType.Player, b))
+				if (!this.Targets.IsAlly(TargetType.Player, b))
 				{
 					HardwareTelemetry sender3 = this;
 					string text3 = StringTable2.aaia(462366751);
@@ -1107,14 +1110,14 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462366760),
 						StringTable2.aaia(462367443),
-						this.Names.akex(b),
+						this.Names.GetPlayerNameFromID(b),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462366968),
 						(num * 100f).ToString(),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
-						this.Stats.rry().ToString(),
+						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
 					if (sender3.IsActive)
@@ -1125,8 +1128,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							HardwareTelemetry.EventPayload.Append(array3[k]);
 						}
 						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent3 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent3.SetName(StringEncoder.ajiw(text3));
-						owGameEvent3.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+						owGameEvent3.SetName(StringEncoder.Encode(text3));
+						owGameEvent3.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender3.EventSource.GetSessionHandle(), ref owGameEvent3);
 					}
 					this.ThreatenedTargets.Add(b);
@@ -1146,11 +1149,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				StringTable2.aaia(462367377),
 				StringTable2.aaia(462366807),
 				StringTable2.aaia(462367443),
-				this.Names.akex(a),
+				this.Names.GetPlayerNameFromID(a),
 				StringTable2.aaia(462367443),
 				StringTable2.aaia(462367408),
 				StringTable2.aaia(462367467),
-				this.Stats.rry().ToString(),
+				this.Stats.GetElapsedTime().ToString(),
 				StringTable2.aaia(462367481)
 			};
 			if (sender4.IsActive)
@@ -1161,8 +1164,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					HardwareTelemetry.EventPayload.Append(array4[l]);
 				}
 				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent4 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-				owGameEvent4.SetName(StringEncoder.ajiw(text4));
-				owGameEvent4.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+				owGameEvent4.SetName(StringEncoder.Encode(text4));
+				owGameEvent4.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender4.EventSource.GetSessionHandle(), ref owGameEvent4);
 			}
 		}
@@ -1181,16 +1184,16 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462368671),
 					StringTable2.aaia(462367443),
-					this.Names.akex(a),
+					this.Names.GetPlayerNameFromID(a),
 					StringTable2.aaia(462367443),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462368675),
 					StringTable2.aaia(462367443),
-					this.Names.akex(num4),
+					this.Names.GetPlayerNameFromID(num4),
 					StringTable2.aaia(462367443),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367467),
-					this.Stats.rry().ToString(),
+					this.Stats.GetElapsedTime().ToString(),
 					StringTable2.aaia(462367481)
 				};
 				if (sender5.IsActive)
@@ -1201,8 +1204,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						HardwareTelemetry.EventPayload.Append(array5[m]);
 					}
 					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent5 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent5.SetName(StringEncoder.ajiw(text5));
-					owGameEvent5.SetData(StringEncoder.ajiw(HardwareTelemetry.EventPayload.ToString()));
+					owGameEvent5.SetName(StringEncoder.Encode(text5));
+					owGameEvent5.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender5.EventSource.GetSessionHandle(), ref owGameEvent5);
 				}
 			}
@@ -1216,12 +1219,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	private void OnEntityDestroyed(DestroyedEntity a)
 	{
-		this.WatchedTargets.Remove(a.alas);
-		this.DelayTimers.Remove(a.alas);
-		this.NeighboursByTarget.Remove(a.alas);
-		this.LastTargetOf.Remove(a.alas);
-		this.ThreatenedTargets.Remove(a.alas);
-		this.PendingDamage.Remove(a.alas);
+		this.WatchedTargets.Remove(a.Id);
+		this.DelayTimers.Remove(a.Id);
+		this.NeighboursByTarget.Remove(a.Id);
+		this.LastTargetOf.Remove(a.Id);
+		this.ThreatenedTargets.Remove(a.Id);
+		this.PendingDamage.Remove(a.Id);
 	}
 
 	private void OnSessionConnected()
@@ -1229,7 +1232,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		// This handler also removes its own listener, so it runs at most once for each
 		// registration.
 		this.IsActive = false;
-		this.EventSource.__n7f45517fd9691d3dfec6bc08(new Action(this.OnSessionConnected));
+		this.EventSource.RemoveConnectedListener(new Action(this.OnSessionConnected));
 	}
 
 	private static List<int> ExpiredTimers = new List<int>();

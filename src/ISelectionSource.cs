@@ -6,4 +6,6 @@ using System;
 internal interface ISelectionSource
 {
 	void AddSelectionListener(Action<uint> listener);
+
+	void RemoveSelectionListener(Action<uint> listener);
 }

@@ -3,7 +3,7 @@ using ExitGames.Client.Photon;
 using Svelto.DataStructures;
 
 /// <summary>
-/// Loads the players of the coming match from the lobby, by name.
+/// Loads the players of the coming match from the lobby, by name, each with the robot it brings.
 /// </summary>
 internal sealed class PlayerMatchDependecyRequest : LobbyServiceRequest<ReadOnlyDictionary<string, PlayerDataDependency>>
 {
@@ -19,8 +19,10 @@ internal sealed class PlayerMatchDependecyRequest : LobbyServiceRequest<ReadOnly
 	protected override ReadOnlyDictionary<string, PlayerDataDependency> ParseResponse(OperationResponse response)
 	{
 		Dictionary<string, PlayerDataDependency> players = new Dictionary<string, PlayerDataDependency>();
-		foreach (string name in (string[])response.Parameters[1])
-			players[name] = new PlayerDataDependency();
+		string[] names = (string[])response.Parameters[1];
+		string[] robots = (string[])response.Parameters[2];
+		for (int i = 0; i < names.Length; i++)
+			players[names[i]] = new PlayerDataDependency { PlayerName = names[i], RobotName = robots[i] };
 		return new ReadOnlyDictionary<string, PlayerDataDependency>(players);
 	}
 }

@@ -1,7 +1,8 @@
+using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Scene helpers.
+/// Scene helpers, and text as the native game-events library reads it.
 /// </summary>
 internal static class StringEncoder
 {
@@ -22,5 +23,18 @@ internal static class StringEncoder
 	public static Transform GetLocalPlayerEntityTransform(Transform transform)
 	{
 		return GetRoot(transform).transform;
+	}
+
+	/// <summary>
+	/// The text as the native library reads it: one character for each byte of its UTF-8 form, so
+	/// a character outside ASCII takes two to four.
+	/// </summary>
+	public static string Encode(string text)
+	{
+		byte[] bytes = Encoding.UTF8.GetBytes(text);
+		char[] characters = new char[bytes.Length];
+		for (int i = 0; i < bytes.Length; i++)
+			characters[i] = (char)bytes[i];
+		return new string(characters);
 	}
 }

@@ -3,9 +3,10 @@ using Simulation.Hardware.Weapons;
 using UnityEngine;
 
 /// <summary>
-/// Two-way map between ids and scene objects, kept separately for each target type.
+/// Two-way map between ids and scene objects, kept separately for each target type; a machine's
+/// rigidbody is the one on its object.
 /// </summary>
-internal sealed class TargetObjectRegistry
+internal sealed class TargetObjectRegistry : BodyRegistry
 {
     public void Register(TargetType targetType, int id, GameObject gameObject)
     {
@@ -51,6 +52,15 @@ internal sealed class TargetObjectRegistry
     public GameObject GetGameObject(TargetType targetType, int id)
     {
         return _objectsById[targetType][id];
+    }
+
+    /// <summary>
+    /// Null once the machine's object is gone.
+    /// </summary>
+    public Rigidbody GetRigidbody(TargetType targetType, int machineId)
+    {
+        GameObject machine = GetGameObject(targetType, machineId);
+        return machine == null ? null : machine.GetComponent<Rigidbody>();
     }
 
     public int GetId(TargetType targetType, GameObject gameObject)

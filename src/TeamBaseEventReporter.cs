@@ -19,8 +19,8 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
     {
         base.RegisterCallbacks();
         Context.AddAction(new Action(OnActionTriggered));
-        Hits.RegisterHitListener(new Action<int, int, FasterList<ChunkDamageInfo>>(OnBaseHit));
-        Hits.RegisterDestroyedListener(new Action<int, int, FasterList<ChunkDamageInfo>, bool>(OnBaseDestroyed));
+        Hits.AddTeamBaseGroupAddedCallback(new Action<int, int, FasterList<ChunkDamageInfo>>(OnBaseHit));
+        Hits.AddTeamBaseAddedCallback(new Action<int, int, FasterList<ChunkDamageInfo>, bool>(OnBaseDestroyed));
         Damage.RegisterTargetAddedListener(new Action<TargetEvent, int>(OnTargetAdded));
         Damage.RegisterDamageListener(new Action<TargetType, int, int, float>(OnDamage));
     }
@@ -29,8 +29,8 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
     {
         base.UnregisterCallbacks();
         Context.RemoveAction(new Action(OnActionTriggered));
-        Hits.UnregisterHitListener(new Action<int, int, FasterList<ChunkDamageInfo>>(OnBaseHit));
-        Hits.UnregisterDestroyedListener(new Action<int, int, FasterList<ChunkDamageInfo>, bool>(OnBaseDestroyed));
+        Hits.RemoveTeamBaseGroupAddedCallback(new Action<int, int, FasterList<ChunkDamageInfo>>(OnBaseHit));
+        Hits.RemoveTeamBaseAddedCallback(new Action<int, int, FasterList<ChunkDamageInfo>, bool>(OnBaseDestroyed));
         Damage.UnregisterTargetAddedListener(new Action<TargetEvent, int>(OnTargetAdded));
         Damage.UnregisterDamageListener(new Action<TargetType, int, int, float>(OnDamage));
     }
@@ -50,7 +50,7 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
                     {
                         StringTable2.Decode(462367377),
                         StringTable2.Decode(462367467),
-                        Stats.GetBattleTime().ToString(),
+                        Stats.GetElapsedTime().ToString(),
                         StringTable2.Decode(462367481)
                     });
                     // Restarting the timer keeps this event to at most one per 5 seconds.
@@ -67,7 +67,7 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
                     {
                         StringTable2.Decode(462367377),
                         StringTable2.Decode(462367467),
-                        Stats.GetBattleTime().ToString(),
+                        Stats.GetElapsedTime().ToString(),
                         StringTable2.Decode(462367481)
                     });
                     UpdateTimer = 0f;
@@ -132,7 +132,7 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
         {
             StringTable2.Decode(462367377),
             StringTable2.Decode(462367467),
-            Stats.GetBattleTime().ToString(),
+            Stats.GetElapsedTime().ToString(),
             StringTable2.Decode(462367481)
         });
     }
@@ -144,11 +144,11 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
             StringTable2.Decode(462367377),
             StringTable2.Decode(462367253),
             StringTable2.Decode(462367443),
-            Names.GetName(shooterId),
+            Names.GetPlayerNameFromID(shooterId),
             StringTable2.Decode(462367443),
             StringTable2.Decode(462367408),
             StringTable2.Decode(462367467),
-            Stats.GetBattleTime().ToString(),
+            Stats.GetElapsedTime().ToString(),
             StringTable2.Decode(462367481)
         };
     }
@@ -170,7 +170,7 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
         var gameEvent = new OwGameEventsDllWrapper.OwGameEvent();
         gameEvent.SetName(StringEncoder.Encode(eventName));
         gameEvent.SetData(StringEncoder.Encode(EventPayload.ToString()));
-        OwGameEventsDllWrapper.owgame_events_trigger_event(EventSource.GetHandle(), ref gameEvent);
+        OwGameEventsDllWrapper.owgame_events_trigger_event(EventSource.GetSessionHandle(), ref gameEvent);
     }
 
     public override void Tick(float deltaTime)

@@ -52,7 +52,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
     {
         // Opponents and teammates get different event names; only the opponent event carries the
         // other player's name.
-        if (!this.Targets.IsInSameTeam(TargetType.Player, challengerID))
+        if (!this.Targets.IsAlly(TargetType.Player, challengerID))
         {
             string eventName = StringTable2.GetString(462368627);
             string[] array = new string[]
@@ -64,7 +64,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
                 StringTable2.GetString(462367443),
                 StringTable2.GetString(462367408),
                 StringTable2.GetString(462367467),
-                this.Stats.GetValue().ToString(),
+                this.Stats.GetElapsedTime().ToString(),
                 StringTable2.GetString(462367481)
             };
             this.TriggerGameEvent(eventName, array);
@@ -76,7 +76,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
             {
                 StringTable2.GetString(462367377),
                 StringTable2.GetString(462367467),
-                this.Stats.GetValue().ToString(),
+                this.Stats.GetElapsedTime().ToString(),
                 StringTable2.GetString(462367481)
             };
             this.TriggerGameEvent(eventName, array);
@@ -90,7 +90,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
         {
             StringTable2.GetString(462367377),
             StringTable2.GetString(462367467),
-            this.Stats.GetValue().ToString(),
+            this.Stats.GetElapsedTime().ToString(),
             StringTable2.GetString(462367481)
         };
         this.TriggerGameEvent(eventName, values);
@@ -111,14 +111,14 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
             OwGameEventsDllWrapper.OwGameEvent gameEvent = new OwGameEventsDllWrapper.OwGameEvent();
             gameEvent.SetName(StringEncoder.Encode(eventName));
             gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-            OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetHandle(), ref gameEvent);
+            OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
         }
     }
 
     protected override void OnDamageDealt(int sourceId, int victimId, int damage, TargetType type)
     {
-        bool sourceIsAlly = this.Targets.IsInSameTeam(TargetType.Player, sourceId);
-        bool victimIsAlly = this.Targets.IsInSameTeam(TargetType.Player, victimId);
+        bool sourceIsAlly = this.Targets.IsAlly(TargetType.Player, sourceId);
+        bool victimIsAlly = this.Targets.IsAlly(TargetType.Player, victimId);
         HardwareTelemetry.EventPayload.Length = 0;
         // Only negative damage values are passed on; zero and positive ones are ignored here.
         if (damage < 0)

@@ -1,4 +1,4 @@
-// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot and a bot robot, and starts a match of the player against the bot.
+// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot and a bot robot, and starts a match of the player against the bot, with a base for each team when the player queued for that mode.
 using System.Collections.Generic;
 
 namespace Servers
@@ -27,6 +27,8 @@ namespace Servers
 		{
 			public int playerId;
 			public int machineId;
+			public int teamId;
+			public string name;
 			public bool isLocal;
 			public bool isAi;
 			public uint tier;
@@ -35,12 +37,25 @@ namespace Servers
 			public Cube[] cubes;
 		}
 
+		/// <summary>
+		/// A team's base: its machine, where it stands and the health it starts with.
+		/// </summary>
+		public sealed class TeamBase
+		{
+			public int teamId;
+			public int machineId;
+			public float x;
+			public float z;
+			public int health;
+		}
+
 		public sealed class Match
 		{
 			public bool againstBots;
 			public CubeType[] cubeTypes;
 			public uint[] tierLimits;
 			public Robot[] robots;
+			public TeamBase[] teamBases;
 		}
 
 		public readonly CubeType[] cubeTypes =
@@ -97,21 +112,29 @@ namespace Servers
 		public int playerId = 1;
 
 		/// <summary>
-		/// The player against one bot, side by side ten units apart; each robot's tier is the
-		/// lowest whose limit holds its cubes' weight, and player and machine ids count up from the
-		/// player's.
+		/// The player (team 0) against one bot (team 1), side by side ten units apart; each robot's
+		/// tier is the lowest whose limit holds its cubes' weight, and player and machine ids count
+		/// up from the player's. In the team-base mode the player's base stands 60 units behind the
+		/// player and the bot's 200 units ahead, each at 1000 health.
 		/// </summary>
 		public Match StartMatch()
 		{
 			List<Robot> robots = new List<Robot>
 			{
-				NewRobot(playerId, true, false, 0f, playerRobot),
-				NewRobot(playerId + 1, false, true, 10f, botRobot)
+				NewRobot(playerId, StandInServer.Player.Name, true, false, 0f, playerRobot),
+				NewRobot(playerId + 1, "rival", false, true, 10f, botRobot)
 			};
-			return new Match { againstBots = true, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray() };
+			TeamBase[] teamBases = new TeamBase[0];
+			if (StandInServer.Player.TeamBaseMode)
+				teamBases = new[]
+				{
+					new TeamBase { teamId = 0, machineId = playerId + 100, x = 0f, z = -60f, health = 1000 },
+					new TeamBase { teamId = 1, machineId = playerId + 101, x = 10f, z = 200f, health = 1000 }
+				};
+			return new Match { againstBots = true, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), teamBases = teamBases };
 		}
 
-		Robot NewRobot(int id, bool isLocal, bool isAi, float x, Cube[] cubes)
+		Robot NewRobot(int id, string name, bool isLocal, bool isAi, float x, Cube[] cubes)
 		{
 			uint weight = 0;
 			foreach (Cube cube in cubes)
@@ -119,7 +142,15 @@ namespace Servers
 			uint tier = 0;
 			while (tier < tierLimits.Length - 1 && tierLimits[tier] < weight)
 				tier++;
-			return new Robot { playerId = id, machineId = id, isLocal = isLocal, isAi = isAi, tier = tier, x = x, z = 0f, cubes = cubes };
+			return new Robot { playerId = id, machineId = id, teamId = isLocal ? 0 : 1, name = name, isLocal = isLocal, isAi = isAi, tier = tier, x = x, z = 0f, cubes = cubes };
 		}
+	}
+
+	public sealed partial class PlayerRecord
+	{
+		/// <summary>
+		/// The player queues for matches with a base for each team.
+		/// </summary>
+		public bool TeamBaseMode;
 	}
 }

@@ -53,6 +53,7 @@ namespace Servers
 					return true;
 				case 60:
 					answer[1] = player.MatchPlayers.ToArray();
+					answer[2] = player.MatchRobots.ToArray();
 					return true;
 				case 61:
 					player.MatchPreview = new Dictionary<string, int>((Dictionary<string, int>)parameters[1]);

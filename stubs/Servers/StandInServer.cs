@@ -125,6 +125,7 @@ namespace Servers
 		public string Status;
 		public int RobotCount = 1;
 		public List<string> MatchPlayers = new List<string> { "player", "mate", "rival" };
+		public List<string> MatchRobots = new List<string> { "Crawler", "Hoverbike", "Tank" };
 		public Dictionary<string, byte[]> Clans = new Dictionary<string, byte[]> { { "462371074", new byte[] { 7 } } };
 		public Dictionary<string, int> MatchPreview;
 		public List<string> TrainingMatches = new List<string>();

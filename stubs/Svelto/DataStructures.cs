@@ -69,6 +69,15 @@ namespace Svelto.DataStructures
 			items[index] = items[count];
 			items[count] = default(T);
 		}
+
+		/// <summary>
+		/// The items in order.
+		/// </summary>
+		public IEnumerator<T> GetEnumerator()
+		{
+			for (int i = 0; i < count; i++)
+				yield return items[i];
+		}
 	}
 
 	public sealed class ThreadSafeQueue<T>

@@ -42,6 +42,11 @@ namespace UnityEngine
 
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 
+		public static float SqrMagnitude(Vector3 vector)
+		{
+			return vector.sqrMagnitude;
+		}
+
 		/// <summary>
 		/// A vector shorter than 1e-5 normalises to zero, as in the engine.
 		/// </summary>

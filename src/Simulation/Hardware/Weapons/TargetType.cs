@@ -7,6 +7,7 @@ namespace Simulation.Hardware.Weapons
 	{
 		Player,
 		TeamBase,
-		FusionTower
+		FusionTower,
+		FusionShield
 	}
 }
