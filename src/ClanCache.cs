@@ -10,7 +10,7 @@ static class ClanCache
     internal static Dictionary<string, ClanMember> membersByName;
     internal static ClanMember[] members;
     internal static Dictionary<string, ServiceAnswer2> clansByName;
-    internal static List<Friend> friends = null;
+    internal static List<Friend> FriendEntries = null;
     internal static Dictionary<string, object> cachedValues = null;
     internal static ClanStatusUpdate sharedCache = new ClanStatusUpdate();
     internal static PartyStatus clanRequest = null;

@@ -1,24 +1,18 @@
 using Game;
 using Services.Platform;
-using Services.Steam;
 using Services.UserRequest;
 using Simulation;
 using Simulation.Hardware.Weapons;
 using Simulation.Hardware.Weapons.Nano;
 using Svelto.ECS.Legacy;
-using Svelto.ECS.Resources;
-using Svelto.ECS.Schedulers;
-using Svelto.ECS.Schedulers.Unity;
 using Svelto.Factories;
 using Svelto.ServiceLayer;
 using Svelto.Tasks;
-using Svelto.Tasks.Enumerators;
 using System.Net.NetworkInformation;
 
 
 using System.Security.Cryptography;
 using Svelto.DataStructures;
-using UI.Am;
 
 /// <summary>
 /// Implements both the plain and the ServiceRequestData-typed request interfaces, and is answered

@@ -11,6 +11,13 @@ internal sealed class ErrorDialogData
 	public readonly System.Action onButton;
 	public readonly System.Action onAlternative;
 
+	/// <summary>
+	/// A dialog whose one button only closes it.
+	/// </summary>
+	public ErrorDialogData(string title, string body) : this(title, body, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462405065)), null)
+	{
+	}
+
 	public ErrorDialogData(string title, string body, string buttonText, System.Action onButton) : this(title, body, buttonText, null, onButton, null)
 	{
 	}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Hands data dispatched under an event type to the listeners of that event and data type.
 /// </summary>
-internal sealed class EventDispatcher
+internal sealed class EventDispatcher : IModel
 {
 	static readonly EventDispatcher instance = new EventDispatcher();
 
@@ -20,6 +20,13 @@ internal sealed class EventDispatcher
 		Delegate existing;
 		listeners.TryGetValue(typeof(KeyValuePair<TEvent, TData>), out existing);
 		listeners[typeof(KeyValuePair<TEvent, TData>)] = Delegate.Combine(existing, listener);
+	}
+
+	public void Unsubscribe<TEvent, TData>(Action<TData> listener)
+	{
+		Delegate existing;
+		if (listeners.TryGetValue(typeof(KeyValuePair<TEvent, TData>), out existing))
+			listeners[typeof(KeyValuePair<TEvent, TData>)] = Delegate.Remove(existing, listener);
 	}
 
 	public void Dispatch<TEvent, TData>(TData data)

@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using LobbyServiceLayer.Photon;
 using SinglePlayerServiceLayer.Photon;
+using SocialServiceLayer.Photon;
 
 /// <summary>
-/// Which handler takes each lobby and single-player event; handler modules enter themselves when
+/// Which handler takes each lobby, single-player and social event; handler modules enter themselves when
 /// they are created.
 /// </summary>
 internal sealed class EventRegistry
@@ -14,6 +15,7 @@ internal sealed class EventRegistry
 
 	readonly Dictionary<LobbyEventCode, Action<EventData>> lobbyEvents = new Dictionary<LobbyEventCode, Action<EventData>>();
 	readonly Dictionary<SinglePlayerEventCode, Action<EventData>> singlePlayerEvents = new Dictionary<SinglePlayerEventCode, Action<EventData>>();
+	readonly Dictionary<SocialEventCode, Action<EventData>> socialEvents = new Dictionary<SocialEventCode, Action<EventData>>();
 
 	public static EventRegistry GetInstance()
 	{
@@ -28,5 +30,10 @@ internal sealed class EventRegistry
 	public Dictionary<SinglePlayerEventCode, Action<EventData>> GetSinglePlayerEvents()
 	{
 		return singlePlayerEvents;
+	}
+
+	public Dictionary<SocialEventCode, Action<EventData>> GetSocialEvents()
+	{
+		return socialEvents;
 	}
 }

@@ -72,13 +72,13 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 
 			var playerInfo = (Hashtable)response.Parameters[(byte)9];
 
-			ClanCache.FriendEntries[num].PlayerData = new PlayerData((bool)playerInfo[StringTable2.Get(462408907)], (int)playerInfo[StringTable2.Get(462408950)]);
+			ClanCache.FriendEntries[num].PlayerData = new CommanderAvatarDependency((bool)playerInfo[StringTable2.Get(462408907)], (int)playerInfo[StringTable2.Get(462408950)]);
 
 			// Match data is only read when the player has rewards; otherwise the previous
 			// MatchData on the entry is left as is.
-			if (ClanCache.FriendEntries[num].PlayerData.HasRewards)
+			if (ClanCache.FriendEntries[num].PlayerData.isLocalFile)
 			{
-				ClanCache.FriendEntries[num].MatchData = new MatchData((byte[])playerInfo[StringTable2.Get(462394450)], (MatchModeType)(int)playerInfo[StringTable2.Get(462394490)]);
+				ClanCache.FriendEntries[num].MatchData = new CommanderImageDependency((byte[])playerInfo[StringTable2.Get(462394450)], (ImageFormat)(int)playerInfo[StringTable2.Get(462394490)]);
 			}
 
 			// Callers get a read-only view of the live cache, so later edits to ClanCache show
@@ -88,7 +88,7 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 		else
 		{
 			Console.LogWarning("FriendEntries null :(");
-			((IGetFriendListRequest)new OperationFriendListDemand()).SetAnswer(CallbackResult()).Execute();
+			((IGetFriendListRequest)new OperationFriendListDemand()).SetAnswer(GetAnswer()).Execute();
 			return null;
 		}
 	}

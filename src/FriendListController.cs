@@ -28,7 +28,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     }
 
     [Inject]
-    internal ServiceContainer Server
+    internal ServiceRequestFactory Server
     {
         get;
         private set;
@@ -173,13 +173,13 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     private void AttemptIgnorePlayer(int failureCount, string playerName, LoginManagerViewModel viewModel)
     {
         ConfigRequest request = ((IServiceRequestFactory)this.Invites).Create<ConfigRequest>();
-        request.Inject(new IgnorePlayerDataContext(failureCount, viewModel));
+        request.Inject(new ServiceRequestData(failureCount, viewModel));
         request.SetAnswer(
             new ServiceAnswer<ConfigResponse>(
                 (ConfigResponse answer) =>
                 {
-                    this.HandleIgnorePlayerResponse(answer.resultCode, answer.message, playerName, answer.failureCount);
-                    if (answer.attemptIgnorePlayerAgain)
+                    this.HandleIgnorePlayerResponse(answer.error, answer.friends, playerName, answer.totalCount);
+                    if (answer.liveData)
                     {
                         this.AttemptIgnorePlayer(0, playerName, new LoginManagerViewModel());
                     }
@@ -219,7 +219,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     /// </summary>
     private void SearchFriend(string playerName)
     {
-        ((IServiceRequestFactory)this.Invites).Create<LoadFriendListRequest, string>(playerName)
+        ((IServiceRequestFactory)this.Invites).Create<IFriendInviteRequest, string>(playerName)
             .SetAnswer(
                 new ServiceAnswer<IList<Friend>>(
                     (IList<Friend> friends) =>

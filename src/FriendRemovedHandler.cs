@@ -18,19 +18,19 @@ internal sealed class FriendRemovedHandler : SocialEventListenerBase<FriendListU
         // Parameter 1 holds the removed friend's name. A missing key throws.
         string name = (string)eventData.Parameters[FRIEND_NAME_PARAMETER];
 
-        Friend friend = ClanCache.Friends.Find(playerFriend =>
+        Friend friend = ClanCache.FriendEntries.Find(playerFriend =>
             {
                 return playerFriend.Name == name;
             });
 
 		if (friend != null) 
 		{
-            ClanCache.Friends.Remove(friend);
+            ClanCache.FriendEntries.Remove(friend);
 		}
 		
 		// Dispatched even if no matching friend was found, carrying a read-only view of the cached
 		// list.
-		FriendListUpdate friendListUpdate = new FriendListUpdate(name, ClanCache.Friends.AsReadOnly());
+		FriendListUpdate friendListUpdate = new FriendListUpdate(name, ClanCache.FriendEntries.AsReadOnly());
         DispatchEvent(friendListUpdate);
     }
 }

@@ -4,6 +4,7 @@ using Mothership.GUI.Social;
 using Robocraft.GUI;
 using Svelto.Context;
 using Svelto.IoC;
+using Svelto.ServiceLayer;
 using Svelto.Tasks;
 using UnityEngine;
 
@@ -17,7 +18,7 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 	internal bju ViewBinder { private get; set; }
 
 	[Inject]
-	internal SocialServiceLocator SubscriptionFactory { private get; set; }
+	internal IDataProvider SubscriptionFactory { private get; set; }
 
 	[Inject]
 	internal ServiceRequestFactory FriendRequestService { private get; set; }
@@ -36,7 +37,7 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 		invitesData = new clk(FriendRequestService);
 		ViewBinder.xku(view, friendsData);
 		RefreshData();
-		subscriptions = SubscriptionFactory.__naf6efdb879ca27fd988a2194();
+		subscriptions = SubscriptionFactory.GetData();
 		Subscribe();
 	}
 
@@ -49,12 +50,12 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 	void Subscribe()
 	{
 		// Five distinct event sources all route to the same list update.
-		subscriptions.__nc3e933e6c1a175893a5cd0a3<ary, Friend, IList<Friend>>(OnFriendChanged, null);
-		subscriptions.__nc3e933e6c1a175893a5cd0a3<bqg, FriendListUpdate>(UpdateFriendList, null);
-		subscriptions.__nc3e933e6c1a175893a5cd0a3<cr, FriendListUpdate>(UpdateFriendList, null);
-		subscriptions.__nc3e933e6c1a175893a5cd0a3<ISocialEventSubscriber, FriendListUpdate>(UpdateFriendList, null);
-		subscriptions.__nc3e933e6c1a175893a5cd0a3<cbk, FriendListUpdate>(UpdateFriendList, null);
-		subscriptions.__nc3e933e6c1a175893a5cd0a3<cfb, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.Subscribe<ary, Friend, IList<Friend>>(OnFriendChanged, null);
+		subscriptions.Subscribe<bqg, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.Subscribe<cr, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.Subscribe<ISocialEventSubscriber, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.Subscribe<cbk, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.Subscribe<cfb, FriendListUpdate>(UpdateFriendList, null);
 	}
 
 	void UpdateFriendList(IList<Friend> friends)
@@ -92,19 +93,19 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 	{
 		// Both fetches run in parallel, and the alert is recomputed only after both finish.
 		ParallelTaskCollection tasks = new ParallelTaskCollection();
-		tasks.Add(friendsData.__neb7765f4aacfeca1422e574e());
-		tasks.Add(invitesData.__neb7765f4aacfeca1422e574e());
+		tasks.Add(friendsData.LoadData());
+		tasks.Add(invitesData.LoadData());
 		tasks.onComplete += UpdatePendingInvitesAlert;
 		TaskRunner.Instance.Run(tasks);
 	}
 
 	void UpdatePendingInvitesAlert()
 	{
-		int count = invitesData.__nf005b786a8d09dfeea48fe4d();
+		int count = invitesData.GetItemCount();
 		int pendingInvites = 0;
 		for (int i = 0; i < count; i++)
 		{
-			ctz invite = invitesData.__n2ef2cb23529bd33f084ea066<ctz>(i);
+			ctz invite = invitesData.GetItem<ctz>(i);
 			if (invite.agyo.InviteStatus == FriendInviteStatus.InvitePending)
 			{
 				pendingInvites++;

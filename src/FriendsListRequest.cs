@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 /// <summary>
-/// Requests the friend list for _data.clanName. A complete list cached in ClanCache.friends is
+/// Requests the friend list for _data.clanName. A complete list cached in ClanCache.FriendEntries is
 /// served without a network round trip.
 /// </summary>
 internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.ServiceLayer.IServiceRequest, Svelto.Tasks.IAbstractTask, Svelto.Tasks.ITask, Svelto.ServiceLayer.IServiceRequest<ServiceRequestData>, Svelto.ServiceLayer.IAnswerOnComplete<ConfigResponse>, ConfigRequest {
@@ -15,10 +15,10 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
     protected override byte GetOperationCode() {
         return (byte) 4;
     }
-    public bool ResetRequested() {
+    public bool GetForceRefresh() {
         return this._alreadyDone;
     }
-    public void SetResetRequested(bool reset) {
+    public void SetForceRefresh(bool reset) {
         this._alreadyDone = reset;
     }
     public void Inject(ServiceRequestData data) {
@@ -29,15 +29,15 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
     /// answers at once.
     /// </summary>
     public override void Execute() {
-        if (this.ResetRequested()) {
-            ClanCache.friends = (List<Friend>) null;
+        if (this.GetForceRefresh()) {
+            ClanCache.FriendEntries = (List<Friend>) null;
             base.Execute();
-        } else if (ClanCache.friends != null) {
+        } else if (ClanCache.FriendEntries != null) {
             this.SetDone(true);
             if (this.GetAnswer() != null && this.GetAnswer().succeed != null) {
                 // The cached answer is flagged not live, matching what ParseResponse returns once
                 // the list is complete.
-                this.GetAnswer().succeed(new ConfigResponse(ClanCache.friends.AsReadOnly(), false, ClanCache.friends.Count, false));
+                this.GetAnswer().succeed(new ConfigResponse(ClanCache.FriendEntries.AsReadOnly(), false, ClanCache.FriendEntries.Count, false));
             }
         } else {
             base.Execute();
@@ -87,9 +87,9 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
             {
                 if (friend1.Name == (string) hashtableArray[index2][(object) StringTable2.GetString(462408886)])
                 {
-                    friend1.SetEnergyOverview(new NetworkEnergyOverview((bool) hashtableArray[index2][(object) StringTable2.GetString(462408907)], (int) hashtableArray[index2][(object) StringTable2.GetString(462408950)]));
-                    if (friend1.GetEnergyOverview().hasDailyFriendBonus)
-                        friend1.SetDailyFriendBonusAmount(new DailyFriendDataAmount((byte[]) hashtableArray[index2][(object) StringTable2.GetString(462394450)], (ImageFormat) (int) hashtableArray[index2][(object) StringTable2.GetString(462394490)]));
+                    friend1.PlayerData = (new CommanderAvatarDependency((bool) hashtableArray[index2][(object) StringTable2.GetString(462408907)], (int) hashtableArray[index2][(object) StringTable2.GetString(462408950)]));
+                    if (friend1.PlayerData.isLocalFile)
+                        friend1.MatchData = (new CommanderImageDependency((byte[]) hashtableArray[index2][(object) StringTable2.GetString(462394450)], (ImageFormat) (int) hashtableArray[index2][(object) StringTable2.GetString(462394490)]));
                     // Only the first energy entry whose name matches is applied to each friend.
                     break;
                 }
@@ -101,15 +101,15 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
         if (list.Count >= num1)
         {
             liveData = false;
-            ClanCache.friends = list;
+            ClanCache.FriendEntries = list;
         }
         return new ConfigResponse(list.AsReadOnly(), liveData, num1, false);
     }
-    protected override void OnError(Exception ex)
+    protected override void OnFailed(Exception ex)
     {
         // Marked done before the error is passed on, so isDone also holds after a failure.
         this.SetDone(true);
-        base.OnError(ex);
+        base.OnFailed(ex);
     }
     public bool isDone
     {

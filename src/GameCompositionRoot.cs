@@ -8,12 +8,13 @@ using SinglePlayerServiceLayer.Photon;
 /// <summary>
 /// Builds the container, binds the game's classes, and starts them as the framework does.
 /// </summary>
-internal sealed class GameCompositionRoot : ICompositionRoot
+internal sealed partial class GameCompositionRoot : ICompositionRoot
 {
 	readonly ContextNotifier notifier = new ContextNotifier();
 	readonly ITicker ticker = new UnityTicker();
 	IContainer container;
 	StartupSequence startupSequence;
+	UnityContext context;
 
 	public bool IsStartupDone
 	{
@@ -27,6 +28,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 
 	public void OnContextCreated(UnityContext context)
 	{
+		this.context = context;
 		container = new Container(notifier);
 		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
 		container.Bind<IContainer>().AsInstance(container);
@@ -56,6 +58,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
 		container.BindSelf<CallbackRegistry>();
 		container.BindSelf<PlayerIdProvider>();
+		BindSocial();
 		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}
@@ -71,6 +74,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		ticker.Add(container.Build<DelayedServiceRequester>());
 		StartupBootstrap bootstrap = container.Build<StartupBootstrap>();
 		startupSequence = container.Build<StartupSequence>();
+		BuildSocialGui();
 		notifier.NotifyFrameworkInitialized();
 		Svelto.Tasks.TaskRunner.Instance.Run(bootstrap.Run());
 	}
@@ -84,6 +88,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		System.Collections.Generic.Dictionary<System.Type, IModule> modules = new ServiceEventContext().CreateModules();
 		container.Bind<dfg>().AsInstance((dfg)modules[typeof(dfg)]);
 		container.Bind<bwt>().AsInstance((bwt)modules[typeof(bwt)]);
+		StartSocialEvents(modules);
 		new LobbyEventHandler(ServiceConnection.Lobby);
 		new EventHandlerBase<SinglePlayerEventCode>(ServiceConnection.SinglePlayer, EventRegistry.GetInstance().GetSinglePlayerEvents());
 		ServiceConnection.SinglePlayer.Connect();

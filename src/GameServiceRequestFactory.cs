@@ -34,5 +34,13 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<GetClanInfoRequest, GetClanInfoRequest>();
 		AddRelation<PlayerMatchDependecyRequest, PlayerMatchDependecyRequest>();
 		AddRelation<PreviewMatchRequest, PreviewMatchRequest>();
+		AddRelation<ConfigRequest, FriendsListRequest>();
+		AddRelation<IFriendInviteRequest, FriendInviteRequest>();
+		AddRelation<CategoryListRequest, CategoryListRequest>();
+		AddRelation<IgnoreFriendRequest, IgnoreFriendRequest>();
+		AddRelation<UnIgnorePlayerRequest, UnIgnorePlayerRequest>();
+		AddRelation<SocialInviteRequest, SocialInviteRequest>();
+		AddRelation<ClanJoinRequest, ClanJoinRequest>();
+		AddRelation<PartyStatusRequest, FetchPartyStatusRequest>();
 	}
 }

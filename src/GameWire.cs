@@ -454,8 +454,8 @@ internal interface IShieldState
 
 internal struct PlayerSlotPair
 {
-    public ReadyStates.ReadyState FirstState;
-    public ReadyStates.ReadyState SecondState;
+    public EServiceOpResponseCodes International;
+    public ReadyStates.ReadyState OnlineStatus;
 }
 
 internal interface IPlayerLookup
@@ -744,11 +744,11 @@ internal interface IWeaponEnabledState
 internal struct ISessionInfo
 {
     public bool IsValid;
-    public string Id;
+    public string errorMessage;
     /// <summary>
-    /// Entries is null in a default-constructed value. Check IsValid or null before reading it.
+    /// ignoreList is null in a default-constructed value. Check IsValid or null before reading it.
     /// </summary>
-    public System.Collections.Generic.HashSet<string> Entries;
+    public System.Collections.Generic.HashSet<string> ignoreList;
 }
 
 internal interface IStatFloats

@@ -5,15 +5,10 @@ using Services.UserRequest;
 using Simulation;
 using Simulation.Hardware.Weapons;
 using Simulation.Hardware.Weapons.Nano;
-using Steamworks;
 using Svelto.ECS.Legacy;
-using Svelto.ECS.Resources;
-using Svelto.ECS.Schedulers;
-using Svelto.ECS.Schedulers.Unity;
 using Svelto.Factories;
 using Svelto.ServiceLayer;
 using Svelto.Tasks;
-using Svelto.Tasks.Enumerators;
 using Svelto.DataStructures;
 
 
@@ -24,4 +19,6 @@ using System.Security.Cryptography;
 internal interface PartyStatusRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<PartyStatus>
 {
     void Execute();
+
+    void ClearCache();
 }

@@ -25,6 +25,7 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 	readonly string application;
 	readonly Dictionary<byte, Queue<Action<OperationResponse>>> waiting = new Dictionary<byte, Queue<Action<OperationResponse>>>();
 	Action<EventData> onEvent = delegate { };
+	Action<bool> onStatus = delegate { };
 	bool connecting;
 	bool connected;
 
@@ -55,6 +56,19 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 	}
 
 	/// <summary>
+	/// Status listeners hear true when the connection is made and false when it is lost.
+	/// </summary>
+	public void AddStatusListener(Action<bool> listener)
+	{
+		onStatus += listener;
+	}
+
+	public void RemoveStatusListener(Action<bool> listener)
+	{
+		onStatus -= listener;
+	}
+
+	/// <summary>
 	/// Connects first when needed; answers to one operation code come back in the order sent.
 	/// </summary>
 	public void Send(OperationRequest request, Action<OperationResponse> onResponse)
@@ -80,6 +94,7 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 	{
 		connected = statusCode == StatusCode.Connect;
 		connecting = connected;
+		onStatus(connected);
 	}
 
 	void IPhotonPeerListener.OnOperationResponse(OperationResponse operationResponse)

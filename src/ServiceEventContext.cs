@@ -1,5 +1,5 @@
 /// <summary>
-/// Binds the lobby and single-player event handler modules; creating its modules enters each
+/// Binds the lobby, single-player and social event handler modules; creating its modules enters each
 /// handler in the event registry.
 /// </summary>
 internal sealed class ServiceEventContext : ContextBase
@@ -8,5 +8,10 @@ internal sealed class ServiceEventContext : ContextBase
 	{
 		Bind<dfg, LobbyErrorEventHandler, bsn>();
 		Bind<bwt, NoRobotFoundHandler, string>();
+		Bind<ISocialEventSubscriber, FriendRemovedHandler, FriendListUpdate>();
+		Bind<FriendRequestSignal, FriendRequestSignal, string>();
+		Bind<FriendAddedSignal, FriendAddedSignal, string>();
+		Bind<PartyLeftSignal, PartyLeftSignal, PartyLeftSignal>();
+		Bind<PartyUpdatedEvent, PartyUpdatedEvent, PartyStatus>();
 	}
 }

@@ -1,5 +1,3 @@
-using Steamworks;
-
 /// <summary>
 /// NONE is zero and is the default of an unset value.
 /// </summary>

@@ -20,7 +20,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	LoadingScreenController loadingIndicator;
 	ServiceRequestFactory socialServiceFactory;
 	CommandFactory errorPopupBuilder;
-	SocialServiceLocator socialServiceLocator;
+	IDataProvider socialServiceLocator;
 	PartyInviteChannel partyInviteChannel;
 
 	[Inject]
@@ -52,7 +52,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	}
 
 	[Inject]
-	internal SocialServiceLocator SocialServiceLocatorProvider
+	internal IDataProvider SocialServiceLocatorProvider
 	{
 		private get { return socialServiceLocator; }
 		set { socialServiceLocator = value; }
@@ -69,9 +69,9 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	{
 		// On enable, the view is activated before broadcasting; on disable, it is broadcast to
 		// first and then deactivated, so children receive both messages while active.
-		SocialSettingsProvider.AddListenerToStateChange(delegate
+		SocialSettingsProvider.AddScreenChangedListener(delegate
 		{
-			if (SocialSettingsProvider.IsEnabled())
+			if (SocialSettingsProvider.IsHudVisible())
 			{
 				socialGUIView.gameObject.SetActive(true);
 				socialGUIView.DeepBroadcast(new SocialMessage(SocialMessageType.SocialViewEnabled, string.Empty, null));
@@ -84,7 +84,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		});
 		// Registers the invite-code handler. The watchdog is cancelled under the same
 		// "SocialGUIModule" key in OnFrameworkDestroyed.
-		PartyInviteChannelProvider.LaunchWatchDog("SocialGUIModule", PartyInviteChannel.ChannelSettings.ChannelMode.Initialization, StringTableBase<StringTable>.Instance.GetString("FriendGUITextSceneInit"), new Func<string, bool>(watchdog_cancelListener), 1, int.MaxValue);
+		PartyInviteChannelProvider.RegisterInterfaceCallback("SocialGUIModule", PartyInviteChannel.ChannelSettings.ChannelMode.Initialization, StringTableBase<StringTable>.Instance.GetString("FriendGUITextSceneInit"), new Func<string, bool>(watchdog_cancelListener), 1, int.MaxValue);
 	}
 
 	public void OnFrameworkInitialized()
@@ -93,10 +93,10 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		// transform.
 		socialGUIMessageChain = new SignalChain(socialGUIView.transform);
 
-		networkingFacadeSignalChain = SocialServiceLocatorProvider.NewCancellableSignalChain();
+		networkingFacadeSignalChain = SocialServiceLocatorProvider.GetData();
 		// Two listeners are registered for ClanStateSignal: this toast and friendStatusChanged
 		// below.
-		networkingFacadeSignalChain.AddOnSuccessWithData<ClanStateSignal, string, PlayerSlotPair>(delegate (string username, PlayerSlotPair status)
+		networkingFacadeSignalChain.Subscribe<ClanStateSignal, string, PlayerSlotPair>(delegate (string username, PlayerSlotPair status)
 		{
 			if (status.International == EServiceOpResponseCodes.ServiceOpCallResultOK && status.OnlineStatus == ReadyStates.ReadyState.Ready)
 			{
@@ -105,9 +105,9 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 			}
 		}, null);
 
-		networkingFacadeSignalChain.AddOnSuccessWithData<ClanErrorSignal, string, ReadyStates.ReadyState>(clanErrorReceived, null);
+		networkingFacadeSignalChain.Subscribe<ClanErrorSignal, string, ReadyStates.ReadyState>(clanErrorReceived, null);
 
-		networkingFacadeSignalChain.AddOnSuccessWithData<FriendRequestSignal, string>(delegate (string userFrom)
+		networkingFacadeSignalChain.Subscribe<FriendRequestSignal, string>(delegate (string userFrom)
 		{
 			string message = string.Empty;
 			// A request naming the local user gets a separate message instead of the usernamed
@@ -123,27 +123,27 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(message).Execute();
 		}, null);
 
-		networkingFacadeSignalChain.AddOnSuccessWithData<PartyLeftSignal>(delegate
+		networkingFacadeSignalChain.Subscribe<PartyLeftSignal>(delegate
 		{
 			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetString("strPartyLeft")).Execute();
 		}, null);
 
-		networkingFacadeSignalChain.AddOnSuccessWithData<PartyUpdatedEvent, PartyStatus>(partyUpdated, null);
+		networkingFacadeSignalChain.Subscribe<PartyUpdatedEvent, PartyStatus>(partyUpdated, null);
 
-		networkingFacadeSignalChain.AddOnSuccessWithData<FriendAddedSignal, string>(delegate (string userFrom)
+		networkingFacadeSignalChain.Subscribe<FriendAddedSignal, string>(delegate (string userFrom)
 		{
 			if (userFrom.Equals(User.Instance().Username, StringComparison.InvariantCultureIgnoreCase) == false)
 				socialGUIMessageChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(false));
 		}, null);
 
-		networkingFacadeSignalChain.AddOnSuccessWithData<ClanStateSignal, string, PlayerSlotPair>(friendStatusChanged, null);
+		networkingFacadeSignalChain.Subscribe<ClanStateSignal, string, PlayerSlotPair>(friendStatusChanged, null);
 		// Runs after the chain and listeners exist so the broadcast in the answer has a target.
 		getPartyIdentifier();
 	}
 
 	public void OnFrameworkDestroyed()
 	{
-		PartyInviteChannelProvider.CancelWatchDog("SocialGUIModule");
+		PartyInviteChannelProvider.UnregisterInterfaceCallback("SocialGUIModule");
 
 		networkingFacadeSignalChain.Dispose();
 	}
@@ -248,7 +248,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	{
 		string errorMessage;
 
-		if (!SocialTextUtility.ValidateInviteCode(ref inviteCode, out errorMessage))
+		if (!SocialTextUtility.ValidateName(ref inviteCode, out errorMessage))
 		{
 			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(errorMessage).Execute();
 			return true;
@@ -264,7 +264,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		{
 			// Each path that ends the flow hides the loading indicator shown above.
 			LoadingIndicatorProvider.Hide();
-			ErrorReporter.ShowError(error);
+			ErrorReporter.Report(error);
 		})).Execute();
 
 		return true;
@@ -273,7 +273,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	void leaveInvitePartyLobby(ClanStatusUpdate status, string inviteCode)
 	{
 		string errorMessage;
-		if (SocialTextUtility.ValidateInviteCode(status, inviteCode, out errorMessage) != 0)
+		if (SocialTextUtility.ValidateInvite(status, inviteCode, out errorMessage) != 0)
 		{
 			LoadingIndicatorProvider.Hide();
 			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(errorMessage).Execute();
@@ -305,7 +305,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		if (reason == SocialErrorReason.STR_SOCIAL_REASON_UNEXPECTED_ERROR)
 		{
 			error.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString("strOk"));
-			ErrorReporter.ShowError(error);
+			ErrorReporter.Report(error);
 		}
 		else
 		{

@@ -20,6 +20,14 @@ internal abstract class StringTableBase<T> where T : StringTableBase<T>, new()
 	{
 		return key;
 	}
+
+	/// <summary>
+	/// The key's text with every token in it replaced by the value.
+	/// </summary>
+	public string GetReplaceString(string key, string token, string value)
+	{
+		return GetString(key).Replace(token, value);
+	}
 }
 
 internal sealed class StringTable : StringTableBase<StringTable>

@@ -19,5 +19,18 @@ namespace Fabric
 			posted.Add(eventName);
 			return true;
 		}
+
+		/// <summary>
+		/// The action, its data and the object the sound comes from change nothing without sound.
+		/// </summary>
+		public bool PostEvent(string eventName, EventAction action, object data, UnityEngine.GameObject source)
+		{
+			return PostEvent(eventName);
+		}
+	}
+
+	public enum EventAction
+	{
+		PlaySound
 	}
 }

@@ -199,13 +199,15 @@ namespace Svelto.Tasks
 	}
 
 	/// <summary>
-	/// Steps every added enumerator once per MoveNext, in the order added, until all have ended.
-	/// Each is stepped as a PausableTask; a Unity yield instruction inside one is waited on for a
-	/// single step only.
+	/// Steps every added enumerator once per MoveNext, in the order added, until all have ended,
+	/// then calls onComplete. Each is stepped as a PausableTask; a Unity yield instruction inside
+	/// one is waited on for a single step only.
 	/// </summary>
 	public class ParallelTaskCollection : IEnumerator
 	{
 		readonly List<PausableTask> tasks = new List<PausableTask>();
+
+		public event Action onComplete;
 
 		public object Current
 		{
@@ -224,7 +226,11 @@ namespace Svelto.Tasks
 				if (!tasks[i].MoveNext())
 					tasks.RemoveAt(i--);
 			}
-			return tasks.Count > 0;
+			if (tasks.Count > 0)
+				return true;
+			if (onComplete != null)
+				onComplete();
+			return false;
 		}
 
 		public void Reset()

@@ -1,0 +1,6 @@
+/// <summary>
+/// The social event its subscribers hear under this name.
+/// </summary>
+internal sealed class ClanStateSignal
+{
+}

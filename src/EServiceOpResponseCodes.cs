@@ -1,0 +1,7 @@
+/// <summary>
+/// The outcome of a social service operation.
+/// </summary>
+internal enum EServiceOpResponseCodes
+{
+	ServiceOpCallResultOK
+}

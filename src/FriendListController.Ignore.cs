@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+
+internal sealed partial class FriendListController
+{
+    /// <summary>
+    /// Answers an ignore attempt once the friend list is in: a list that could not be read is
+    /// reported in the chat, a friend needs the confirmation dialog first, anyone else is ignored
+    /// straight away.
+    /// </summary>
+    private void HandleIgnorePlayerResponse(bool error, IList<Friend> friends, string playerName, int totalCount)
+    {
+        if (error)
+        {
+            this.Dialogs.OnInterfaceError(StringTableBase<StringTable>.Instance.GetString(SocialErrorReason.STR_SOCIAL_REASON_UNEXPECTED_ERROR.ToString()));
+            return;
+        }
+
+        foreach (Friend friend in friends)
+        {
+            if (string.Equals(friend.Name, playerName, StringComparison.OrdinalIgnoreCase))
+            {
+                this.ConfirmIgnoreFriend(friend.Name);
+                return;
+            }
+        }
+
+        this.IgnoreFriend(playerName);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Shows the player a short alert.
+/// </summary>
+internal interface IAlertManager
+{
+	void OnAlert(string alert);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A screen other interface parts can anchor to.
+/// </summary>
+internal interface IAnchorUISource
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Opens dialogs.
+/// </summary>
+internal interface IPopupFactory
+{
+	void Show(ErrorDialogData dialog);
+}

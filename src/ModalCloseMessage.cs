@@ -1,0 +1,6 @@
+/// <summary>
+/// Tells open modal windows to close.
+/// </summary>
+internal sealed class ModalCloseMessage
+{
+}

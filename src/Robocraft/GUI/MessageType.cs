@@ -1,0 +1,11 @@
+namespace Robocraft.GUI
+{
+	/// <summary>
+	/// What a generic component message asks or tells.
+	/// </summary>
+	public enum MessageType
+	{
+		ButtonClicked,
+		RefreshData
+	}
+}

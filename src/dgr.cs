@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Svelto.ServiceLayer;
+
+/// <summary>
+/// The player's friends: the entries whose invite was accepted.
+/// </summary>
+internal sealed class dgr : FriendListData
+{
+	public dgr(ServiceRequestFactory requests) : base(requests)
+	{
+	}
+
+	public void akan(IList<Friend> friends)
+	{
+		Fill(friends);
+	}
+
+	protected override void Fill(IList<Friend> friends)
+	{
+		items.Clear();
+		foreach (Friend friend in friends)
+			if (friend.InviteStatus == FriendInviteStatus.Accepted)
+				items.Add(friend);
+	}
+}

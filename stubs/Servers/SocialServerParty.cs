@@ -1,0 +1,196 @@
+// Stand-in for the game's social server, its platoons: a leader and up to four more, invited or joined, each with a ready state.
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public sealed partial class SocialServer
+	{
+		internal sealed class Platoon
+		{
+			public readonly string Name;
+			public readonly string Leader;
+			public readonly List<ReadyStates> Members = new List<ReadyStates>();
+
+			public Platoon(string leader)
+			{
+				Name = leader;
+				Leader = leader;
+			}
+
+			public ReadyStates Find(string name)
+			{
+				return Members.Find(member => string.Equals(member.Name, name, StringComparison.OrdinalIgnoreCase));
+			}
+		}
+
+		const int PlatoonSize = 5;
+		long joinCounter;
+
+		/// <summary>
+		/// Forms a platoon whose members have all joined.
+		/// </summary>
+		public void FormPlatoon(string leader, params string[] members)
+		{
+			Platoon platoon = new Platoon(players[leader].Name);
+			Join(platoon, leader, ReadyStates.ReadyState.Ready);
+			foreach (string member in members)
+				Join(platoon, member, ReadyStates.ReadyState.Ready);
+		}
+
+		/// <summary>
+		/// Another player invites someone into their platoon, forming it when they have none; the
+		/// returning player hears an invite meant for them.
+		/// </summary>
+		public void InviteToPlatoon(string from, string to)
+		{
+			Platoon platoon = players[from].Platoon;
+			if (platoon == null)
+			{
+				platoon = new Platoon(players[from].Name);
+				Join(platoon, from, ReadyStates.ReadyState.Ready);
+			}
+			Join(platoon, to, ReadyStates.ReadyState.Invited);
+			if (IsPlayer(to))
+				RaiseEvent(3, new Dictionary<byte, object> { { 1, platoon.Leader } });
+		}
+
+		public void AcceptPlatoonInvite(string name)
+		{
+			SocialPlayer member = players[name];
+			member.Platoon = member.PartyInvite;
+			member.PartyInvite = null;
+			member.Platoon.Find(name).Status = ReadyStates.ReadyState.Ready;
+			if (Caller.Platoon == member.Platoon && !IsPlayer(name))
+				RaiseEvent(4, new Dictionary<byte, object> { { 1, member.Name } });
+		}
+
+		/// <summary>
+		/// A member leaving ends a platoon of two, or one the leader leaves.
+		/// </summary>
+		public void LeavePlatoon(string name)
+		{
+			Platoon platoon = players[name].Platoon;
+			Remove(platoon, name);
+			if (platoon.Leader.Equals(name, StringComparison.OrdinalIgnoreCase) || platoon.Members.Count < 2)
+				Disband(platoon);
+			else if (Caller.Platoon == platoon)
+				RaiseEvent(5, new Dictionary<byte, object> { { 1, players[name].Name } });
+		}
+
+		void Join(Platoon platoon, string name, ReadyStates.ReadyState state)
+		{
+			platoon.Members.Add(new ReadyStates(players[name].Name, state, new CommanderAvatarDependency(false, players[name].AvatarId), new CommanderImageDependency(players[name].CustomAvatar, ImageFormat.Png), ++joinCounter));
+			if (state == ReadyStates.ReadyState.Invited)
+				players[name].PartyInvite = platoon;
+			else
+				players[name].Platoon = platoon;
+		}
+
+		void Remove(Platoon platoon, string name)
+		{
+			platoon.Members.Remove(platoon.Find(name));
+			if (players[name].Platoon == platoon)
+				players[name].Platoon = null;
+			if (players[name].PartyInvite == platoon)
+				players[name].PartyInvite = null;
+		}
+
+		/// <summary>
+		/// The returning player hears of it while still in the platoon.
+		/// </summary>
+		internal void Disband(Platoon platoon)
+		{
+			bool told = Caller.Platoon == platoon;
+			foreach (ReadyStates member in platoon.Members.ToArray())
+				Remove(platoon, member.Name);
+			if (told)
+				RaiseEvent(2, new Dictionary<byte, object> { { 16, platoon.Name } });
+		}
+
+		bool IsPlayer(string name)
+		{
+			return string.Equals(name, player.Name, StringComparison.OrdinalIgnoreCase);
+		}
+	
+		bool AnswerParty(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer, out SocialErrorReason reason)
+		{
+			reason = SocialErrorReason.STR_SOCIAL_REASON_NONE;
+			Platoon platoon = Caller.Platoon;
+			switch (operationCode)
+			{
+				case 40:
+					if (platoon != null)
+					{
+						answer[16] = platoon.Name;
+						answer[17] = platoon.Leader;
+						answer[18] = platoon.Members.ToArray();
+					}
+					return true;
+				case 41:
+					reason = InviteToPlatoon((string)parameters[1]);
+					return true;
+				case 42:
+				case 43:
+					if (platoon == null)
+						reason = SocialErrorReason.STR_SOCIAL_REASON_USER_NOT_IN_PLATOON;
+					else
+						platoon.Find(player.Name).Status = operationCode == 42 ? ReadyStates.ReadyState.InQueue : ReadyStates.ReadyState.Ready;
+					return true;
+				case 44:
+					reason = RemoveFromPlatoon((string)parameters[1]);
+					return true;
+				case 45:
+					if (platoon == null)
+						reason = SocialErrorReason.STR_SOCIAL_REASON_USER_NOT_IN_PLATOON;
+					else
+						LeavePlatoon(player.Name);
+					return true;
+				case 46:
+					if (Caller.PartyInvite != null)
+						answer[1] = Caller.PartyInvite.Leader;
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The player's first invite forms their platoon with them as its leader.
+		/// </summary>
+		SocialErrorReason InviteToPlatoon(string name)
+		{
+			Platoon platoon = Caller.Platoon;
+			if (!players.ContainsKey(name))
+				return SocialErrorReason.STR_SOCIAL_REASON_USER_DOES_NOT_EXIST;
+			if (IsPlayer(name))
+				return SocialErrorReason.STR_SOCIAL_REASON_USER_IS_SELF;
+			if (platoon != null && !IsPlayer(platoon.Leader))
+				return SocialErrorReason.STR_SOCIAL_REASON_INVITER_NOT_PLATOON_LEADER;
+			if (platoon != null && platoon.Members.Count >= PlatoonSize)
+				return SocialErrorReason.STR_SOCIAL_REASON_PLATOON_IS_FULL;
+			if (platoon != null && platoon.Find(name) != null)
+				return SocialErrorReason.STR_SOCIAL_REASON_ALREADY_INVITED;
+			if (players[name].Platoon != null || players[name].PartyInvite != null)
+				return SocialErrorReason.STR_SOCIAL_REASON_INVITEE_ALREADY_IN_PLATOON;
+			InviteToPlatoon(player.Name, name);
+			return SocialErrorReason.STR_SOCIAL_REASON_NONE;
+		}
+
+		SocialErrorReason RemoveFromPlatoon(string name)
+		{
+			Platoon platoon = Caller.Platoon;
+			if (platoon == null)
+				return SocialErrorReason.STR_SOCIAL_REASON_USER_NOT_IN_PLATOON;
+			if (!IsPlayer(platoon.Leader))
+				return SocialErrorReason.STR_SOCIAL_REASON_USER_NOT_PLATOON_LEADER;
+			if (IsPlayer(name))
+				return SocialErrorReason.STR_SOCIAL_REASON_USER_IS_SELF;
+			if (platoon.Find(name) == null)
+				return SocialErrorReason.STR_SOCIAL_REASON_THEY_NOT_IN_PLATOON;
+			Remove(platoon, name);
+			if (platoon.Members.Count < 2)
+				Disband(platoon);
+			return SocialErrorReason.STR_SOCIAL_REASON_NONE;
+		}
+	}
+}
