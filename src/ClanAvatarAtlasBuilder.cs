@@ -58,21 +58,21 @@ internal sealed class ClanAvatarAtlasBuilder : IWaitForFrameworkDestruction, IDe
 
     private void OnClanDataLoaded(ClanLoadResult result)
     {
-        ReadOnlyDictionary<string, AvatarData> avatars = result.PlayerAvatars;
+        ReadOnlyDictionary<string, AvatarData> avatars = result.Avatars;
         List<AtlasTextureEntry> entries = new List<AtlasTextureEntry>(avatars.Count);
 
         foreach (KeyValuePair<string, AvatarData> pair in avatars)
         {
-            if (pair.Value.AvatarInfo.UseCustomAvatar)
+            if (pair.Value.commanderAvatar.isLocalFile)
             {
-                Texture2D customTexture = AvatarTextureUtility.CreateTexture(pair.Value.CustomAvatarData);
+                Texture2D customTexture = AvatarTextureUtility.CreateTexture(pair.Value.commanderImage);
                 // Custom textures are created here and marked owned so they are destroyed once the
                 // atlas is built; preset textures belong to the map and are kept.
                 entries.Add(new AtlasTextureEntry(customTexture, true));
             }
             else
             {
-                Texture2D presetTexture = _presetAvatarMap.GetAvatarTexture(pair.Value.AvatarInfo.AvatarId);
+                Texture2D presetTexture = _presetAvatarMap.GetAvatarTexture(pair.Value.commanderAvatar.urlHash);
                 entries.Add(new AtlasTextureEntry(presetTexture, false));
             }
         }
@@ -93,7 +93,7 @@ internal sealed class ClanAvatarAtlasBuilder : IWaitForFrameworkDestruction, IDe
         }
 
         Dictionary<string, byte[]> clanAvatars = new Dictionary<string, byte[]>();
-        foreach (KeyValuePair<string, LobbyServiceLayer.ClanInfo> pair in result.ClanInfos)
+        foreach (KeyValuePair<string, ClanInfo> pair in result.Clans)
         {
             // Add throws on a repeated key, so ClanInfos keys must be unique.
             clanAvatars.Add(pair.Key, pair.Value.ClanAvatar);
@@ -102,7 +102,7 @@ internal sealed class ClanAvatarAtlasBuilder : IWaitForFrameworkDestruction, IDe
         Texture2D clanAtlas;
         Dictionary<string, Rect> clanRects;
         // The clan atlas is keyed by the PlayerData keys, not by the ClanInfos keys.
-        AvatarTextureUtility.BuildClanAtlas(CollectionHelpers.KeysToList<string, PlayerDataDependency>(result.PlayerData.Keys), new ReadOnlyDictionary<string, byte[]>(clanAvatars), out clanAtlas, out clanRects);
+        AvatarTextureUtility.BuildClanAtlas(CollectionHelpers.KeysToList<string, PlayerDataDependency>(result.Players.Keys), new ReadOnlyDictionary<string, byte[]>(clanAvatars), out clanAtlas, out clanRects);
 
         ViewBuilder.Build<AtlasBuildCommand>().Setup(_avatarAtlas, _avatarRects, clanAtlas, clanRects).Execute();
     }

@@ -21,8 +21,8 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
     /// The reset flag sets local-only mode, which makes Execute drop the cache and query the
     /// server.
     /// </summary>
-    public bool GetResetRequested() { return this._isLocalOnly; }
-    public void SetResetRequested(bool value) { this._isLocalOnly = value; }
+    public bool IsAcknowledged() { return this._isLocalOnly; }
+    public void SetAcknowledged(bool value) { this._isLocalOnly = value; }
 
     protected override byte GetOperationCode() { return 33; }
 
@@ -61,27 +61,27 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
         byte[] logo = (byte[])photonMessage.Parameters[(byte)33];
         SocialServiceLayer.ClanType type = (SocialServiceLayer.ClanType)(int)photonMessage.Parameters[(byte)34];
 
-        SocialServiceLayer.ClanInfo clanInfo = new SocialServiceLayer.ClanInfo(name, tag, type, logo, clans.Length);
+        ClanInfo clanInfo = new ClanInfo(name, tag, type, logo, clans.Length);
 
         // Cache is replaced on every successful parse; Execute serves later requests from it.
-        ClanCache.clanInfo = clanInfo;
+        ClanCache.currentClan = clanInfo;
         // Member names are looked up ignoring case; Add throws if two members share a name in any
         // casing.
-        ClanCache.clanMembers = new Dictionary<string, ClanMember>(StringComparer.OrdinalIgnoreCase);
+        ClanCache.membersByName = new Dictionary<string, ClanMember>(StringComparer.OrdinalIgnoreCase);
 
         for (int i = 0; i < clans.Length; i++)
         {
             var member = clans[i];
-            ClanCache.clanMembers.Add(member.userName, member);
+            ClanCache.membersByName.Add(member.PlayerName, member);
         }
 
         return new ClanDataResponse(clanInfo, clans);
     }
 
-    protected override void OnError(Exception e)
+    protected override void OnFailed(Exception e)
     {
         SetDone(true);
-        base.OnError(e);
+        base.OnFailed(e);
     }
 
     public override void Execute()
@@ -89,15 +89,15 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
         // Local-only clears both cache fields first, so the fresh reply repopulates them.
         if (this._isLocalOnly == true)
         {
-            ClanCache.clanInfo = null;
-            ClanCache.clanMembers = null;
+            ClanCache.currentClan = null;
+            ClanCache.membersByName = null;
 
             base.Execute();
             return;
         }
 
         // Both cache fields must be set, so a half-cleared cache still goes to the server.
-        if (ClanCache.clanInfo != null && ClanCache.clanMembers != null)
+        if (ClanCache.currentClan != null && ClanCache.membersByName != null)
         {
             SetDone(true);
 
@@ -107,8 +107,8 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
                 {
                     // Cached answers are delivered synchronously, with members in dictionary order
                     // rather than server order.
-                    GetAnswer().succeed(new ClanDataResponse(ClanCache.clanInfo,
-                        CollectionHelpers.ValuesToArray<string, ClanMember>(ClanCache.clanMembers.Values)));
+                    GetAnswer().succeed(new ClanDataResponse(ClanCache.currentClan,
+                        CollectionHelpers.ValuesToArray<string, ClanMember>(ClanCache.membersByName.Values)));
                 }
             }
         }

@@ -78,7 +78,7 @@ sealed class ClanInfoRequest3 : RequestBase<ClanDataResponse>, IServiceRequest, 
 
         for (int i = 0; i < memberData.Length; i++)
         {
-            clanMembers[i] = ClanMember.wnm(memberData[i]);
+            clanMembers[i] = ClanMember.Deserialize(memberData[i]);
         }
 
         string name = (string)response.Parameters[(byte)31];

@@ -55,7 +55,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 	internal CommandFactory Builder { private get; set; }
 
 	[Inject]
-	internal SocialServiceLocator SubscriptionFactory { private get; set; }
+	internal IDataProvider SubscriptionFactory { private get; set; }
 
 	public override ClanSectionType GetSectionType()
 	{
@@ -249,7 +249,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 		// section's hierarchy.
 		_sectionSignal = new BubbleSignal<ClanSectionChannel>(((Component)sectionView).transform);
 		ViewBinder.Bind(view, _clanInfoPresenter, _clanStatsPresenter, _clanMembersPresenter, _clanSettingsPresenter);
-		_subscriptions = SubscriptionFactory.Create();
+		_subscriptions = SubscriptionFactory.GetData();
 		SubscribeToDataChanges();
 		SetupCorrectModeElements();
 		RefreshAll();
@@ -461,7 +461,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 				getYourClanMembersRequest.SetAnswer(new ServiceAnswer<ClanDataResponse>(HandleGetYourClanMembersSucceeded, (ServiceBehaviour message) =>
 				{
 					ErrorDialogData errorData = new ErrorDialogData(message.errorTitle, message.errorBody, Localization.Get(StringTable2.Get(462407479)));
-					ErrorReporter.Report(errorData, null, true);
+					ErrorReporter.ShowErrorDialog(errorData, null, true);
 
 					LoadingOverlay.Hide();
 				}));
@@ -558,7 +558,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 	void HandleGetClanMembersFailed(ServiceBehaviour error)
 	{
 		ErrorDialogData errorData = new ErrorDialogData(error.errorTitle, error.errorBody, Localization.Get(StringTable2.Get(462407479)));
-		ErrorReporter.Report(errorData, null, true);
+		ErrorReporter.ShowErrorDialog(errorData, null, true);
 
 		LoadingOverlay.Hide();
 	}
@@ -722,7 +722,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 
 			// Party membership is only checked when the party is non-empty and the member has a
 			// name. Otherwise isInParty stays false.
-			if (status.GetPartySize() > 0 && !string.IsNullOrEmpty(item.Member.PlayerName))
+			if (status.GetMemberCount() > 0 && !string.IsNullOrEmpty(item.Member.PlayerName))
 			{
 				isInParty = status.IsInParty(item.Member.PlayerName);
 			}
@@ -731,7 +731,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 				&& !_hasPendingInvite
 				&& _clanViewMode == ClanViewMode.YourClan
 				&& !isInParty
-				&& status.GetPartySize() != 5
+				&& status.GetMemberCount() != 5
 				&& item.Member.GetMembershipState() == MembershipState.Accepted
 				&& Authentication.User.Instance().Username != item.Member.PlayerName
 				&& item.OnlineStatus);
@@ -743,7 +743,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 		LoadingOverlay.Hide();
 
 		ErrorDialogData errorData = new ErrorDialogData(message.errorTitle, message.errorBody, Localization.Get(StringTable2.Get(462407479)));
-		ErrorReporter.Report(errorData, null, true);
+		ErrorReporter.ShowErrorDialog(errorData, null, true);
 	}
 
 	/// <summary>

@@ -18,6 +18,10 @@ internal sealed class ErrorDialogData
 	{
 	}
 
+	public ErrorDialogData(string title, string body, string buttonText) : this(title, body, buttonText, null)
+	{
+	}
+
 	public ErrorDialogData(string title, string body, string buttonText, System.Action onButton) : this(title, body, buttonText, null, onButton, null)
 	{
 	}

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using Mothership;
+using Mothership.GUI.Clan;
 using Mothership.GUI.Social;
+using Robocraft.GUI;
 using SocialServiceLayer.Photon;
 using UnityEngine;
 
@@ -19,6 +22,13 @@ internal sealed partial class GameCompositionRoot
 		container.BindSelf<SocialViewController>();
 		container.BindSelf<FriendScreenController>();
 		container.BindSelf<FriendsListPresenter>();
+		container.BindSelf<SocialNavigator>();
+		container.BindSelf<MemberActionHandler>();
+		container.BindSelf<ClanPanelController>();
+		container.Bind<aaf>().AsSingle<OwnClan>();
+		container.BindSelf<PresetAvatarLoader>();
+		container.BindSelf<ClanAvatarAtlasBuilder>();
+		container.BindSelf<AvatarAtlasBuilder>();
 	}
 
 	/// <summary>
@@ -32,6 +42,7 @@ internal sealed partial class GameCompositionRoot
 		Forward<FriendAddedSignal, string>(modules);
 		Forward<PartyLeftSignal, PartyLeftSignal>(modules);
 		Forward<PartyUpdatedEvent, PartyStatus>(modules);
+		Forward<ClanRefreshRequest, ClanRefreshRequest>(modules);
 		new EventHandlerBase<SocialEventCode>(ServiceConnection.Social, EventRegistry.GetInstance().GetSocialEvents());
 	}
 
@@ -58,6 +69,81 @@ internal sealed partial class GameCompositionRoot
 		friendScreen.InjectController(friendScreenController);
 		container.Build<FriendsListPresenter>().Initialize(Child(friendScreen.gameObject, "FriendNotificationsBox").AddComponent<NotificationsBoxView>());
 		container.Build<FriendListController>();
+		BuildClanScreen(root);
+		container.Build<ClanAvatarAtlasBuilder>();
+		container.Build<AvatarAtlasBuilder>();
+	}
+
+	/// <summary>
+	/// The your-clan tab: its leave, join and create buttons, the leave confirmation dialog, the
+	/// create-clan popup with the clan's name field and type list, and the popup that answers.
+	/// </summary>
+	void BuildClanScreen(GameObject root)
+	{
+		GameObject screen = Child(root, "ClanScreen");
+		foreach (int button in new[] { 462369558, 462369572, 462369587 })
+			ShowHide(Button(screen, StringTable2.Get(button)));
+		GameObject dialog = Child(screen, ClanGUIStrings.LEAVE_CONFIRMATION_DIALOG);
+		dialog.AddComponent<ConfirmationDialogView>();
+		container.Build<ConfirmationDialogBinder>().SetGameObject(dialog);
+		Button(dialog, StringTable2.Get(462369660));
+		Button(dialog, StringTable2.Get(462369600));
+		dialog.SetActive(false);
+
+		GameObject create = PopUp(screen, StringTable2.Get(462379589));
+		UIInput nameField = Child(create, "ClanNameField").AddComponent<UIInput>();
+		DispatchOnEditableTextFieldChange nameChanged = nameField.gameObject.AddComponent<DispatchOnEditableTextFieldChange>();
+		nameChanged.messageType = SocialMessageType.ClanNameEntered;
+		nameField.onChange = nameChanged.OnChanged;
+		UIPopupList typeList = Child(create, ClanGUIStrings.YourClan.CLAN_TYPE_POPUP_LIST).AddComponent<UIPopupList>();
+		DispatchOnPopupListChange typeChanged = typeList.gameObject.AddComponent<DispatchOnPopupListChange>();
+		typeChanged.messageType = SocialMessageType.ClanTypeSelected;
+		typeList.onChange = typeChanged.OnChanged;
+		PopUp(screen, StringTable2.Get(462400073));
+
+		screen.AddComponent<YourClanView>().InjectController(container.Build<ClanPanelController>());
+	}
+
+	GameObject Button(GameObject parent, string name)
+	{
+		GameObject button = Child(parent, name);
+		button.AddComponent<ButtonView>();
+		container.Build<ClanButtonBinder>().SetGameObject(button);
+		return button;
+	}
+
+	static void ShowHide(GameObject target)
+	{
+		ShowHideIfGenericMessageReceived showHide = target.AddComponent<ShowHideIfGenericMessageReceived>();
+		Serialize(showHide, "objectName", target.name);
+		Serialize(showHide, "showMessageType", MessageType.Show);
+		Serialize(showHide, "hideMessageType", MessageType.Hide);
+	}
+
+	/// <summary>
+	/// A hidden popup, named as the messages that show it name it, with the elements its factory
+	/// makes.
+	/// </summary>
+	GameObject PopUp(GameObject parent, string name)
+	{
+		GameObject popUp = Child(parent, name);
+		PopUpView view = popUp.AddComponent<PopUpView>();
+		Serialize(view, "name", name);
+		PopUpController controller = container.Build<PopUpController>();
+		controller.SetView(view);
+		view.InjectController(controller);
+		GameObject button = ((PopUpElementFactory)System.Activator.CreateInstance(view.guiElementFactoryType)).BuildButton(view);
+		container.Build<ClanButtonBinder>().SetGameObject(button);
+		popUp.SetActive(false);
+		return popUp;
+	}
+
+	/// <summary>
+	/// Sets a component's serialized field, as loading its scene does.
+	/// </summary>
+	static void Serialize(object component, string field, object value)
+	{
+		component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(component, value);
 	}
 
 	static GameObject Child(GameObject parent, string name)

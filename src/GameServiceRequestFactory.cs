@@ -42,5 +42,12 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<SocialInviteRequest, SocialInviteRequest>();
 		AddRelation<ClanJoinRequest, ClanJoinRequest>();
 		AddRelation<PartyStatusRequest, FetchPartyStatusRequest>();
+		AddRelation<IRequestHandler2, ClanInfoRequest>();
+		AddRelation<AnotherClanRequest, ClanInfoRequest3>();
+		AddRelation<JoinClanRequest, JoinClanRequest>();
+		AddRelation<LeaveClanRequest, LeaveClanRequest>();
+		AddRelation<ClanCreatedRequest, ClanCreatedRequest>();
+		AddRelation<ClanMembersRequest, ClanMembersRequest>();
+		AddRelation<GetAvatarsRequest, GetAvatarsRequest>();
 	}
 }

@@ -1,19 +1,12 @@
-using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 
 /// <summary>
-/// A member left the player's platoon; the event carries nothing its listeners need, so they
-/// hear the module itself.
+/// A member left the player's platoon.
 /// </summary>
-internal sealed class PartyLeftSignal : SocialEventListenerBase<PartyLeftSignal>, IModule
+internal sealed class PartyLeftSignal : EmptyEventListener<PartyLeftSignal>, IModule
 {
 	public override SocialEventCode GetEventCode()
 	{
 		return SocialEventCode.PlatoonMemberLeft;
-	}
-
-	protected override void OnEventReceived(EventData eventData)
-	{
-		DispatchEvent(this);
 	}
 }

@@ -18,6 +18,6 @@ internal sealed class PresetAvatarLoader : IDependencyInjectable
 
 	public Texture2D GetAvatarTexture(int index)
 	{
-		return presetAvatarMap.aoto(index);
+		return presetAvatarMap.GetAvatarTexture(index);
 	}
 }

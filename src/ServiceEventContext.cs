@@ -13,5 +13,6 @@ internal sealed class ServiceEventContext : ContextBase
 		Bind<FriendAddedSignal, FriendAddedSignal, string>();
 		Bind<PartyLeftSignal, PartyLeftSignal, PartyLeftSignal>();
 		Bind<PartyUpdatedEvent, PartyUpdatedEvent, PartyStatus>();
+		Bind<ClanRefreshRequest, ClanRefreshRequest, ClanRefreshRequest>();
 	}
 }

@@ -15,6 +15,14 @@ namespace Mothership
 		SocialViewDisabled,
 		ClanJoined,
 		ClanLeft,
-		ClanCreated
+		ClanCreated,
+		ConfigureYourClanData,
+		Refresh,
+		ActivateYourClanTab,
+		OpenClanScreen,
+		SingleTabOnTopBackClicked,
+		ChangeTabTypeAndSelect,
+		ClanNameEntered,
+		ClanTypeSelected
 	}
 }

@@ -21,6 +21,7 @@ namespace Servers
 			public int AvatarId;
 			public byte[] CustomAvatar;
 			public string Clan;
+			public bool Online;
 			internal Platoon Platoon;
 			internal Platoon PartyInvite;
 
@@ -38,6 +39,7 @@ namespace Servers
 			this.player = player;
 			foreach (string name in new[] { player.Name, "mate", "rival", "scout" })
 				players[name] = new SocialPlayer(name);
+			players[player.Name].Online = players["mate"].Online = true;
 			players["mate"].AvatarId = 3;
 			players["mate"].CustomAvatar = new byte[] { 1, 2, 3 };
 			MakeFriends(player.Name, "mate");
@@ -98,7 +100,11 @@ namespace Servers
 					player.Status = (string)parameters[3];
 					return true;
 				case 35:
-					answer[1] = new Dictionary<string, byte[]>(player.Clans);
+					Dictionary<string, byte[]> matchClans = new Dictionary<string, byte[]>();
+					foreach (string name in player.MatchPlayers)
+						if (players[name].Clan != null)
+							matchClans[players[name].Clan] = clans[players[name].Clan].Avatar;
+					answer[1] = matchClans;
 					return true;
 				case 24:
 					answer[30] = new Dictionary<string, object>(player.SocialProfile);

@@ -17,7 +17,8 @@ namespace Svelto.SignalChain
 
 	/// <summary>
 	/// Sends from its root down: Broadcast reaches the listeners on the root's children,
-	/// DeepBroadcast every listener below the root; the root's own listeners hear neither.
+	/// DeepBroadcast every listener below the root; the root's own listeners hear neither. Hidden
+	/// objects hear too, so a message can show them again.
 	/// </summary>
 	public sealed class SignalChain
 	{
@@ -55,8 +56,6 @@ namespace Svelto.SignalChain
 
 		internal static void Send(Transform target, object message)
 		{
-			if (!target.gameObject.activeInHierarchy)
-				return;
 			foreach (IChainListener listener in target.gameObject.GetComponents<IChainListener>())
 				listener.Listen(message);
 		}

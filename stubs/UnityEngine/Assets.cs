@@ -1,10 +1,26 @@
-// Stand-in for the Unity engine's asset and rendering types the scripts name (Material, MaterialPropertyBlock, Renderer, TrailRenderer, Animation, AnimationCurve): placeholders that keep what they are given.
+// Stand-in for the Unity engine's asset and rendering types the scripts name (Material, MaterialPropertyBlock, Renderer, TrailRenderer, Animation, AnimationCurve, Texture2D, ScriptableObject): placeholders that keep what they are given; textures are blank, of the size they are made.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Material : Object
 	{
+	}
+
+	public class ScriptableObject : Object
+	{
+	}
+
+	public sealed class Texture2D : Object
+	{
+		public readonly int width;
+		public readonly int height;
+
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
 	}
 
 	/// <summary>

@@ -229,6 +229,25 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>
+	/// A rectangle by its corner and size.
+	/// </summary>
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
+	}
+
 	public struct Color
 	{
 		public float r;

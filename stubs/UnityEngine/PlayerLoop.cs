@@ -87,10 +87,15 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Destroying an object destroys its components and its children; enabled behaviours are
-		/// disabled first.
+		/// disabled first. An asset, such as a texture, is only marked destroyed.
 		/// </summary>
 		internal static void Destroy(Object obj)
 		{
+			if (!(obj is GameObject) && !(obj is Component))
+			{
+				obj.destroyed = true;
+				return;
+			}
 			GameObject gameObject = obj as GameObject;
 			if ((object)gameObject != null)
 			{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, built on first load and kept out of the scene.
+// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, built on first load and kept out of the scene; and the preset avatar map.
 using System;
 using System.Collections.Generic;
 using Simulation.Hardware.Movement;
@@ -8,6 +8,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
+		static readonly Dictionary<string, Object> loadedAssets = new Dictionary<string, Object>();
 
 		/// <summary>
 		/// The battle object of each cube prefab: a one-unit box, and the parts the cube is.
@@ -23,10 +24,30 @@ namespace UnityEngine
 		};
 
 		/// <summary>
+		/// Assets that are not prefabs, made on first load.
+		/// </summary>
+		static readonly Dictionary<string, Func<Object>> assets = new Dictionary<string, Func<Object>>
+		{
+			{ "462362987", () => new PresetAvatarMap() }
+		};
+
+		public static Object Load(string path)
+		{
+			return Load<Object>(path);
+		}
+
+		/// <summary>
 		/// Null for a name with no asset, as in the engine.
 		/// </summary>
 		public static T Load<T>(string path) where T : Object
 		{
+			Func<Object> asset;
+			if (assets.TryGetValue(path, out asset))
+			{
+				if (!loadedAssets.ContainsKey(path))
+					loadedAssets[path] = asset();
+				return loadedAssets[path] as T;
+			}
 			GameObject prefab;
 			if (!loaded.TryGetValue(path, out prefab))
 			{

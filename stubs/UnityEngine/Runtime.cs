@@ -61,6 +61,14 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>
+	/// Marks a private field the engine keeps with the object.
+	/// </summary>
+	[System.AttributeUsage(System.AttributeTargets.Field)]
+	public sealed class SerializeField : System.Attribute
+	{
+	}
+
 	public static class Debug
 	{
 		public static void Log(object message)

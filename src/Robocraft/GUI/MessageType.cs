@@ -6,6 +6,14 @@ namespace Robocraft.GUI
 	public enum MessageType
 	{
 		ButtonClicked,
-		RefreshData
+		RefreshData,
+		Show,
+		Hide,
+		Enable,
+		Disable,
+		SetData,
+		YourDataChanged,
+		ButtonWithinListClicked,
+		UpdateView
 	}
 }

@@ -10,6 +10,7 @@ namespace SocialServiceLayer.Photon
 		PlatoonInviteReceived = 3,
 		PlatoonMemberJoined = 4,
 		PlatoonMemberLeft = 5,
-		FriendInviteReceived = 6
+		FriendInviteReceived = 6,
+		RemovedFromClan = 7
 	}
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// A clan member's rank.
+/// </summary>
+internal enum ClanRole
+{
+	Member,
+	Officer,
+	Leader
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The tabs of the clan screen.
+/// </summary>
+internal enum ClanSectionType
+{
+	YourClan,
+	CreateClan
+}

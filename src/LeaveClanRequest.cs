@@ -1,0 +1,14 @@
+/// <summary>
+/// Leaves the player's clan.
+/// </summary>
+internal sealed class LeaveClanRequest : clo
+{
+	public LeaveClanRequest() : base(string.Empty, string.Empty, 0)
+	{
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 32;
+	}
+}

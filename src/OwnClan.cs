@@ -1,0 +1,12 @@
+/// <summary>
+/// The player's own clan as the clan cache holds it; none also drops its cached members.
+/// </summary>
+internal sealed class OwnClan : aaf
+{
+	public void mkv(ClanInfo clan)
+	{
+		ClanCache.currentClan = clan;
+		if (clan == null)
+			ClanCache.membersByName = null;
+	}
+}
