@@ -31,7 +31,7 @@ internal sealed class FetchPartyStatusRequest : RequestBase<PartyStatus>, PartyS
 	protected override PartyStatus ParseResponse(OperationResponse response)
 	{
 		if (response.Parameters.ContainsKey(1))
-			ClanCache.clanRequest = new PartyStatus((string)response.Parameters[1]);
+			ClanCache.clanRequest = new PartyStatus((string)response.Parameters[1], (string)response.Parameters[16], (int)response.Parameters[18]);
 		return ClanCache.clanRequest;
 	}
 }

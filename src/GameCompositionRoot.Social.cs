@@ -29,6 +29,7 @@ internal sealed partial class GameCompositionRoot
 		container.BindSelf<PresetAvatarLoader>();
 		container.BindSelf<ClanAvatarAtlasBuilder>();
 		container.BindSelf<AvatarAtlasBuilder>();
+		container.BindSelf<PartyPanelController>();
 	}
 
 	/// <summary>
@@ -72,6 +73,27 @@ internal sealed partial class GameCompositionRoot
 		BuildClanScreen(root);
 		container.Build<ClanAvatarAtlasBuilder>();
 		container.Build<AvatarAtlasBuilder>();
+		BuildPartyPanel();
+	}
+
+	/// <summary>
+	/// The party panel sits under the top bar in the garage and lower, without taking clicks,
+	/// during the battle countdown.
+	/// </summary>
+	void BuildPartyPanel()
+	{
+		GameObject panel = Child(context.gameObject, "PartyPanel");
+		PartyGUIView view = panel.AddComponent<PartyGUIView>();
+		view.panelBounds = panel.AddComponent<UIWidget>();
+		view.panelHeight = 300;
+		view.styles = new[]
+		{
+			new PartyGUIStyle { context = GuiScreens.Garage, top = -100, allowMouseInteraction = true },
+			new PartyGUIStyle { context = GuiScreens.BattleCountdown, top = -400 }
+		};
+		PartyPanelController controller = container.Build<PartyPanelController>();
+		controller.SetView(view);
+		view.InjectController(controller);
 	}
 
 	/// <summary>

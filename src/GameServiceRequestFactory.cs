@@ -49,5 +49,9 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<ClanCreatedRequest, ClanCreatedRequest>();
 		AddRelation<ClanMembersRequest, ClanMembersRequest>();
 		AddRelation<GetAvatarsRequest, GetAvatarsRequest>();
+		AddRelation<PartyReadyRequest, PartyReadyRequest>();
+		AddRelation<PartyUnreadyRequest, PartyUnreadyRequest>();
+		AddRelation<RemoveFromPartyRequest, RemoveFromPartyRequest>();
+		AddRelation<LeavePartyRequest, LeavePartyRequest>();
 	}
 }

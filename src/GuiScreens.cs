@@ -10,5 +10,6 @@ internal enum GuiScreens
 	EnterPlanetDialogue,
 	CubeDepot,
 	ForgeScreen,
-	RecyclerScreen
+	RecyclerScreen,
+	BattleCountdown
 }

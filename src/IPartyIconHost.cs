@@ -1,8 +1,6 @@
 using Simulation;
 using Svelto.ECS.Legacy;
-using UI.Party;
 using UnityEngine;
-using UI.Screens;
 using Game;
 
 internal interface IPartyIconHost

@@ -22,7 +22,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 
 	private PartyGUIStyle currentStyle;
 
-	private SocialServiceLocator services;
+	private IDataProvider services;
 
 	private ServiceRequestFactory requestFactory;
 
@@ -47,7 +47,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 			owner.LoadingOverlay.Hide();
 			// The second string is replaced by the invited player's name inside the first before
 			// the toast is shown.
-			owner.ComponentFactory.Build<ToastPopup>().SetText(StringTableBase<StringTable>.Instance.GetReplaceString(StringTable2.GetString(462380569), StringTable2.GetString(462382166), invitedMember.GetPlayerName())).Execute();
+			owner.ComponentFactory.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetReplaceString(StringTable2.GetString(462380569), StringTable2.GetString(462382166), invitedMember.GetPlayerName())).Execute();
 			owner.view.Broadcast(new InviteResultMessage());
 		}
 
@@ -126,7 +126,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 					Utility.Console.LogWarning(StringTable2.GetString(462365642));
 					return;
 				}
-				if (member.state == ReadyStates.ReadyState.Invited)
+				if (member.Status == ReadyStates.ReadyState.Invited)
 				{
 					value = new ShowPartyMenuMessage(anchor, targetName, PartyPopupMenuItems.CancelPendingInvitation);
 				}
@@ -146,7 +146,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 	}
 
 	[Inject]
-	internal SocialServiceLocator Services
+	internal IDataProvider Services
 	{
 		private get
 		{
@@ -231,7 +231,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		closeMessage = new ModalCloseMessage();
 		view.BuildSignal();
 		RequestPartyInfo(OnPartyInfoReceived, null);
-		subscriptions = Services.CreateSubscriptions();
+		subscriptions = Services.GetData();
 		subscriptions.AddConnectedListener(new Action(RefreshPartyStatus));
 		subscriptions.AddDisconnectedListener(new Action(OnDisconnected));
 		subscriptions.Subscribe<PartyUpdatedEvent, PartyStatus>(OnPartyStatusChanged, null);
@@ -240,7 +240,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 			BroadcastRefresh();
 		}, null);
 		subscriptions.Subscribe<ClanStatusRequest, ClanStatusUpdate>(OnPartyInfoReceived, null);
-		ScreenNavigator.RegisterScreenChangedListener(new Action(OnScreenChanged));
+		ScreenNavigator.AddScreenChangedListener(new Action(OnScreenChanged));
 		RefreshPartyStatus();
 	}
 
@@ -253,7 +253,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		}
 		// A new delegate over the same instance method compares equal, so this removes the one
 		// registered at init.
-		ScreenNavigator.UnregisterScreenChangedListener(new Action(OnScreenChanged));
+		ScreenNavigator.RemoveScreenChangedListener(new Action(OnScreenChanged));
 	}
 
 	/// <summary>
@@ -388,7 +388,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 	{
 		for (int i = 0; i < status.GetMembers().Length; i++)
 		{
-			if (status.GetMembers()[i].playerName == name)
+			if (status.GetMembers()[i].Name == name)
 			{
 				return status.GetMembers()[i];
 			}
@@ -415,7 +415,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 			behaviour.SetAlternativeBehaviour(new Action(delegate ()
 			{
 			}), StringTableBase<StringTable>.Instance.GetString(StringTable2.GetString(462406325)));
-			ErrorReporter.ShowServiceError(behaviour);
+			ErrorReporter.Report(behaviour);
 		}
 	}
 
@@ -428,12 +428,12 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 			behaviour.SetAlternativeBehaviour(new Action(delegate ()
 			{
 			}), StringTableBase<StringTable>.Instance.GetString(StringTable2.GetString(462406325)));
-			ErrorReporter.ShowServiceError(behaviour);
+			ErrorReporter.Report(behaviour);
 			return;
 		}
 		// Known invite errors become a toast naming the player instead of a dialog.
-		string body = SocialTextUtility.GetErrorText(name, reason);
-		ComponentFactory.Build<ToastPopup>().SetText(body).Execute();
+		string body = SocialTextUtility.GetErrorMessage(name, reason);
+		ComponentFactory.Build<ToastPopup>().SetMessage(body).Execute();
 	}
 
 	private void RequestPartyInfo(Action<ClanStatusUpdate> onSuccess, Action<string> onError)
@@ -459,7 +459,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		string text;
 		if (!SocialTextUtility.ValidateName(ref request.name, out text))
 		{
-			ComponentFactory.Build<ToastPopup>().SetText(text).Execute();
+			ComponentFactory.Build<ToastPopup>().SetMessage(text).Execute();
 			request.onFailure(text);
 			return;
 		}
@@ -467,7 +467,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		{
 			string errorText;
 			SocialErrorReason reason = SocialTextUtility.ValidateInvite(status, request.name, out errorText);
-			if (reason == SocialErrorReason.None)
+			if (reason == SocialErrorReason.STR_SOCIAL_REASON_NONE)
 			{
 				((IServiceRequestFactory)request.owner.RequestFactory).Create<ClanJoinRequest, string>(request.name).SetAnswer(new ServiceAnswer(request.onSuccess, delegate (Svelto.ServiceLayer.ServiceBehaviour behaviour)
 				{
@@ -475,8 +475,8 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 				})).Execute();
 				return;
 			}
-			request.owner.ComponentFactory.Build<ToastPopup>().SetText(errorText).Execute();
-			request.onFailure(StringTableBase<StringTable>.Instance.GetString(StringTableBase<StringTable>.Instance.GetString(reason.ToString())));
+			request.owner.ComponentFactory.Build<ToastPopup>().SetMessage(errorText).Execute();
+			request.onFailure(StringTableBase<StringTable>.Instance.GetString(reason.ToString()));
 		}, request.onFailure);
 	}
 
@@ -516,9 +516,9 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		int memberIndex = 0;
 		while (memberIndex < status.GetMembers().Length)
 		{
-			if (IsLocalPlayer(status.GetMembers()[memberIndex].playerName))
+			if (IsLocalPlayer(status.GetMembers()[memberIndex].Name))
 			{
-				isLocalPlayerInQueue = (status.GetMembers()[memberIndex].state == ReadyStates.ReadyState.InQueue);
+				isLocalPlayerInQueue = (status.GetMembers()[memberIndex].Status == ReadyStates.ReadyState.InQueue);
 			}
 			else
 			{
@@ -538,7 +538,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 			else
 			{
 				ReadyStates member = others[k];
-				value = new PartyMemberSlot(k, member.playerName, member.state, status.GetLeaderName() == member.playerName, member.displayInfo, member.extraInfo);
+				value = new PartyMemberSlot(k, member.Name, member.Status, status.GetLeaderName() == member.Name, member.Avatar, member.Image);
 			}
 			view.Broadcast(value);
 		}
@@ -567,7 +567,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		{
 			return -1;
 		}
-		return first.joinOrder.CompareTo(second.joinOrder);
+		return first.JoinTime.CompareTo(second.JoinTime);
 	}
 
 	private void OnPartyStatusChanged(PartyStatus status)

@@ -3,7 +3,7 @@ using SocialServiceLayer.Photon;
 
 /// <summary>
 /// A platoon invite arrived: its listeners hear it as the pending invite, with the platoon's
-/// leader (parameter 1).
+/// leader (parameter 1), name (16) and size (18).
 /// </summary>
 internal sealed class PartyUpdatedEvent : SocialEventListenerBase<PartyStatus>, IModule
 {
@@ -14,6 +14,6 @@ internal sealed class PartyUpdatedEvent : SocialEventListenerBase<PartyStatus>, 
 
 	protected override void OnEventReceived(EventData eventData)
 	{
-		DispatchEvent(new PartyStatus((string)eventData.Parameters[1]));
+		DispatchEvent(new PartyStatus((string)eventData.Parameters[1], (string)eventData.Parameters[16], (int)eventData.Parameters[18]));
 	}
 }

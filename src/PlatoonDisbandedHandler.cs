@@ -14,15 +14,15 @@ internal sealed class PlatoonDisbandedHandler : SocialEventBase, IPlatoonEventHa
         string platoonName = (string)eventData.Parameters[DISBANDED_PLATOON_NAME_PARAMETER];
 
         // The event is acted on only when it names the platoon currently cached as valid.
-        if (ClanCache.Status.IsValid() && ClanCache.Status.GetName() == platoonName)
+        if (ClanCache.sharedCache.IsValid() && ClanCache.sharedCache.GetName() == platoonName)
         {
             // Replaces the cached status with an empty one before the refresh and dispatch.
-            ClanCache.Status = new ClanStatusUpdate();
+            ClanCache.sharedCache = new ClanStatusUpdate();
 
 			Refresh();
 
             // Notify the Platoon HUD and anything else that needs to know
-            EventDispatcher.GetInstance().Dispatch<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.Status.Clone());
+            EventDispatcher.GetInstance().Dispatch<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.sharedCache.Clone());
         }
     }
 }

@@ -14,5 +14,6 @@ internal sealed class ServiceEventContext : ContextBase
 		Bind<PartyLeftSignal, PartyLeftSignal, PartyLeftSignal>();
 		Bind<PartyUpdatedEvent, PartyUpdatedEvent, PartyStatus>();
 		Bind<ClanRefreshRequest, ClanRefreshRequest, ClanRefreshRequest>();
+		Bind<IPlatoonEventHandler, PlatoonDisbandedHandler>();
 	}
 }

@@ -52,7 +52,7 @@ namespace Servers
 			}
 			Join(platoon, to, ReadyStates.ReadyState.Invited);
 			if (IsPlayer(to))
-				RaiseEvent(3, new Dictionary<byte, object> { { 1, platoon.Leader } });
+				RaiseEvent(3, Invite(platoon, new Dictionary<byte, object>()));
 		}
 
 		public void AcceptPlatoonInvite(string name)
@@ -148,10 +148,18 @@ namespace Servers
 					return true;
 				case 46:
 					if (Caller.PartyInvite != null)
-						answer[1] = Caller.PartyInvite.Leader;
+						Invite(Caller.PartyInvite, answer);
 					return true;
 			}
 			return false;
+		}
+
+		static Dictionary<byte, object> Invite(Platoon platoon, Dictionary<byte, object> parameters)
+		{
+			parameters[1] = platoon.Leader;
+			parameters[16] = platoon.Name;
+			parameters[18] = platoon.Members.Count;
+			return parameters;
 		}
 
 		/// <summary>

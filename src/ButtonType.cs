@@ -1,0 +1,7 @@
+/// <summary>
+/// What a panel button does.
+/// </summary>
+internal enum ButtonType
+{
+	ShowAPanel
+}

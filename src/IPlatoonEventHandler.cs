@@ -1,0 +1,6 @@
+/// <summary>
+/// The platoon-disbanded event's module.
+/// </summary>
+internal interface IPlatoonEventHandler : IModule
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a module that takes social events.
+/// </summary>
+internal interface ISocialEventSink
+{
+}

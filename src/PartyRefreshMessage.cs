@@ -1,0 +1,6 @@
+/// <summary>
+/// Tells the party panel's parts to show the party afresh.
+/// </summary>
+internal sealed class PartyRefreshMessage
+{
+}

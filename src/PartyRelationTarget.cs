@@ -1,0 +1,6 @@
+/// <summary>
+/// The party view class a party view relation makes.
+/// </summary>
+internal sealed class PartyRelationTarget : PartyRelationSource
+{
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Takes the player's ready back.
+/// </summary>
+internal sealed class PartyUnreadyRequest : clo
+{
+	public PartyUnreadyRequest() : base(string.Empty, string.Empty, 0)
+	{
+	}
+
+	protected override byte GetOperationCode()
+	{
+		return 43;
+	}
+}

@@ -1,0 +1,23 @@
+using ExitGames.Client.Photon;
+using SocialServiceLayer.Photon;
+
+/// <summary>
+/// A module that handles one social event, by its id. Refresh drops the cached platoon invite, so
+/// the next look at it asks the server.
+/// </summary>
+internal abstract class hl
+{
+	protected hl()
+	{
+		EventRegistry.GetInstance().GetSocialEvents()[(SocialEventCode)GetEventId()] = OnEventReceived;
+	}
+
+	public abstract int GetEventId();
+
+	protected abstract void OnEventReceived(EventData eventData);
+
+	protected void Refresh()
+	{
+		ClanCache.clanRequest = null;
+	}
+}
