@@ -12,9 +12,13 @@ internal sealed class ErrorDialogData
 	public readonly System.Action onAlternative;
 
 	/// <summary>
-	/// A button that only closes the dialog.
+	/// A dialog whose one button only closes it.
 	/// </summary>
-	public ErrorDialogData(string title, string body, string buttonText) : this(title, body, buttonText, null, null, null)
+	public ErrorDialogData(string title, string body) : this(title, body, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462405065)), null)
+	{
+	}
+
+	public ErrorDialogData(string title, string body, string buttonText) : this(title, body, buttonText, null)
 	{
 	}
 

@@ -9,7 +9,7 @@ using UnityEngine;
 /// <summary>
 /// Builds the container, binds the game's classes, and starts them as the framework does.
 /// </summary>
-internal sealed class GameCompositionRoot : ICompositionRoot
+internal sealed partial class GameCompositionRoot : ICompositionRoot
 {
 	readonly ContextNotifier notifier = new ContextNotifier();
 	readonly ITicker ticker = new UnityTicker();
@@ -18,6 +18,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 	GameObject garageMachine;
 	GameObject audioGroups;
 	GameObject menuViews;
+	UnityContext context;
 
 	public bool IsStartupDone
 	{
@@ -31,6 +32,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 
 	public void OnContextCreated(UnityContext context)
 	{
+		this.context = context;
 		container = new Container(notifier);
 		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
 		container.Bind<IContainer>().AsInstance(container);
@@ -67,6 +69,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		container.BindSelf<LocalizationSettings>();
 		container.BindSelf<ProfanityFilter>();
 		BindGarage();
+		BindSocial();
 		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}
@@ -85,6 +88,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		StartupBootstrap bootstrap = container.Build<StartupBootstrap>();
 		startupSequence = container.Build<StartupSequence>();
 		StartGarage();
+		BuildSocialGui();
 		notifier.NotifyFrameworkInitialized();
 		Svelto.Tasks.TaskRunner.Instance.Run(bootstrap.Run());
 	}
@@ -98,6 +102,7 @@ internal sealed class GameCompositionRoot : ICompositionRoot
 		System.Collections.Generic.Dictionary<System.Type, IModule> modules = new ServiceEventContext().CreateModules();
 		container.Bind<dfg>().AsInstance((dfg)modules[typeof(dfg)]);
 		container.Bind<bwt>().AsInstance((bwt)modules[typeof(bwt)]);
+		StartSocialEvents(modules);
 		new LobbyEventHandler(ServiceConnection.Lobby);
 		new EventHandlerBase<SinglePlayerEventCode>(ServiceConnection.SinglePlayer, EventRegistry.GetInstance().GetSinglePlayerEvents());
 		ServiceConnection.SinglePlayer.Connect();

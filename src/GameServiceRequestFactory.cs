@@ -54,5 +54,24 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<LoadPremiumInfoRequest, LoadPremiumInfoRequest>();
 		AddRelation<GetCPULevelUpDetails, GetCPULevelUpDetails>();
 		AddRelation<IProcessableRequest, LeagueStatusRequest>();
+		AddRelation<ConfigRequest, FriendsListRequest>();
+		AddRelation<IFriendInviteRequest, FriendInviteRequest>();
+		AddRelation<CategoryListRequest, CategoryListRequest>();
+		AddRelation<IgnoreFriendRequest, IgnoreFriendRequest>();
+		AddRelation<UnIgnorePlayerRequest, UnIgnorePlayerRequest>();
+		AddRelation<SocialInviteRequest, SocialInviteRequest>();
+		AddRelation<ClanJoinRequest, ClanJoinRequest>();
+		AddRelation<PartyStatusRequest, FetchPartyStatusRequest>();
+		AddRelation<IRequestHandler2, ClanInfoRequest>();
+		AddRelation<AnotherClanRequest, ClanInfoRequest3>();
+		AddRelation<JoinClanRequest, JoinClanRequest>();
+		AddRelation<LeaveClanRequest, LeaveClanRequest>();
+		AddRelation<ClanCreatedRequest, ClanCreatedRequest>();
+		AddRelation<ClanMembersRequest, ClanMembersRequest>();
+		AddRelation<GetAvatarsRequest, GetAvatarsRequest>();
+		AddRelation<PartyReadyRequest, PartyReadyRequest>();
+		AddRelation<PartyUnreadyRequest, PartyUnreadyRequest>();
+		AddRelation<RemoveFromPartyRequest, RemoveFromPartyRequest>();
+		AddRelation<LeavePartyRequest, LeavePartyRequest>();
 	}
 }

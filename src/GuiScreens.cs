@@ -12,5 +12,6 @@ internal enum GuiScreens
 	ForgeScreen,
 	RecyclerScreen,
 	LeagueScreen,
-	LevelUpScreen
+	LevelUpScreen,
+	BattleCountdown
 }

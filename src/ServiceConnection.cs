@@ -21,10 +21,13 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 	/// </summary>
 	public static string ServerAddress = "localhost";
 
+	public const short ConnectionLost = -1;
+
 	readonly PhotonPeer peer;
 	readonly string application;
 	readonly Dictionary<byte, Queue<Action<OperationResponse>>> waiting = new Dictionary<byte, Queue<Action<OperationResponse>>>();
 	Action<EventData> onEvent = delegate { };
+	Action<bool> onStatus = delegate { };
 	bool connecting;
 	bool connected;
 
@@ -60,6 +63,19 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 	}
 
 	/// <summary>
+	/// Status listeners hear true when the connection is made and false when it is lost.
+	/// </summary>
+	public void AddStatusListener(Action<bool> listener)
+	{
+		onStatus += listener;
+	}
+
+	public void RemoveStatusListener(Action<bool> listener)
+	{
+		onStatus -= listener;
+	}
+
+	/// <summary>
 	/// Connects first when needed; answers to one operation code come back in the order sent.
 	/// </summary>
 	public void Send(OperationRequest request, Action<OperationResponse> onResponse)
@@ -81,10 +97,22 @@ internal sealed class ServiceConnection : IPhotonPeerListener, ILobbyClient
 		}
 	}
 
+	/// <summary>
+	/// A lost connection answers every operation still waiting with ConnectionLost.
+	/// </summary>
 	void IPhotonPeerListener.OnStatusChanged(StatusCode statusCode)
 	{
 		connected = statusCode == StatusCode.Connect;
 		connecting = connected;
+		onStatus(connected);
+		if (connected)
+			return;
+		List<KeyValuePair<byte, Action<OperationResponse>>> lost = new List<KeyValuePair<byte, Action<OperationResponse>>>();
+		foreach (KeyValuePair<byte, Queue<Action<OperationResponse>>> operation in waiting)
+			while (operation.Value.Count > 0)
+				lost.Add(new KeyValuePair<byte, Action<OperationResponse>>(operation.Key, operation.Value.Dequeue()));
+		foreach (KeyValuePair<byte, Action<OperationResponse>> answer in lost)
+			answer.Value(new OperationResponse { OperationCode = answer.Key, ReturnCode = ConnectionLost });
 	}
 
 	void IPhotonPeerListener.OnOperationResponse(OperationResponse operationResponse)

@@ -29,5 +29,13 @@ namespace Fabric
 		{
 			return PostEvent(eventName);
 		}
+
+		/// <summary>
+		/// The action, its data and the object the sound comes from change nothing without sound.
+		/// </summary>
+		public bool PostEvent(string eventName, EventAction action, object data, UnityEngine.GameObject source)
+		{
+			return PostEvent(eventName);
+		}
 	}
 }

@@ -1,10 +1,11 @@
-// Stand-in for the Unity engine's KeyCode: the keys the scripts name.
+// Stand-in for the Unity engine's KeyCode: the keys the scripts name, with the engine's values.
 namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None,
-		C,
-		LeftControl
+		None = 0,
+		Escape = 27,
+		C = 99,
+		LeftControl = 306
 	}
 }
