@@ -1,13 +1,7 @@
 /// <summary>
-/// Shows popups.
+/// Opens dialogs.
 /// </summary>
 internal interface IPopupFactory
 {
-}
-
-/// <summary>
-/// The popups of the menus.
-/// </summary>
-internal sealed class PopupFactory : IPopupFactory
-{
+	void Show(ErrorDialogData dialog);
 }

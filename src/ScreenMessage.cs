@@ -1,24 +1,27 @@
 /// <summary>
-/// A message between the parts of a GUI screen: what to do, with its text.
+/// A message between the parts of a GUI screen, or about the game's screens such as the escape
+/// menu: what to do, with its data.
 /// </summary>
 internal sealed class ScreenMessage
 {
-	public enum ScreenAction
+	internal enum ScreenAction
 	{
 		FilterSelected,
 		FilterCleared,
 		RefreshFilters,
 		DisableFilter,
-		EnableFilter
+		EnableFilter,
+		EscMenuOpened,
+		ToggleEscMenu
 	}
 
 	readonly ScreenAction action;
-	readonly string text;
+	readonly object data;
 
-	public ScreenMessage(ScreenAction action, string text)
+	public ScreenMessage(ScreenAction action, object data)
 	{
 		this.action = action;
-		this.text = text;
+		this.data = data;
 	}
 
 	public ScreenAction GetAction()
@@ -28,6 +31,6 @@ internal sealed class ScreenMessage
 
 	public string GetText()
 	{
-		return text;
+		return data as string;
 	}
 }

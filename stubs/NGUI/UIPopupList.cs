@@ -1,20 +1,27 @@
-// Stand-in for NGUI's UIPopupList: a drop-down list of labelled items, each with its data; value is the selected label.
+// Stand-in for NGUI's UIPopupList: a drop-down list of labelled items, each with its data; value is the selected label, and the change callback runs with the list as current when the host or a test picks an item's data.
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
-internal class UIPopupList : UnityEngine.MonoBehaviour
+internal class UIPopupList : MonoBehaviour
 {
+	public static UIPopupList current;
 	public readonly List<string> items = new List<string>();
 	public readonly List<object> itemData = new List<object>();
+	public Action onChange;
+	object picked;
 
 	public string value { get; set; }
 
 	/// <summary>
-	/// The data of the selected item; null when no item has the selected label.
+	/// The data picked, else the data of the item with the selected label; null when neither.
 	/// </summary>
 	public object data
 	{
 		get
 		{
+			if (picked != null)
+				return picked;
 			int index = items.IndexOf(value);
 			return index < 0 ? null : itemData[index];
 		}
@@ -30,5 +37,14 @@ internal class UIPopupList : UnityEngine.MonoBehaviour
 	{
 		items.Add(text);
 		itemData.Add(data);
+	}
+
+	public void Select(object itemData)
+	{
+		picked = itemData;
+		current = this;
+		if (onChange != null)
+			onChange();
+		current = null;
 	}
 }

@@ -1,9 +1,13 @@
-// Stand-in for the Unity engine's asset and rendering types the scripts name (Material, MaterialPropertyBlock, Renderer, TrailRenderer, Animation, AnimationCurve): placeholders that keep what they are given.
+// Stand-in for the Unity engine's asset and rendering types the scripts name (Material, MaterialPropertyBlock, Renderer, TrailRenderer, Animation, AnimationCurve, ScriptableObject): placeholders that keep what they are given.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Material : Object
+	{
+	}
+
+	public class ScriptableObject : Object
 	{
 	}
 
