@@ -70,6 +70,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.BindSelf<ProfanityFilter>();
 		BindGarage();
 		BindSocial();
+		BindTelemetry();
 		StartServiceEvents();
 		ErrorLogRouter.RegisterLogger();
 	}
@@ -89,6 +90,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		startupSequence = container.Build<StartupSequence>();
 		StartGarage();
 		BuildSocialGui();
+		container.Build<GameEventsReporter>();
 		notifier.NotifyFrameworkInitialized();
 		Svelto.Tasks.TaskRunner.Instance.Run(bootstrap.Run());
 	}
@@ -119,7 +121,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		CubeTypeList cubeTypes = new CubeTypeList();
 		System.Collections.Generic.Dictionary<uint, CubeTypeData> types = new System.Collections.Generic.Dictionary<uint, CubeTypeData>();
 		foreach (Servers.BattleServer.CubeType type in new Servers.BattleServer().cubeTypes)
-			types[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight };
+			types[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight, nameStrKey = type.prefab };
 		cubeTypes.LoadCubeTypes(types);
 		container.Bind<CubeEventSource>().AsInstance(new MachineCubeGrid(garageMachine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue)));
 		container.Bind<CubeTypeDatabase>().AsInstance(cubeTypes);

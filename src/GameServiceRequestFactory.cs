@@ -73,5 +73,9 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<PartyUnreadyRequest, PartyUnreadyRequest>();
 		AddRelation<RemoveFromPartyRequest, RemoveFromPartyRequest>();
 		AddRelation<LeavePartyRequest, LeavePartyRequest>();
+		AddRelation<IChapterRequest, RobotStatsRequest>();
+		AddRelation<UserNameRequest, UserNameRequest>();
+		AddRelation<TransactionRequest, TransactionRequest>();
+		AddRelation<LoadInventoryRequest, LoadInventoryRequest>();
 	}
 }

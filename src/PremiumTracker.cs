@@ -26,15 +26,19 @@ internal interface IPremiumExpiryEvents
 /// <summary>
 /// Counts down the player's premium, as the web services give it at start: each whole second
 /// passed tells the tick listeners what is left, and when none is left the expiry listeners and
-/// the premium-changed callback hear of it.
+/// the premium-changed callback hear of it. As a float, the premium left is told in days: to the
+/// float listeners each time it is loaded, to the float-changed listeners each second it counts
+/// down.
 /// </summary>
-internal sealed class PremiumTracker : IPremiumStateProvider, IPremiumTimer, IPremiumExpiryEvents, ITickable, IWaitForFrameworkInitialization
+internal sealed class PremiumTracker : IPremiumStateProvider, IPremiumTimer, IPremiumExpiryEvents, IFloatListeners, ITickable, IWaitForFrameworkInitialization
 {
 	TimeSpan remaining;
 	float sinceTick;
 	Action<bool> onPremiumChanged;
 	Action<TimeSpan> onTick = delegate { };
 	Action onExpired = delegate { };
+	Action<float> onLoaded = delegate { };
+	Action<float> onDaysChanged = delegate { };
 
 	[Inject]
 	internal IServiceRequestFactory RequestFactory { private get; set; }
@@ -45,6 +49,7 @@ internal sealed class PremiumTracker : IPremiumStateProvider, IPremiumTimer, IPr
 		{
 			remaining = info.GetRemaining();
 			sinceTick = 0f;
+			onLoaded((float)remaining.TotalDays);
 			if (onPremiumChanged != null)
 				onPremiumChanged(info.IsPremium());
 		}, ErrorReporter.Report)).Execute();
@@ -63,6 +68,22 @@ internal sealed class PremiumTracker : IPremiumStateProvider, IPremiumTimer, IPr
 
 	public void RemoveExpiryListener(Action listener) { onExpired -= listener; }
 
+	/// <summary>
+	/// This tracker is the only holder of its float, so it has no order among others to set.
+	/// </summary>
+	public void SetFloatPriority(uint priority)
+	{
+		throw new NotSupportedException();
+	}
+
+	public void AddFloatListener(Action<float> listener) { onLoaded += listener; }
+
+	public void RemoveFloatListener(Action<float> listener) { onLoaded -= listener; }
+
+	public void AddFloatChangedListener(Action<float> listener) { onDaysChanged += listener; }
+
+	public void RemoveFloatChangedListener(Action<float> listener) { onDaysChanged -= listener; }
+
 	public void Tick(float deltaSec)
 	{
 		if (remaining <= TimeSpan.Zero)
@@ -72,6 +93,7 @@ internal sealed class PremiumTracker : IPremiumStateProvider, IPremiumTimer, IPr
 			return;
 		sinceTick -= 1f;
 		remaining -= TimeSpan.FromSeconds(1);
+		onDaysChanged((float)remaining.TotalDays);
 		if (remaining > TimeSpan.Zero)
 		{
 			onTick(remaining);

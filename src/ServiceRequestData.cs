@@ -1,6 +1,6 @@
 /// <summary>
 /// What a friend list request sends and merges into: whose list (the caller's when null) and the
-/// pages already held.
+/// pages already held; without pages held, none.
 /// </summary>
 internal sealed class ServiceRequestData
 {
@@ -9,6 +9,6 @@ internal sealed class ServiceRequestData
 
 	public ServiceRequestData(int failureCount, LoginManagerViewModel friendList)
 	{
-		this.friendList = friendList;
+		this.friendList = friendList ?? new LoginManagerViewModel();
 	}
 }

@@ -10,10 +10,9 @@ namespace OWGameEvents
 		public const int NoSession = 1;
 		public const int NoTransaction = 2;
 		public const int UnknownKey = 3;
-		public const int ValueTooLong = 4;
 
 		/// <summary>
-		/// An info key: its name and the largest value, in characters, it holds.
+		/// An info key: its name and the size of the values it takes.
 		/// </summary>
 		public struct Key
 		{
@@ -79,6 +78,14 @@ namespace OWGameEvents
 		/// The name the library logs under once its logger is on; null while it is off.
 		/// </summary>
 		public static string LoggerName { get; private set; }
+
+		/// <summary>
+		/// The sessions opened so far, oldest first.
+		/// </summary>
+		public static IEnumerable<Session> Sessions
+		{
+			get { return sessions.Values; }
+		}
 
 		public static Session GetSession(IntPtr handle)
 		{
@@ -149,8 +156,8 @@ namespace OWGameEvents
 		}
 
 		/// <summary>
-		/// The value, of the given length, goes into the open transaction; a key the session was
-		/// not created with, or a value longer than its key's size, is refused.
+		/// The value goes into the open transaction; a key the session was not created with is
+		/// refused.
 		/// </summary>
 		public static int owgame_events_set_info_key(IntPtr handle, string category, string key, uint length, string value)
 		{
@@ -160,11 +167,8 @@ namespace OWGameEvents
 			if (session.transaction == null)
 				return NoTransaction;
 			Dictionary<string, uint> keys;
-			uint size;
-			if (!session.Keys.TryGetValue(category, out keys) || !keys.TryGetValue(key, out size))
+			if (!session.Keys.TryGetValue(category, out keys) || !keys.ContainsKey(key))
 				return UnknownKey;
-			if (length > size)
-				return ValueTooLong;
 			session.transaction.Add(new KeyValuePair<string, KeyValuePair<string, string>>(category, new KeyValuePair<string, string>(key, value)));
 			return Ok;
 		}

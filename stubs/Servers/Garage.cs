@@ -135,7 +135,7 @@ namespace Servers
 						saved.ThumbnailHash = (uint)parameters[2];
 					return true;
 			}
-			return false;
+			return AnswerRobotStats(operationCode, parameters, answer);
 		}
 
 		PlayerRecord.RobotSlot FindSlot(uint slot)
@@ -215,7 +215,7 @@ namespace Servers
 					answer[2] = size[1];
 					return true;
 			}
-			return false;
+			return AnswerInventory(operationCode, parameters, answer);
 		}
 	}
 }

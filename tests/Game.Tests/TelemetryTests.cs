@@ -284,6 +284,64 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, HardwareTelemetry.EventPayload.ToString());
 		}
 
+		/// <summary>
+		/// The menu, started, with its reporter's session.
+		/// </summary>
+		static GameStart StartMenu(out Dictionary<string, Dictionary<string, string>> info)
+		{
+			GameStart.RunFrames(2);
+			GameStart game = new GameStart();
+			game.RunUntilStarted(100);
+			GameStart.RunFrames(3);
+			info = OwGameEventsDllWrapper.Sessions.Last(session => session.Keys.ContainsKey("462367931")).Info;
+			return game;
+		}
+
+		[Fact]
+		public void TheMenuReporterTellsThePlayerTheShownRobotAndTheCubesHeld()
+		{
+			StandInServer.Player.PremiumSeconds = 43200;
+			Dictionary<string, Dictionary<string, string>> info;
+			GameStart game = StartMenu(out info);
+
+			Assert.Equal("player", info["462370164"]["462392399"]);
+			Assert.Equal("player", info["462370164"]["462368244"]);
+			Assert.Equal("0.5", info["462370164"]["462368207"]);
+			Assert.Matches("^[0-9]{1,2}_[0-9]{1,2}_" + DateTime.UtcNow.Year + "_[0-9]{1,2}_[0-9]{1,2}$", info["462370164"]["462368229"]);
+			Assert.Equal("mate462409910rival", info["462370164"]["462379702"]);
+			Assert.Equal("Rover", info["462370164"]["462368004"]);
+			// The robot shown: its name, movement parts, cube count and the weight of its cubes.
+			Assert.Equal(new[] { "Rover", "Wheel", "", "3", "5" }, new[] { "462394580", "462368050", "462368094", "462368122", "462368108" }.Select(key => info["462367891"][key]));
+			Assert.Equal(new Dictionary<string, string> { { "Cube", "250" }, { "Wheel", "12" }, { "Wing", "4" } }, info["462367931"]);
+			Assert.Equal("462367953", info["462367943"]["462367880"]);
+			UnityEngine.Object.Destroy(game.Scene);
+			Assert.True(OwGameEventsDllWrapper.Sessions.Last().Closed);
+		}
+
+		[Fact]
+		public void TheTierIsToldOnceAndCubeCountsOnlyWhileTheGarageIsNotLocked()
+		{
+			StandInServer.Player.Transactions = new[] { false, true };
+			Dictionary<string, Dictionary<string, string>> info;
+			GameStart game = StartMenu(out info);
+			CubeLimits limits = (CubeLimits)game.Get<ISelectionSource>();
+			limits.SetTier(2);
+			limits.SetTier(1);
+			CubeStateService cubes = game.Get<CubeStateService>();
+			cubes.SetCubeCount(new CubeTypeID(2), 11);
+			game.Get<TextEventSource>().Lock();
+			cubes.SetCubeCount(new CubeTypeID(3), 3);
+			cubes.SetCubeCount(new CubeTypeID(99), 1);
+			Assert.Equal(new[] { "2", "11", "4" }, new[] { info["462370164"]["462368161"], info["462367931"]["Wheel"], info["462367931"]["Wing"] });
+			game.Get<TextEventSource>().RefreshGarage(null);
+			GameStart.RunFrames(2);
+			cubes.SetCubeCount(new CubeTypeID(3), 2);
+
+			Assert.Equal("2", info["462367931"]["Wing"]);
+			Assert.Equal("462367975", info["462367943"]["462367880"]);
+			UnityEngine.Object.Destroy(game.Scene);
+		}
+
 		[Fact]
 		public void AnErrorReportGoesToTheLogHostOverUdpAndIsLoggedHereToo()
 		{
