@@ -4,7 +4,6 @@ using Simulation.SinglePlayer;
 using Simulation.StaticData;
 using Svelto.Context;
 using Svelto.ECS;
-using Svelto.ECS.Internal;
 using Svelto.IoC;
 using Svelto.Ticker;
 using UnityEngine;

@@ -6,5 +6,7 @@ internal enum AudioFabricGameEvents
 	SubMenuSwap,
 	CubeRotate,
 	MechLegStep,
-	MechLegStepAi
+	MechLegStepAi,
+	WeaponHit,
+	WeaponMiss
 }

@@ -181,7 +181,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		else
 			robot.machine.AddComponent<MachineInputWrapperRemoteClient>();
 		robot.grid = new MachineCubeGrid(robot.machine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
-		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.isLocal);
+		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.teamId, data.isLocal);
 		container.Build<DisconnectInfo>().SetCubeEvents(TargetType.Player, data.machineId, robot.grid);
 		container.Build<TargetObjectRegistry>().Register(TargetType.Player, data.machineId, robot.machine);
 		robots.Add(robot);

@@ -2,24 +2,27 @@ using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
 
 /// <summary>
-/// The players of a battle: which machine each drives, which one is the local player, and which
-/// targets still count in the battle.
+/// The players of a battle: which machine each drives and which team each is on, which one is the
+/// local player, and which targets still count in the battle. A player owns itself.
 /// </summary>
 internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValidator
 {
 	readonly Dictionary<int, int> machineByPlayer = new Dictionary<int, int>();
 	readonly Dictionary<int, int> playerByMachine = new Dictionary<int, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> teams = new Dictionary<KeyValuePair<TargetType, int>, int>();
 	readonly HashSet<KeyValuePair<TargetType, int>> live = new HashSet<KeyValuePair<TargetType, int>>();
 	int localPlayerId = -1;
 
 	/// <summary>
-	/// A player joins the battle with the machine it drives and counts as a live target.
+	/// A player joins the battle with the machine it drives and its team, and counts as a live
+	/// target.
 	/// </summary>
-	public void AddPlayer(int playerId, int machineId, bool isLocal)
+	public void AddPlayer(int playerId, int machineId, int teamId, bool isLocal)
 	{
 		machineByPlayer[playerId] = machineId;
 		playerByMachine[machineId] = playerId;
-		live.Add(new KeyValuePair<TargetType, int>(TargetType.Player, playerId));
+		teams[Key(TargetType.Player, playerId)] = teamId;
+		live.Add(Key(TargetType.Player, playerId));
 		if (isLocal)
 			localPlayerId = playerId;
 	}
@@ -32,6 +35,24 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	public int GetLocalPlayerId()
 	{
 		return localPlayerId;
+	}
+
+	public bool IsRegistered(TargetType targetType, int id)
+	{
+		return teams.ContainsKey(Key(targetType, id));
+	}
+
+	/// <summary>
+	/// On the local player's team; throws KeyNotFoundException for a target not in the battle.
+	/// </summary>
+	public bool IsAlly(TargetType targetType, int id)
+	{
+		return teams[Key(targetType, id)] == teams[Key(TargetType.Player, localPlayerId)];
+	}
+
+	public int GetOwnerId(TargetType targetType, int id)
+	{
+		return id;
 	}
 
 	/// <summary>
@@ -50,9 +71,9 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// <summary>
 	/// Whether the target still counts in the battle.
 	/// </summary>
-	public bool aema(TargetType targetType, int id)
+	public bool IsAlive(TargetType targetType, int id)
 	{
-		return live.Contains(new KeyValuePair<TargetType, int>(targetType, id));
+		return live.Contains(Key(targetType, id));
 	}
 
 	/// <summary>
@@ -60,6 +81,11 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// </summary>
 	public void aelz(TargetType targetType, int id)
 	{
-		live.Remove(new KeyValuePair<TargetType, int>(targetType, id));
+		live.Remove(Key(targetType, id));
+	}
+
+	static KeyValuePair<TargetType, int> Key(TargetType targetType, int id)
+	{
+		return new KeyValuePair<TargetType, int>(targetType, id);
 	}
 }

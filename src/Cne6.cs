@@ -212,7 +212,7 @@ internal sealed class WeaponSlot
 	private void SetItem(ItemDescriptor desc)
 	{
 		Item = desc;
-		ItemId = ItemUtility.aega(Item);
+		ItemId = ItemUtility.GetItemKey(Item);
 		ItemUtility.aegc(ItemId, out Magazine);
 	}
 }
@@ -708,7 +708,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 
 	public void HandlePlayerRemoved(int playerId, string playerName, DisconnectInfo info)
 	{
-		if (Players.aema(Simulation.Hardware.Weapons.TargetType.Player, playerId))
+		if (Players.IsAlive(Simulation.Hardware.Weapons.TargetType.Player, playerId))
 		{
 			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
 			onRemoved(playerId);
@@ -719,7 +719,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 	{
 		// Acts only when the validator still holds the player, so repeated calls for the same id
 		// do nothing after the first.
-		if (Players.aema(Simulation.Hardware.Weapons.TargetType.Player, playerId))
+		if (Players.IsAlive(Simulation.Hardware.Weapons.TargetType.Player, playerId))
 		{
 			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
 			// The relocate command runs before removal listeners are told.

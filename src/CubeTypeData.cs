@@ -2,15 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// What every cube of one type shares: its prefab, its weight toward the build limit, its cost
-/// and value, the item it carries, where build mode shows it and the points it connects to its
-/// neighbours by.
+/// What every cube of one type shares: its prefab, its weight toward the build limit, the health
+/// each cube of it starts with, its cost and value, the item it carries, where build mode shows it
+/// and the points it connects to its neighbours by.
 /// </summary>
 internal sealed class CubeTypeData
 {
 	public CubeTypeID cubeType;
 	public GameObject prefab;
 	public uint weight;
+	public int health;
 	public int cost;
 	public int value;
 	public ItemDescriptor itemDescriptor;

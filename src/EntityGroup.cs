@@ -1,5 +1,6 @@
 /// <summary>
-/// Hit, miss and score each have a count and a ready flag.
+/// Hit, miss and score each have a count and a ready flag; the group knows the player it belongs
+/// to.
 /// </summary>
 internal interface EntityGroup
 {
@@ -14,4 +15,6 @@ internal interface EntityGroup
     bool IsMissReady();
 
     bool IsScoreReady();
+
+    int GetOwnerId();
 }

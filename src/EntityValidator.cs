@@ -5,6 +5,6 @@ using Simulation.Hardware.Weapons;
 /// </summary>
 internal interface EntityValidator
 {
-	bool aema(TargetType targetType, int id);
+	bool IsAlive(TargetType targetType, int id);
 	void aelz(TargetType targetType, int id);
 }

@@ -7,6 +7,7 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 {
 	public GameServiceRequestFactory()
 	{
+		AddRelation<Simulation.SinglePlayer.ILoadDynamicCombatStatsRequest, Simulation.SinglePlayer.LoadDynamicCombatStatsRequest>();
 		AddRelation<ServerTimeRequest, ServerTimeRequest>();
 		AddRelation<bde, bde>();
 		AddRelation<bbw, ClockSyncRequest>();

@@ -772,7 +772,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		for (int i = readOnlyCollection.Count - 1; i >= 0; i--)
 		{
 			int num = readOnlyCollection[i];
-			if (this.Validity.aema(TargetType.Player, num))
+			if (this.Validity.IsAlive(TargetType.Player, num))
 			{
 				int num2 = this.Ids.afhk(TargetType.Player, num);
 				Rigidbody rigidbody = this.Bodies.akqr(TargetType.Player, num2);
@@ -781,7 +781,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					for (int j = list.Count - 1; j >= 0; j--)
 					{
 						int num3 = list[j];
-						if (this.Validity.aema(TargetType.Player, num3))
+						if (this.Validity.IsAlive(TargetType.Player, num3))
 						{
 							int num4 = this.Ids.afhk(TargetType.Player, num3);
 							Rigidbody rigidbody2 = this.Bodies.akqr(TargetType.Player, num4);

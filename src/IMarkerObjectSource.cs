@@ -1,7 +1,6 @@
 using UnityEngine;
 using Svelto.ECS.Legacy;
 using UnityEngine.Networking;
-using Extensions;
 using Simulation.Hardware.Weapons;
 
 /// <summary>

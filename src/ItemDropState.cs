@@ -44,12 +44,12 @@ internal class ItemDropState : BinarySerializable {
                 writer.Write((byte)Slot);
                 writer.Write((int)Descriptor.itemCategory);
                 writer.Write((int)Descriptor.itemSize);
-                writer.Write(FloatQuantizer.mmy(Position.x, FloatQuantizer.QuantizationRange.Range768));
-                writer.Write(FloatQuantizer.mmy(Position.y, FloatQuantizer.QuantizationRange.Range768));
-                writer.Write(FloatQuantizer.mmy(Position.z, FloatQuantizer.QuantizationRange.Range768));
-                writer.Write(FloatQuantizer.mmy(Direction.x, FloatQuantizer.QuantizationRange.Range255));
-                writer.Write(FloatQuantizer.mmy(Direction.y, FloatQuantizer.QuantizationRange.Range255));
-                writer.Write(FloatQuantizer.mmy(Direction.z, FloatQuantizer.QuantizationRange.Range255));
+                writer.Write(FloatQuantizer.Compress(Position.x, FloatQuantizer.QuantizationRange.Range768));
+                writer.Write(FloatQuantizer.Compress(Position.y, FloatQuantizer.QuantizationRange.Range768));
+                writer.Write(FloatQuantizer.Compress(Position.z, FloatQuantizer.QuantizationRange.Range768));
+                writer.Write(FloatQuantizer.Compress(Direction.x, FloatQuantizer.QuantizationRange.Range255));
+                writer.Write(FloatQuantizer.Compress(Direction.y, FloatQuantizer.QuantizationRange.Range255));
+                writer.Write(FloatQuantizer.Compress(Direction.z, FloatQuantizer.QuantizationRange.Range255));
                 // Consecutive entries that share an Id are grouped into runs; for example Ids
                 // 3,3,5 become two groups, (3, size 2) and (5, size 1).
                 int currentId = 0;
@@ -99,12 +99,12 @@ internal class ItemDropState : BinarySerializable {
                 Slot = reader.ReadByte();
                 Descriptor.itemCategory = (ItemCategory)reader.ReadInt32();
                 Descriptor.itemSize = (ItemSize)reader.ReadInt32();
-                Position.x = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range768);
-                Position.y = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range768);
-                Position.z = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range768);
-                Direction.x = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range255);
-                Direction.y = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range255);
-                Direction.z = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range255);
+                Position.x = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range768);
+                Position.y = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range768);
+                Position.z = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range768);
+                Direction.x = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range255);
+                Direction.y = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range255);
+                Direction.z = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.Range255);
                 // Entries are appended to the existing list, so reuse an object only when its list
                 // is empty.
                 byte groupCount = reader.ReadByte();

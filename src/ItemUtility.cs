@@ -1,15 +1,20 @@
 /// <summary>
-/// Item ids and magazines. The item tables come with the weapons; until then nothing has an id.
+/// Item ids and magazines. An item's id is its category times 100 plus its size, the key of its
+/// row in the weapon table.
 /// </summary>
 internal static class ItemUtility
 {
-	public static int aega(ItemDescriptor item)
+	public static int GetItemKey(ItemDescriptor item)
 	{
-		throw new System.NotSupportedException();
+		return (int)item.itemCategory * 100 + (int)item.itemSize;
 	}
 
+	/// <summary>
+	/// The magazine of the item's row in the weapon table the lobby sent; throws when the table
+	/// has no such row.
+	/// </summary>
 	public static void aegc(int itemId, out int magazine)
 	{
-		throw new System.NotSupportedException();
+		magazine = (int)PhotonSessionState.WeaponStats[itemId].magSize;
 	}
 }

@@ -14,7 +14,3 @@ namespace Services.Platform
 namespace Services.UserRequest
 {
 }
-
-namespace Simulation.Hardware.Weapons.Nano
-{
-}

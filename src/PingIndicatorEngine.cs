@@ -12,7 +12,7 @@ using UnityEngine;
 /// </summary>
 internal sealed class PingIndicatorEngine : IWaitForFrameworkDestruction, IEngine, IDependencyInjectable
 {
-	private PingMapComponent pingComponent;
+	private IMinimapView pingComponent;
 
 	private Transform minBounds;
 
@@ -92,21 +92,21 @@ internal sealed class PingIndicatorEngine : IWaitForFrameworkDestruction, IEngin
 	{
 		return new Type[]
 		{
-			typeof(PingMapComponent)
+			typeof(IMinimapView)
 		};
 	}
 
 	public void Add(IComponent component)
 	{
-		if (component is PingMapComponent)
+		if (component is IMinimapView)
 		{
-			pingComponent = (component as PingMapComponent);
+			pingComponent = (component as IMinimapView);
 		}
 	}
 
 	public void Remove(IComponent component)
 	{
-		if (component is PingMapComponent)
+		if (component is IMinimapView)
 		{
 			pingComponent = null;
 		}

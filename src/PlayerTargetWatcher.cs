@@ -24,7 +24,7 @@ internal sealed class PlayerTargetWatcher : IWaitForFrameworkDestruction, IDepen
     void OnTargetRemoved(int targetId)
     {
         // Only player targets trigger the command; other removed targets are ignored.
-        if (TargetRules.IsOfType(TargetType.Player, targetId))
+        if (TargetRules.IsRegistered(TargetType.Player, targetId))
         {
             TargetCommand command = CommandFactory.Build<TargetCommand>();
             command.Execute();

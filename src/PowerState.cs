@@ -1,6 +1,5 @@
 using UnityEngine;
 using Svelto.ECS.Legacy;
-using Exile.Multiplayer;
 using Simulation.Hardware.Weapons;
 
 internal interface PowerState

@@ -1,15 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Three objects and one offset value are exposed read-only.
+/// The rail marker prefabs for the local player, allies and enemies, and the distance a marker
+/// fades over.
 /// </summary>
 internal interface RailGraphicsSettings
 {
-    GameObject GetPrimaryObject();
+    GameObject GetOwnRailPrefab();
 
-    GameObject GetSecondaryObject();
+    GameObject GetAllyRailPrefab();
 
-    GameObject GetTertiaryObject();
+    GameObject GetEnemyRailPrefab();
 
-    float GetOffsetValue();
+    float GetFadeDistance();
 }

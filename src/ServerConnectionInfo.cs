@@ -1,4 +1,3 @@
-using Photon;
 
 using UnityEngine;
 using Svelto.Command;

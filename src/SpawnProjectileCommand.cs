@@ -47,7 +47,7 @@ internal sealed class SpawnProjectileCommand : ICommand, Svelto.Command.Dispatch
       if (this.TargetQuery.IsLocalPlayer(TargetType.Player, this._impact._destination))
         return;
       try {
-        GameObject gameObjectById = this.ObjectFactory.FindGameObject(this._impact._id, this._impact._shooterId);
+        GameObject gameObjectById = this.ObjectFactory.getElementOnCellById(this._impact._id, this._impact._shooterId);
         // Unity's overloaded null check also treats destroyed objects as missing.
         if (this.IsMissing(gameObjectById))
           return;

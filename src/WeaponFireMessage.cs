@@ -62,13 +62,13 @@ internal sealed class WeaponFireMessage : BinarySerializable
 
                 // Each origin and direction component is written as a quantized 16-bit value and
                 // read back with ReadInt16, so precision is limited by the chosen range.
-                writer.Write(FloatQuantizer.mmy(Origin.x, FloatQuantizer.QuantizationRange.TQ3Q13));
-                writer.Write(FloatQuantizer.mmy(Origin.y, FloatQuantizer.QuantizationRange.TQ3Q13));
-                writer.Write(FloatQuantizer.mmy(Origin.z, FloatQuantizer.QuantizationRange.TQ3Q13));
+                writer.Write(FloatQuantizer.Compress(Origin.x, FloatQuantizer.QuantizationRange.TQ3Q13));
+                writer.Write(FloatQuantizer.Compress(Origin.y, FloatQuantizer.QuantizationRange.TQ3Q13));
+                writer.Write(FloatQuantizer.Compress(Origin.z, FloatQuantizer.QuantizationRange.TQ3Q13));
 
-				writer.Write(FloatQuantizer.mmy(Direction.x, FloatQuantizer.QuantizationRange.TQ0Q8));
-				writer.Write(FloatQuantizer.mmy(Direction.y, FloatQuantizer.QuantizationRange.TQ0Q8));
-				writer.Write(FloatQuantizer.mmy(Direction.z, FloatQuantizer.QuantizationRange.TQ0Q8));
+				writer.Write(FloatQuantizer.Compress(Direction.x, FloatQuantizer.QuantizationRange.TQ0Q8));
+				writer.Write(FloatQuantizer.Compress(Direction.y, FloatQuantizer.QuantizationRange.TQ0Q8));
+				writer.Write(FloatQuantizer.Compress(Direction.z, FloatQuantizer.QuantizationRange.TQ0Q8));
 
 				// Range is written as a full 4-byte float, unquantized.
 				writer.Write(Range);
@@ -99,13 +99,13 @@ internal sealed class WeaponFireMessage : BinarySerializable
 			{
 				PlayerId = reader.ReadByte();
 
-                Origin.x = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ3Q13);
-                Origin.y = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ3Q13);
-                Origin.z = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ3Q13);
+                Origin.x = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ3Q13);
+                Origin.y = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ3Q13);
+                Origin.z = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ3Q13);
 
-				Direction.x = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ0Q8);
-				Direction.y = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ0Q8);
-				Direction.z = FloatQuantizer.mmz(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ0Q8);
+				Direction.x = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ0Q8);
+				Direction.y = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ0Q8);
+				Direction.z = FloatQuantizer.Decompress(reader.ReadInt16(), FloatQuantizer.QuantizationRange.TQ0Q8);
 
 				Range = reader.ReadSingle();
 

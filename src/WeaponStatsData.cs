@@ -62,6 +62,14 @@ internal sealed class WeaponStatsData
 	public readonly float config_2_thermalPowerUsage_number;
 	public readonly float config_3_thermalPowerUsage_number;
 
+	/// <summary>
+	/// Spin timings of weapons that spin up before they fire; the table sent by the lobby leaves
+	/// them at zero.
+	/// </summary>
+	public float spinUpTime;
+	public float spinDownTime;
+	public float spinInitialCooldown;
+
 	public WeaponStatsData(int id, float refreshDelay, float size, float bonusRunSpeed, float damage, float lifeTime, float speed, float spread, float maxSpread, float piercing, float recoil, float mass, float scopeFOV, float dropOffStart, float dropOffEnd, float incinerationTimeTotal, float incinerationTimeApplication, float igniteVelocity, float heavyAttackMultiplier, float heavyAttackAmmoChance, float heavyAttackCooldownMultiplier, float overheadingResistance, float recoilTimeMultiplier, float idleZoomAccuracyBonus, float idleDamageBonus, float idleDamageTime, float idleDamageIncreasePerSec, float idleMovementPenalty, int proxyTriggerCount, float proxyRange, float proxyRadius, float airburstRange, float magSize, float coolingRate_Number, float cool, int thermalCapacitor_Number, float thermalWarning_Number, float thermalLockOut_Number, float resistance_Number, float[] resistanceValues, float pierceThickness, float scopePower, float scopeInLock, float scopeLockRange, float incinerationDamage, float scopeSpread, float scopeSpreadThreshold, float scopeRange, float scopeRangeThreshold, float detonationRadius, float immolationParticleSpacingModifier, float immolationBaseDamageMultiplier, float immolationFullDamageFailDurationSeconds, float immolationBonusDamageMitigationDurationSeconds, float idleZoom_accuracy, float config_thermalPowerUsage_number, float config_2_thermalPowerUsage_number, float config_3_thermalPowerUsage_number)
 	{
 		this.id = id;

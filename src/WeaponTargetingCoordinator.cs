@@ -11,7 +11,7 @@ internal sealed class WeaponTargetingCoordinator : ProgressStorage, IWaitForFram
     public override void OnDependenciesInjected()
     {
         // Every subscription here is undone in OnFrameworkDestroyed; keep both lists in step.
-        worldSwitching.AddSwitchListener(OnWorldSwitch);
+        worldSwitching.AddModeListener(OnWorldSwitch);
         damageRequest = CreateDamageRequest();
         entityEvents.AddEntityAddedCallback(OnEntityDamaged);
         messageBus.AddPlayerRemovedListener(OnPlayerRemoved);
@@ -19,7 +19,7 @@ internal sealed class WeaponTargetingCoordinator : ProgressStorage, IWaitForFram
 
     public override void OnFrameworkDestroyed()
     {
-        worldSwitching.RemoveSwitchListener(OnWorldSwitch);
+        worldSwitching.RemoveModeListener(OnWorldSwitch);
         damageRequest = null;
         entityEvents.RemoveEntityAddedCallback(OnEntityDamaged);
         messageBus.RemovePlayerRemovedListener(OnPlayerRemoved);
@@ -28,7 +28,7 @@ internal sealed class WeaponTargetingCoordinator : ProgressStorage, IWaitForFram
     void OnWorldSwitch(WorldSwitchMode mode)
     {
         // Queues a task for the world switch rather than acting at once.
-        worldSwitching.GetPendingTasks().Add(CreateSwitchTask());
+        worldSwitching.GetParallelTasks().Add(CreateSwitchTask());
     }
 
     void OnPlayerRemoved(ChannelJoinRequest request)

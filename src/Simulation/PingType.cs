@@ -1,7 +1,7 @@
 namespace Simulation
 {
 	/// <summary>
-	/// Kinds of map ping.
+	/// The kinds of ping a player can put on the map.
 	/// </summary>
 	internal enum PingType
 	{

@@ -27,6 +27,7 @@ namespace Servers
 		{
 			public int playerId;
 			public int machineId;
+			public int teamId;
 			public bool isLocal;
 			public bool isAi;
 			public uint tier;
@@ -119,7 +120,7 @@ namespace Servers
 			uint tier = 0;
 			while (tier < tierLimits.Length - 1 && tierLimits[tier] < weight)
 				tier++;
-			return new Robot { playerId = id, machineId = id, isLocal = isLocal, isAi = isAi, tier = tier, x = x, z = 0f, cubes = cubes };
+			return new Robot { playerId = id, machineId = id, teamId = isLocal ? 0 : 1, isLocal = isLocal, isAi = isAi, tier = tier, x = x, z = 0f, cubes = cubes };
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's single-player server: tells a player with no robot so when the player connects.
+// Stand-in for the game's single-player server: tells a player with no robot so when the player connects, and hands out the AI bots' combat stats.
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
@@ -7,6 +7,13 @@ namespace Servers
 	public sealed class SinglePlayerServer : StandInServer
 	{
 		public const byte NoRobotFoundEvent = 1;
+		public const byte LoadDynamicCombatStats = 1;
+
+		/// <summary>
+		/// The AI bots' power pool and the share of it they get back each second.
+		/// </summary>
+		public float AiMaxPower = 1000f;
+		public float AiPowerRegenerationPerSecond = 0.1f;
 
 		readonly PlayerRecord player;
 
@@ -24,7 +31,11 @@ namespace Servers
 
 		protected override bool Answer(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer)
 		{
-			return false;
+			if (operationCode != LoadDynamicCombatStats)
+				return false;
+			answer[1] = AiMaxPower;
+			answer[2] = AiPowerRegenerationPerSecond;
+			return true;
 		}
 	}
 }

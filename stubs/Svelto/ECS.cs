@@ -1,4 +1,4 @@
-// Stand-in for Svelto.ECS and its legacy parts (Svelto.ECS.Legacy, Svelto.ES.Legacy): engine and node contracts, nodes with an ID, the node database engines query, and value dispatchers.
+// Stand-in for Svelto.ECS and its legacy parts (Svelto.ECS.Legacy, Svelto.ES.Legacy): engine and node contracts, nodes with an ID, the node database engines query, value dispatchers, and the legacy component engines.
 using System;
 using Svelto.DataStructures;
 
@@ -57,6 +57,11 @@ namespace Svelto.ECS
 	public interface IEngineNodeDB
 	{
 		FasterReadOnlyListCast<INode, T> QueryNodes<T>() where T : INode;
+
+		/// <summary>
+		/// The node of the type built for the entity with the id, if there is one.
+		/// </summary>
+		bool QueryNode<T>(int ID, out T node) where T : INode;
 	}
 
 	/// <summary>
@@ -124,5 +129,15 @@ namespace Svelto.ES.Legacy
 {
 	public interface IComponent
 	{
+	}
+
+	/// <summary>
+	/// An engine that receives, through Add and Remove, the components of the types it accepts.
+	/// </summary>
+	public interface IEngine
+	{
+		Type[] AcceptedComponents();
+		void Add(IComponent component);
+		void Remove(IComponent component);
 	}
 }

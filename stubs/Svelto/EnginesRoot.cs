@@ -1,4 +1,4 @@
-// Stand-in for Svelto.ECS's engines root and entity building: entity descriptors list the nodes of an entity, node builders fill each node from the entity's implementors, the root hands nodes to the engines that take them and ticks the tickable engines.
+// Stand-in for Svelto.ECS's engines root and entity building: entity descriptors list the nodes of an entity, node builders fill each node from the entity's implementors, the root hands nodes to the engines that take them, hands legacy components to the legacy engines that take them, and ticks the tickable engines.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -75,6 +75,7 @@ namespace Svelto.ECS
 		readonly ITicker ticker;
 		readonly Dictionary<Type, List<INodeEngine<INode>>> enginesByNode = new Dictionary<Type, List<INodeEngine<INode>>>();
 		readonly Dictionary<Type, FasterList<INode>> nodesByType = new Dictionary<Type, FasterList<INode>>();
+		readonly List<Svelto.ES.Legacy.IEngine> componentEngines = new List<Svelto.ES.Legacy.IEngine>();
 
 		public EnginesRoot(ITicker ticker)
 		{
@@ -102,6 +103,21 @@ namespace Svelto.ECS
 				ticker.Add(tickable);
 		}
 
+		/// <summary>
+		/// A legacy engine, handed each component added afterwards whose type it accepts.
+		/// </summary>
+		public void AddEngine(Svelto.ES.Legacy.IEngine engine)
+		{
+			componentEngines.Add(engine);
+		}
+
+		public void AddComponent(Svelto.ES.Legacy.IComponent component)
+		{
+			foreach (Svelto.ES.Legacy.IEngine engine in componentEngines)
+				if (Array.Exists(engine.AcceptedComponents(), type => type.IsInstanceOfType(component)))
+					engine.Add(component);
+		}
+
 		public void BuildEntity(int ID, EntityDescriptor descriptor)
 		{
 			foreach (INode node in descriptor.BuildNodes(ID))
@@ -116,6 +132,24 @@ namespace Svelto.ECS
 					foreach (INodeEngine<INode> engine in engines)
 						engine.Add(node);
 			}
+		}
+
+		public bool QueryNode<T>(int ID, out T node) where T : INode
+		{
+			FasterList<INode> nodes;
+			if (nodesByType.TryGetValue(typeof(T), out nodes))
+			{
+				for (int i = 0; i < nodes.Count; i++)
+				{
+					if (((NodeWithID)nodes[i]).ID == ID)
+					{
+						node = (T)nodes[i];
+						return true;
+					}
+				}
+			}
+			node = default(T);
+			return false;
 		}
 
 		public FasterReadOnlyListCast<INode, T> QueryNodes<T>() where T : INode

@@ -1,8 +1,22 @@
-// Stand-in for the Unity engine's maths types (Vector3, Quaternion, Bounds, Color, RaycastHit, Mathf, Random), with real arithmetic.
+// Stand-in for the Unity engine's maths types (Vector2, Vector3, Quaternion, Bounds, Color, RaycastHit, Mathf, Random), with real arithmetic.
 using System;
 
 namespace UnityEngine
 {
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+	}
+
 	public struct Vector3
 	{
 		public float x;
@@ -14,6 +28,10 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 			this.z = z;
+		}
+
+		public Vector3(float x, float y) : this(x, y, 0f)
+		{
 		}
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
@@ -52,6 +70,11 @@ namespace UnityEngine
 				float length = magnitude;
 				return length > 1E-05f ? this / length : zero;
 			}
+		}
+
+		public static float Distance(Vector3 a, Vector3 b)
+		{
+			return (a - b).magnitude;
 		}
 
 		public static float Dot(Vector3 a, Vector3 b)
@@ -173,6 +196,39 @@ namespace UnityEngine
 			double half = angle * Mathf.Deg2Rad * 0.5;
 			float sin = (float)Math.Sin(half);
 			return new Quaternion(unit.x * sin, unit.y * sin, unit.z * sin, (float)Math.Cos(half));
+		}
+
+		/// <summary>
+		/// Turns forward to the given direction with up as near the given up as it can be; a zero
+		/// direction gives no turn, as in the engine.
+		/// </summary>
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		{
+			Vector3 z = forward.normalized;
+			if (z == Vector3.zero)
+				return identity;
+			Vector3 x = Vector3.Cross(upwards, z).normalized;
+			if (x == Vector3.zero)
+				x = Vector3.Cross(Mathf.Abs(z.y) < 0.9f ? Vector3.up : Vector3.right, z).normalized;
+			Vector3 y = Vector3.Cross(z, x);
+			float trace = x.x + y.y + z.z;
+			if (trace > 0f)
+			{
+				float s = (float)Math.Sqrt(trace + 1f) * 2f;
+				return new Quaternion((y.z - z.y) / s, (z.x - x.z) / s, (x.y - y.x) / s, 0.25f * s);
+			}
+			if (x.x > y.y && x.x > z.z)
+			{
+				float s = (float)Math.Sqrt(1f + x.x - y.y - z.z) * 2f;
+				return new Quaternion(0.25f * s, (y.x + x.y) / s, (z.x + x.z) / s, (y.z - z.y) / s);
+			}
+			if (y.y > z.z)
+			{
+				float s = (float)Math.Sqrt(1f + y.y - x.x - z.z) * 2f;
+				return new Quaternion((y.x + x.y) / s, 0.25f * s, (z.y + y.z) / s, (z.x - x.z) / s);
+			}
+			float t = (float)Math.Sqrt(1f + z.z - x.x - y.y) * 2f;
+			return new Quaternion((z.x + x.z) / t, (z.y + y.z) / t, 0.25f * t, (x.y - y.x) / t);
 		}
 
 		public static Quaternion Inverse(Quaternion rotation)

@@ -83,6 +83,7 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(original.name);
 			copy.layer = original.layer;
+			copy.tag = original.tag;
 			copy.transform.parent = parent;
 			copy.transform.localPosition = original.transform.localPosition;
 			copy.transform.localRotation = original.transform.localRotation;
@@ -114,6 +115,8 @@ namespace UnityEngine
 		internal bool asset;
 
 		public int layer;
+
+		public string tag = "Untagged";
 
 		public GameObject() : this(string.Empty)
 		{
@@ -287,6 +290,16 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		{
+			rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
+		}
+
+		public void LookAt(Transform target, Vector3 worldUp)
+		{
+			LookAt(target.position, worldUp);
+		}
 	}
 
 	public class Behaviour : Component

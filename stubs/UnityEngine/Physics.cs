@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's physics (Rigidbody, BoxCollider, WheelCollider, Physics.Raycast): bodies integrate the forces put on them each physics step; colliders and raycasts answer from box shapes.
+// Stand-in for the Unity engine's physics (Rigidbody, BoxCollider, WheelCollider, Collision, Physics.Raycast): bodies integrate the forces put on them each physics step; colliders and raycasts answer from box shapes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -95,6 +95,13 @@ namespace UnityEngine
 			base.Copied(copy);
 			Physics.bodies.Add(this);
 		}
+	}
+
+	/// <summary>
+	/// A contact between two colliders, as collision callbacks receive it.
+	/// </summary>
+	public class Collision
+	{
 	}
 
 	public class Collider : Component
@@ -280,6 +287,11 @@ namespace UnityEngine
 	{
 		internal static readonly List<Rigidbody> bodies = new List<Rigidbody>();
 		internal static readonly List<Collider> colliders = new List<Collider>();
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Raycast(origin, direction, out hitInfo, maxDistance, null);
+		}
 
 		/// <summary>
 		/// The nearest hit among the enabled colliders of active objects, leaving out those of the

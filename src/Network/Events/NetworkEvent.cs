@@ -1,9 +1,18 @@
 namespace Network.Events
 {
 	/// <summary>
-	/// Events sent over the battle network.
+	/// Events sent over the battle network; each goes as its one-byte code ahead of its payload.
 	/// </summary>
-	internal enum NetworkEvent
+	internal enum NetworkEvent : byte
 	{
+		FireWeapon,
+		HardPointImpacted,
+		LockOnNotification,
+		DamageRequest,
+		AssistBonusRequest,
+		DestroyCubesBonusRequest,
+		HealSelf,
+		KillBonusRequest,
+		ProtectTeamMateBonusRequest
 	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The armour of an entity.
+/// </summary>
+internal interface ArmorState
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The cooldown of an entity's weapon.
+/// </summary>
+internal interface CooldownState
+{
+}

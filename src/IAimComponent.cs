@@ -1,0 +1,7 @@
+/// <summary>
+/// Where the weapon is aimed.
+/// </summary>
+internal interface IAimComponent
+{
+	TargetingData GetTargetingData();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A weapon that shoots.
+/// </summary>
+internal sealed class IOwnedWeaponWeaponDataComponentsNode : IWeaponDataComponentsNode
+{
+}

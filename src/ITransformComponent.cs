@@ -1,0 +1,7 @@
+/// <summary>
+/// The transform of an entity's object.
+/// </summary>
+internal interface ITransformComponent
+{
+	UnityEngine.Transform T { get; }
+}

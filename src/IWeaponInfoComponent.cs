@@ -1,0 +1,7 @@
+/// <summary>
+/// What one shot of the weapon is worth.
+/// </summary>
+internal interface IWeaponInfoComponent
+{
+	float GetShotValue();
+}

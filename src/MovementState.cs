@@ -1,0 +1,6 @@
+/// <summary>
+/// How an entity moves.
+/// </summary>
+internal interface MovementState
+{
+}

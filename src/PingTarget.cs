@@ -1,0 +1,6 @@
+/// <summary>
+/// What a ping points at.
+/// </summary>
+internal struct PingTarget
+{
+}

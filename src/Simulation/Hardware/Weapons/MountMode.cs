@@ -1,0 +1,9 @@
+namespace Simulation.Hardware.Weapons
+{
+	/// <summary>
+	/// How a weapon is mounted on its machine.
+	/// </summary>
+	internal enum MountMode
+	{
+	}
+}
