@@ -188,12 +188,15 @@ internal sealed class AiPowerEngine : IWaitForFrameworkDestruction, IEngine, INo
     }
 
     /// <summary>
-    /// Can drive power below zero; PhysicsTick clamps it back. Throws if the owner has no AI node
-    /// registered.
+    /// Can drive power below zero; PhysicsTick clamps it back. Shots of owners that are no AI bot
+    /// (the players) draw on no pool.
     /// </summary>
     void powerShot(IWeaponDataComponentsNode weaponNode, int ownerPlayerId)
     {
-        IAIPowerConsumptionComponent aiPowerConsumption = _AIPowerComponentsById[ownerPlayerId].aiPowerConsumptionComponent;
+        AIAgentDataComponentsNode aiNode;
+        if (!_AIPowerComponentsById.TryGetValue(ownerPlayerId, out aiNode))
+            return;
+        IAIPowerConsumptionComponent aiPowerConsumption = aiNode.aiPowerConsumptionComponent;
         aiPowerConsumption.power -= weaponNode.powerConsumptionComponent.powerConsumption;
     }
 

@@ -1,19 +1,28 @@
+using System.Collections;
 using System.Collections.Generic;
+using Network.Events;
 using Servers;
+using Simulation.Hardware.Modules;
 using Simulation.Hardware.Movement;
 using Simulation.Hardware.Weapons;
+using Simulation.SinglePlayer;
+using Simulation.SinglePlayer.PowerConsumption;
 using Svelto.Context;
 using Svelto.ECS;
 using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.Observer;
+using Svelto.ServiceLayer;
+using Svelto.Tasks;
 using Svelto.Ticker;
 using UnityEngine;
+using UnityEngine.Networking;
 
 /// <summary>
-/// Builds the battle as the engine loads its scene: binds the battle's classes, builds each robot
-/// of the match the battle server starts, with the entities of its parts in the engines root, and
-/// lets the ticker tick the engines each frame and physics step.
+/// Builds the battle as the engine loads its scene: binds the battle's classes, loads the weapon
+/// table, builds each robot of the match the battle server starts, with the entities of its parts
+/// in the engines root, connects to the battle server, and lets the ticker tick the engines each
+/// frame and physics step.
 /// </summary>
 internal sealed class BattleCompositionRoot : ICompositionRoot
 {
@@ -29,15 +38,30 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		public readonly List<ViewBinding> views = new List<ViewBinding>();
 		public readonly Dictionary<Byte3, ConnectionNode> connections = new Dictionary<Byte3, ConnectionNode>();
 		public CompoundBoundsNode bounds;
+		public readonly List<WeaponSlot> weaponSlots = new List<WeaponSlot>();
 	}
 
 	readonly ContextNotifier notifier = new ContextNotifier();
 	readonly List<Robot> robots = new List<Robot>();
 	readonly List<ITickableBase> tickables = new List<ITickableBase>();
+	readonly NetworkClient client = new NetworkClient();
 	IContainer container;
 	UnityTicker ticker;
 	EnginesRoot enginesRoot;
 	GameObject ground;
+	GameObject mainCamera;
+	GameObject minimap;
+	BattleServer server;
+
+	/// <summary>
+	/// True once the robots are built and the battle server connection is up.
+	/// </summary>
+	public bool IsStarted { get; private set; }
+
+	public BattleServer Server
+	{
+		get { return server; }
+	}
 
 	public IContainer Container
 	{
@@ -61,7 +85,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		BattlePlayers players = new BattlePlayers();
 		CubeLimits limits = new CubeLimits();
 		InstanceIdObservable instanceIds = new InstanceIdObservable();
+		BattleNetwork network = new BattleNetwork(client);
+		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
 		container.Bind<IContainer>().AsInstance(container);
+		container.Bind<IServiceRequestFactory>().AsInstance(requestFactory);
+		container.Bind<INetworkCommandSender>().AsInstance(network);
+		container.Bind<INetworkService>().AsInstance(new NetworkConnector(network, client));
 		container.Bind<CommandFactory>().AsInstance(new CommandFactory(container));
 		container.Bind<Observable<MachineStunnedData>>().AsInstance(stuns);
 		container.Bind<ec>().AsInstance(new ec(stuns));
@@ -92,6 +121,25 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<CubeCountTracker>();
 		container.BindSelf<CubeActionService>();
 		container.BindSelf<SubMenuSwapEngine>();
+		container.Bind<ScoreService>().AsSingle<ScoreBoard>();
+		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
+		container.Bind<WeaponHitResolver>().AsSingle<HitResolver>();
+		container.Bind<IWorldSwitchController>().AsSingle<WorldSwitchController>();
+		container.BindSelf<EntityChangeNotifier>();
+		container.BindSelf<TargetEventHub>();
+		container.BindSelf<TargetingState>();
+		container.BindSelf<HardPointImpactRegister>();
+		container.BindSelf<FireDispatcher>();
+		container.BindSelf<DamageImpactSveltoEntitiesFactory>();
+		container.BindSelf<WeaponFeedbackService>();
+		container.BindSelf<WeaponUsageTracker>();
+		container.BindSelf<PlayerTargetWatcher>();
+		container.BindSelf<WeaponTargetingCoordinator>();
+		container.BindSelf<PingEventDispatcher>();
+		container.BindSelf<MapBoundsProvider>();
+		container.BindSelf<EmpTargetingLocatorPool>();
+		container.BindSelf<CrackDecalPool>();
+		container.BindSelf<ParticleSystemPool>();
 	}
 
 	/// <summary>
@@ -100,11 +148,28 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	/// </summary>
 	public void OnContextInitialized()
 	{
-		BattleServer.Match match = new BattleServer().StartMatch();
+		TaskRunner.Instance.Run(StartBattle());
+	}
+
+	/// <summary>
+	/// The weapon table comes first, as the weapons are built from it, and the AI combat stats the
+	/// AI power engine asks for meanwhile, which a server answers within two frames.
+	/// </summary>
+	IEnumerator StartBattle()
+	{
+		bool loaded = false;
+		AiPowerEngine aiPower = container.Inject(new AiPowerEngine());
+		container.Build<IServiceRequestFactory>().Create<IWeaponStatsLoader>().SetAnswer(new ServiceAnswer<IDictionary<int, WeaponStatsData>>(table => loaded = true)).Execute();
+		while (!loaded)
+			yield return null;
+		for (int frame = 0; frame < 3; frame++)
+			yield return null;
+		server = new BattleServer();
+		BattleServer.Match match = server.StartMatch();
 		FeatureFlags.isClient = !match.againstBots;
 		Dictionary<uint, CubeTypeData> cubeTypes = new Dictionary<uint, CubeTypeData>();
 		foreach (BattleServer.CubeType type in match.cubeTypes)
-			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight };
+			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight, health = type.health };
 		container.Build<CubeTypeDatabase>().LoadCubeTypes(cubeTypes);
 		ground = new GameObject("Ground");
 		ground.transform.position = new Vector3(0f, -0.5f, 0f);
@@ -134,16 +199,57 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		Tick(container.Build<AerofoilController>());
 		container.Build<CubeCountTracker>();
 		enginesRoot = new EnginesRoot(ticker);
-		IEngine[] engines = { container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine() };
-		foreach (IEngine engine in engines)
-		{
-			enginesRoot.AddEngine(engine);
-			tickables.Add((ITickableBase)engine);
-		}
+		AddEngines(aiPower);
+		container.Build<PlayerTargetWatcher>();
+		container.Build<WeaponTargetingCoordinator>();
+		BindNetworkCommands();
 		notifier.NotifyFrameworkInitialized();
 
 		foreach (Robot robot in robots)
 			BuildCubes(robot);
+		ServerConnectionInfo connection = new ServerConnectionInfo(match.host, match.port, new NetworkConfig());
+		container.Build<INetworkService>().Connect(connection.Host, connection.Port, connection.Config);
+		while (!client.isConnected)
+			yield return null;
+		foreach (Robot robot in robots)
+			if (robot.weaponSlots.Count > 0)
+				robot.weaponSlots[0].SetActive(true);
+		IsStarted = true;
+	}
+
+	/// <summary>
+	/// The engines, with the minimap they mark pings on and the main camera the rails face.
+	/// </summary>
+	void AddEngines(AiPowerEngine aiPower)
+	{
+		IEngine[] engines =
+		{
+			container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine(), container.Inject(new WeaponFireEngine(container.Build<FireDispatcher>())),
+			new WeaponStatsEngine(), aiPower, container.Inject(new RailGraphicsEngine()), container.Build<WeaponUsageTracker>()
+		};
+		foreach (IEngine engine in engines)
+		{
+			enginesRoot.AddEngine(engine);
+			if (engine is ITickableBase tickable)
+				tickables.Add(tickable);
+		}
+		mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
+		mainCamera.AddComponent<Camera>();
+		minimap = new GameObject("Minimap");
+		container.Bind<MinimapContainer>().AsInstance(minimap.AddComponent<MinimapContainer>());
+		enginesRoot.AddEngine(container.Inject(new PingIndicatorEngine()));
+		enginesRoot.AddComponent(minimap.AddComponent<MinimapView>());
+	}
+
+	/// <summary>
+	/// The commands the battle server's events run.
+	/// </summary>
+	void BindNetworkCommands()
+	{
+		INetworkCommandSender network = container.Build<INetworkCommandSender>();
+		CommandFactory commands = container.Build<CommandFactory>();
+		network.SendCommand<ItemDropState>(NetworkEvent.FireWeapon, commands.Build<FireWeaponCommand>());
+		network.SendCommand<OnHardPointImpactedCommand>(NetworkEvent.HardPointImpacted, commands.Build<SpawnProjectileCommand>());
 	}
 
 	public void OnContextDestroyed()
@@ -154,6 +260,11 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		foreach (Robot robot in robots)
 			Object.Destroy(robot.machine);
 		Object.Destroy(ground);
+		Object.Destroy(mainCamera);
+		Object.Destroy(minimap);
+		container.Build<INetworkService>().Disconnect();
+		if (server != null)
+			server.Stop();
 	}
 
 	void Tick(ITickableBase tickable)
@@ -211,6 +322,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			MovementPartOwnerComponentImplementor owner = cubeObject.GetComponent<MovementPartOwnerComponentImplementor>();
 			if (owner != null)
 				owner.SetOwner(robot.data.machineId, robot.data.isLocal, robot.data.isAi);
+			WeaponComponentImplementor weapon = cubeObject.GetComponent<WeaponComponentImplementor>();
+			if (weapon != null)
+				weapon.SetOwner(robot.data.playerId, robot.data.machineId);
+			ModuleComponentImplementor module = cubeObject.GetComponent<ModuleComponentImplementor>();
+			if (module != null)
+				module.SetOwner(robot.data.playerId);
 			AudioGameObjectComponentImplementor audio = cubeObject.GetComponent<AudioGameObjectComponentImplementor>();
 			if (audio != null)
 				audio.Initialise(robot.machine);
@@ -231,8 +348,35 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			colliders.Add(new ColliderDescriptor { Bounds = new Bounds(snapshot.GetVectorB(), snapshot.GetVectorA()) });
 		}
 		robot.bounds = new CompoundBoundsNode(colliders.ToArray());
+		if (robot.data.isAi)
+			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new AIAgentEntityDescriptor(new AIBotIdData(robot.data.playerId, robot.data.teamId, robot.data.machineId), new AIPowerConsumptionComponent()));
+		if (robot.data.isLocal)
+		{
+			Vector3 size = robot.bounds.Bounds().size;
+			PlayerTargetInfo target = new PlayerTargetInfo(robot.machine.GetComponent<Rigidbody>(), robot.data.playerId, robot.data.teamId, robot.data.machineId, Mathf.Max(size.x, size.z) / 2f);
+			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new PlayerTargetEntityDescriptor(target));
+			ArmWeapons(robot);
+		}
 		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { akys = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
 		container.Build<MessageBus>().RaisePlayerChanged(new ChannelJoinRequest(robot.data.playerId, robot.machine.name, 1, false, ownerInfo, false));
+	}
+
+	/// <summary>
+	/// The local player's weapons go in one slot per item, in the order found; the first slot is
+	/// switched on once the battle has started.
+	/// </summary>
+	void ArmWeapons(Robot robot)
+	{
+		foreach (WeaponComponentImplementor weapon in robot.machine.GetComponentsInChildren<WeaponComponentImplementor>())
+		{
+			WeaponSlot slot = robot.weaponSlots.Find(candidate => candidate.Item.itemCategory == weapon.category && candidate.Item.itemSize == weapon.size);
+			if (slot == null)
+			{
+				slot = new WeaponSlot(robot.weaponSlots.Count, weapon.itemDescriptor, default(CrosshairType));
+				robot.weaponSlots.Add(slot);
+			}
+			slot.AddHandler(new WeaponHandler { afos = weapon });
+		}
 	}
 
 	/// <summary>

@@ -8,8 +8,9 @@ using UnityEngine;
 /// <summary>
 /// Applies direct weapon hits to the cubes they strike: each hit takes its damage off the cube's
 /// health, a cube at no health is destroyed, and each machine hit hears of its damaged and
-/// destroyed chunks, with the machine destroyed when its last cube goes. Hits are grouped by the
-/// machine they strike; a hit on an empty cell does nothing.
+/// destroyed chunks, with the machine destroyed when its last cube goes; the destroyed cubes go to
+/// the target event hub as destroyed here. Hits are grouped by the machine they strike; a hit on an
+/// empty cell does nothing.
 /// </summary>
 internal sealed class HitResolver : WeaponHitResolver
 {
@@ -29,6 +30,9 @@ internal sealed class HitResolver : WeaponHitResolver
 
 	[Inject]
 	internal EntityChangeNotifier Changes { private get; set; }
+
+	[Inject]
+	internal TargetEventHub DestroyedCubes { private get; set; }
 
 	[Inject]
 	internal IGameObjectFactory GameObjectFactory { private get; set; }
@@ -60,6 +64,7 @@ internal sealed class HitResolver : WeaponHitResolver
 				oib = MachineObjects.GetGameObject(targetType, machineId).transform
 			};
 			Changes.DispatchEntityChange(ref change);
+			DestroyedCubes.Dispatch(shooterId, targetId, destroyed, new FasterList<ChunkDamageInfo>(), targetType);
 		}
 		return struck;
 	}

@@ -209,9 +209,12 @@ sealed class RailGraphicsEngine : IEngine, INodesEngine, IDependencyInjectable, 
             else
             {
                 railTransform.LookAt(railNode.transformComponent.T, _cameraTransform.position - hitPoint);
-                // Fading is applied only on this branch, which owners without a material also
-                // reach.
-                UpdateFade(graphics.Material, Vector3.Distance(hitPoint, origin), railNode.rangeComponent.maxRange);
+                // Fading is applied only on this branch, and only to the graphics that store a
+                // material; the local player's own rail has none and does not fade.
+                if (graphics.Material != null)
+                {
+                    UpdateFade(graphics.Material, Vector3.Distance(hitPoint, origin), railNode.rangeComponent.maxRange);
+                }
             }
         }
         else

@@ -16,7 +16,13 @@ internal sealed class TargetObjectRegistry
             _objectsById[targetType] = new Dictionary<int, GameObject>();
             _idsByObject[targetType] = new Dictionary<GameObject, int>();
         }
-        // Re-registering an id with another object leaves the old object's reverse entry in place.
+        // Re-registering an id with another object drops the old object's reverse entry, so the old
+        // object no longer maps to the id.
+        GameObject previous;
+        if (_objectsById[targetType].TryGetValue(id, out previous))
+        {
+            _idsByObject[targetType].Remove(previous);
+        }
         _objectsById[targetType][id] = gameObject;
         _idsByObject[targetType][gameObject] = id;
     }

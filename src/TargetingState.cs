@@ -9,6 +9,14 @@ internal sealed class TargetingState
 	uint batchDamage;
 
 	/// <summary>
+	/// The player shooting at the local player, -1 for none.
+	/// </summary>
+	public int TargetId
+	{
+		get { return target; }
+	}
+
+	/// <summary>
 	/// The shooter becomes the target; the damage of these chunks joins the batch and is returned.
 	/// </summary>
 	public uint AccumulateDamage(int shooterId, FasterList<ChunkDamageInfo> chunks)

@@ -2,15 +2,27 @@ using System;
 using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
 using Svelto.ECS;
+using Svelto.IoC;
 
 /// <summary>
-/// Keeps the weapons each player owns and the last shot each player fired; a shot fires every
-/// weapon its player owns, which raises each weapon's shot event with the weapon's id.
+/// Keeps the weapons each player owns and follows each player's shots. A shot fires every weapon
+/// its player owns, which raises each weapon's shot event with the weapon's id; the players a shot
+/// hits go to its shooter's target tracker, and when the local player starts hitting targets the
+/// battle server hears of the lock-on.
 /// </summary>
 internal sealed class WeaponUsageTracker : INodesEngine
 {
 	readonly Dictionary<int, List<IOwnedWeaponWeaponDataComponentsNode>> weaponsByOwner = new Dictionary<int, List<IOwnedWeaponWeaponDataComponentsNode>>();
-	readonly Dictionary<int, ItemDropState> lastShots = new Dictionary<int, ItemDropState>();
+	readonly Dictionary<int, TargetTracker> trackers = new Dictionary<int, TargetTracker>();
+
+	[Inject]
+	internal TargetRegistry Targets { private get; set; }
+
+	[Inject]
+	internal IAssetLoader Machines { private get; set; }
+
+	[Inject]
+	internal CommandFactory Commands { private get; set; }
 
 	public Type[] AcceptedNodes()
 	{
@@ -35,18 +47,43 @@ internal sealed class WeaponUsageTracker : INodesEngine
 	}
 
 	/// <summary>
-	/// The shot's slot is the player that fired it.
+	/// The shot's slot is the player that fired it; its hits name the machines they struck.
 	/// </summary>
 	public void SetWeaponState(ItemDropState shot, TargetType targetType)
 	{
-		lastShots[shot.Slot] = shot;
 		List<IOwnedWeaponWeaponDataComponentsNode> weapons;
-		if (!weaponsByOwner.TryGetValue(shot.Slot, out weapons))
-			return;
-		foreach (IOwnedWeaponWeaponDataComponentsNode weapon in weapons.ToArray())
+		if (weaponsByOwner.TryGetValue(shot.Slot, out weapons))
 		{
-			int id = weapon.ID;
-			weapon.weaponBaseComponent.DestroyedDispatcher().Dispatch(ref id);
+			foreach (IOwnedWeaponWeaponDataComponentsNode weapon in weapons.ToArray())
+			{
+				int id = weapon.ID;
+				weapon.weaponBaseComponent.DestroyedDispatcher().Dispatch(ref id);
+			}
 		}
+		TargetTracker tracker = Tracker(shot);
+		HashSet<int> hit = new HashSet<int>();
+		foreach (ChunkInfo entry in shot.Entries)
+			if (hit.Add(entry.Id))
+				tracker.RegisterTarget(Machines.GetPlayerId(targetType, entry.Id));
+		tracker.Evaluate(shot.GetElapsed());
+	}
+
+	TargetTracker Tracker(ItemDropState shot)
+	{
+		TargetTracker tracker;
+		if (!trackers.TryGetValue(shot.Slot, out tracker))
+		{
+			trackers[shot.Slot] = tracker = new TargetTracker(Targets, shot.Slot, shot.Position, shot.GetElapsed() * 1000f);
+			ItemDescriptor weapon = shot.Descriptor;
+			tracker.OnTargetAcquired = shooterId => LockOn(shooterId, weapon);
+			tracker.OnTargetLost = delegate { };
+		}
+		return tracker;
+	}
+
+	void LockOn(int shooterId, ItemDescriptor weapon)
+	{
+		if (Targets.IsLocalPlayer(TargetType.Player, shooterId))
+			Commands.Build<LockOnNotificationCommand>().Inject(new ItemSnapshot((int)weapon.itemSize, 0, shooterId, new Byte3(), weapon.itemCategory)).Execute();
 	}
 }

@@ -1,5 +1,8 @@
-// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot and a bot robot, and starts a match of the player against the bot.
+// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot and a bot robot, starts a match of the player against the bot on a port of this machine, and carries the battle's network events: it applies the hits of each shot to the robots' cubes as the shot says and relays the shot, reports hits on hard points, and keeps the lock-ons and damage reports it is sent.
 using System.Collections.Generic;
+using Network.Events;
+using UnityEngine;
+using UnityEngine.Networking;
 
 namespace Servers
 {
@@ -10,6 +13,8 @@ namespace Servers
 			public uint id;
 			public string prefab;
 			public uint weight;
+			public int health;
+			public bool hardPoint;
 		}
 
 		/// <summary>
@@ -42,23 +47,32 @@ namespace Servers
 			public CubeType[] cubeTypes;
 			public uint[] tierLimits;
 			public Robot[] robots;
+			public string host;
+			public int port;
 		}
 
 		public readonly CubeType[] cubeTypes =
 		{
-			new CubeType { id = 1, prefab = "Cube", weight = 1 },
-			new CubeType { id = 2, prefab = "Wheel", weight = 3 },
-			new CubeType { id = 3, prefab = "Wing", weight = 2 },
-			new CubeType { id = 4, prefab = "HoverBlade", weight = 2 },
-			new CubeType { id = 5, prefab = "InsectLeg", weight = 2 },
-			new CubeType { id = 6, prefab = "MechLeg", weight = 4 }
+			new CubeType { id = 1, prefab = "Cube", weight = 1, health = 100 },
+			new CubeType { id = 2, prefab = "Wheel", weight = 3, health = 150 },
+			new CubeType { id = 3, prefab = "Wing", weight = 2, health = 80 },
+			new CubeType { id = 4, prefab = "HoverBlade", weight = 2, health = 80 },
+			new CubeType { id = 5, prefab = "InsectLeg", weight = 2, health = 120 },
+			new CubeType { id = 6, prefab = "MechLeg", weight = 4, health = 200 },
+			new CubeType { id = 7, prefab = "RailGun", weight = 2, health = 100, hardPoint = true },
+			new CubeType { id = 8, prefab = "ShieldModule", weight = 1, health = 60 },
+			new CubeType { id = 9, prefab = "PowerModule", weight = 1, health = 60 },
+			new CubeType { id = 10, prefab = "TeleportModule", weight = 1, health = 60 },
+			new CubeType { id = 11, prefab = "EmpModule", weight = 1, health = 60 },
+			new CubeType { id = 12, prefab = "Module", weight = 1, health = 60 }
 		};
 
 		public readonly uint[] tierLimits = { 20, 60, 200 };
 
 		/// <summary>
-		/// Two rows of body cubes on four wheels, with a wing, a hover blade, an insect leg and a
-		/// mech leg on top.
+		/// Two rows of body cubes on four wheels, with a wing, a hover blade, an insect leg, a mech
+		/// leg, a rail gun in the middle and a shield, power, teleport and EMP module in the corners
+		/// on top.
 		/// </summary>
 		public readonly Cube[] playerRobot =
 		{
@@ -78,11 +92,16 @@ namespace Servers
 			new Cube { type = 3, x = 1, y = 2, z = 0 },
 			new Cube { type = 4, x = 0, y = 2, z = 1 },
 			new Cube { type = 5, x = 2, y = 2, z = 1 },
-			new Cube { type = 6, x = 1, y = 2, z = 2 }
+			new Cube { type = 6, x = 1, y = 2, z = 2 },
+			new Cube { type = 7, x = 1, y = 2, z = 1 },
+			new Cube { type = 8, x = 0, y = 2, z = 0 },
+			new Cube { type = 9, x = 2, y = 2, z = 0 },
+			new Cube { type = 10, x = 0, y = 2, z = 2 },
+			new Cube { type = 11, x = 2, y = 2, z = 2 }
 		};
 
 		/// <summary>
-		/// One row of body cubes on four wheels.
+		/// One row of body cubes on four wheels, with a rail gun and a module on top.
 		/// </summary>
 		public readonly Cube[] botRobot =
 		{
@@ -92,7 +111,9 @@ namespace Servers
 			new Cube { type = 2, x = 2, y = 0, z = 2 },
 			new Cube { type = 1, x = 0, y = 1, z = 1 },
 			new Cube { type = 1, x = 1, y = 1, z = 1 },
-			new Cube { type = 1, x = 2, y = 1, z = 1 }
+			new Cube { type = 1, x = 2, y = 1, z = 1 },
+			new Cube { type = 7, x = 1, y = 2, z = 1 },
+			new Cube { type = 12, x = 0, y = 2, z = 1 }
 		};
 
 		public int playerId = 1;
@@ -109,14 +130,112 @@ namespace Servers
 				NewRobot(playerId, true, false, 0f, playerRobot),
 				NewRobot(playerId + 1, false, true, 10f, botRobot)
 			};
-			return new Match { againstBots = true, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray() };
+			match = new Match { againstBots = true, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), host = "localhost", port = Port };
+			health.Clear();
+			foreach (Robot robot in match.robots)
+			{
+				Dictionary<Byte3, int> cells = health[robot.machineId] = new Dictionary<Byte3, int>();
+				foreach (Cube cube in robot.cubes)
+					cells[new Byte3(cube.x, cube.y, cube.z)] = Type(cube.type).health;
+			}
+			network.RegisterHandler(BattleNetwork.DataMessage, OnMessage);
+			network.Listen(Port);
+			return match;
+		}
+
+		public void Stop()
+		{
+			network.Stop();
+		}
+
+		public const int Port = 7777;
+
+		readonly NetworkServerSimple network = new NetworkServerSimple();
+		readonly Dictionary<int, Dictionary<Byte3, int>> health = new Dictionary<int, Dictionary<Byte3, int>>();
+		Match match;
+
+		/// <summary>
+		/// The lock-ons and damage reports the battle has sent.
+		/// </summary>
+		internal readonly List<ItemSnapshot> LockOns = new List<ItemSnapshot>();
+		internal readonly List<DamageRequest> DamageReports = new List<DamageRequest>();
+
+		/// <summary>
+		/// The cubes a robot has left.
+		/// </summary>
+		public int CubesLeft(int machineId)
+		{
+			return health[machineId].Count;
+		}
+
+		void OnMessage(NetworkMessage message)
+		{
+			NetworkEvent networkEvent = (NetworkEvent)message.bytes[0];
+			byte[] payload = new byte[message.bytes.Length - 1];
+			System.Array.Copy(message.bytes, 1, payload, 0, payload.Length);
+			switch (networkEvent)
+			{
+				case NetworkEvent.FireWeapon:
+					Fire(new ItemDropState(payload));
+					Send(networkEvent, payload);
+					break;
+				case NetworkEvent.LockOnNotification:
+					LockOns.Add(new ItemSnapshot(payload));
+					Send(networkEvent, payload);
+					break;
+				case NetworkEvent.DamageRequest:
+					DamageReports.Add(new DamageRequest(payload));
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Each hit takes its size off the health of the cube at its cell on the robot it names; a
+		/// cube at no health is gone. A hit on a hard point is reported to everyone, on the hard
+		/// point's top face.
+		/// </summary>
+		void Fire(ItemDropState shot)
+		{
+			foreach (ChunkInfo hit in shot.Entries)
+			{
+				Dictionary<Byte3, int> cells;
+				int left;
+				if (!health.TryGetValue(hit.Id, out cells) || !cells.TryGetValue(hit.Position, out left))
+					continue;
+				left -= hit.Size;
+				if (left > 0)
+					cells[hit.Position] = left;
+				else
+					cells.Remove(hit.Position);
+				Robot robot = System.Array.Find(match.robots, candidate => candidate.machineId == hit.Id);
+				Cube cube = System.Array.Find(robot.cubes, candidate => candidate.x == hit.Position.x && candidate.y == hit.Position.y && candidate.z == hit.Position.z);
+				if (Type(cube.type).hardPoint)
+				{
+					Vector3 top = new Vector3(robot.x + hit.Position.x, 1f + hit.Position.y, robot.z + hit.Position.z);
+					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, Vector3.up).Serialize());
+				}
+			}
+		}
+
+		void Send(NetworkEvent networkEvent, byte[] payload)
+		{
+			byte[] message = new byte[payload.Length + 1];
+			message[0] = (byte)networkEvent;
+			System.Array.Copy(payload, 0, message, 1, payload.Length);
+			foreach (NetworkConnection connection in network.connections)
+				connection.SendBytes(message, message.Length, 0);
+		}
+
+		CubeType Type(uint id)
+		{
+			return System.Array.Find(cubeTypes, type => type.id == id);
 		}
 
 		Robot NewRobot(int id, bool isLocal, bool isAi, float x, Cube[] cubes)
 		{
 			uint weight = 0;
 			foreach (Cube cube in cubes)
-				weight += System.Array.Find(cubeTypes, type => type.id == cube.type).weight;
+				weight += Type(cube.type).weight;
 			uint tier = 0;
 			while (tier < tierLimits.Length - 1 && tierLimits[tier] < weight)
 				tier++;

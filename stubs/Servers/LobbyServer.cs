@@ -103,7 +103,13 @@ namespace Servers
 		{
 			List<Hashtable> weapons = new List<Hashtable>();
 			foreach (KeyValuePair<int, float> weapon in player.WeaponDamage)
-				weapons.Add(new Hashtable { { "462352875", weapon.Key }, { "462352716", (double)weapon.Value } });
+			{
+				Hashtable record = new Hashtable { { "462352875", weapon.Key }, { "462352716", (double)weapon.Value } };
+				int magazine;
+				if (player.WeaponMagazines.TryGetValue(weapon.Key, out magazine))
+					record["462354026"] = (double)magazine;
+				weapons.Add(record);
+			}
 			return weapons.ToArray();
 		}
 

@@ -123,7 +123,8 @@ namespace Servers
 		public float[][] Ranges = { new[] { 0f, 10f }, new[] { 5f, 15f }, new[] { 10f, 20f } };
 		public Dictionary<string, object> ProfileValues = new Dictionary<string, object> { { "wins", 7L } };
 		public Dictionary<string, object> SocialProfile = new Dictionary<string, object> { { "name", "player" }, { "level", 12L } };
-		public Dictionary<int, float> WeaponDamage = new Dictionary<int, float> { { 101, 25f }, { 102, 60f } };
+		public Dictionary<int, float> WeaponDamage = new Dictionary<int, float> { { 101, 25f }, { 102, 60f }, { 401, 40f } };
+		public Dictionary<int, int> WeaponMagazines = new Dictionary<int, int> { { 401, 8 } };
 		public Dictionary<uint, string> CubeRarities = new Dictionary<uint, string> { { 0x1A, "462354868" }, { 0x2B, "462354925" } };
 		public uint[] MatchState = { 77, 3, 1 };
 		public bool MatchStarted = true;

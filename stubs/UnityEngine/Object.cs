@@ -106,6 +106,7 @@ namespace UnityEngine
 
 	public sealed class GameObject : Object
 	{
+		static readonly List<GameObject> created = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
 		bool active = true;
 
@@ -124,6 +125,7 @@ namespace UnityEngine
 
 		public GameObject(string name)
 		{
+			created.Add(this);
 			this.name = name;
 			transform = new Transform();
 			transform.gameObject = this;
@@ -131,6 +133,15 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; private set; }
+
+		/// <summary>
+		/// The first active scene object of the name, as in the engine.
+		/// </summary>
+		public static GameObject Find(string name)
+		{
+			created.RemoveAll(gameObject => gameObject.destroyed);
+			return created.Find(gameObject => gameObject.name == name && gameObject.activeInHierarchy);
+		}
 
 		public bool activeSelf { get { return active; } }
 

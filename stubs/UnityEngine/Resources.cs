@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, built on first load and kept out of the scene.
+// Stand-in for the Unity engine's Resources: the cube prefab assets, each a cube type's root with its build-mode and battle objects, and the rail graphics asset; each is built on first load and kept out of the scene.
 using System;
 using System.Collections.Generic;
 using Simulation.Hardware.Movement;
@@ -19,7 +19,21 @@ namespace UnityEngine
 			{ "Wing", Wing },
 			{ "HoverBlade", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.Hover.HoverBladeEntityDescriptorHolder>() },
 			{ "InsectLeg", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.InsectLegs.InsectLegEntityDescriptorHolder>() },
-			{ "MechLeg", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.MechLegs.MechLegEntityDescriptorHolder>().gameObject.AddComponent<CubeMechLeg>() }
+			{ "MechLeg", cube => MovementPart(cube).AddComponent<Simulation.Hardware.Movement.MechLegs.MechLegEntityDescriptorHolder>().gameObject.AddComponent<CubeMechLeg>() },
+			{ "RailGun", RailGun },
+			{ "ShieldModule", cube => Module(cube).AddComponent<Simulation.Hardware.Modules.ShieldModuleEntityDescriptorHolder>() },
+			{ "PowerModule", cube => Module(cube).AddComponent<Simulation.Hardware.Modules.PowerModuleEntityDescriptorHolder>() },
+			{ "TeleportModule", cube => Module(cube).AddComponent<Simulation.Hardware.Modules.TeleportModuleEntityDescriptorHolder>() },
+			{ "EmpModule", cube => Module(cube).AddComponent<Simulation.Hardware.Modules.EmpModuleEntityDescriptorHolder>() },
+			{ "Module", cube => Module(cube).AddComponent<Simulation.Hardware.Modules.ModuleEntityDescriptorHolder>() }
+		};
+
+		/// <summary>
+		/// Assets other than cubes, by path.
+		/// </summary>
+		static readonly Dictionary<string, Func<GameObject>> assets = new Dictionary<string, Func<GameObject>>
+		{
+			{ "462346408", RailGraphics }
 		};
 
 		/// <summary>
@@ -28,7 +42,10 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object
 		{
 			GameObject prefab;
-			if (!loaded.TryGetValue(path, out prefab))
+			Func<GameObject> asset;
+			if (!loaded.TryGetValue(path, out prefab) && assets.TryGetValue(path, out asset))
+				loaded[path] = prefab = asset();
+			else if (prefab == null)
 			{
 				Action<GameObject> parts;
 				if (!battleParts.TryGetValue(path, out parts))
@@ -72,6 +89,49 @@ namespace UnityEngine
 			GameObject wheel = new GameObject("WheelCollider");
 			wheel.transform.parent = cube.transform;
 			wheel.AddComponent<WheelCollider>();
+		}
+
+		/// <summary>
+		/// A rail gun firing from its muzzle at the cube's front face.
+		/// </summary>
+		static void RailGun(GameObject cube)
+		{
+			cube.AddComponent<BoxCollider>();
+			cube.AddComponent<Simulation.Hardware.Weapons.WeaponEntityDescriptorHolder>();
+			cube.AddComponent<Simulation.Hardware.Weapons.WeaponComponentImplementor>();
+			GameObject muzzle = new GameObject("Muzzle");
+			muzzle.transform.parent = cube.transform;
+			muzzle.transform.localPosition = new Vector3(0f, 0f, 0.6f);
+		}
+
+		static GameObject Module(GameObject cube)
+		{
+			cube.AddComponent<BoxCollider>();
+			cube.AddComponent<Simulation.Hardware.Modules.ModuleComponentImplementor>();
+			return cube;
+		}
+
+		/// <summary>
+		/// The rail graphics settings, with a marker for the player's own rail, allies' and
+		/// enemies', each drawn by a renderer on a child.
+		/// </summary>
+		static GameObject RailGraphics()
+		{
+			GameObject settings = Asset("RailGraphics");
+			RailStateGraphicsData data = settings.AddComponent<RailStateGraphicsData>();
+			data.ownRailPrefab = RailMarker("OwnRail");
+			data.allyRailPrefab = RailMarker("AllyRail");
+			data.enemyRailPrefab = RailMarker("EnemyRail");
+			return settings;
+		}
+
+		static GameObject RailMarker(string name)
+		{
+			GameObject marker = Asset(name);
+			GameObject quad = new GameObject("Quad");
+			quad.transform.parent = marker.transform;
+			quad.AddComponent<Renderer>();
+			return marker;
 		}
 
 		static void Wing(GameObject cube)

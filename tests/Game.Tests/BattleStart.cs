@@ -6,7 +6,8 @@ using UnityEngine;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Loads the battle scene as the engine does: the battle context object, then frames.
+	/// Loads the battle scene as the engine does: the battle context object, then frames until the
+	/// battle has started.
 	/// </summary>
 	internal sealed class BattleStart
 	{
@@ -18,7 +19,8 @@ namespace Game.Tests
 			Fabric.EventManager.Instance.posted.Clear();
 			Scene = new GameObject("Battle");
 			Context = Scene.AddComponent<BattleContext>();
-			GameStart.RunFrames(1);
+			for (int frame = 0; frame < 20 && (Context.CompositionRoot == null || !Root.IsStarted); frame++)
+				GameStart.RunFrames(1);
 		}
 
 		public BattleCompositionRoot Root

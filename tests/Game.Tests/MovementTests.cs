@@ -16,13 +16,13 @@ namespace Game.Tests
 		{
 			BattleStart battle = new BattleStart();
 
-			Assert.Equal(17, battle.Local.grid.GetCubeCount());
-			Assert.Equal(7, battle.Bot.grid.GetCubeCount());
+			Assert.Equal(22, battle.Local.grid.GetCubeCount());
+			Assert.Equal(9, battle.Bot.grid.GetCubeCount());
 			Assert.Equal(8, battle.Root.Nodes.QueryNodes<VehicleWheelNode>().Count);
 			Assert.Equal(11, battle.Root.Nodes.QueryNodes<PhysicsNode>().Count);
-			Assert.Equal(17, battle.Local.connections.Count);
+			Assert.Equal(22, battle.Local.connections.Count);
 			Assert.Equal(5, battle.Local.connections[new Byte3(1, 2, 2)].GetDepth());
-			Assert.Equal(new Vector3(1f, 1f, 1f), battle.Local.machine.GetComponent<Rigidbody>().centerOfMass);
+			Assert.Equal(new Vector3(1f, 27f / 22f, 1f), battle.Local.machine.GetComponent<Rigidbody>().centerOfMass);
 			Assert.Equal(new Vector3(3f, 3f, 3f), battle.Local.bounds.Bounds().size);
 			battle.End();
 		}
@@ -274,7 +274,7 @@ namespace Game.Tests
 
 			Byte3 wheel = new Byte3(0, 0, 0);
 			battle.Local.grid.DestroyCube(wheel);
-			Assert.Equal(28u, count);
+			Assert.Equal(34u, count);
 			Assert.Null(battle.Local.grid.GetCubeObject(wheel));
 			battle.End();
 		}

@@ -7,7 +7,8 @@ namespace Simulation.Hardware.Weapons
 {
 	/// <summary>
 	/// The components of a weapon cube: its item and stats, its owner, the hard point shots can hit,
-	/// the events of its shots and hits, and its aiming rail. Shots on the hard point arrive through
+	/// the events of its shots and hits, and its aiming rail, which is on while the weapon is
+	/// switched on. Shots on the hard point arrive through
 	/// the impact register, matched by this object's instance id, which is also the weapon's entity
 	/// id.
 	/// </summary>
@@ -15,7 +16,7 @@ namespace Simulation.Hardware.Weapons
 		IHardPointHitEvents, ITransformComponent, IHardpointDispatchersComponent, IWeaponInfoComponent, IItemCategorySource,
 		AmmoState, IWeaponSpinStatsComponent, IOwnerInfoComponent, IDamageable, IPowerConsumptionComponent,
 		IWeaponShellParticlesComponent, IRailActivationComponent, IRailDeactivationComponent, IRailWeaponComponent,
-		IRangeLimit, IMuzzleComponent, IAimComponent
+		IRangeLimit, IMuzzleComponent, IAimComponent, IWeaponSwitch
 	{
 		public ItemCategory category = ItemCategory.RailGun;
 		public ItemSize size = ItemSize.Tiny;
@@ -143,6 +144,18 @@ namespace Simulation.Hardware.Weapons
 		}
 
 		public int GetActiveMuzzleIndex() { return 0; }
+
+		/// <summary>
+		/// Switching the weapon on or off turns its aiming rail on or off.
+		/// </summary>
+		public void __n949415ceaf1d6a72a6c2cf71(bool active)
+		{
+			int id = gameObject.GetInstanceID();
+			if (active)
+				((IRailActivationComponent)this).GetObservable().Dispatch(ref id);
+			else
+				((IRailDeactivationComponent)this).GetObservable().Dispatch(ref id);
+		}
 
 		/// <summary>
 		/// Aimed straight ahead as far as it reaches.
