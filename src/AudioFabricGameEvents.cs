@@ -8,5 +8,6 @@ internal enum AudioFabricGameEvents
 	MechLegStep,
 	MechLegStepAi,
 	WeaponHit,
-	WeaponMiss
+	WeaponMiss,
+	FusionTowerRebuild
 }

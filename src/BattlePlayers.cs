@@ -2,14 +2,17 @@ using System.Collections.Generic;
 using Simulation.Hardware.Weapons;
 
 /// <summary>
-/// The players of a battle: which machine each drives and which team each is on, which one is the
-/// local player, and which targets still count in the battle. A player owns itself.
+/// The players and towers of a battle: which machine each player drives, the index each tower is
+/// kept under, each target's team and owner, which player is the local one, and which targets
+/// still count in the battle. A target owns itself until given another owner.
 /// </summary>
 internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValidator
 {
 	readonly Dictionary<int, int> machineByPlayer = new Dictionary<int, int>();
 	readonly Dictionary<int, int> playerByMachine = new Dictionary<int, int>();
 	readonly Dictionary<KeyValuePair<TargetType, int>, int> teams = new Dictionary<KeyValuePair<TargetType, int>, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> indexes = new Dictionary<KeyValuePair<TargetType, int>, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> owners = new Dictionary<KeyValuePair<TargetType, int>, int>();
 	readonly HashSet<KeyValuePair<TargetType, int>> live = new HashSet<KeyValuePair<TargetType, int>>();
 	int localPlayerId = -1;
 
@@ -25,6 +28,16 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 		live.Add(Key(TargetType.Player, playerId));
 		if (isLocal)
 			localPlayerId = playerId;
+	}
+
+	/// <summary>
+	/// A tower joins the battle under its index, held by a team.
+	/// </summary>
+	public void AddTower(int towerId, int index, int teamId)
+	{
+		indexes[Key(TargetType.FusionTower, towerId)] = index;
+		teams[Key(TargetType.FusionTower, towerId)] = teamId;
+		live.Add(Key(TargetType.FusionTower, index));
 	}
 
 	public bool IsLocalPlayer(TargetType targetType, int id)
@@ -47,12 +60,28 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// </summary>
 	public bool IsAlly(TargetType targetType, int id)
 	{
-		return teams[Key(targetType, id)] == teams[Key(TargetType.Player, localPlayerId)];
+		return IsAllyTeam(teams[Key(targetType, id)]);
+	}
+
+	public bool IsAllyTeam(int teamId)
+	{
+		return teamId == teams[Key(TargetType.Player, localPlayerId)];
+	}
+
+	public void SetTeam(TargetType targetType, int id, int teamId)
+	{
+		teams[Key(targetType, id)] = teamId;
 	}
 
 	public int GetOwnerId(TargetType targetType, int id)
 	{
-		return id;
+		int owner;
+		return owners.TryGetValue(Key(targetType, id), out owner) ? owner : id;
+	}
+
+	public void SetOwner(TargetType targetType, int id, int ownerId)
+	{
+		owners[Key(targetType, id)] = ownerId;
 	}
 
 	/// <summary>
@@ -69,6 +98,14 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	}
 
 	/// <summary>
+	/// Throws KeyNotFoundException for a tower not in the battle.
+	/// </summary>
+	public int GetTargetIndex(TargetType targetType, int id)
+	{
+		return indexes[Key(targetType, id)];
+	}
+
+	/// <summary>
 	/// Whether the target still counts in the battle.
 	/// </summary>
 	public bool IsAlive(TargetType targetType, int id)
@@ -79,9 +116,17 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// <summary>
 	/// The target no longer counts.
 	/// </summary>
-	public void aelz(TargetType targetType, int id)
+	public void Invalidate(TargetType targetType, int id)
 	{
 		live.Remove(Key(targetType, id));
+	}
+
+	/// <summary>
+	/// The target counts again.
+	/// </summary>
+	public void Revive(TargetType targetType, int id)
+	{
+		live.Add(Key(targetType, id));
 	}
 
 	static KeyValuePair<TargetType, int> Key(TargetType targetType, int id)

@@ -710,7 +710,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 	{
 		if (Players.IsAlive(Simulation.Hardware.Weapons.TargetType.Player, playerId))
 		{
-			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+			Players.Invalidate(Simulation.Hardware.Weapons.TargetType.Player, playerId);
 			onRemoved(playerId);
 		}
 	}
@@ -721,7 +721,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 		// do nothing after the first.
 		if (Players.IsAlive(Simulation.Hardware.Weapons.TargetType.Player, playerId))
 		{
-			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+			Players.Invalidate(Simulation.Hardware.Weapons.TargetType.Player, playerId);
 			// The relocate command runs before removal listeners are told.
 			CommandFactory.Build<RelocateCommand>().Inject(playerId)
 				.Execute();
@@ -745,7 +745,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 
 	private void HandleDestroyed(int targetId, int shooterId, Simulation.Hardware.Weapons.TargetType targetType)
 	{
-		Players.aelz(targetType, targetId);
+		Players.Invalidate(targetType, targetId);
 		if (targetType == Simulation.Hardware.Weapons.TargetType.Player)
 		{
 			// Only player targets pass the shooter id to the scoring service.

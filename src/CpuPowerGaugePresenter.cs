@@ -57,7 +57,7 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
             _cpuMultiplier = (uint)(doubled ? 2 : 1);
             if (ModeService.wgf() == 0)
             {
-                _selectedCubeCpu = CpuCalculator.__n9b1815a3bb5c811bb94a49d5(CubeEvents.GetCubeType()) * _cpuMultiplier;
+                _selectedCubeCpu = CpuCalculator.GetCubeWeight(CubeEvents.GetCubeType()) * _cpuMultiplier;
                 // Kill stops the running load tween before the slider is snapped to the exact
                 // load, so the old tween cannot overwrite it.
                 _loadSequence.Kill();
@@ -75,7 +75,7 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
             }
             else
             {
-                _selectedCubeCpu = CpuCalculator.__n9b1815a3bb5c811bb94a49d5(CubeEvents.GetCubeType()) * _cpuMultiplier;
+                _selectedCubeCpu = CpuCalculator.GetCubeWeight(CubeEvents.GetCubeType()) * _cpuMultiplier;
             }
             _loadSequence.Kill();
             _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / (float)_hardLimit);
@@ -143,7 +143,7 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
 
     private void OnCubeTypeChanged(CubeTypeID typeID)
     {
-        _selectedCubeCpu = CpuCalculator.__n9b1815a3bb5c811bb94a49d5(CubeEvents.GetCubeType()) * _cpuMultiplier;
+        _selectedCubeCpu = CpuCalculator.GetCubeWeight(CubeEvents.GetCubeType()) * _cpuMultiplier;
         _loadSequence.Kill();
         _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / (float)_hardLimit);
         Sequence seq = DOTween.Sequence();

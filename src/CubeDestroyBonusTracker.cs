@@ -11,7 +11,7 @@ internal sealed class CubeDestroyBonusTracker : Svelto.Context.IWaitForFramework
 
     private float elapsed;
 
-    private axs messages;
+    private INetworkCommandSender messages;
 
     private IWorldSwitchController worldSwitch;
 
@@ -26,7 +26,7 @@ internal sealed class CubeDestroyBonusTracker : Svelto.Context.IWaitForFramework
     }
 
     [Svelto.IoC.Inject]
-    internal axs Messages
+    internal INetworkCommandSender Messages
     {
         private get
         {
@@ -130,7 +130,7 @@ internal sealed class CubeDestroyBonusTracker : Svelto.Context.IWaitForFramework
                 destroyedCubes.Add(playerId, counts);
             }
 
-            uint cubeId = damage.ahdg().cubeType.ID;
+            uint cubeId = damage.GetTypeInfo().cubeType.ID;
 
             if (!counts.ContainsKey(cubeId))
             {
@@ -139,7 +139,7 @@ internal sealed class CubeDestroyBonusTracker : Svelto.Context.IWaitForFramework
 
             // A uint count; wraparound would need about four billion hits of one type.
             counts[cubeId] = counts[cubeId] + 1u;
-            uint cubeBonus = CubeTypes.__n9b1815a3bb5c811bb94a49d5(damage.ahdg().cubeType);
+            uint cubeBonus = CubeTypes.GetCubeWeight(damage.GetTypeInfo().cubeType);
             bonus += cubeBonus;
             hasPending = true;
         }
@@ -170,7 +170,7 @@ internal sealed class CubeDestroyBonusTracker : Svelto.Context.IWaitForFramework
 
         if (destroyedCubes.Count > 0)
         {
-            Messages.__n5731590a96fb8c789bfd9e5e(Network.Events.NetworkEvent.DestroyCubesBonusRequest, new qk(destroyedCubes));
+            Messages.SendNetworkCommand(Network.Events.NetworkEvent.DestroyCubesBonusRequest, new StatPayload(destroyedCubes));
             // Cleared after sending. The request gets the same dictionary object, so it must not
             // be held on to if the message is sent later.
             destroyedCubes.Clear();

@@ -68,8 +68,8 @@ internal sealed class DestroyTargetCommand : ICommand, IInjectableCommand<BytePa
 
     public void Execute()
     {
-        int targetId = this.payload.targetId;
-        int ownerId = this.payload.ownerId;
+        int targetId = this.payload.targetSector;
+        int ownerId = this.payload.selectedSector;
         // The rigidbody's centre, rotation and velocities are read before RelocateCommand runs, so
         // the broadcast carries the state from before relocation.
         int machineId = this.Targets.GetMachineId(TargetType.Player, targetId);

@@ -8,11 +8,11 @@ using Svelto.Ticker;
 using Simulation.SinglePlayer;
 using Type = System.Type;
 
-    internal sealed class DestroyedCubesBonusEngine : cmu, IWaitForFrameworkDestruction, IEngine, INodesEngine, IDependencyInjectable, INodeEngine<INode>, ITickable, ITickableBase
+    internal sealed class DestroyedCubesBonusEngine : BonusEngineBase, IWaitForFrameworkDestruction, IEngine, INodesEngine, IDependencyInjectable, INodeEngine<INode>, ITickable, ITickableBase
     {
         private EntityChangeNotifier _context;
 
-        private axs _eventSender;
+        private INetworkCommandSender _eventSender;
 
         private StatPayload _payload = new StatPayload();
 
@@ -33,12 +33,12 @@ using Type = System.Type;
             AIAgentDataComponentsNode agentNode = node as AIAgentDataComponentsNode;
             if (agentNode != null)
             {
-                aerp.Add(agentNode.aiBotIdData.playerId, new js(agentNode.destroyedCubesBonusComponent.cachedDestroyedCubes, -1f));
+                trackers.Add(agentNode.aiBotIdData.playerId, new BonusTracker(agentNode.destroyedCubesBonusComponent.cachedDestroyedCubes, -1f));
             }
         }
 
         /// <summary>
-        /// Any pending cubes in the history are handed to aesb before the entry is dropped, so
+        /// Any pending cubes in the history are handed to ResetTracker before the entry is dropped, so
         /// nothing cached is lost when the agent leaves.
         /// </summary>
         void INodeEngine<INode>.Remove(INode node)
@@ -46,25 +46,25 @@ using Type = System.Type;
             AIAgentDataComponentsNode agentNode = node as AIAgentDataComponentsNode;
             if (agentNode != null)
             {
-                js history;
-                if (aerp.TryGetValue(agentNode.aiBotIdData.playerId, out history))
+                BonusTracker history;
+                if (trackers.TryGetValue(agentNode.aiBotIdData.playerId, out history))
                 {
-                    aesb(history);
+                    ResetTracker(history);
                 }
-                aerp.Remove(agentNode.aiBotIdData.playerId);
+                trackers.Remove(agentNode.aiBotIdData.playerId);
             }
         }
 
         void IDependencyInjectable.OnDependenciesInjected()
         {
             Context.AddPlayerAddedCallback(OnCubesDestroyed);
-            aerx();
+            OnEngineReady();
         }
 
         void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
         {
             Context.RemovePlayerAddedCallback(OnCubesDestroyed);
-            aery();
+            OnEngineDestroyed();
         }
 
         [Inject]
@@ -75,7 +75,7 @@ using Type = System.Type;
         }
 
         [Inject]
-        public axs EventSender
+        public INetworkCommandSender EventSender
         {
             private get { return _eventSender; }
             set { _eventSender = value; }
@@ -86,19 +86,19 @@ using Type = System.Type;
         /// </summary>
         private void OnCubesDestroyed(int ownerId, int playerId, FasterList<ChunkDamageInfo> destroyedCubes, bool networkCall)
         {
-            js history = aerp[playerId];
-            Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes = history.her();
-            aesa(ownerId, destroyedCubes, cachedDestroyedCubes);
+            BonusTracker history = trackers[playerId];
+            Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes = history.GetPendingRequests();
+            AccumulateDamage(ownerId, destroyedCubes, cachedDestroyedCubes);
             // A network call sends the accumulated cubes at once; otherwise a negative timer value
-            // means no flush is pending yet, so aesd is called.
+            // means no flush is pending yet, so StartTimer is called.
             if (networkCall)
             {
-                SendDestroyCubesBonus(cachedDestroyedCubes);
-                aesb(history);
+                ProcessPendingRequests(cachedDestroyedCubes);
+                ResetTracker(history);
             }
-            else if (history.het() < 0f)
+            else if (history.GetTimer() < 0f)
             {
-                aesd(history);
+                StartTimer(history);
             }
         }
 
@@ -106,15 +106,15 @@ using Type = System.Type;
         /// The cache is cleared after sending, so the same cubes are never reported twice; the
         /// shared payload object is refilled on each send.
         /// </summary>
-        protected override void SendDestroyCubesBonus(Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes)
+        protected override void ProcessPendingRequests(Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes)
         {
-            _payload.ykq(cachedDestroyedCubes);
-            EventSender.__n5731590a96fb8c789bfd9e5e(NetworkEvent.DestroyCubesBonusRequest, _payload);
+            _payload.SetData(cachedDestroyedCubes);
+            EventSender.SendNetworkCommand(NetworkEvent.DestroyCubesBonusRequest, _payload);
             cachedDestroyedCubes.Clear();
         }
 
         void ITickable.Tick(float deltaSec)
         {
-            aerw(deltaSec);
+            UpdateTimers(deltaSec);
         }
     }

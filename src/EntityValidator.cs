@@ -6,5 +6,5 @@ using Simulation.Hardware.Weapons;
 internal interface EntityValidator
 {
 	bool IsAlive(TargetType targetType, int id);
-	void aelz(TargetType targetType, int id);
+	void Invalidate(TargetType targetType, int id);
 }

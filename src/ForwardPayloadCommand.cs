@@ -6,7 +6,7 @@ internal sealed class ForwardPayloadCommand : ICommand, Svelto.Command.Dispatche
 	bas payload;
 
 	[Inject]
-	internal beb Forwarder { private get; set; }
+	internal MessageBus Forwarder { private get; set; }
 
 	public ICommand Inject(object dependency)
 	{
@@ -17,6 +17,6 @@ internal sealed class ForwardPayloadCommand : ICommand, Svelto.Command.Dispatche
 
 	public void Execute()
 	{
-		Forwarder.vpo(payload.urs, payload.urt);
+		Forwarder.RaiseScoreChanged(payload.urs, payload.urt);
 	}
 }

@@ -274,9 +274,8 @@ internal sealed class FusionTowerCommand : ICommand, Svelto.Command.Dispatcher.I
         // Towers without a ChunkMeshUpdater keep their textures untouched.
         if (meshUpdater != null)
         {
-            // The cube events are looked up here by tower id, while ReportDamagedChunks looks them
-            // up by tower index.
-            CubeEventSource cubeEvents = DamageRegistry.GetCubeEvents(TargetType.FusionTower, towerId);
+            // The cube events are looked up by tower index, as in ReportDamagedChunks.
+            CubeEventSource cubeEvents = DamageRegistry.GetCubeEvents(TargetType.FusionTower, towerIndex);
             HashSet<ChunkDamageInfo> damagedChunks = cubeEvents.GetDamagedChunks();
 
             // The damaged chunks go in as the second argument to the destroy-texture update and as

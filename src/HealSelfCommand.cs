@@ -6,9 +6,9 @@ using Svelto.IoC;
 internal sealed class HealSelfCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
     private my _payload;
-    private axs _network;
+    private INetworkCommandSender _network;
     [Inject]
-    public axs Network
+    public INetworkCommandSender Network
     {
         private get { return _network; }
         set { _network = value; }
@@ -24,6 +24,6 @@ internal sealed class HealSelfCommand : ICommand, IInjectableCommand, IInjectabl
     /// </summary>
     public void Execute()
     {
-        Network.__n5731590a96fb8c789bfd9e5e(NetworkEvent.HealSelf, _payload);
+        Network.SendNetworkCommand(NetworkEvent.HealSelf, _payload);
     }
 }

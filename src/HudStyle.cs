@@ -1,6 +1,9 @@
 /// <summary>
-/// Anchor styles of the HUD.
+/// Styles of the HUD.
 /// </summary>
 internal enum HudStyle
 {
+	Full,
+	Hidden,
+	HideAll
 }

@@ -3,4 +3,5 @@
 /// </summary>
 internal enum InGameStatId
 {
+	DestroyedCubes
 }

@@ -7,7 +7,7 @@ internal sealed class KillBonusService : Svelto.Context.IWaitForFrameworkDestruc
 
     private TargetRegistry targetLookup;
 
-    private axs messages;
+    private INetworkCommandSender messages;
 
     private CommandFactory networkEvents;
 
@@ -56,7 +56,7 @@ internal sealed class KillBonusService : Svelto.Context.IWaitForFrameworkDestruc
     }
 
     [Svelto.IoC.Inject]
-    public axs Messages
+    public INetworkCommandSender Messages
     {
         private get
         {
@@ -86,7 +86,7 @@ internal sealed class KillBonusService : Svelto.Context.IWaitForFrameworkDestruc
     private void OnRelocated(int sourceId, int playerId)
     {
         // Only player sources count. Other target types are ignored.
-        if (TargetLookup.nnr(Simulation.Hardware.Weapons.TargetType.Player, sourceId))
+        if (TargetLookup.IsLocalPlayer(Simulation.Hardware.Weapons.TargetType.Player, sourceId))
         {
             RequestKillBonus(playerId);
         }
@@ -95,8 +95,8 @@ internal sealed class KillBonusService : Svelto.Context.IWaitForFrameworkDestruc
     private void RequestKillBonus(int playerId)
     {
         // Sends a one-count record for the player, then the bonus request event, in that order.
-        SpawnRecord record = new SpawnRecord(playerId, TargetLookup.nnn(), 1u, (OwnerReference)4);
+        SpawnRecord record = new SpawnRecord(playerId, TargetLookup.GetLocalPlayerId(), 1u, (OwnerReference)4);
         NetworkEvents.Build<dnz>().Inject(ref record).Execute();
-        Messages.__n5731590a96fb8c789bfd9e5e(Network.Events.NetworkEvent.KillBonusRequest, new baj(playerId));
+        Messages.SendNetworkCommand(Network.Events.NetworkEvent.KillBonusRequest, new baj(playerId));
     }
 }

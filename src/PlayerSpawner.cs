@@ -106,7 +106,7 @@ internal sealed class PlayerSpawner
 		Rigidbody playerBody = playerData.kfr;
 		GameObject playerObject = playerBody.gameObject;
 
-		GameObject rootObject = StringEncoder.ajip(playerObject.transform);
+		GameObject rootObject = StringEncoder.GetRoot(playerObject.transform);
 
 		// LocalPlayerRigidbody is given the rigidbody before any system is initialized against
 		// playerBody.

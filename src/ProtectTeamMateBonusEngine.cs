@@ -21,7 +21,7 @@ internal sealed class ProtectTeamMateBonusEngine : BonusEngineBase, IWaitForFram
 	public EntityChangeNotifier EventBus { private get; set; }
 
 	[Inject]
-	public INetworkEventSender NetworkSender { private get; set; }
+	public INetworkCommandSender NetworkSender { private get; set; }
 
 	Type[] INodesEngine.AcceptedNodes()
 	{
@@ -72,7 +72,7 @@ internal sealed class ProtectTeamMateBonusEngine : BonusEngineBase, IWaitForFram
 	protected override void ProcessPendingRequests(Dictionary<int, Dictionary<uint, uint>> pendingRequests)
 	{
 		_payload.SetData(pendingRequests);
-		NetworkSender.SendEventToServer(NetworkEvent.ProtectTeamMateBonusRequest, _payload);
+		NetworkSender.SendNetworkCommand(NetworkEvent.ProtectTeamMateBonusRequest, _payload);
 		// Cleared after sending so the same damage is not reported twice.
 		pendingRequests.Clear();
 	}
@@ -108,12 +108,13 @@ internal sealed class ProtectTeamMateBonusEngine : BonusEngineBase, IWaitForFram
 
 	private void OnPlayerAttacked(int playerId, int attackerId)
 	{
-		// Attacks on the local player are ignored; any other id must belong to a registered bot or
-		// the lookup throws.
+		// The first id is the attacker and the second the one it hit. Attacks by the local player
+		// are ignored; any other attacker must be a registered bot or the lookup throws. The bot
+		// keeps whom it attacked, so damage from that player earns no protect bonus.
 		if (playerId != _localPlayerId)
 		{
 			IProtectTeamMateBonusComponent component = _bonusComponents[playerId];
-			component.attackedPlayerId = playerId;
+			component.attackedPlayerId = attackerId;
 			component.timestamp = DateTime.UtcNow;
 		}
 	}

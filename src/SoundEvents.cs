@@ -13,4 +13,9 @@ internal static class SoundEvents
 	/// Objects on this layer keep it when a cube is shown as a preview.
 	/// </summary>
 	public const int ExcludedLayer = 2;
+
+	/// <summary>
+	/// A fusion tower rebuilding after a capture.
+	/// </summary>
+	public const AudioFabricGameEvents FusionTowerRebuild = AudioFabricGameEvents.FusionTowerRebuild;
 }

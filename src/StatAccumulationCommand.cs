@@ -45,7 +45,7 @@ abstract class StatAccumulationCommand : ICommand, Svelto.Command.Dispatcher.IIn
             Dictionary<uint, uint>.Enumerator cubes = players.Current.Value.GetEnumerator();
             while (cubes.MoveNext())
             {
-                uint cubeValue = CubeValueProvider.GetCubeValue(new CubeTypeID(cubes.Current.Key));
+                uint cubeValue = (uint)CubeValueProvider.GetCubeValue(cubes.Current.Key);
                 // The product is unsigned and is cast to int before adding. For example, a value
                 // of 3 times a count of 4 adds 12.
                 total += (int)(cubeValue * cubes.Current.Value);

@@ -5,13 +5,13 @@ internal sealed class StyleController : StatsUpdateRegistry
     HudStyle currentStyleToBeApplied;
     FasterList<IKillStatsListener> notificationUIelments = new FasterList<IKillStatsListener>();
 
-    public void AddItem(IKillStatsListener view)
+    public void AddTeamMember(IKillStatsListener view)
     {
         notificationUIelments.Add(view);
         view.SetStyle(currentStyleToBeApplied);
     }
 
-    public void RemoveItem(IKillStatsListener view)
+    public void RemoveTeamMember(IKillStatsListener view)
     {
         // UnorderredRemove does not keep list order, which is harmless here because every view
         // gets the same style.
@@ -21,7 +21,7 @@ internal sealed class StyleController : StatsUpdateRegistry
     /// <summary>
     /// Stores the style for views added later, then pushes it to every registered view.
     /// </summary>
-    public void SetStyle2(HudStyle view)
+    public void ApplyWorldSwitch(HudStyle view)
     {
         currentStyleToBeApplied = view;
         for (int i = 0; i < notificationUIelments.Count; i++)

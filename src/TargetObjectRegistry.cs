@@ -3,10 +3,16 @@ using Simulation.Hardware.Weapons;
 using UnityEngine;
 
 /// <summary>
-/// Two-way map between ids and scene objects, kept separately for each target type.
+/// Two-way map between ids and scene objects, kept separately for each target type; an object's
+/// rigidbody is the body of its id.
 /// </summary>
-internal sealed class TargetObjectRegistry
+internal sealed class TargetObjectRegistry : BodyRegistry
 {
+    public Rigidbody GetRigidbody(TargetType targetType, int id)
+    {
+        return GetGameObject(targetType, id).GetComponent<Rigidbody>();
+    }
+
     public void Register(TargetType targetType, int id, GameObject gameObject)
     {
         // Both inner maps are created together, so either outer map holding a type implies the

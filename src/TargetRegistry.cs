@@ -9,5 +9,7 @@ internal interface TargetRegistry
 	int GetLocalPlayerId();
 	bool IsRegistered(TargetType targetType, int id);
 	bool IsAlly(TargetType targetType, int id);
+	bool IsAllyTeam(int teamId);
+	void SetTeam(TargetType targetType, int id, int teamId);
 	int GetOwnerId(TargetType targetType, int id);
 }

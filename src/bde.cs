@@ -36,6 +36,16 @@ internal static class mz
 {
 	public static string StartupConfig { get; private set; }
 
+	/// <summary>
+	/// Whether the local player's machine has spawned.
+	/// </summary>
+	public static bool PlayerSpawned { get; private set; }
+
+	public static void irm()
+	{
+		PlayerSpawned = true;
+	}
+
 	public static void itl(string config)
 	{
 		StartupConfig = config;

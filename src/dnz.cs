@@ -1,6 +1,24 @@
+using Svelto.Command;
+using Svelto.IoC;
+
 /// <summary>
-/// Data of an entity.
+/// Records an entry of the battle (a bonus earned, a projectile spawned) in the battle's record.
 /// </summary>
-internal class dnz
+internal class dnz : ICommand
 {
+	SpawnRecord record;
+
+	[Inject]
+	internal SpawnRecords Records { private get; set; }
+
+	public dnz Inject(ref SpawnRecord spawnRecord)
+	{
+		record = spawnRecord;
+		return this;
+	}
+
+	public void Execute()
+	{
+		Records.Add(record);
+	}
 }

@@ -3,6 +3,12 @@ using System.Collections.Generic;
 
 namespace Fabric
 {
+	public enum EventAction
+	{
+		PlaySound,
+		StopSound
+	}
+
 	public sealed class EventManager
 	{
 		static readonly EventManager instance = new EventManager();
@@ -17,6 +23,16 @@ namespace Fabric
 		public bool PostEvent(string eventName)
 		{
 			posted.Add(eventName);
+			return true;
+		}
+
+		/// <summary>
+		/// Only playing is recorded.
+		/// </summary>
+		public bool PostEvent(string eventName, EventAction eventAction)
+		{
+			if (eventAction == EventAction.PlaySound)
+				posted.Add(eventName);
 			return true;
 		}
 	}

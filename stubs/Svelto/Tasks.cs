@@ -1,4 +1,4 @@
-// Stand-in for Svelto.Tasks: tasks, the pausable task stepper, task routines, the task runner (on the project's CoroutineRunner) and the parallel task collection.
+// Stand-in for Svelto.Tasks: tasks, the pausable task stepper, task routines, the task runner (on the project's CoroutineRunner), waits in game time and the parallel task collection.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -157,6 +157,11 @@ namespace Svelto.Tasks
 			return routine;
 		}
 
+		public ITaskRoutine Run(Func<IEnumerator> taskGenerator)
+		{
+			return Run(taskGenerator());
+		}
+
 		public ITaskRoutine AllocateNewTaskRoutine()
 		{
 			return new TaskRoutine(this);
@@ -195,6 +200,37 @@ namespace Svelto.Tasks
 		{
 			if (task != null)
 				task.Stop();
+		}
+	}
+
+	/// <summary>
+	/// Goes on until the given seconds of game time have passed since its first step.
+	/// </summary>
+	public sealed class WaitForSecondsEnumerator : IEnumerator
+	{
+		readonly float seconds;
+		float start = -1f;
+
+		public WaitForSecondsEnumerator(float seconds)
+		{
+			this.seconds = seconds;
+		}
+
+		public object Current
+		{
+			get { return null; }
+		}
+
+		public bool MoveNext()
+		{
+			if (start < 0f)
+				start = UnityEngine.Time.time;
+			return UnityEngine.Time.time - start < seconds;
+		}
+
+		public void Reset()
+		{
+			start = -1f;
 		}
 	}
 

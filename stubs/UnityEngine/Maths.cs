@@ -300,6 +300,10 @@ namespace UnityEngine
 			this.a = a;
 		}
 
+		public Color(float r, float g, float b) : this(r, g, b, 1f)
+		{
+		}
+
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 	}
 

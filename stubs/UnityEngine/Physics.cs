@@ -40,6 +40,12 @@ namespace UnityEngine
 			Physics.bodies.Add(this);
 		}
 
+		public Quaternion rotation
+		{
+			get { return transform.rotation; }
+			set { transform.rotation = value; }
+		}
+
 		public Vector3 worldCenterOfMass
 		{
 			get { return transform.position + transform.rotation * centerOfMass; }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's runtime services: PlayerPrefs (in memory), Time, Debug (to the console), Application and its log callback.
+// Stand-in for the Unity engine's runtime services: PlayerPrefs (in memory), Time, Screen (a fixed size), Debug (to the console), Application and its log callback, and the legacy network BitStream.
 using System;
 using System.Collections.Generic;
 
@@ -59,6 +59,23 @@ namespace UnityEngine
 			time += deltaTime;
 			frameCount++;
 		}
+	}
+
+	/// <summary>
+	/// The screen of a 1920 by 1080 display.
+	/// </summary>
+	public static class Screen
+	{
+		public static int width { get { return 1920; } }
+
+		public static int height { get { return 1080; } }
+	}
+
+	/// <summary>
+	/// The legacy networking's state stream; nothing is serialized through it here.
+	/// </summary>
+	public sealed class BitStream
+	{
 	}
 
 	public static class Debug

@@ -70,7 +70,7 @@ namespace Game.Tests
 		public void ADeadPlayersShotIsDroppedAndOnlyAClientPlaysHitOrMissSounds()
 		{
 			BattleStart battle = new BattleStart();
-			battle.Get<BattlePlayers>().aelz(TargetType.Player, Player);
+			battle.Get<BattlePlayers>().Invalidate(TargetType.Player, Player);
 			Fire(battle, Shot(Player, Hit(Bot, 1, 1, 1, 40)));
 			Assert.Empty(battle.Bot.grid.GetDamagedChunks());
 

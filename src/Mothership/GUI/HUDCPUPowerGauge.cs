@@ -1,5 +1,3 @@
-using Game.Garage;
-using Mothership.GUI.Common;
 using Svelto.IoC;
 using UnityEngine;
 

@@ -13,6 +13,17 @@ namespace Network.Events
 		DestroyCubesBonusRequest,
 		HealSelf,
 		KillBonusRequest,
-		ProtectTeamMateBonusRequest
+		ProtectTeamMateBonusRequest,
+		DestroyCubesBonus,
+		DestroyTarget,
+		RespawnRequest,
+		SpawnPlacement,
+		ScoreChanged,
+		SurrenderVote,
+		SurrenderVoteState,
+		CaptureTower,
+		TowerCaptured,
+		TeamItem,
+		AiProjectile
 	}
 }

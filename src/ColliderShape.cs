@@ -1,0 +1,6 @@
+/// <summary>
+/// A simple collider shape of a healer's volume.
+/// </summary>
+internal struct ColliderShape
+{
+}

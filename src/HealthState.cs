@@ -1,0 +1,6 @@
+/// <summary>
+/// The health of an entity.
+/// </summary>
+internal interface HealthState
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's inventory.
+/// </summary>
+internal interface IInventoryComponent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's stats.
+/// </summary>
+internal interface IPlayerStatsComponent
+{
+}

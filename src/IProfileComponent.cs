@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's profile.
+/// </summary>
+internal interface IProfileComponent
+{
+}

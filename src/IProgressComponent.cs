@@ -1,0 +1,6 @@
+/// <summary>
+/// A player's progress.
+/// </summary>
+internal interface IProgressComponent
+{
+}

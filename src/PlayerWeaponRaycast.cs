@@ -1,0 +1,6 @@
+/// <summary>
+/// The local player's weapon aiming ray.
+/// </summary>
+internal sealed class PlayerWeaponRaycast : WeaponRaycast
+{
+}

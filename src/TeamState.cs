@@ -1,0 +1,6 @@
+/// <summary>
+/// The team of an entity.
+/// </summary>
+internal interface TeamState
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The state of an entity's weapons.
+/// </summary>
+internal interface WeaponState
+{
+}

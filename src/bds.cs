@@ -1,0 +1,15 @@
+/// <summary>
+/// The local machine's physics system, set up with its object, ticker, physics settings and stun events.
+/// </summary>
+internal sealed class bds
+{
+	/// <summary>
+	/// The machine part the system was set up for.
+	/// </summary>
+	public UnityEngine.GameObject Owner { get; private set; }
+
+	public void vnd(UnityEngine.GameObject machine, Svelto.Ticker.ITicker ticker, PhysicsSettingsProvider physics, ec stuns)
+	{
+		Owner = machine;
+	}
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// The battle's settings: the detail the player's effects are shown at, 0 to 1.
+/// </summary>
+internal sealed class bon
+{
+	float effectsDetail = 1f;
+
+	public float ysa()
+	{
+		return effectsDetail;
+	}
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// The local machine's control system, set up with its body, input, ticker and stun events.
+/// </summary>
+internal sealed class cbb
+{
+	/// <summary>
+	/// The machine part the system was set up for.
+	/// </summary>
+	public UnityEngine.Rigidbody Owner { get; private set; }
+
+	public void abwh(UnityEngine.Rigidbody body, MachineInputWrapper input, Svelto.Ticker.ITicker ticker, ec stuns)
+	{
+		Owner = body;
+	}
+}
