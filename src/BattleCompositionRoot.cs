@@ -51,6 +51,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	GameObject ground;
 	GameObject mainCamera;
 	GameObject minimap;
+	GameObject hud;
+	readonly List<GameObject> towers = new List<GameObject>();
 	BattleServer server;
 
 	/// <summary>
@@ -140,6 +142,44 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<EmpTargetingLocatorPool>();
 		container.BindSelf<CrackDecalPool>();
 		container.BindSelf<ParticleSystemPool>();
+		container.Bind<BodyRegistry>().AsSingle<TargetObjectRegistry>();
+		container.Bind<StatsUpdateRegistry>().AsSingle<StyleController>();
+		container.Bind<ICubeTypeSelector>().AsSingle<CubeTypeSelector>();
+		container.Bind<IUintListeners>().AsSingle<CubeCountTracker>();
+		container.Bind<IMonoBehaviourFactory>().AsSingle<MonoBehaviourFactory>();
+		container.Bind<IRespawnService>().AsSingle<RespawnService>();
+		container.Bind<IDestructionBroadcaster>().AsSingle<DestructionBroadcaster>();
+		container.Bind<TowerSoundFactory>().AsSingle<TowerSounds>();
+		container.Bind<IEffectSpawner>().AsSingle<EffectSpawner>();
+		container.BindSelf<DestructionBroadcaster>();
+		container.BindSelf<ScoreBoard>();
+		container.BindSelf<DamageRegistry>();
+		container.BindSelf<StatRecorder>();
+		container.BindSelf<SpawnRecords>();
+		container.BindSelf<StatsObserverRegistry>();
+		container.BindSelf<PlayerIdProvider>();
+		container.BindSelf<ShipStats>();
+		container.BindSelf<ServiceLifetimeManager>();
+		container.BindSelf<ActionChannel>();
+		container.BindSelf<bjy>();
+		container.BindSelf<bgk>();
+		container.BindSelf<baf>();
+		container.BindSelf<bon>();
+		container.BindSelf<rc>();
+		container.BindSelf<PlayerSpawner>();
+		container.BindSelf<HeadLightController>();
+		container.BindSelf<SurrenderVoteTimer>();
+		container.BindSelf<SurrenderVotePresenter>();
+		container.BindSelf<TeamDeathmatchStatsPresenter>();
+		container.BindSelf<TeamBaseStatsPresenter>();
+		container.BindSelf<CpuPowerGaugePresenter>();
+		container.BindSelf<KillBonusService>();
+		container.BindSelf<AssistBonusTracker>();
+		container.BindSelf<CubeDestroyBonusTracker>();
+		container.BindSelf<TowerRemovalService>();
+		container.BindSelf<TowerChunkRegistry>();
+		container.BindSelf<TowerPresentation>();
+		container.BindSelf<TowerColliderSwitch>();
 	}
 
 	/// <summary>
@@ -158,18 +198,22 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	IEnumerator StartBattle()
 	{
 		bool loaded = false;
+		server = new BattleServer();
+		BattleServer.Match match = server.StartMatch();
+		Dictionary<string, PlayerDataDependency> players = new Dictionary<string, PlayerDataDependency>();
+		foreach (BattleServer.Robot data in match.robots)
+			players["player" + data.playerId] = new PlayerDataDependency { PlayerId = data.playerId, TeamId = data.teamId, IsLocal = data.isLocal };
+		container.Build<PlayerIdProvider>().SetPlayerDataDependency(players);
 		AiPowerEngine aiPower = container.Inject(new AiPowerEngine());
 		container.Build<IServiceRequestFactory>().Create<IWeaponStatsLoader>().SetAnswer(new ServiceAnswer<IDictionary<int, WeaponStatsData>>(table => loaded = true)).Execute();
 		while (!loaded)
 			yield return null;
 		for (int frame = 0; frame < 3; frame++)
 			yield return null;
-		server = new BattleServer();
-		BattleServer.Match match = server.StartMatch();
 		FeatureFlags.isClient = !match.againstBots;
 		Dictionary<uint, CubeTypeData> cubeTypes = new Dictionary<uint, CubeTypeData>();
 		foreach (BattleServer.CubeType type in match.cubeTypes)
-			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight, health = type.health };
+			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight, value = type.value, health = type.health };
 		container.Build<CubeTypeDatabase>().LoadCubeTypes(cubeTypes);
 		ground = new GameObject("Ground");
 		ground.transform.position = new Vector3(0f, -0.5f, 0f);
@@ -181,7 +225,6 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			Robot robot = NewMachine(data);
 			if (data.isLocal)
 			{
-				localInput = robot.machine.GetComponent<MachineInputWrapper>();
 				container.Bind<CubeEventSource>().AsInstance(robot.grid);
 				List<RangeEntry> tiers = new List<RangeEntry>();
 				foreach (uint limit in match.tierLimits)
@@ -192,21 +235,39 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		}
 
 		ticker = new UnityTicker();
+		container.Bind<ITicker>().AsInstance(ticker);
+		foreach (Robot robot in robots)
+			if (robot.data.isLocal)
+				container.Build<PlayerSpawner>().SpawnPlayer(new sb(robot.machine.GetComponent<Rigidbody>()), new dlm(new SpawningPoint()), true);
+		localInput = robots.Find(robot => robot.data.isLocal).machine.GetComponent<MachineInputWrapper>();
 		CharacterInputNotifier characterInput = new CharacterInputNotifier();
 		characterInput.AddCharacterInputHandler(localInput.HandleCharacterInput);
+		characterInput.AddCharacterInputHandler(container.Build<SurrenderVotePresenter>().HandleCharacterInput);
 		Tick(new CharacterInputEngine(characterInput, container.Build<WorldSwitchInput>()));
 		Tick(container.Build<MechControllerRegistry>());
 		Tick(container.Build<AerofoilController>());
+		Tick(container.Build<HeadLightController>());
+		Tick(container.Build<SurrenderVotePresenter>());
+		CubeDestroyBonusTracker destroyedCubes = container.Build<CubeDestroyBonusTracker>();
+		Tick(destroyedCubes);
+		container.Build<TargetEventHub>().SubscribePrimary((shooterId, targetId, cubes, targetType) => destroyedCubes.CountDestroyedCubes(shooterId, cubes));
 		container.Build<CubeCountTracker>();
 		enginesRoot = new EnginesRoot(ticker);
 		AddEngines(aiPower);
 		container.Build<PlayerTargetWatcher>();
 		container.Build<WeaponTargetingCoordinator>();
+		container.Build<KillBonusService>();
+		container.Build<AssistBonusTracker>();
+		container.Build<ScoreBoard>().SetKillLimit(match.killLimit);
 		BindNetworkCommands();
+		BuildHud();
 		notifier.NotifyFrameworkInitialized();
 
 		foreach (Robot robot in robots)
 			BuildCubes(robot);
+		foreach (BattleServer.Tower tower in match.towers)
+			BuildTower(tower);
+		container.Build<PlayerSpawner>().NotifyTeamChanged(container.Build<TargetRegistry>().GetLocalPlayerId());
 		ServerConnectionInfo connection = new ServerConnectionInfo(match.host, match.port, new NetworkConfig());
 		container.Build<INetworkService>().Connect(connection.Host, connection.Port, connection.Config);
 		while (!client.isConnected)
@@ -225,7 +286,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		IEngine[] engines =
 		{
 			container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine(), container.Inject(new WeaponFireEngine(container.Build<FireDispatcher>())),
-			new WeaponStatsEngine(), aiPower, container.Inject(new RailGraphicsEngine()), container.Build<WeaponUsageTracker>()
+			new WeaponStatsEngine(), aiPower, container.Inject(new RailGraphicsEngine()), container.Build<WeaponUsageTracker>(),
+			container.Inject(new DestroyedCubesBonusEngine()), container.Inject(new ProtectTeamMateBonusEngine())
 		};
 		foreach (IEngine engine in engines)
 		{
@@ -250,6 +312,91 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		CommandFactory commands = container.Build<CommandFactory>();
 		network.SendCommand<ItemDropState>(NetworkEvent.FireWeapon, commands.Build<FireWeaponCommand>());
 		network.SendCommand<OnHardPointImpactedCommand>(NetworkEvent.HardPointImpacted, commands.Build<SpawnProjectileCommand>());
+		network.SendCommand<BytePairPayload>(NetworkEvent.DestroyTarget, commands.Build<DestroyTargetCommand>());
+		network.SendCommand<SpawnPlacementMessage>(NetworkEvent.SpawnPlacement, commands.Build<SpawnPlacementCommand>());
+		network.SendCommand<bas>(NetworkEvent.ScoreChanged, commands.Build<ForwardPayloadCommand>());
+		network.SendCommand<SurrenderVoteState>(NetworkEvent.SurrenderVoteState, commands.Build<SurrenderVoteStateCommand>());
+		network.SendCommand<TowerRequest>(NetworkEvent.TowerCaptured, commands.Build<FusionTowerCommand>());
+		network.SendCommand<ItemDependency>(NetworkEvent.TeamItem, commands.Build<DispatchItemCommand>());
+		network.SendCommand<StatPayload>(NetworkEvent.DestroyCubesBonus, commands.Build<DestroyedCubesStatCommand>());
+		network.SendCommand<dgb>(NetworkEvent.AiProjectile, commands.Build<DispatchBuildCommand>());
+	}
+
+	/// <summary>
+	/// The HUD: the team deathmatch and team base stats, the surrender vote window (hidden until a
+	/// vote opens) and the CPU gauge, each bound to its presenter.
+	/// </summary>
+	void BuildHud()
+	{
+		hud = new GameObject("HUD");
+		GameObject deathmatch = HudPart("TeamDeathmatchStats");
+		TeamDeathmatchStatsView deathmatchView = deathmatch.AddComponent<TeamDeathmatchStatsView>();
+		deathmatchView.killLimitLabel = HudPart("KillLimit").AddComponent<UILabel>();
+		deathmatchView.ownKillsLabel = HudPart("OwnKills").AddComponent<UILabel>();
+		deathmatchView.otherKillsLabel = HudPart("OtherKills").AddComponent<UILabel>();
+		deathmatchView.nextTeamWins = HudPart("NextTeamWins");
+		deathmatchView.nextTeamWins.SetActive(false);
+		container.Build<TeamDeathmatchStatsPresenter>().BindView(deathmatchView);
+		Simulation.TeamBaseStatsView baseView = HudPart("TeamBaseStats").AddComponent<Simulation.TeamBaseStatsView>();
+		baseView.ownTeamLabel = HudPart("OwnTeamBase").AddComponent<UILabel>();
+		baseView.otherTeamLabel = HudPart("OtherTeamBase").AddComponent<UILabel>();
+		container.Inject(baseView);
+		SurrenderVoteView voteView = HudPart("SurrenderVote").AddComponent<SurrenderVoteView>();
+		voteView.timerLabel = HudPart("VoteTimerLabel").AddComponent<UILabel>();
+		voteView.votesLabel = HudPart("Votes").AddComponent<UILabel>();
+		voteView.timer = HudPart("VoteTimer");
+		container.Inject(voteView).Hide();
+		Mothership.GUI.HUDCPUPowerGauge gauge = HudPart("CpuGauge").AddComponent<Mothership.GUI.HUDCPUPowerGauge>();
+		gauge.cpuLoadLabel = HudPart("CpuLoad").AddComponent<UILabel>();
+		gauge.cpuPowerLabel = HudPart("CpuPower").AddComponent<UILabel>();
+		gauge.cpuLoadSlider = HudPart("CpuLoadSlider").AddComponent<UISlider>();
+		gauge.cpuPowerSlider = HudPart("CpuPowerSlider").AddComponent<UISlider>();
+		gauge.cpuAddPowerSlider = HudPart("CpuAddPowerSlider").AddComponent<UISlider>();
+		gauge.cpuLoadColor = HudPart("CpuLoadColour").AddComponent<AnimatedColor>();
+		gauge.addCpuColor = HudPart("AddCpuColour").AddComponent<AnimatedColor>();
+		gauge.addCpuArrow = HudPart("AddCpuArrow").AddComponent<UISprite>();
+		container.Inject(gauge);
+	}
+
+	GameObject HudPart(string name)
+	{
+		GameObject part = new GameObject(name);
+		part.transform.parent = hud.transform;
+		return part;
+	}
+
+	/// <summary>
+	/// A fusion tower stands on its cubes at its place, held by its team; it is kept under its
+	/// index, which counts the towers from 0.
+	/// </summary>
+	void BuildTower(BattleServer.Tower data)
+	{
+		int index = towers.Count;
+		GameObject tower = new GameObject("FusionTower" + data.towerId);
+		tower.transform.position = new Vector3(data.x, 0.5f, data.z);
+		tower.AddComponent<Rigidbody>().mass = data.cubes.Length;
+		tower.AddComponent<FusionTowerEffect>();
+		tower.AddComponent<ChunkMeshUpdater>();
+		CubeFusionTower cubes = tower.AddComponent<CubeFusionTower>();
+		MachineCubeGrid grid = new MachineCubeGrid(tower.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
+		CubeTypeDatabase cubeTypes = container.Build<CubeTypeDatabase>();
+		foreach (BattleServer.Cube cube in data.cubes)
+		{
+			CubeTypeID type = new CubeTypeID(cube.type);
+			Byte3 cell = new Byte3(cube.x, cube.y, cube.z);
+			GameObject cubeObject = container.Build<ISpawnFactory>().CreateCubeObject(type, Vector3.zero, Quaternion.identity, TargetType.FusionTower);
+			cubeObject.transform.parent = tower.transform;
+			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
+			cubeObject.AddComponent<Renderer>();
+			grid.AddCube(cell, new ChunkDamageInfo(cubeTypes.GetCubeTypeData(type), cell), cubeObject);
+		}
+		container.Build<BattlePlayers>().AddTower(data.towerId, index, data.teamId);
+		container.Build<TargetObjectRegistry>().Register(TargetType.FusionTower, index, tower);
+		container.Build<DisconnectInfo>().SetCubeEvents(TargetType.FusionTower, index, grid);
+		bool isAlly = container.Build<TargetRegistry>().IsAlly(TargetType.FusionTower, data.towerId);
+		container.Build<TowerColliderSwitch>().SwitchColliders(!isAlly, tower);
+		cubes.SwitchColours(isAlly);
+		towers.Add(tower);
 	}
 
 	public void OnContextDestroyed()
@@ -262,6 +409,9 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		Object.Destroy(ground);
 		Object.Destroy(mainCamera);
 		Object.Destroy(minimap);
+		Object.Destroy(hud);
+		foreach (GameObject tower in towers)
+			Object.Destroy(tower);
 		container.Build<INetworkService>().Disconnect();
 		if (server != null)
 			server.Stop();
@@ -285,11 +435,10 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		GameObject centre = new GameObject("MachineCenter");
 		centre.transform.parent = robot.machine.transform;
 		centre.AddComponent<MachineCenter>();
-		if (data.isLocal)
-			robot.machine.AddComponent<MachineInputWrapper>();
-		else if (data.isAi)
+		robot.machine.AddComponent<MachineComponentImplementor>().SetOwner(data.playerId);
+		if (data.isAi)
 			robot.machine.AddComponent<AIInputWrapper>();
-		else
+		else if (!data.isLocal)
 			robot.machine.AddComponent<MachineInputWrapperRemoteClient>();
 		robot.grid = new MachineCubeGrid(robot.machine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
 		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.teamId, data.isLocal);
@@ -348,17 +497,29 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			colliders.Add(new ColliderDescriptor { Bounds = new Bounds(snapshot.GetVectorB(), snapshot.GetVectorA()) });
 		}
 		robot.bounds = new CompoundBoundsNode(colliders.ToArray());
+		MachineComponentImplementor machine = robot.machine.GetComponent<MachineComponentImplementor>();
+		enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new CombatEntityDescriptor(new object[] { machine }));
 		if (robot.data.isAi)
-			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new AIAgentEntityDescriptor(new AIBotIdData(robot.data.playerId, robot.data.teamId, robot.data.machineId), new AIPowerConsumptionComponent()));
+			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new AIAgentEntityDescriptor(new AIBotIdData(robot.data.playerId, robot.data.teamId, robot.data.machineId), new AIPowerConsumptionComponent(), new AIBonusComponents(), new MyTaskImplementor(), machine));
 		if (robot.data.isLocal)
 		{
 			Vector3 size = robot.bounds.Bounds().size;
 			PlayerTargetInfo target = new PlayerTargetInfo(robot.machine.GetComponent<Rigidbody>(), robot.data.playerId, robot.data.teamId, robot.data.machineId, Mathf.Max(size.x, size.z) / 2f);
-			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new PlayerTargetEntityDescriptor(target));
+			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new LocalPlayerEntityDescriptor(target, machine));
 			ArmWeapons(robot);
 		}
+		int maxHealth = 0;
+		foreach (BattleServer.Cube cube in robot.data.cubes)
+			maxHealth += cubeTypes.GetCubeTypeData(new CubeTypeID(cube.type)).health;
+		container.Build<DamageRegistry>().SetMaxHealth(robot.data.playerId, maxHealth);
 		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { akys = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
 		container.Build<MessageBus>().RaisePlayerChanged(new ChannelJoinRequest(robot.data.playerId, robot.machine.name, 1, false, ownerInfo, false));
+		GameObject headLight = new GameObject("HeadLight");
+		headLight.transform.parent = robot.machine.transform;
+		Simulation.HeadLightSwitch lightSwitch = headLight.AddComponent<Simulation.HeadLightSwitch>();
+		lightSwitch.lightObject = new GameObject("Light");
+		lightSwitch.lightObject.transform.parent = headLight.transform;
+		container.Inject(lightSwitch);
 	}
 
 	/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot and a bot robot, starts a match of the player against the bot on a port of this machine, and carries the battle's network events: it applies the hits of each shot to the robots' cubes as the shot says and relays the shot, reports hits on hard points, and keeps the lock-ons and damage reports it is sent.
+// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot, a bot robot and a fusion tower, starts a match of the player against the bot on a port of this machine, and carries the battle's network events: it applies the hits of each shot to the robots' cubes as the shot says and relays the shot, reports hits on hard points and AI shots, reports a robot left without cubes as destroyed and respawns it when asked, keeps the bonus requests, lock-ons and damage reports it is sent and confirms destroyed cubes, heals, runs surrender votes and tower captures, and ends the match on a surrender.
 using System.Collections.Generic;
 using Network.Events;
 using UnityEngine;
@@ -13,6 +13,7 @@ namespace Servers
 			public uint id;
 			public string prefab;
 			public uint weight;
+			public int value;
 			public int health;
 			public bool hardPoint;
 		}
@@ -41,9 +42,23 @@ namespace Servers
 			public Cube[] cubes;
 		}
 
+		/// <summary>
+		/// A fusion tower, held by a team, with its cubes.
+		/// </summary>
+		public sealed class Tower
+		{
+			public int towerId;
+			public int teamId;
+			public float x;
+			public float z;
+			public Cube[] cubes;
+		}
+
 		public sealed class Match
 		{
 			public bool againstBots;
+			public int killLimit;
+			public Tower[] towers;
 			public CubeType[] cubeTypes;
 			public uint[] tierLimits;
 			public Robot[] robots;
@@ -53,18 +68,18 @@ namespace Servers
 
 		public readonly CubeType[] cubeTypes =
 		{
-			new CubeType { id = 1, prefab = "Cube", weight = 1, health = 100 },
-			new CubeType { id = 2, prefab = "Wheel", weight = 3, health = 150 },
-			new CubeType { id = 3, prefab = "Wing", weight = 2, health = 80 },
-			new CubeType { id = 4, prefab = "HoverBlade", weight = 2, health = 80 },
-			new CubeType { id = 5, prefab = "InsectLeg", weight = 2, health = 120 },
-			new CubeType { id = 6, prefab = "MechLeg", weight = 4, health = 200 },
-			new CubeType { id = 7, prefab = "RailGun", weight = 2, health = 100, hardPoint = true },
-			new CubeType { id = 8, prefab = "ShieldModule", weight = 1, health = 60 },
-			new CubeType { id = 9, prefab = "PowerModule", weight = 1, health = 60 },
-			new CubeType { id = 10, prefab = "TeleportModule", weight = 1, health = 60 },
-			new CubeType { id = 11, prefab = "EmpModule", weight = 1, health = 60 },
-			new CubeType { id = 12, prefab = "Module", weight = 1, health = 60 }
+			new CubeType { id = 1, prefab = "Cube", weight = 1, value = 10, health = 100 },
+			new CubeType { id = 2, prefab = "Wheel", weight = 3, value = 30, health = 150 },
+			new CubeType { id = 3, prefab = "Wing", weight = 2, value = 20, health = 80 },
+			new CubeType { id = 4, prefab = "HoverBlade", weight = 2, value = 20, health = 80 },
+			new CubeType { id = 5, prefab = "InsectLeg", weight = 2, value = 20, health = 120 },
+			new CubeType { id = 6, prefab = "MechLeg", weight = 4, value = 40, health = 200 },
+			new CubeType { id = 7, prefab = "RailGun", weight = 2, value = 50, health = 100, hardPoint = true },
+			new CubeType { id = 8, prefab = "ShieldModule", weight = 1, value = 15, health = 60 },
+			new CubeType { id = 9, prefab = "PowerModule", weight = 1, value = 15, health = 60 },
+			new CubeType { id = 10, prefab = "TeleportModule", weight = 1, value = 15, health = 60 },
+			new CubeType { id = 11, prefab = "EmpModule", weight = 1, value = 15, health = 60 },
+			new CubeType { id = 12, prefab = "Module", weight = 1, value = 15, health = 60 }
 		};
 
 		public readonly uint[] tierLimits = { 20, 60, 200 };
@@ -130,7 +145,8 @@ namespace Servers
 				NewRobot(playerId, true, false, 0f, playerRobot),
 				NewRobot(playerId + 1, false, true, 10f, botRobot)
 			};
-			match = new Match { againstBots = true, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), host = "localhost", port = Port };
+			Tower tower = new Tower { towerId = 5, teamId = 1, x = 0f, z = 30f, cubes = new[] { new Cube { type = 1 }, new Cube { type = 1, y = 1 }, new Cube { type = 1, y = 2 } } };
+			match = new Match { againstBots = true, killLimit = 3, towers = new[] { tower }, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), host = "localhost", port = Port };
 			health.Clear();
 			foreach (Robot robot in match.robots)
 			{
@@ -161,6 +177,26 @@ namespace Servers
 		internal readonly List<DamageRequest> DamageReports = new List<DamageRequest>();
 
 		/// <summary>
+		/// The bonus requests by kind, what each asked for, and the players healed.
+		/// </summary>
+		internal readonly List<int> KillBonuses = new List<int>();
+		internal readonly List<List<int>> AssistBonuses = new List<List<int>>();
+		internal readonly List<Dictionary<int, Dictionary<uint, uint>>> DestroyedCubesBonuses = new List<Dictionary<int, Dictionary<uint, uint>>>();
+		internal readonly List<Dictionary<int, Dictionary<uint, uint>>> ProtectTeamMateBonuses = new List<Dictionary<int, Dictionary<uint, uint>>>();
+		internal readonly List<int> Heals = new List<int>();
+
+		/// <summary>
+		/// Each player's kills, the team that surrendered (-1 while none has), and the surrender
+		/// vote running: its team, votes and seconds.
+		/// </summary>
+		public readonly Dictionary<int, int> Kills = new Dictionary<int, int>();
+		public int SurrenderedTeam = -1;
+		public int VoteSeconds = 30;
+		public int VoteCooldown = 300;
+		int votingTeam = -1;
+		readonly List<bool> votes = new List<bool>();
+
+		/// <summary>
 		/// The cubes a robot has left.
 		/// </summary>
 		public int CubesLeft(int machineId)
@@ -176,8 +212,10 @@ namespace Servers
 			switch (networkEvent)
 			{
 				case NetworkEvent.FireWeapon:
-					Fire(new ItemDropState(payload));
+					List<BytePairPayload> destroyed = Fire(new ItemDropState(payload));
 					Send(networkEvent, payload);
+					foreach (BytePairPayload target in destroyed)
+						Send(NetworkEvent.DestroyTarget, target.Serialize());
 					break;
 				case NetworkEvent.LockOnNotification:
 					LockOns.Add(new ItemSnapshot(payload));
@@ -186,16 +224,126 @@ namespace Servers
 				case NetworkEvent.DamageRequest:
 					DamageReports.Add(new DamageRequest(payload));
 					break;
+				case NetworkEvent.KillBonusRequest:
+					KillBonuses.Add(new baj(payload).PlayerId);
+					break;
+				case NetworkEvent.AssistBonusRequest:
+					AssistBonuses.Add(new OpAssistBonus(payload).Players);
+					break;
+				case NetworkEvent.DestroyCubesBonusRequest:
+					DestroyedCubesBonuses.Add(new StatPayload(payload).GetCubeCountsByPlayer());
+					Send(NetworkEvent.DestroyCubesBonus, payload);
+					break;
+				case NetworkEvent.ProtectTeamMateBonusRequest:
+					ProtectTeamMateBonuses.Add(new StatPayload(payload).GetCubeCountsByPlayer());
+					break;
+				case NetworkEvent.HealSelf:
+					Heal(new my(payload).PlayerId);
+					break;
+				case NetworkEvent.RespawnRequest:
+					Respawn(new BytePairPayload(payload).targetSector);
+					break;
+				case NetworkEvent.SurrenderVote:
+					Vote(match.robots[0].teamId, new IdTimeMessage(payload).GetId() == 1);
+					break;
+				case NetworkEvent.CaptureTower:
+					Capture(new TowerRequest(payload));
+					break;
 			}
+		}
+
+		/// <summary>
+		/// The player's robot gets back the full health of the cubes it still has.
+		/// </summary>
+		void Heal(int playerId)
+		{
+			Robot robot = System.Array.Find(match.robots, candidate => candidate.playerId == playerId);
+			Dictionary<Byte3, int> cells = health[robot.machineId];
+			foreach (Cube cube in robot.cubes)
+			{
+				Byte3 cell = new Byte3(cube.x, cube.y, cube.z);
+				if (cells.ContainsKey(cell))
+					cells[cell] = Type(cube.type).health;
+			}
+			Heals.Add(playerId);
+		}
+
+		/// <summary>
+		/// The player comes back where its robot started, with its kills as its score.
+		/// </summary>
+		void Respawn(int playerId)
+		{
+			Robot robot = System.Array.Find(match.robots, candidate => candidate.playerId == playerId);
+			int kills;
+			Kills.TryGetValue(playerId, out kills);
+			SpawnPlacementMessage placement = new SpawnPlacementMessage(new Dictionary<uint, int>(), robot.teamId, robot.machineId, new Vector3(robot.x, 0.5f, robot.z), Quaternion.identity, "player" + playerId, kills);
+			Send(NetworkEvent.SpawnPlacement, placement.Serialize());
+		}
+
+		/// <summary>
+		/// A team member opens a vote; the team's own vote is needed from each of its players. The
+		/// vote passes when more than half of them vote yes and fails when that can no longer
+		/// happen, or when its time runs out (see CloseVote).
+		/// </summary>
+		public void StartSurrenderVote(int teamId, int initiatorId)
+		{
+			votingTeam = teamId;
+			votes.Clear();
+			Send(NetworkEvent.SurrenderVoteState, new SurrenderVoteState(SurrenderVoteState.Opened, initiatorId, VoteSeconds, false, new List<bool>()).Serialize());
+		}
+
+		void Vote(int teamId, bool yes)
+		{
+			if (votingTeam != teamId)
+			{
+				StartSurrenderVote(teamId, match.robots[0].playerId);
+			}
+			votes.Add(yes);
+			Send(NetworkEvent.SurrenderVoteState, new SurrenderVoteState(SurrenderVoteState.VotesCast, -1, 0, false, new List<bool>(votes)).Serialize());
+			int members = System.Array.FindAll(match.robots, robot => robot.teamId == teamId).Length;
+			int yesVotes = votes.FindAll(vote => vote).Count;
+			if (yesVotes * 2 > members)
+				CloseVote(true);
+			else if ((members - votes.Count + yesVotes) * 2 <= members)
+				CloseVote(false);
+		}
+
+		/// <summary>
+		/// A vote that passes ends the match: each player of the team is out.
+		/// </summary>
+		public void CloseVote(bool passed)
+		{
+			if (passed)
+			{
+				SurrenderedTeam = votingTeam;
+				foreach (Robot robot in match.robots)
+					if (robot.teamId == votingTeam)
+						Send(NetworkEvent.ScoreChanged, new bas(robot.playerId, 0).Serialize());
+			}
+			votingTeam = -1;
+			Send(NetworkEvent.SurrenderVoteState, new SurrenderVoteState(SurrenderVoteState.Ended, -1, VoteCooldown, passed, new List<bool>(votes)).Serialize());
+		}
+
+		/// <summary>
+		/// The tower goes to the capturing team, which scores an item for it.
+		/// </summary>
+		void Capture(TowerRequest capture)
+		{
+			System.Array.Find(match.towers, tower => tower.towerId == capture.GetTowerId()).teamId = capture.GetTeamId();
+			Send(NetworkEvent.TowerCaptured, capture.Serialize());
+			Send(NetworkEvent.TeamItem, new ItemDependency(capture.GetTeamId()).Serialize());
 		}
 
 		/// <summary>
 		/// Each hit takes its size off the health of the cube at its cell on the robot it names; a
 		/// cube at no health is gone. A hit on a hard point is reported to everyone, on the hard
-		/// point's top face.
+		/// point's top face, and so is each hit of an AI's shot. A robot left without cubes scores
+		/// its destroyer a kill and is reported destroyed once the shot has been relayed.
 		/// </summary>
-		void Fire(ItemDropState shot)
+		List<BytePairPayload> Fire(ItemDropState shot)
 		{
+			List<BytePairPayload> destroyed = new List<BytePairPayload>();
+			Robot shooter = System.Array.Find(match.robots, candidate => candidate.playerId == shot.Slot);
 			foreach (ChunkInfo hit in shot.Entries)
 			{
 				Dictionary<Byte3, int> cells;
@@ -214,7 +362,17 @@ namespace Servers
 					Vector3 top = new Vector3(robot.x + hit.Position.x, 1f + hit.Position.y, robot.z + hit.Position.z);
 					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, Vector3.up).Serialize());
 				}
+				if (shooter != null && shooter.isAi)
+					Send(NetworkEvent.AiProjectile, new dgb(shooter.playerId, robot.playerId).Serialize());
+				if (cells.Count == 0 && left <= 0 && shooter != null)
+				{
+					int kills;
+					Kills.TryGetValue(shooter.playerId, out kills);
+					Kills[shooter.playerId] = kills + 1;
+					destroyed.Add(new BytePairPayload(robot.playerId, shooter.playerId));
+				}
 			}
+			return destroyed;
 		}
 
 		void Send(NetworkEvent networkEvent, byte[] payload)

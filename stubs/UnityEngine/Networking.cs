@@ -62,6 +62,14 @@ namespace UnityEngine.Networking
 		readonly List<NetworkConnection> accepted = new List<NetworkConnection>();
 		int port = -1;
 
+		/// <summary>
+		/// A client that disconnects is dropped.
+		/// </summary>
+		public NetworkServerSimple()
+		{
+			handlers[MsgType.Disconnect] = message => accepted.Remove(message.conn);
+		}
+
 		public bool Listen(int serverListenPort)
 		{
 			port = serverListenPort;

@@ -1,4 +1,5 @@
 using System.Linq;
+using Network.Events;
 using Rewired;
 using Simulation.Hardware.Movement;
 using UnityEngine;
@@ -46,6 +47,30 @@ namespace Game.Tests
 		public static Player Input
 		{
 			get { return ReInput.players.GetPlayer(0); }
+		}
+
+		public static ChunkInfo Hit(int machineId, byte x, byte y, byte z, int damage)
+		{
+			return new ChunkInfo { Id = machineId, Position = new Byte3(x, y, z), Size = damage };
+		}
+
+		/// <summary>
+		/// A rail gun shot by the player with the id, striking with the hits given.
+		/// </summary>
+		public static ItemDropState Shot(int shooter, params ChunkInfo[] hits)
+		{
+			ItemDropState shot = new ItemDropState();
+			shot.Initialize(shooter, new Vector3(1f, 2f, 3f), Vector3.forward, new ActivableItemDescriptor(ItemCategory.RailGun, ItemSize.Tiny), hits.ToList(), 0.25f);
+			return shot;
+		}
+
+		/// <summary>
+		/// The event goes to the battle server, which answers or relays it within the frames run.
+		/// </summary>
+		public void Send(NetworkEvent networkEvent, BinarySerializable payload, int frames = 3)
+		{
+			Get<INetworkCommandSender>().SendNetworkCommand(networkEvent, payload);
+			GameStart.RunFrames(frames);
 		}
 
 		public static WheelPartComponentImplementor[] Wheels(BattleCompositionRoot.Robot robot)

@@ -10,6 +10,7 @@ using Svelto.DataStructures;
 using Svelto.Observer.IntraNamespace;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.BattleStart;
 
 namespace Game.Tests
 {
@@ -18,25 +19,10 @@ namespace Game.Tests
 		const int Player = 1;
 		const int Bot = 2;
 
-		static ChunkInfo Hit(int machineId, byte x, byte y, byte z, int damage)
-		{
-			return new ChunkInfo { Id = machineId, Position = new Byte3(x, y, z), Size = damage };
-		}
 
-		static ItemDropState Shot(int shooter, params ChunkInfo[] hits)
-		{
-			ItemDropState shot = new ItemDropState();
-			shot.Initialize(shooter, new Vector3(1f, 2f, 3f), Vector3.forward, new ActivableItemDescriptor(ItemCategory.RailGun, ItemSize.Tiny), hits.ToList(), 0.25f);
-			return shot;
-		}
-
-		/// <summary>
-		/// The shot goes to the battle server, which relays it back to run.
-		/// </summary>
 		static void Fire(BattleStart battle, ItemDropState shot)
 		{
-			battle.Get<INetworkCommandSender>().SendNetworkCommand(NetworkEvent.FireWeapon, shot);
-			GameStart.RunFrames(3);
+			battle.Send(NetworkEvent.FireWeapon, shot);
 		}
 
 		static WeaponComponentImplementor RailGun(BattleCompositionRoot.Robot robot)
