@@ -43,9 +43,18 @@ internal abstract class HardwareComponentImplementor : MonoBehaviour, EntityGrou
 	public bool IsScoreReady() { return powered; }
 	public int GetOwnerId() { return ownerId; }
 
+	/// <summary>
+	/// Made the first time it is asked for; hardware is activated by the player unless said
+	/// otherwise.
+	/// </summary>
 	public ItemDescriptor itemDescriptor
 	{
-		get { return descriptor ?? (descriptor = new ActivableItemDescriptor(category, ItemSize.NotAWeapon)); }
+		get { return descriptor ?? (descriptor = CreateDescriptor()); }
+	}
+
+	protected virtual ItemDescriptor CreateDescriptor()
+	{
+		return new ActivableItemDescriptor(category, ItemSize.NotAWeapon);
 	}
 
 	public bool GetIsPowered() { return powered; }

@@ -58,4 +58,12 @@ internal sealed class MachineComponentImplementor : HardwareComponentImplementor
 	}
 
 	public GameObject audioGO { get { return gameObject; } }
+
+	/// <summary>
+	/// A whole machine is no item the player activates.
+	/// </summary>
+	protected override ItemDescriptor CreateDescriptor()
+	{
+		return new NonActivatableItemDescriptor(category, ItemSize.NotAWeapon);
+	}
 }

@@ -318,6 +318,8 @@ namespace Game.Tests
 			Assert.Equal(battle.Local.machine, nodes.QueryNodes<CombatNode>()[0].Damageable is MachineComponentImplementor machine ? machine.gameObject : null);
 			Assert.Equal(1, nodes.QueryNodes<AiBotNode>().Count);
 			Assert.Equal(1, nodes.QueryNodes<BotNode>().Count);
+			Assert.False(nodes.QueryNodes<BotNode>()[0].Team.itemDescriptor.isActivable);
+			Assert.True(battle.Local.grid.GetCubeObject(new Byte3(0, 2, 0)).GetComponent<Simulation.Hardware.Modules.ModuleComponentImplementor>().itemDescriptor.isActivable);
 			battle.End();
 		}
 
