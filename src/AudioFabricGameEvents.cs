@@ -16,5 +16,8 @@ internal enum AudioFabricGameEvents
 	WeaponSwitch_RocketLauncher,
 	WeaponSwitch_Seeker,
 	WeaponSwitch_IonDistorter,
-	WeaponSwitch_ChainGun
+	WeaponSwitch_ChainGun,
+	WeaponHit,
+	WeaponMiss,
+	FusionTowerRebuild
 }

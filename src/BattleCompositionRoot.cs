@@ -1,20 +1,28 @@
+using System.Collections;
 using System.Collections.Generic;
+using Network.Events;
 using Servers;
+using Simulation.Hardware.Modules;
 using Simulation.Hardware.Movement;
 using Simulation.Hardware.Weapons;
+using Simulation.SinglePlayer;
+using Simulation.SinglePlayer.PowerConsumption;
 using Svelto.Context;
 using Svelto.ECS;
 using Svelto.Factories;
 using Svelto.IoC;
 using Svelto.Observer;
 using Svelto.ServiceLayer;
+using Svelto.Tasks;
 using Svelto.Ticker;
 using UnityEngine;
+using UnityEngine.Networking;
 
 /// <summary>
-/// Builds the battle as the engine loads its scene: binds the battle's classes, builds each robot
-/// of the match the battle server starts, with the entities of its parts in the engines root, and
-/// lets the ticker tick the engines each frame and physics step.
+/// Builds the battle as the engine loads its scene: binds the battle's classes, loads the weapon
+/// table, builds each robot of the match the battle server starts, with the entities of its parts
+/// in the engines root, connects to the battle server, and lets the ticker tick the engines each
+/// frame and physics step.
 /// </summary>
 internal sealed class BattleCompositionRoot : ICompositionRoot
 {
@@ -30,17 +38,34 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		public readonly List<ViewBinding> views = new List<ViewBinding>();
 		public readonly Dictionary<Byte3, ConnectionNode> connections = new Dictionary<Byte3, ConnectionNode>();
 		public CompoundBoundsNode bounds;
+		public readonly List<WeaponSlot> weaponSlots = new List<WeaponSlot>();
 	}
 
 	readonly ContextNotifier notifier = new ContextNotifier();
 	readonly List<Robot> robots = new List<Robot>();
 	readonly List<ITickableBase> tickables = new List<ITickableBase>();
+	readonly NetworkClient client = new NetworkClient();
 	IContainer container;
 	UnityTicker ticker;
 	EnginesRoot enginesRoot;
 	GameObject ground;
 	GameObject pauseMenu;
 	readonly List<GameObject> teamBases = new List<GameObject>();
+	GameObject mainCamera;
+	GameObject minimap;
+	GameObject hud;
+	readonly List<GameObject> towers = new List<GameObject>();
+	BattleServer server;
+
+	/// <summary>
+	/// True once the robots are built and the battle server connection is up.
+	/// </summary>
+	public bool IsStarted { get; private set; }
+
+	public BattleServer Server
+	{
+		get { return server; }
+	}
 
 	public IContainer Container
 	{
@@ -64,7 +89,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		BattlePlayers players = new BattlePlayers();
 		CubeLimits limits = new CubeLimits();
 		InstanceIdObservable instanceIds = new InstanceIdObservable();
+		BattleNetwork network = new BattleNetwork(client);
+		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
 		container.Bind<IContainer>().AsInstance(container);
+		container.Bind<IServiceRequestFactory>().AsInstance(requestFactory);
+		container.Bind<INetworkCommandSender>().AsInstance(network);
+		container.Bind<INetworkService>().AsInstance(new NetworkConnector(network, client));
 		container.Bind<CommandFactory>().AsInstance(new CommandFactory(container));
 		container.Bind<Observable<MachineStunnedData>>().AsInstance(stuns);
 		container.Bind<ec>().AsInstance(new ec(stuns));
@@ -95,6 +125,64 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<CubeCountTracker>();
 		container.BindSelf<CubeActionService>();
 		container.BindSelf<SubMenuSwapEngine>();
+		container.Bind<ScoreService>().AsSingle<ScoreBoard>();
+		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
+		container.Bind<WeaponHitResolver>().AsSingle<HitResolver>();
+		container.Bind<IWorldSwitchController>().AsSingle<WorldSwitchController>();
+		container.BindSelf<EntityChangeNotifier>();
+		container.BindSelf<TargetEventHub>();
+		container.BindSelf<TargetingState>();
+		container.BindSelf<HardPointImpactRegister>();
+		container.BindSelf<FireDispatcher>();
+		container.BindSelf<DamageImpactSveltoEntitiesFactory>();
+		container.BindSelf<WeaponFeedbackService>();
+		container.BindSelf<WeaponUsageTracker>();
+		container.BindSelf<PlayerTargetWatcher>();
+		container.BindSelf<WeaponTargetingCoordinator>();
+		container.Bind<ProgressStorage>().AsSingle<WeaponTargetingCoordinator>();
+		container.BindSelf<PingEventDispatcher>();
+		container.BindSelf<MapBoundsProvider>();
+		container.BindSelf<EmpTargetingLocatorPool>();
+		container.BindSelf<CrackDecalPool>();
+		container.BindSelf<ParticleSystemPool>();
+		container.Bind<BodyRegistry>().AsSingle<TargetObjectRegistry>();
+		container.Bind<StatsUpdateRegistry>().AsSingle<StyleController>();
+		container.Bind<ICubeTypeSelector>().AsSingle<CubeTypeSelector>();
+		container.Bind<IUintListeners>().AsSingle<CubeCountTracker>();
+		container.Bind<IMonoBehaviourFactory>().AsSingle<MonoBehaviourFactory>();
+		container.Bind<IRespawnService>().AsSingle<RespawnService>();
+		container.Bind<IDestructionBroadcaster>().AsSingle<DestructionBroadcaster>();
+		container.Bind<TowerSoundFactory>().AsSingle<TowerSounds>();
+		container.Bind<IEffectSpawner>().AsSingle<EffectSpawner>();
+		container.BindSelf<DestructionBroadcaster>();
+		container.BindSelf<ScoreBoard>();
+		container.BindSelf<DamageRegistry>();
+		container.BindSelf<StatRecorder>();
+		container.BindSelf<SpawnRecords>();
+		container.BindSelf<StatsObserverRegistry>();
+		container.BindSelf<PlayerIdProvider>();
+		container.BindSelf<ShipStats>();
+		container.BindSelf<ServiceLifetimeManager>();
+		container.BindSelf<ActionChannel>();
+		container.BindSelf<bjy>();
+		container.BindSelf<bgk>();
+		container.BindSelf<baf>();
+		container.BindSelf<bon>();
+		container.BindSelf<rc>();
+		container.BindSelf<PlayerSpawner>();
+		container.BindSelf<HeadLightController>();
+		container.BindSelf<SurrenderVoteTimer>();
+		container.BindSelf<SurrenderVotePresenter>();
+		container.BindSelf<TeamDeathmatchStatsPresenter>();
+		container.BindSelf<TeamBaseStatsPresenter>();
+		container.BindSelf<CpuPowerGaugePresenter>();
+		container.BindSelf<KillBonusService>();
+		container.BindSelf<AssistBonusTracker>();
+		container.BindSelf<CubeDestroyBonusTracker>();
+		container.BindSelf<TowerRemovalService>();
+		container.BindSelf<TowerChunkRegistry>();
+		container.BindSelf<TowerPresentation>();
+		container.BindSelf<TowerColliderSwitch>();
 		container.Bind<IBoolReceiver>().AsSingle<GuiScreenManager>();
 		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
 		container.Bind<StatsUpdateRegistry>().AsSingle<StyleController>();
@@ -133,12 +221,33 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	/// </summary>
 	public void OnContextInitialized()
 	{
-		BattleServer.Match match = new BattleServer().StartMatch();
+		TaskRunner.Instance.Run(StartBattle());
+	}
+
+	/// <summary>
+	/// The weapon table comes first, as the weapons are built from it, and the AI combat stats the
+	/// AI power engine asks for meanwhile, which a server answers within two frames.
+	/// </summary>
+	IEnumerator StartBattle()
+	{
+		bool loaded = false;
+		server = new BattleServer();
+		BattleServer.Match match = server.StartMatch();
+		Dictionary<string, PlayerDataDependency> players = new Dictionary<string, PlayerDataDependency>();
+		foreach (BattleServer.Robot data in match.robots)
+			players["player" + data.playerId] = new PlayerDataDependency { PlayerId = data.playerId, TeamId = data.teamId, IsLocal = data.isLocal };
+		container.Build<PlayerIdProvider>().SetPlayerDataDependency(players);
+		AiPowerEngine aiPower = container.Inject(new AiPowerEngine());
+		container.Build<IServiceRequestFactory>().Create<IWeaponStatsLoader>().SetAnswer(new ServiceAnswer<IDictionary<int, WeaponStatsData>>(table => loaded = true)).Execute();
+		while (!loaded)
+			yield return null;
+		for (int frame = 0; frame < 3; frame++)
+			yield return null;
 		FeatureFlags.isClient = !match.againstBots;
 		StartBattleScreens();
 		Dictionary<uint, CubeTypeData> cubeTypes = new Dictionary<uint, CubeTypeData>();
 		foreach (BattleServer.CubeType type in match.cubeTypes)
-			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight };
+			cubeTypes[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight, value = type.value, health = type.health };
 		container.Build<CubeTypeDatabase>().LoadCubeTypes(cubeTypes);
 		ground = new GameObject("Ground");
 		ground.transform.position = new Vector3(0f, -0.5f, 0f);
@@ -150,7 +259,6 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			Robot robot = NewMachine(data);
 			if (data.isLocal)
 			{
-				localInput = robot.machine.GetComponent<MachineInputWrapper>();
 				container.Bind<CubeEventSource>().AsInstance(robot.grid);
 				List<RangeEntry> tiers = new List<RangeEntry>();
 				foreach (uint limit in match.tierLimits)
@@ -161,26 +269,50 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		}
 
 		ticker = new UnityTicker();
+		container.Bind<ITicker>().AsInstance(ticker);
+		foreach (Robot robot in robots)
+			if (robot.data.isLocal)
+				container.Build<PlayerSpawner>().SpawnPlayer(new sb(robot.machine.GetComponent<Rigidbody>()), new dlm(new SpawningPoint()), true);
+		localInput = robots.Find(robot => robot.data.isLocal).machine.GetComponent<MachineInputWrapper>();
 		CharacterInputNotifier characterInput = new CharacterInputNotifier();
 		characterInput.AddCharacterInputHandler(localInput.HandleCharacterInput);
+		characterInput.AddCharacterInputHandler(container.Build<SurrenderVotePresenter>().HandleCharacterInput);
 		Tick(new CharacterInputEngine(characterInput, container.Build<WorldSwitchInput>()));
 		Tick(container.Build<MechControllerRegistry>());
 		Tick(container.Build<AerofoilController>());
+		Tick(container.Build<HeadLightController>());
+		Tick(container.Build<SurrenderVotePresenter>());
+		CubeDestroyBonusTracker destroyedCubes = container.Build<CubeDestroyBonusTracker>();
+		Tick(destroyedCubes);
+		container.Build<TargetEventHub>().SubscribePrimary((shooterId, targetId, cubes, targetType) => destroyedCubes.CountDestroyedCubes(shooterId, cubes));
 		container.Build<CubeCountTracker>();
 		enginesRoot = new EnginesRoot(ticker);
-		IEngine[] engines = { container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine() };
-		foreach (IEngine engine in engines)
-		{
-			enginesRoot.AddEngine(engine);
-			tickables.Add((ITickableBase)engine);
-		}
+		AddEngines(aiPower);
+		container.Build<PlayerTargetWatcher>();
+		container.Build<WeaponTargetingCoordinator>();
+		container.Build<KillBonusService>();
+		container.Build<AssistBonusTracker>();
+		container.Build<ScoreBoard>().SetKillLimit(match.killLimit);
+		BindNetworkCommands();
+		BuildHud();
 		StartTelemetry(match);
 		notifier.NotifyFrameworkInitialized();
 
 		foreach (Robot robot in robots)
 			BuildCubes(robot);
+		foreach (BattleServer.Tower tower in match.towers)
+			BuildTower(tower);
+		container.Build<PlayerSpawner>().NotifyTeamChanged(container.Build<TargetRegistry>().GetLocalPlayerId());
+		ServerConnectionInfo connection = new ServerConnectionInfo(match.host, match.port, new NetworkConfig());
+		container.Build<INetworkService>().Connect(connection.Host, connection.Port, connection.Config);
+		while (!client.isConnected)
+			yield return null;
+		foreach (Robot robot in robots)
+			if (robot.weaponSlots.Count > 0)
+				robot.weaponSlots[0].SetActive(true);
 		container.Build<BattlePlayers>().Start();
 		container.Build<ShipStats>().Start();
+		IsStarted = true;
 	}
 
 	/// <summary>
@@ -224,6 +356,127 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.Build<WeaponSwitchAudioPlayer>();
 	}
 
+	/// <summary>
+	/// The engines, with the minimap they mark pings on and the main camera the rails face.
+	/// </summary>
+	void AddEngines(AiPowerEngine aiPower)
+	{
+		IEngine[] engines =
+		{
+			container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine(), container.Inject(new WeaponFireEngine(container.Build<FireDispatcher>())),
+			new WeaponStatsEngine(), aiPower, container.Inject(new RailGraphicsEngine()), container.Build<WeaponUsageTracker>(),
+			container.Inject(new DestroyedCubesBonusEngine()), container.Inject(new ProtectTeamMateBonusEngine())
+		};
+		foreach (IEngine engine in engines)
+		{
+			enginesRoot.AddEngine(engine);
+			if (engine is ITickableBase tickable)
+				tickables.Add(tickable);
+		}
+		mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
+		mainCamera.AddComponent<Camera>();
+		minimap = new GameObject("Minimap");
+		container.Bind<MinimapContainer>().AsInstance(minimap.AddComponent<MinimapContainer>());
+		enginesRoot.AddEngine(container.Inject(new PingIndicatorEngine()));
+		enginesRoot.AddComponent(minimap.AddComponent<MinimapView>());
+	}
+
+	/// <summary>
+	/// The commands the battle server's events run.
+	/// </summary>
+	void BindNetworkCommands()
+	{
+		INetworkCommandSender network = container.Build<INetworkCommandSender>();
+		CommandFactory commands = container.Build<CommandFactory>();
+		network.SendCommand<ItemDropState>(NetworkEvent.FireWeapon, commands.Build<FireWeaponCommand>());
+		network.SendCommand<OnHardPointImpactedCommand>(NetworkEvent.HardPointImpacted, commands.Build<SpawnProjectileCommand>());
+		network.SendCommand<BytePairPayload>(NetworkEvent.DestroyTarget, commands.Build<DestroyTargetCommand>());
+		network.SendCommand<SpawnPlacementMessage>(NetworkEvent.SpawnPlacement, commands.Build<SpawnPlacementCommand>());
+		network.SendCommand<bas>(NetworkEvent.ScoreChanged, commands.Build<ForwardPayloadCommand>());
+		network.SendCommand<SurrenderVoteState>(NetworkEvent.SurrenderVoteState, commands.Build<SurrenderVoteStateCommand>());
+		network.SendCommand<TowerRequest>(NetworkEvent.TowerCaptured, commands.Build<FusionTowerCommand>());
+		network.SendCommand<ItemDependency>(NetworkEvent.TeamItem, commands.Build<DispatchItemCommand>());
+		network.SendCommand<StatPayload>(NetworkEvent.DestroyCubesBonus, commands.Build<DestroyedCubesStatCommand>());
+		network.SendCommand<dgb>(NetworkEvent.AiProjectile, commands.Build<DispatchBuildCommand>());
+	}
+
+	/// <summary>
+	/// The HUD: the team deathmatch and team base stats, the surrender vote window (hidden until a
+	/// vote opens) and the CPU gauge, each bound to its presenter.
+	/// </summary>
+	void BuildHud()
+	{
+		hud = new GameObject("HUD");
+		GameObject deathmatch = HudPart("TeamDeathmatchStats");
+		TeamDeathmatchStatsView deathmatchView = deathmatch.AddComponent<TeamDeathmatchStatsView>();
+		deathmatchView.killLimitLabel = HudPart("KillLimit").AddComponent<UILabel>();
+		deathmatchView.ownKillsLabel = HudPart("OwnKills").AddComponent<UILabel>();
+		deathmatchView.otherKillsLabel = HudPart("OtherKills").AddComponent<UILabel>();
+		deathmatchView.nextTeamWins = HudPart("NextTeamWins");
+		deathmatchView.nextTeamWins.SetActive(false);
+		container.Build<TeamDeathmatchStatsPresenter>().BindView(deathmatchView);
+		Simulation.TeamBaseStatsView baseView = HudPart("TeamBaseStats").AddComponent<Simulation.TeamBaseStatsView>();
+		baseView.ownTeamLabel = HudPart("OwnTeamBase").AddComponent<UILabel>();
+		baseView.otherTeamLabel = HudPart("OtherTeamBase").AddComponent<UILabel>();
+		container.Inject(baseView);
+		SurrenderVoteView voteView = HudPart("SurrenderVote").AddComponent<SurrenderVoteView>();
+		voteView.timerLabel = HudPart("VoteTimerLabel").AddComponent<UILabel>();
+		voteView.votesLabel = HudPart("Votes").AddComponent<UILabel>();
+		voteView.timer = HudPart("VoteTimer");
+		container.Inject(voteView).Hide();
+		Mothership.GUI.HUDCPUPowerGauge gauge = HudPart("CpuGauge").AddComponent<Mothership.GUI.HUDCPUPowerGauge>();
+		gauge.cpuLoadLabel = HudPart("CpuLoad").AddComponent<UILabel>();
+		gauge.cpuPowerLabel = HudPart("CpuPower").AddComponent<UILabel>();
+		gauge.cpuLoadSlider = HudPart("CpuLoadSlider").AddComponent<UISlider>();
+		gauge.cpuPowerSlider = HudPart("CpuPowerSlider").AddComponent<UISlider>();
+		gauge.cpuAddPowerSlider = HudPart("CpuAddPowerSlider").AddComponent<UISlider>();
+		gauge.cpuLoadColor = HudPart("CpuLoadColour").AddComponent<AnimatedColor>();
+		gauge.addCpuColor = HudPart("AddCpuColour").AddComponent<AnimatedColor>();
+		gauge.addCpuArrow = HudPart("AddCpuArrow").AddComponent<UISprite>();
+		container.Inject(gauge);
+	}
+
+	GameObject HudPart(string name)
+	{
+		GameObject part = new GameObject(name);
+		part.transform.parent = hud.transform;
+		return part;
+	}
+
+	/// <summary>
+	/// A fusion tower stands on its cubes at its place, held by its team; it is kept under its
+	/// index, which counts the towers from 0.
+	/// </summary>
+	void BuildTower(BattleServer.Tower data)
+	{
+		int index = towers.Count;
+		GameObject tower = new GameObject("FusionTower" + data.towerId);
+		tower.transform.position = new Vector3(data.x, 0.5f, data.z);
+		tower.AddComponent<Rigidbody>().mass = data.cubes.Length;
+		tower.AddComponent<FusionTowerEffect>();
+		tower.AddComponent<ChunkMeshUpdater>();
+		CubeFusionTower cubes = tower.AddComponent<CubeFusionTower>();
+		MachineCubeGrid grid = new MachineCubeGrid(tower.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
+		CubeTypeDatabase cubeTypes = container.Build<CubeTypeDatabase>();
+		foreach (BattleServer.Cube cube in data.cubes)
+		{
+			CubeTypeID type = new CubeTypeID(cube.type);
+			Byte3 cell = new Byte3(cube.x, cube.y, cube.z);
+			GameObject cubeObject = container.Build<ISpawnFactory>().CreateCubeObject(type, Vector3.zero, Quaternion.identity, TargetType.FusionTower);
+			cubeObject.transform.parent = tower.transform;
+			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
+			cubeObject.AddComponent<Renderer>();
+			grid.AddCube(cell, new ChunkDamageInfo(cubeTypes.GetCubeTypeData(type), cell), cubeObject);
+		}
+		container.Build<BattlePlayers>().AddTower(data.towerId, index, data.teamId);
+		container.Build<TargetObjectRegistry>().Register(TargetType.FusionTower, index, tower);
+		container.Build<DisconnectInfo>().SetCubeEvents(TargetType.FusionTower, index, grid);
+		bool isAlly = container.Build<TargetRegistry>().IsAlly(TargetType.FusionTower, data.towerId);
+		container.Build<TowerColliderSwitch>().SwitchColliders(!isAlly, tower);
+		cubes.SwitchColours(isAlly);
+		towers.Add(tower);
+	}
+
 	public void OnContextDestroyed()
 	{
 		notifier.NotifyFrameworkDeinitialized();
@@ -235,6 +488,14 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		Object.Destroy(ground);
 		foreach (GameObject teamBase in teamBases)
 			Object.Destroy(teamBase);
+		Object.Destroy(mainCamera);
+		Object.Destroy(minimap);
+		Object.Destroy(hud);
+		foreach (GameObject tower in towers)
+			Object.Destroy(tower);
+		container.Build<INetworkService>().Disconnect();
+		if (server != null)
+			server.Stop();
 	}
 
 	void Tick(ITickableBase tickable)
@@ -255,11 +516,10 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		GameObject centre = new GameObject("MachineCenter");
 		centre.transform.parent = robot.machine.transform;
 		centre.AddComponent<MachineCenter>();
-		if (data.isLocal)
-			robot.machine.AddComponent<MachineInputWrapper>();
-		else if (data.isAi)
+		robot.machine.AddComponent<MachineComponentImplementor>().SetOwner(data.playerId);
+		if (data.isAi)
 			robot.machine.AddComponent<AIInputWrapper>();
-		else
+		else if (!data.isLocal)
 			robot.machine.AddComponent<MachineInputWrapperRemoteClient>();
 		robot.grid = new MachineCubeGrid(robot.machine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue));
 		container.Build<BattlePlayers>().AddPlayer(data.playerId, data.machineId, data.teamId, data.isLocal);
@@ -294,6 +554,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			MovementPartOwnerComponentImplementor owner = cubeObject.GetComponent<MovementPartOwnerComponentImplementor>();
 			if (owner != null)
 				owner.SetOwner(robot.data.machineId, robot.data.isLocal, robot.data.isAi);
+			WeaponComponentImplementor weapon = cubeObject.GetComponent<WeaponComponentImplementor>();
+			if (weapon != null)
+				weapon.SetOwner(robot.data.playerId, robot.data.machineId);
+			ModuleComponentImplementor module = cubeObject.GetComponent<ModuleComponentImplementor>();
+			if (module != null)
+				module.SetOwner(robot.data.playerId);
 			AudioGameObjectComponentImplementor audio = cubeObject.GetComponent<AudioGameObjectComponentImplementor>();
 			if (audio != null)
 				audio.Initialise(robot.machine);
@@ -314,8 +580,47 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			colliders.Add(new ColliderDescriptor { Bounds = new Bounds(snapshot.GetVectorB(), snapshot.GetVectorA()) });
 		}
 		robot.bounds = new CompoundBoundsNode(colliders.ToArray());
+		MachineComponentImplementor machine = robot.machine.GetComponent<MachineComponentImplementor>();
+		enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new CombatEntityDescriptor(new object[] { machine }));
+		if (robot.data.isAi)
+			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new AIAgentEntityDescriptor(new AIBotIdData(robot.data.playerId, robot.data.teamId, robot.data.machineId), new AIPowerConsumptionComponent(), new AIBonusComponents(), new MyTaskImplementor(), machine));
+		if (robot.data.isLocal)
+		{
+			Vector3 size = robot.bounds.Bounds().size;
+			PlayerTargetInfo target = new PlayerTargetInfo(robot.machine.GetComponent<Rigidbody>(), robot.data.playerId, robot.data.teamId, robot.data.machineId, Mathf.Max(size.x, size.z) / 2f);
+			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new LocalPlayerEntityDescriptor(target, machine));
+			ArmWeapons(robot);
+		}
+		int maxHealth = 0;
+		foreach (BattleServer.Cube cube in robot.data.cubes)
+			maxHealth += cubeTypes.GetCubeTypeData(new CubeTypeID(cube.type)).health;
+		container.Build<DamageRegistry>().SetMaxHealth(robot.data.playerId, maxHealth);
 		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { akys = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
 		container.Build<MessageBus>().RaisePlayerChanged(new ChannelJoinRequest(robot.data.playerId, robot.machine.name, 1, false, ownerInfo, false));
+		GameObject headLight = new GameObject("HeadLight");
+		headLight.transform.parent = robot.machine.transform;
+		Simulation.HeadLightSwitch lightSwitch = headLight.AddComponent<Simulation.HeadLightSwitch>();
+		lightSwitch.lightObject = new GameObject("Light");
+		lightSwitch.lightObject.transform.parent = headLight.transform;
+		container.Inject(lightSwitch);
+	}
+
+	/// <summary>
+	/// The local player's weapons go in one slot per item, in the order found; the first slot is
+	/// switched on once the battle has started.
+	/// </summary>
+	void ArmWeapons(Robot robot)
+	{
+		foreach (WeaponComponentImplementor weapon in robot.machine.GetComponentsInChildren<WeaponComponentImplementor>())
+		{
+			WeaponSlot slot = robot.weaponSlots.Find(candidate => candidate.Item.itemCategory == weapon.category && candidate.Item.itemSize == weapon.size);
+			if (slot == null)
+			{
+				slot = new WeaponSlot(robot.weaponSlots.Count, weapon.itemDescriptor, default(CrosshairType));
+				robot.weaponSlots.Add(slot);
+			}
+			slot.AddHandler(new WeaponHandler { afos = weapon });
+		}
 	}
 
 	/// <summary>

@@ -4,14 +4,17 @@ using Simulation.Hardware.Weapons;
 
 /// <summary>
 /// The targets of a battle: the players, which machine each drives and which team each is on,
-/// which one is the local player, the teams' bases (a base's id is its team's), which targets
-/// still count in the battle, and whether the match has started.
+/// which one is the local player, the teams' bases (a base's id is its team's), the towers and the
+/// index each is kept under, each target's owner (itself until given another), which targets still
+/// count in the battle, and whether the match has started.
 /// </summary>
 internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValidator
 {
 	readonly Dictionary<KeyValuePair<TargetType, int>, int> machineByTarget = new Dictionary<KeyValuePair<TargetType, int>, int>();
 	readonly Dictionary<KeyValuePair<TargetType, int>, int> targetByMachine = new Dictionary<KeyValuePair<TargetType, int>, int>();
 	readonly Dictionary<KeyValuePair<TargetType, int>, int> teams = new Dictionary<KeyValuePair<TargetType, int>, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> indexes = new Dictionary<KeyValuePair<TargetType, int>, int>();
+	readonly Dictionary<KeyValuePair<TargetType, int>, int> owners = new Dictionary<KeyValuePair<TargetType, int>, int>();
 	readonly HashSet<KeyValuePair<TargetType, int>> live = new HashSet<KeyValuePair<TargetType, int>>();
 	int localPlayerId = -1;
 	bool started;
@@ -40,6 +43,16 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 		live.Add(Key(targetType, id));
 	}
 
+	/// <summary>
+	/// A tower joins the battle under its index, held by a team.
+	/// </summary>
+	public void AddTower(int towerId, int index, int teamId)
+	{
+		indexes[Key(TargetType.FusionTower, towerId)] = index;
+		teams[Key(TargetType.FusionTower, towerId)] = teamId;
+		live.Add(Key(TargetType.FusionTower, index));
+	}
+
 	public void Start()
 	{
 		started = true;
@@ -55,12 +68,38 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 		return localPlayerId;
 	}
 
+	public bool IsRegistered(TargetType targetType, int id)
+	{
+		return teams.ContainsKey(Key(targetType, id));
+	}
+
 	/// <summary>
 	/// On the local player's team; throws KeyNotFoundException for a target not in the battle.
 	/// </summary>
 	public bool IsAlly(TargetType targetType, int id)
 	{
-		return GetTeamId(targetType, id) == GetTeamId(TargetType.Player, localPlayerId);
+		return IsAllyTeam(GetTeamId(targetType, id));
+	}
+
+	public bool IsAllyTeam(int teamId)
+	{
+		return teamId == GetTeamId(TargetType.Player, localPlayerId);
+	}
+
+	public void SetTeam(TargetType targetType, int id, int teamId)
+	{
+		teams[Key(targetType, id)] = teamId;
+	}
+
+	public int GetOwnerId(TargetType targetType, int id)
+	{
+		int owner;
+		return owners.TryGetValue(Key(targetType, id), out owner) ? owner : id;
+	}
+
+	public void SetOwner(TargetType targetType, int id, int ownerId)
+	{
+		owners[Key(targetType, id)] = ownerId;
 	}
 
 	public int GetTeamId(TargetType targetType, int id)
@@ -109,6 +148,14 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 		return targetByMachine[Key(targetType, machineId)];
 	}
 
+	/// <summary>
+	/// Throws KeyNotFoundException for a tower not in the battle.
+	/// </summary>
+	public int GetTargetIndex(TargetType targetType, int id)
+	{
+		return indexes[Key(targetType, id)];
+	}
+
 	public int GetCount(TargetType targetType)
 	{
 		return GetIds(targetType).Count;
@@ -117,7 +164,7 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// <summary>
 	/// Whether the target still counts in the battle.
 	/// </summary>
-	public bool aema(TargetType targetType, int id)
+	public bool IsAlive(TargetType targetType, int id)
 	{
 		return live.Contains(Key(targetType, id));
 	}
@@ -125,9 +172,17 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 	/// <summary>
 	/// The target no longer counts.
 	/// </summary>
-	public void aelz(TargetType targetType, int id)
+	public void Invalidate(TargetType targetType, int id)
 	{
 		live.Remove(Key(targetType, id));
+	}
+
+	/// <summary>
+	/// The target counts again.
+	/// </summary>
+	public void Revive(TargetType targetType, int id)
+	{
+		live.Add(Key(targetType, id));
 	}
 
 	static KeyValuePair<TargetType, int> Key(TargetType targetType, int id)

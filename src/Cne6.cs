@@ -212,7 +212,7 @@ internal sealed class WeaponSlot
 	private void SetItem(ItemDescriptor desc)
 	{
 		Item = desc;
-		ItemId = ItemUtility.aega(Item);
+		ItemId = ItemUtility.GetItemKey(Item);
 		ItemUtility.aegc(ItemId, out Magazine);
 	}
 }
@@ -708,9 +708,9 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 
 	public void HandlePlayerRemoved(int playerId, string playerName, DisconnectInfo info)
 	{
-		if (Players.aema(Simulation.Hardware.Weapons.TargetType.Player, playerId))
+		if (Players.IsAlive(Simulation.Hardware.Weapons.TargetType.Player, playerId))
 		{
-			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+			Players.Invalidate(Simulation.Hardware.Weapons.TargetType.Player, playerId);
 			onRemoved(playerId);
 		}
 	}
@@ -719,9 +719,9 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 	{
 		// Acts only when the validator still holds the player, so repeated calls for the same id
 		// do nothing after the first.
-		if (Players.aema(Simulation.Hardware.Weapons.TargetType.Player, playerId))
+		if (Players.IsAlive(Simulation.Hardware.Weapons.TargetType.Player, playerId))
 		{
-			Players.aelz(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+			Players.Invalidate(Simulation.Hardware.Weapons.TargetType.Player, playerId);
 			// The relocate command runs before removal listeners are told.
 			CommandFactory.Build<RelocateCommand>().Inject(playerId)
 				.Execute();
@@ -745,7 +745,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 
 	private void HandleDestroyed(int targetId, int shooterId, Simulation.Hardware.Weapons.TargetType targetType)
 	{
-		Players.aelz(targetType, targetId);
+		Players.Invalidate(targetType, targetId);
 		if (targetType == Simulation.Hardware.Weapons.TargetType.Player)
 		{
 			// Only player targets pass the shooter id to the scoring service.

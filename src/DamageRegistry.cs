@@ -5,7 +5,7 @@ using Simulation.Hardware.Weapons;
 /// <summary>
 /// The health of each target in the battle and the damage dealt to it. A target joins at its full
 /// health; damage comes as a negative amount that lowers the health, and listeners hear of it
-/// once the health is lowered.
+/// once the health is lowered. Each player's maximum health is told to its listeners as it is set.
 /// </summary>
 internal sealed class DamageRegistry
 {
@@ -14,6 +14,22 @@ internal sealed class DamageRegistry
 	Action<int, int, int, TargetType> onDamageDealt = delegate { };
 	Action<TargetEvent, int> onTargetAdded = delegate { };
 	Action<TargetType, int, int, float> onTargetDamaged = delegate { };
+	Action<int, int> onMaxHealthSet = delegate { };
+
+	public void Subscribe(Action<int, int> listener)
+	{
+		onMaxHealthSet += listener;
+	}
+
+	public void Unsubscribe(Action<int, int> listener)
+	{
+		onMaxHealthSet -= listener;
+	}
+
+	public void SetMaxHealth(int playerId, int maxHealth)
+	{
+		onMaxHealthSet(playerId, maxHealth);
+	}
 
 	public void ufv(Action<int, int, int, TargetType> listener)
 	{
@@ -59,7 +75,7 @@ internal sealed class DamageRegistry
 		KeyValuePair<TargetType, int> key = new KeyValuePair<TargetType, int>(targetType, targetId);
 		health[key] = targetHealth;
 		fullHealth[key] = targetHealth;
-		onTargetAdded(new TargetEvent { targetType = targetType, targetId = targetId }, targetHealth);
+		onTargetAdded(new TargetEvent(targetId, 0, false, targetType, null, null), targetHealth);
 	}
 
 	/// <summary>

@@ -775,7 +775,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		for (int i = readOnlyCollection.Count - 1; i >= 0; i--)
 		{
 			int num = readOnlyCollection[i];
-			if (this.Validity.aema(TargetType.Player, num))
+			if (this.Validity.IsAlive(TargetType.Player, num))
 			{
 				int num2 = this.Ids.GetMachineId(TargetType.Player, num);
 				Rigidbody rigidbody = this.Bodies.GetRigidbody(TargetType.Player, num2);
@@ -784,7 +784,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					for (int j = list.Count - 1; j >= 0; j--)
 					{
 						int num3 = list[j];
-						if (num3 != num && this.Validity.aema(TargetType.Player, num3))
+						if (num3 != num && this.Validity.IsAlive(TargetType.Player, num3))
 						{
 							int num4 = this.Ids.GetMachineId(TargetType.Player, num3);
 							Rigidbody rigidbody2 = this.Bodies.GetRigidbody(TargetType.Player, num4);

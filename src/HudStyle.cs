@@ -1,8 +1,11 @@
 /// <summary>
-/// Anchor styles of the HUD.
+/// Styles of the HUD.
 /// </summary>
 internal enum HudStyle
 {
 	None,
-	Auto
+	Auto,
+	Full,
+	Hidden,
+	HideAll
 }

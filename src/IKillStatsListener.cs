@@ -1,5 +1,5 @@
 /// <summary>
-/// A HUD view that takes the HUD's style.
+/// A part of the HUD's match stats, which follows the HUD's style.
 /// </summary>
 internal interface IKillStatsListener
 {

@@ -1,16 +1,17 @@
 /// <summary>
-/// The kinds of item a machine carries.
+/// The kinds of item a machine carries; NotAWeapon for items that are no weapon.
 /// </summary>
 internal enum ItemCategory
 {
+	NotAWeapon,
 	LaserCannon,
-	NanoBeam,
+	Chaingun,
 	PlasmaCannon,
 	RailGun,
+	NanoBeam,
 	TeslaRam,
-	Aeroflak,
 	RocketLauncher,
 	Seeker,
 	Ion,
-	Chaingun
+	Aeroflak
 }

@@ -1,19 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// The battle's clock: the seconds since the match started, 0 before it starts.
+/// The battle's clock: the game time since the battle started (made, or started again).
 /// </summary>
 internal sealed class ShipStats
 {
-	float startTime = -1f;
+	float start = Time.time;
 
 	public void Start()
 	{
-		startTime = Time.time;
+		start = Time.time;
 	}
 
 	public float GetElapsedTime()
 	{
-		return startTime < 0f ? 0f : Time.time - startTime;
+		return Time.time - start;
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using Simulation.Hardware.Weapons;
 
 /// <summary>
-/// The targets of a battle, their teams, and which of them the local player is.
+/// The targets of a battle, their teams and owners, and which of them the local player is.
 /// </summary>
 internal interface TargetRegistry
 {
@@ -21,4 +21,8 @@ internal interface TargetRegistry
 	/// </summary>
 	bool IsReady();
 	bool HasStarted();
+	bool IsRegistered(TargetType targetType, int id);
+	bool IsAllyTeam(int teamId);
+	void SetTeam(TargetType targetType, int id, int teamId);
+	int GetOwnerId(TargetType targetType, int id);
 }

@@ -5,7 +5,8 @@ namespace Fabric
 {
 	public enum EventAction
 	{
-		PlaySound
+		PlaySound,
+		StopSound
 	}
 
 	public sealed class EventManager
@@ -25,17 +26,22 @@ namespace Fabric
 			return true;
 		}
 
-		public bool PostEvent(string eventName, EventAction action)
+		/// <summary>
+		/// Only playing is recorded.
+		/// </summary>
+		public bool PostEvent(string eventName, EventAction eventAction)
 		{
-			return PostEvent(eventName);
+			if (eventAction == EventAction.PlaySound)
+				posted.Add(eventName);
+			return true;
 		}
 
 		/// <summary>
-		/// The action, its data and the object the sound comes from change nothing without sound.
+		/// The data and the object the sound comes from change nothing without sound.
 		/// </summary>
 		public bool PostEvent(string eventName, EventAction action, object data, UnityEngine.GameObject source)
 		{
-			return PostEvent(eventName);
+			return PostEvent(eventName, action);
 		}
 	}
 }

@@ -83,6 +83,7 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(original.name);
 			copy.layer = original.layer;
+			copy.tag = original.tag;
 			copy.transform.parent = parent;
 			copy.transform.localPosition = original.transform.localPosition;
 			copy.transform.localRotation = original.transform.localRotation;
@@ -105,6 +106,7 @@ namespace UnityEngine
 
 	public sealed class GameObject : Object
 	{
+		static readonly List<GameObject> created = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
 		bool active = true;
 
@@ -115,12 +117,15 @@ namespace UnityEngine
 
 		public int layer;
 
+		public string tag = "Untagged";
+
 		public GameObject() : this(string.Empty)
 		{
 		}
 
 		public GameObject(string name)
 		{
+			created.Add(this);
 			this.name = name;
 			transform = new Transform();
 			transform.gameObject = this;
@@ -128,6 +133,15 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; private set; }
+
+		/// <summary>
+		/// The first active scene object of the name, as in the engine.
+		/// </summary>
+		public static GameObject Find(string name)
+		{
+			created.RemoveAll(gameObject => gameObject.destroyed);
+			return created.Find(gameObject => gameObject.name == name && gameObject.activeInHierarchy);
+		}
 
 		public bool activeSelf { get { return active; } }
 
@@ -287,6 +301,16 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		{
+			rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
+		}
+
+		public void LookAt(Transform target, Vector3 worldUp)
+		{
+			LookAt(target.position, worldUp);
+		}
 	}
 
 	public class Behaviour : Component

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's runtime services: PlayerPrefs (in memory), Time, Debug (to the console), Application and its log callback.
+// Stand-in for the Unity engine's runtime services: PlayerPrefs (in memory), Time, Screen (a fixed size), Debug (to the console), Application and its log callback, and the legacy network BitStream.
 using System;
 using System.Collections.Generic;
 
@@ -79,6 +79,13 @@ namespace UnityEngine
 	/// </summary>
 	[System.AttributeUsage(System.AttributeTargets.Field)]
 	public sealed class SerializeField : System.Attribute
+	{
+	}
+
+	/// <summary>
+	/// The legacy networking's state stream; nothing is serialized through it here.
+	/// </summary>
+	public sealed class BitStream
 	{
 	}
 

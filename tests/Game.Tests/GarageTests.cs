@@ -425,7 +425,7 @@ namespace Game.Tests
 		public void ResettingProgressClearsStoredSettingsAndRecordsTheReset()
 		{
 			PlayerPrefs.SetFloat("Volume1", 0.5f);
-			game.Get<CommandFactory>().Build<ResetProgressCommand>().Execute();
+			new BattleStart().Get<CommandFactory>().Build<ResetProgressCommand>().Execute();
 			Assert.False(PlayerPrefs.HasKey("Volume1"));
 			Assert.Equal(1, PlayerPrefs.GetInt("ProgressReset"));
 			IUserInputMask menus = game.Get<IUserInputMask>();
@@ -462,8 +462,8 @@ namespace Game.Tests
 			Assert.Equal(GuiScreens.None, screens.GetCurrentScreen());
 
 			WeaponSwitchNotifier switches = battle.Get<WeaponSwitchNotifier>();
-			switches.SwitchWeapon(1, new ItemDescriptor { itemCategory = ItemCategory.RailGun });
-			switches.SwitchWeapon(1, new ItemDescriptor { itemCategory = (ItemCategory)99 });
+			switches.SwitchWeapon(1, new NonActivatableItemDescriptor(ItemCategory.RailGun, ItemSize.Small));
+			switches.SwitchWeapon(1, new NonActivatableItemDescriptor((ItemCategory)99, ItemSize.Small));
 			Assert.Equal(new[] { "WeaponSwitch_Rail", "WeaponSwitch_Laser" }, Fabric.EventManager.Instance.posted.GetRange(Fabric.EventManager.Instance.posted.Count - 2, 2));
 
 			StatsUpdateRegistry styles = battle.Get<StatsUpdateRegistry>();
