@@ -93,6 +93,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
 		container.Bind<IContainer>().AsInstance(container);
 		container.Bind<IServiceRequestFactory>().AsInstance(requestFactory);
+		container.Bind<ServiceRequestFactory>().AsInstance(requestFactory);
 		container.Bind<INetworkCommandSender>().AsInstance(network);
 		container.Bind<INetworkService>().AsInstance(new NetworkConnector(network, client));
 		container.Bind<CommandFactory>().AsInstance(new CommandFactory(container));
@@ -184,8 +185,6 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<TowerPresentation>();
 		container.BindSelf<TowerColliderSwitch>();
 		container.Bind<IBoolReceiver>().AsSingle<GuiScreenManager>();
-		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
-		container.Bind<StatsUpdateRegistry>().AsSingle<StyleController>();
 		container.BindSelf<WeaponSwitchNotifier>();
 		container.BindSelf<WeaponSwitchAudioPlayer>();
 		container.BindSelf<PauseMenuComponent>();
@@ -197,20 +196,11 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	/// </summary>
 	void BindTelemetry()
 	{
-		GameServiceRequestFactory requestFactory = new GameServiceRequestFactory();
-		container.Bind<IServiceRequestFactory>().AsInstance(requestFactory);
-		container.Bind<ServiceRequestFactory>().AsInstance(requestFactory);
 		container.Bind<INetworkSession>().AsSingle<GameEventsConnector>();
-		container.Bind<BodyRegistry>().AsSingle<TargetObjectRegistry>();
 		container.Bind<SignalBus>().AsSingle<PauseMenuComponent>();
-		container.Bind<ScoreService>().AsSingle<ScoreBoard>();
 		container.Bind<IEventDispatcher>().AsSingle<LootCubeEvents>();
-		container.BindSelf<EntityChangeNotifier>();
-		container.BindSelf<TargetEventHub>();
-		container.BindSelf<DamageRegistry>();
 		container.BindSelf<ShieldEvents>();
 		container.BindSelf<ShipNames>();
-		container.BindSelf<ShipStats>();
 		container.BindSelf<PlayerStateEvents>();
 		container.BindSelf<WeaponContext>();
 	}

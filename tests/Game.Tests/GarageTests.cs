@@ -425,7 +425,9 @@ namespace Game.Tests
 		public void ResettingProgressClearsStoredSettingsAndRecordsTheReset()
 		{
 			PlayerPrefs.SetFloat("Volume1", 0.5f);
-			new BattleStart().Get<CommandFactory>().Build<ResetProgressCommand>().Execute();
+			BattleStart battle = new BattleStart();
+			battle.Get<CommandFactory>().Build<ResetProgressCommand>().Execute();
+			battle.End();
 			Assert.False(PlayerPrefs.HasKey("Volume1"));
 			Assert.Equal(1, PlayerPrefs.GetInt("ProgressReset"));
 			IUserInputMask menus = game.Get<IUserInputMask>();

@@ -155,8 +155,8 @@ namespace Game.Tests
 
 			Assert.Equal(new[] { PlayerLowHealth, UnitAction, PlayerLowHealth, EnemyLowHealth, EnemyLowHealth }, Events(battle, PlayerLowHealth, EnemyLowHealth, UnitAction));
 			Assert.Contains("player462367443462367408462367253462367443rival", LastData(battle, UnitAction));
-			// 1 of 17 cubes' health left is reported as a percentage.
-			Assert.StartsWith("462367377462366968" + (1f / 17f * 100f).ToString(), Session(battle).Events.First(sent => sent.Name == PlayerLowHealth).Data);
+			// 5 of the 22 cubes' health left, at the first report, is told as a percentage.
+			Assert.StartsWith("462367377462366968" + (5f / 22f * 100f).ToString(), Session(battle).Events.First(sent => sent.Name == PlayerLowHealth).Data);
 			battle.End();
 		}
 
