@@ -20,5 +20,6 @@ internal sealed class CubeTypeData
 	/// The string key of the cube's name.
 	/// </summary>
 	public string nameStrKey;
+	public string spriteName;
 	public List<ConnectionPoint> connectionPoints = new List<ConnectionPoint>();
 }

@@ -49,7 +49,7 @@ using Svelto.Context;
             {
                 var cubeTypeData = ItemData.GetCubeTypeData((CubeTypeID) cubeTypeID.ID);
 
-                var descriptor = cubeTypeData.cubeData.ItemDescriptor;
+                var descriptor = cubeTypeData.itemDescriptor;
                 // Only activable items with a descriptor get an icon entry.
                 if(descriptor == null || !descriptor.isActivable)
                     continue;

@@ -13,6 +13,15 @@ internal static class ItemUtility
 	/// The magazine of the item's row in the weapon table the lobby sent; throws when the table
 	/// has no such row.
 	/// </summary>
+	/// <summary>
+	/// Splits an item key back into its category and size.
+	/// </summary>
+	public static void DecodeItemTypeId(int itemTypeId, out int category, out int size)
+	{
+		category = itemTypeId / 100;
+		size = itemTypeId % 100;
+	}
+
 	public static void aegc(int itemId, out int magazine)
 	{
 		magazine = (int)PhotonSessionState.WeaponStats[itemId].magSize;

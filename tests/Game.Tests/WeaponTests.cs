@@ -447,4 +447,27 @@ namespace Game.Tests
 			Assert.Equal(ItemSize.Huge, back.weaponDescriptor.itemSize);
 		}
 	}
+
+	public class ItemSpriteLookupTests
+	{
+		[Fact]
+		public void WeaponSpritesComeFromTheFirstActivableItemOfEachKindAndLaserSpritesAreFixed()
+		{
+			CubeTypeList cubes = new CubeTypeList();
+			cubes.LoadCubeTypes(new Dictionary<uint, CubeTypeData>
+			{
+				{ 1, new CubeTypeData { cubeType = new CubeTypeID(1), itemDescriptor = new ActivableItemDescriptor(ItemCategory.RailGun, ItemSize.Small), spriteName = "rail" } },
+				{ 2, new CubeTypeData { cubeType = new CubeTypeID(2), itemDescriptor = new ActivableItemDescriptor(ItemCategory.RailGun, ItemSize.Small), spriteName = "second" } },
+				{ 3, new CubeTypeData { cubeType = new CubeTypeID(3), itemDescriptor = new ActivableItemDescriptor(ItemCategory.LaserCannon, ItemSize.Small), spriteName = "laser" } },
+				{ 4, new CubeTypeData { cubeType = new CubeTypeID(4), itemDescriptor = new NonActivatableItemDescriptor(ItemCategory.Seeker, ItemSize.Small), spriteName = "seeker" } }
+			});
+			ItemSpriteLookup sprites = new ItemSpriteLookup { ItemData = cubes };
+			sprites.OnFrameworkInitialized();
+
+			Assert.Equal("rail", sprites.GetSpriteName(ItemUtility.GetItemKey(new ActivableItemDescriptor(ItemCategory.RailGun, ItemSize.Small))));
+			Assert.Null(sprites.GetSpriteName(ItemCategory.RailGun, ItemSize.Huge));
+			Assert.Equal("462396514", sprites.GetSpriteName(ItemCategory.LaserCannon, ItemSize.Small));
+			Assert.Throws<KeyNotFoundException>(() => sprites.GetSpriteName(ItemCategory.Seeker, ItemSize.Small));
+		}
+	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The state part of a player entity.
+/// </summary>
+internal interface EntityStateHolder
+{
+}
