@@ -24,7 +24,10 @@ internal sealed class ChatPresenter : IChatPresenter, IServiceCallbacks, IWaitFo
 
 	public void OnFrameworkInitialized()
 	{
-		Filter.SetView(Factory.Build("ChatFilter").GetComponent<ChatFilterView>());
+		ChatFilterView view = Factory.Build("ChatFilter").GetComponent<ChatFilterView>();
+		view.popupList.onChange = Filter.OnPopupChanged;
+		view.Dispatched += Filter.HandleCommand;
+		Filter.SetView(view);
 		Filter.SetSource(this);
 		Channels.FetchChannelListAndThen(null);
 	}

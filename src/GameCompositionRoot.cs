@@ -84,7 +84,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.Build<LongEventSource>();
 		container.Build<ServiceDataLoader>();
 		container.Build<ChannelRegistry>();
-		container.Build<ProfanityFilter>();
+		container.Build<ProfanityFilter>().LoadRules(Localization.language);
 		ticker.Add(container.Build<DelayedServiceRequester>());
 		StartupBootstrap bootstrap = container.Build<StartupBootstrap>();
 		startupSequence = container.Build<StartupSequence>();

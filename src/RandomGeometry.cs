@@ -26,11 +26,11 @@ internal sealed class RandomGeometry
     }
 
     /// <summary>
-    /// Equal endpoints return start, which also keeps the division below from dividing by zero.
+    /// Endpoints equal in x and y return start, which also keeps the division below from dividing by zero.
     /// </summary>
     public static Vector3 ClosestPointOnSegment(Vector3 start, Vector3 end, Vector3 point)
     {
-        if (start == end)
+        if (start.x == end.x && start.y == end.y)
         {
             return start;
         }

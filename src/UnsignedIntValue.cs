@@ -131,6 +131,9 @@ internal sealed class UnsignedIntValue : StackItem
 		case 7:
 			SetValue((uint)((DecimalValue)other).GetValue());
 			break;
+		case 11:
+			SetValue(((CharacterValue)other).GetValue());
+			break;
 		default:
 			throw new ArgumentOutOfRangeException();
 		}

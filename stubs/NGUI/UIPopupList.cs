@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIPopupList: a drop-down list of labelled items, each with its data; value is the selected label, and the change callback runs with the list as current when the host or a test picks an item's data.
+// Stand-in for NGUI's UIPopupList: a drop-down list of labelled items, each with its data; value is the selected label, and the change callback runs with the list as current when the host or a test picks an item's data (a listed item's label becomes the value).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,6 +42,9 @@ internal class UIPopupList : MonoBehaviour
 	public void Select(object itemData)
 	{
 		picked = itemData;
+		int index = this.itemData.IndexOf(itemData);
+		if (index >= 0)
+			value = items[index];
 		current = this;
 		if (onChange != null)
 			onChange();

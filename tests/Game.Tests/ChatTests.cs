@@ -161,27 +161,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheFilterShowsSelectionsAndRelaysThePlayersChoiceOrTheClearedFilter()
+		public void PickingInTheChatFilterRelaysTheChannelOrTheClearedFilterAndShowsIt()
 		{
+			GameObject stale;
+			while ((stale = GameObject.Find("ChatFilter")) != null)
+				UnityEngine.Object.Destroy(stale);
 			GameStart game = StartWithChat();
-			ChatFilterPresenter presenter = game.Get<ChatFilterPresenter>();
-			ChatFilterView view = NewFilterView();
+			ChatFilterView view = GameObject.Find("ChatFilter").GetComponent<ChatFilterView>();
 			List<ScreenMessage> relayed = new List<ScreenMessage>();
 			view.Dispatched += relayed.Add;
-			presenter.SetView(view);
-			presenter.HandleCommand(new ScreenMessage(ScreenMessage.ScreenAction.RefreshFilters, null));
 
-			presenter.HandleCommand(new ScreenMessage(ScreenMessage.ScreenAction.FilterSelected, "platoon"));
-			presenter.OnPopupChanged();
-			presenter.HandleCommand(new ScreenMessage(ScreenMessage.ScreenAction.FilterCleared, null));
-			presenter.OnPopupChanged();
+			view.popupList.Select("462371074");
+			Assert.Equal("462371074", view.popupList.value);
+			view.popupList.Select(null);
+			Assert.Equal("462408058", view.popupList.value);
+			ChatFilterPresenter presenter = game.Get<ChatFilterPresenter>();
 			presenter.HandleCommand(new ScreenMessage(ScreenMessage.ScreenAction.DisableFilter, null));
 			Assert.False(view.popupList.enabled);
 			presenter.HandleCommand(new ScreenMessage(ScreenMessage.ScreenAction.EnableFilter, null));
 			Assert.True(view.popupList.enabled);
 
 			Assert.Equal(ScreenMessage.ScreenAction.FilterSelected, relayed[0].GetAction());
-			Assert.Equal("platoon", relayed[0].GetText());
+			Assert.Equal("462371074", relayed[0].GetText());
 			Assert.Equal(ScreenMessage.ScreenAction.FilterCleared, relayed[1].GetAction());
 			Assert.Null(relayed[1].GetText());
 
@@ -192,12 +193,33 @@ namespace Game.Tests
 			UnityEngine.Object.Destroy(game.Scene);
 		}
 
+		[Fact]
+		public void TheRunningMenusLoadTheShippedProfanityListsOfTheCurrentLanguage()
+		{
+			GameStart game = new GameStart();
+			GameStart.RunFrames(1);
+			ProfanityFilter filter = game.Get<ProfanityFilter>();
+			Assert.True(filter.IsInitialized());
+			Assert.Equal("what the ~~~~, ~~~~~", filter.Filter("what the h3ck, d.arn"));
+			UnityEngine.Object.Destroy(game.Scene);
+		}
+
+		static string ListFile(string language, string kind)
+		{
+			return Path.Combine(Resources.Folder, "462362759" + language + kind + language + ".txt");
+		}
+
 		static void WriteLists(string language, string words, string rules, string deleted)
 		{
-			Directory.CreateDirectory(Resources.Folder);
-			File.WriteAllText(Path.Combine(Resources.Folder, "462362759" + language + "462362805" + language + ".txt"), words);
-			File.WriteAllText(Path.Combine(Resources.Folder, "462362759" + language + "462362799" + language + ".txt"), rules);
-			File.WriteAllText(Path.Combine(Resources.Folder, "462362759" + language + "462362786" + language + ".txt"), deleted);
+			File.WriteAllText(ListFile(language, "462362805"), words);
+			File.WriteAllText(ListFile(language, "462362799"), rules);
+			File.WriteAllText(ListFile(language, "462362786"), deleted);
+		}
+
+		static void DeleteLists(string language)
+		{
+			foreach (string kind in new[] { "462362805", "462362799", "462362786" })
+				File.Delete(ListFile(language, kind));
 		}
 
 		[Fact]
@@ -217,7 +239,7 @@ namespace Game.Tests
 			Assert.Equal("my cat", filter.Filter("my cat"));
 			game.Get<LocalizationSettings>().SetFilterActive(true);
 			Assert.Equal("my ~~~", filter.Filter("my cat"));
-			Directory.Delete(Resources.Folder, true);
+			DeleteLists("en");
 			UnityEngine.Object.Destroy(game.Scene);
 		}
 
@@ -235,7 +257,7 @@ namespace Game.Tests
 			Assert.True(filter.IsInitialized());
 			Assert.Contains("462362824", game.Log);
 			Assert.Equal("dog", filter.Filter("dog"));
-			Directory.Delete(Resources.Folder, true);
+			DeleteLists("462362997");
 			UnityEngine.Object.Destroy(game.Scene);
 		}
 

@@ -85,6 +85,7 @@ namespace Game.Tests
 			Assert.True(RandomGeometry.ClosestPointOnSegment(start, end, new Vector3(1f, 5f, 0f)) == new Vector3(1f, 0f, 2f));
 			Assert.True(RandomGeometry.ClosestPointOnSegment(start, end, new Vector3(3f, 1f, 0f)) == end);
 			Assert.True(RandomGeometry.ClosestPointOnSegment(start, start, end) == start);
+			Assert.True(RandomGeometry.ClosestPointOnSegment(start, new Vector3(0f, 0f, 2f), new Vector3(0f, 0f, 1f)) == start);
 			float value = RandomGeometry.RandomGaussianValue();
 			Assert.InRange(value, 0.0026f, 0.866f);
 		}

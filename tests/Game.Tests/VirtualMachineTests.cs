@@ -71,6 +71,9 @@ namespace Game.Tests
 			Assert.Equal(1u, ((UnsignedIntValue)value.CopyFrom(new BoolValue(true))).GetValue());
 			Assert.Equal(3u, ((UnsignedIntValue)value.CopyFrom(new DoubleValue(3.9))).GetValue());
 			Assert.Equal(123u, ((UnsignedIntValue)value.CopyFrom(new StringValue("123"))).GetValue());
+			CharacterValue letter = new CharacterValue();
+			letter.SetValue('q');
+			Assert.Equal(113u, ((UnsignedIntValue)value.CopyFrom(letter)).GetValue());
 			Assert.Throws<OverflowException>(() => value.CopyFrom(new StringValue("-1")));
 			Assert.Throws<ArgumentOutOfRangeException>(() => value.CopyFrom(new ArgumentHolder(value)));
 		}
