@@ -63,6 +63,7 @@ internal sealed partial class GameCompositionRoot
 		SocialViewController socialController = container.Build<SocialViewController>();
 		socialController.SetView(view);
 		view.InjectController(socialController);
+		container.Inject(Child(root, "EscMenu").AddComponent<EscMenuToggle>());
 
 		FriendScreen friendScreen = Child(root, "FriendScreen").AddComponent<FriendScreen>();
 		FriendScreenController friendScreenController = container.Build<FriendScreenController>();

@@ -129,6 +129,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.Bind<ISelectionSource>().AsInstance(limits);
 		container.Bind<EntrySource>().AsInstance(limits);
 		container.Bind<IUintListeners>().AsSingle<CubeCountTracker>();
+		container.Bind<StatsUpdateRegistry>().AsSingle<StyleController>();
 		container.Bind<ICubeWorld>().AsSingle<GarageCubeWorld>();
 		container.Bind<TextEventSource>().AsSingle<GarageSlots>();
 		container.Bind<SlotRegistry>().AsSingle<GarageSlots>();
@@ -158,14 +159,15 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 	}
 
 	/// <summary>
-	/// Before the framework starts: the volumes get their audio groups, the garage and premium
-	/// load, the screens register, the presenters listen and the default key bindings apply.
+	/// Before the framework starts: the volumes get their audio groups, the cube limits, garage and
+	/// premium load, the screens register, the presenters listen and the default key bindings apply.
 	/// </summary>
 	void StartGarage()
 	{
 		audioGroups = new GameObject("AudioGroups");
 		container.Build<VolumeController>().SetGroups(audioGroups.AddComponent<Fabric.GroupComponent>(), audioGroups.AddComponent<Fabric.GroupComponent>(), audioGroups.AddComponent<Fabric.GroupComponent>());
 		container.Build<IUintListeners>();
+		container.Build<IServiceRequestFactory>().Create<CubeLimitsRequest, CubeLimits>((CubeLimits)container.Build<EntrySource>()).Execute();
 		container.Build<TextEventSource>();
 		ticker.Add((PremiumTracker)container.Build<IPremiumTimer>());
 		container.Build<IGuiScreenManager>().RegisterScreens(new IGuiStateProvider[] { container.Build<PauseMenuComponent>(), container.Build<LeagueScreenComponent>(), container.Build<LevelUpScreenController>() });

@@ -54,6 +54,7 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 		AddRelation<GetPremiumBonusRequest, GetPremiumBonusRequest>();
 		AddRelation<LoadPremiumInfoRequest, LoadPremiumInfoRequest>();
 		AddRelation<GetCPULevelUpDetails, GetCPULevelUpDetails>();
+		AddRelation<CubeLimitsRequest, CubeLimitsRequest>();
 		AddRelation<IProcessableRequest, LeagueStatusRequest>();
 		AddRelation<ConfigRequest, FriendsListRequest>();
 		AddRelation<IFriendInviteRequest, FriendInviteRequest>();

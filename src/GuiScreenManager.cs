@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using Svelto.IoC;
 
 /// <summary>
 /// Shows one GUI screen at a time and keeps the way back: showing a screen puts the one before it
 /// on the back stack. Screen changes reach both kinds of listener. It also keeps the HUD, cursor,
 /// shortcut mode and input-blocked states. A registered screen is shown (GetGuiModel) when it
 /// becomes current and hidden (IsGuiBlocked) when it is left; a screen that is still closing
-/// answers false there and stays current.
+/// answers false there and stays current. Each change applies the shown screen's HUD style (none
+/// with no screen).
 /// </summary>
 internal sealed class GuiScreenManager : IGuiScreenManager, IModalEventSource, IBoolReceiver
 {
@@ -20,6 +22,9 @@ internal sealed class GuiScreenManager : IGuiScreenManager, IModalEventSource, I
 	bool cursorVisible = true;
 	bool inputBlocked;
 	bool battleStarted;
+
+	[Inject]
+	internal StatsUpdateRegistry Styles { private get; set; }
 
 	public void AddScreenChangedListener(Action listener) { onChanged += listener; }
 
@@ -156,6 +161,7 @@ internal sealed class GuiScreenManager : IGuiScreenManager, IModalEventSource, I
 		IGuiStateProvider entering = GetScreen(screen);
 		if (entering != null)
 			entering.GetGuiModel();
+		Styles.ApplyWorldSwitch(entering != null ? entering.GetAnchorElement() : HudStyle.None);
 		onChanged();
 		onScreenChanged(screen);
 	}

@@ -27,8 +27,9 @@ internal sealed class KeyBindingDispatcher
             return;
         }
 
-        // The mapping dictionary starts empty and nothing here fills it, so unless entries are
-        // added elsewhere the loop does nothing.
+        foreach (ControllerMap map in ReInput.players.GetPlayer(player).controllers.maps.GetAllMaps(type))
+            foreach (ActionElementMap element in map.AllMaps)
+                _keywordMapping[element] = map;
         foreach (var mapping in _keywordMapping)
         {
             // Action 77 defaults to Left Control and action 35 to C; all other actions keep their

@@ -81,9 +81,7 @@ internal sealed class PremiumBonusScreen : IWaitForFrameworkDestruction, IDepend
                         this.currentRecycler.PremiumBonusActiveLabel.text = Localization.Get(StringTable2.Get(462373572))
                             .Replace(StringTable2.Get(462373559), bonus.ToString(CultureInfo.CurrentCulture));
 
-                        // Premium info is requested only after the bonus arrives. If that request
-                        // fails, only a remote log is written and the loading screen is not
-                        // hidden.
+                        // Premium info is requested only after the bonus arrives.
                         this.RequestFactory.Create<LoadPremiumInfoRequest>()
                             .SetAnswer(new ServiceAnswer<PremiumInfo>(this.OnPremiumInfoLoaded, OnPremiumInfoFailed))
                             .Execute();
@@ -148,8 +146,9 @@ internal sealed class PremiumBonusScreen : IWaitForFrameworkDestruction, IDepend
         }
     }
 
-    private static void OnPremiumInfoFailed(ServiceBehaviour failBehaviour)
+    private void OnPremiumInfoFailed(ServiceBehaviour failBehaviour)
     {
+        this.Loading.Hide();
         RemoteLogger.LogErrorDetails(StringTable2.Get(462373603), failBehaviour.exceptionThrown.ToString(), null, null);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for Rewired, the input library: players whose actions (buttons by name, axes by action id) a test or the host presses and releases.
+// Stand-in for Rewired, the input library: players whose actions (buttons by name, axes by action id) a test or the host presses and releases, each with a keyboard map of the game's rebindable actions.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -32,6 +32,8 @@ namespace Rewired
 		readonly Dictionary<string, int> upFrames = new Dictionary<string, int>();
 		readonly Dictionary<int, float> axes = new Dictionary<int, float>();
 
+		public readonly ControllerHelper controllers = new ControllerHelper();
+
 		public bool GetButtonDown(string actionName)
 		{
 			int frame;
@@ -63,6 +65,25 @@ namespace Rewired
 		internal void SetAxis(int actionId, float value)
 		{
 			axes[actionId] = value;
+		}
+
+		public sealed class ControllerHelper
+		{
+			public readonly MapHelper maps = new MapHelper();
+		}
+
+		/// <summary>
+		/// The player's controller maps: a keyboard map holding the game's actions 35 and 77, unbound
+		/// until the game binds them.
+		/// </summary>
+		public sealed class MapHelper
+		{
+			readonly List<ControllerMap> all = new List<ControllerMap> { new ControllerMap(ControllerType.Keyboard, 35, 77) };
+
+			public IEnumerable<ControllerMap> GetAllMaps(ControllerType controllerType)
+			{
+				return all.FindAll(map => map.controllerType == controllerType);
+			}
 		}
 	}
 }

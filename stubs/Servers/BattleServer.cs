@@ -413,13 +413,22 @@ namespace Servers
 
 		Robot NewRobot(int id, string name, bool isLocal, bool isAi, float x, Cube[] cubes)
 		{
+			return new Robot { playerId = id, machineId = id, teamId = isLocal ? 0 : 1, name = name, isLocal = isLocal, isAi = isAi, tier = Tier(System.Array.ConvertAll(cubes, cube => cube.type)), x = x, z = 0f, cubes = cubes };
+		}
+
+		/// <summary>
+		/// The tier of a robot of these cube types: the first whose limit its weight keeps to, else
+		/// the last.
+		/// </summary>
+		public uint Tier(IEnumerable<uint> types)
+		{
 			uint weight = 0;
-			foreach (Cube cube in cubes)
-				weight += Type(cube.type).weight;
+			foreach (uint type in types)
+				weight += Type(type).weight;
 			uint tier = 0;
 			while (tier < tierLimits.Length - 1 && tierLimits[tier] < weight)
 				tier++;
-			return new Robot { playerId = id, machineId = id, teamId = isLocal ? 0 : 1, name = name, isLocal = isLocal, isAi = isAi, tier = tier, x = x, z = 0f, cubes = cubes };
+			return tier;
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers' garage and shop: the lobby holds the player's robots in their garage slots (load, sell, upload, thumbnail revisions); the web services hold the shop submissions, the balance, premium, level-ups, the league and the stored thumbnails.
+// Stand-in for the game's servers' garage and shop: the lobby holds the player's robots in their garage slots (load, sell, upload, thumbnail revisions) and answers the tier limits and the player's tier; the web services hold the shop submissions, the balance, premium, level-ups, the league and the stored thumbnails.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +55,22 @@ namespace Servers
 			return stream.ToArray();
 		}
 
+		/// <summary>
+		/// The type numbers of serialized cubes, in order.
+		/// </summary>
+		public static List<uint> CubeTypes(byte[] cubes)
+		{
+			BinaryReader reader = new BinaryReader(new MemoryStream(cubes));
+			List<uint> types = new List<uint>();
+			int count = reader.ReadInt32();
+			while (types.Count < count)
+			{
+				reader.ReadBytes(3);
+				types.Add(reader.ReadUInt32());
+			}
+			return types;
+		}
+
 		public List<RobotSlot> Garage = new List<RobotSlot>
 		{
 			NewSlot(0, 21, "Rover", CubeBytes(0, 0, 0, 1, 1, 0, 0, 1, 2, 0, 0, 2)),
@@ -93,6 +109,8 @@ namespace Servers
 	{
 		/// <summary>
 		/// Selling the last robot and a thumbnail for a version the slot has moved past are refused.
+		/// The cube limit tiers are the battle server's, and the player's tier is that of the robot
+		/// in the first slot.
 		/// </summary>
 		bool AnswerGarage(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer)
 		{
@@ -134,6 +152,11 @@ namespace Servers
 					if ((uint)parameters[3] == saved.ThumbnailRevision)
 						saved.ThumbnailHash = (uint)parameters[2];
 					return true;
+				case 49:
+					BattleServer battle = new BattleServer();
+					answer[1] = (uint[])battle.tierLimits.Clone();
+					answer[2] = battle.Tier(PlayerRecord.CubeTypes(player.Garage[0].Cubes));
+					return true;
 			}
 			return AnswerRobotStats(operationCode, parameters, answer);
 		}
@@ -161,8 +184,9 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// An upload over the quota is refused; one with a robot already in the shop too. Premium is
-		/// what is left of it; a level-up is answered once.
+		/// An upload over the quota is refused; one with a robot already in the shop or a fee over the
+		/// balance too, and an accepted one is charged its fee. Premium is what is left of it; a
+		/// level-up is answered once.
 		/// </summary>
 		bool AnswerShop(byte operationCode, Dictionary<byte, object> parameters, Dictionary<byte, object> answer)
 		{
@@ -179,9 +203,13 @@ namespace Servers
 					return true;
 				case 8:
 					int robot = (int)parameters[1];
-					bool accepted = player.Submissions.Count < player.MaxSubmissions && !player.Submissions.Contains(robot);
+					uint fee = UploadFee(player.Garage.Find(slot => slot.RobotId == robot));
+					bool accepted = player.Submissions.Count < player.MaxSubmissions && !player.Submissions.Contains(robot) && fee <= player.Balance;
 					if (accepted)
+					{
 						player.Submissions.Add(robot);
+						player.Balance -= fee;
+					}
 					answer[1] = accepted;
 					return true;
 				case 9:
@@ -216,6 +244,19 @@ namespace Servers
 					return true;
 			}
 			return AnswerInventory(operationCode, parameters, answer);
+		}
+
+		/// <summary>
+		/// The fee priced for a robot: its cubes' forge costs, marked up, times the fee ratio, each
+		/// step rounded up.
+		/// </summary>
+		uint UploadFee(PlayerRecord.RobotSlot slot)
+		{
+			uint cost = 0;
+			foreach (uint type in PlayerRecord.CubeTypes(slot.Cubes))
+				cost += (uint)player.ForgeCosts.GetValueOrDefault(type);
+			cost += (uint)Math.Ceiling(cost * player.CostMarkup);
+			return (uint)Math.Ceiling(cost * player.UploadFeeRatio);
 		}
 	}
 }

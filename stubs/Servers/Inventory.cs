@@ -53,21 +53,18 @@ namespace Servers
 			PlayerRecord.RobotSlot slot = player.Garage.Find(held => held.RobotId == robot);
 			if (slot == null)
 				throw new KeyNotFoundException();
-			BinaryReader reader = new BinaryReader(new MemoryStream(slot.Cubes));
-			int count = reader.ReadInt32();
+			List<uint> types = PlayerRecord.CubeTypes(slot.Cubes);
 			List<string> movement = new List<string>();
 			List<string> carried = new List<string>();
-			for (int i = 0; i < count; i++)
+			foreach (uint type in types)
 			{
-				reader.ReadBytes(3);
-				uint type = reader.ReadUInt32();
 				string part;
 				if (movementParts.TryGetValue(type, out part) && !movement.Contains(part))
 					movement.Add(part);
 				if (weapons.TryGetValue(type, out part) && !carried.Contains(part))
 					carried.Add(part);
 			}
-			answer[1] = (uint)count;
+			answer[1] = (uint)types.Count;
 			answer[2] = movement.ToArray();
 			answer[3] = carried.ToArray();
 			return true;

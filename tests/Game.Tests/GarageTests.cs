@@ -90,6 +90,7 @@ namespace Game.Tests
 			Assert.True(game.Get<InputBlockerService>().IsInputBlocked());
 			GameStart.RunFrames(3);
 			Assert.Equal(new[] { 21 }, StandInServer.Player.Submissions);
+			Assert.Equal(85L, StandInServer.Player.Balance);
 			Assert.False(game.Get<InputBlockerService>().IsInputBlocked());
 		}
 
@@ -269,9 +270,6 @@ namespace Game.Tests
 		[Fact]
 		public void LevelUpShowsTheUnlockedCpuTicksItAndClosesAfterItsAnimation()
 		{
-			CubeLimits limits = (CubeLimits)game.Get<ISelectionSource>();
-			limits.SetTiers(new List<RangeEntry> { new RangeEntry { maxCubes = 20 }, new RangeEntry { maxCubes = 60 } });
-			limits.SetTier(1);
 			StandInServer.Player.LevelUp = new uint[] { 5, 40, 4 };
 			LevelUpScreenController levelUp = game.Get<LevelUpScreenController>();
 			LevelUpMothershipWidget widget = View<LevelUpMothershipWidget>();
@@ -285,10 +283,10 @@ namespace Game.Tests
 			Assert.True(levelUp.IsReady());
 			Assert.Equal(GuiScreens.LevelUpScreen, screens.GetCurrentScreen());
 			Assert.Equal(5u, widget.level);
-			Assert.Equal(60u, widget.targetCpu);
+			Assert.Equal(20u, widget.targetCpu);
 			Assert.Equal(40u, widget.unlocked);
 			GameStart.RunFrames(12);
-			Assert.Equal(60u, widget.shownCpu);
+			Assert.Equal(20u, widget.shownCpu);
 
 			screens.HideCurrentScreen();
 			Assert.Equal(GuiScreens.LevelUpScreen, screens.GetCurrentScreen());
@@ -366,6 +364,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AFailedPremiumLoadHidesTheLoadingScreen()
+		{
+			game.Get<PremiumBonusScreen>().ShowPremiumBonus(Mothership.Recycler.ScreenType.Forge);
+			StandInServer.Start();
+			GameStart.RunFrames(5);
+			Assert.False(game.Get<InputBlockerService>().IsInputBlocked());
+		}
+
+		[Fact]
 		public void VolumesAreStoredFromTheGroupsOnceThenAppliedClampedAndRaised()
 		{
 			PlayerPrefs.DeleteAll();
@@ -422,6 +429,44 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EscapeOpensThePauseMenuClosingTheSocialScreensAndAgainClosesIt()
+		{
+			IGuiScreenManager screens = game.Get<IGuiScreenManager>();
+			GameObject child = new GameObject("Part");
+			child.transform.parent = game.Scene.GetComponentInChildren<Mothership.GUI.Social.SocialGUIView>().transform;
+			PartyPart part = child.AddComponent<PartyPart>();
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunFrames(1);
+			Assert.Equal(GuiScreens.PauseMenu, screens.GetCurrentScreen());
+			Assert.Contains(part.Heard<Mothership.SocialMessage>(), message => message.messageDispatched == Mothership.SocialMessageType.CloseSocialScreens);
+			Input.PressKey(KeyCode.Escape);
+			GameStart.RunFrames(1);
+			Assert.Equal(GuiScreens.None, screens.GetCurrentScreen());
+		}
+
+		[Fact]
+		public void EachScreenChangeAppliesTheShownScreensHudStyle()
+		{
+			IGuiScreenManager screens = game.Get<IGuiScreenManager>();
+			BattleScreenTests.Listener hud = new BattleScreenTests.Listener();
+			game.Get<StatsUpdateRegistry>().AddTeamMember(hud);
+			screens.ShowScreen(GuiScreens.PauseMenu);
+			Assert.Equal(HudStyle.Auto, hud.style);
+			screens.HideCurrentScreen();
+			Assert.Equal(HudStyle.None, hud.style);
+		}
+
+		[Fact]
+		public void TheDefaultKeyBindingsPutActions77And35OnLeftControlAndC()
+		{
+			Dictionary<int, KeyCode> keys = new Dictionary<int, KeyCode>();
+			foreach (Rewired.ControllerMap map in Rewired.ReInput.players.GetPlayer(0).controllers.maps.GetAllMaps(Rewired.ControllerType.Keyboard))
+				foreach (Rewired.ActionElementMap element in map.AllMaps)
+					keys[element.actionId] = element.keyCode;
+			Assert.Equal(new[] { KeyCode.LeftControl, KeyCode.C }, new[] { keys[77], keys[35] });
+		}
+
+		[Fact]
 		public void ResettingProgressClearsStoredSettingsAndRecordsTheReset()
 		{
 			PlayerPrefs.SetFloat("Volume1", 0.5f);
@@ -438,7 +483,7 @@ namespace Game.Tests
 
 	public class BattleScreenTests
 	{
-		sealed class Listener : IKillStatsListener
+		internal sealed class Listener : IKillStatsListener
 		{
 			public HudStyle style = (HudStyle)(-1);
 

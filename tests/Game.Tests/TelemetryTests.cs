@@ -332,7 +332,7 @@ namespace Game.Tests
 			game.Get<TextEventSource>().Lock();
 			cubes.SetCubeCount(new CubeTypeID(3), 3);
 			cubes.SetCubeCount(new CubeTypeID(99), 1);
-			Assert.Equal(new[] { "2", "11", "4" }, new[] { info["462370164"]["462368161"], info["462367931"]["Wheel"], info["462367931"]["Wing"] });
+			Assert.Equal(new[] { "0", "11", "4" }, new[] { info["462370164"]["462368161"], info["462367931"]["Wheel"], info["462367931"]["Wing"] });
 			game.Get<TextEventSource>().RefreshGarage(null);
 			GameStart.RunFrames(2);
 			cubes.SetCubeCount(new CubeTypeID(3), 2);
