@@ -293,7 +293,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 
 	/// <summary>
 	/// Switches the tab to clan creation and hides the three mode buttons. It then tells parent
-	/// objects the clan was left.
+	/// objects the clan was left and clears the clan cache, as leaving does.
 	/// </summary>
 	void OnClanLeft()
 	{
@@ -307,6 +307,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 		DispatchGenericMessage(new GenericComponentMessage(MessageType.Hide, StringTable2.Get(462396988), StringTable2.Get(462369572)));
 
 		_bubblingObjectChannel.BubbleSocialMessageUp(new SocialMessage(SocialMessageType.ClanLeft, string.Empty, null));
+		Builder.Build<ResetCommand>().Execute();
 	}
 
 	void OnMembersChanged(ClanMember[] members, ClanMember changedMember)

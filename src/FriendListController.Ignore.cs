@@ -5,8 +5,8 @@ internal sealed partial class FriendListController
 {
     /// <summary>
     /// Answers an ignore attempt once the friend list is in: a list that could not be read is
-    /// reported in the chat, a friend needs the confirmation dialog first, anyone else is ignored
-    /// straight away.
+    /// reported in the chat, an accepted friend needs the confirmation dialog first, anyone else
+    /// (a pending invite too) is ignored straight away.
     /// </summary>
     private void HandleIgnorePlayerResponse(bool error, IList<Friend> friends, string playerName, int totalCount)
     {
@@ -18,7 +18,7 @@ internal sealed partial class FriendListController
 
         foreach (Friend friend in friends)
         {
-            if (string.Equals(friend.Name, playerName, StringComparison.OrdinalIgnoreCase))
+            if (friend.InviteStatus == FriendInviteStatus.Accepted && string.Equals(friend.Name, playerName, StringComparison.OrdinalIgnoreCase))
             {
                 this.ConfirmIgnoreFriend(friend.Name);
                 return;

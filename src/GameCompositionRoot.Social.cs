@@ -98,7 +98,8 @@ internal sealed partial class GameCompositionRoot
 
 	/// <summary>
 	/// The your-clan tab: its leave, join and create buttons, the leave confirmation dialog, the
-	/// create-clan popup with the clan's name field and type list, and the popup that answers.
+	/// create-clan tab's popup with the clan's name field and type list (every clan type), and the
+	/// popup that answers.
 	/// </summary>
 	void BuildClanScreen(GameObject root)
 	{
@@ -112,7 +113,8 @@ internal sealed partial class GameCompositionRoot
 		Button(dialog, StringTable2.Get(462369600));
 		dialog.SetActive(false);
 
-		GameObject create = PopUp(screen, StringTable2.Get(462379589));
+		GameObject createTab = Child(screen, "CreateClanTab");
+		GameObject create = PopUp(createTab, StringTable2.Get(462379589));
 		UIInput nameField = Child(create, "ClanNameField").AddComponent<UIInput>();
 		DispatchOnEditableTextFieldChange nameChanged = nameField.gameObject.AddComponent<DispatchOnEditableTextFieldChange>();
 		nameChanged.messageType = SocialMessageType.ClanNameEntered;
@@ -121,9 +123,12 @@ internal sealed partial class GameCompositionRoot
 		DispatchOnPopupListChange typeChanged = typeList.gameObject.AddComponent<DispatchOnPopupListChange>();
 		typeChanged.messageType = SocialMessageType.ClanTypeSelected;
 		typeList.onChange = typeChanged.OnChanged;
+		foreach (SocialServiceLayer.ClanType type in System.Enum.GetValues(typeof(SocialServiceLayer.ClanType)))
+			typeList.AddItem(type.ToString(), new ClanTypeDataContainer(type));
 		PopUp(screen, StringTable2.Get(462400073));
 
 		screen.AddComponent<YourClanView>().InjectController(container.Build<ClanPanelController>());
+		createTab.AddComponent<CreateClanView>().InjectController(container.Build<CreateClanController>());
 	}
 
 	GameObject Button(GameObject parent, string name)

@@ -3,7 +3,7 @@ using ExitGames.Client.Photon;
 using Svelto.DataStructures;
 
 /// <summary>
-/// Loads the clans of the players in the coming match, with their avatars, by clan name.
+/// Loads the clans of the players in the coming match, with their avatars, by player name.
 /// </summary>
 internal sealed class GetClanInfoRequest : RequestBase<ReadOnlyDictionary<string, ClanInfo>>
 {
@@ -19,8 +19,9 @@ internal sealed class GetClanInfoRequest : RequestBase<ReadOnlyDictionary<string
 	protected override ReadOnlyDictionary<string, ClanInfo> ParseResponse(OperationResponse response)
 	{
 		Dictionary<string, ClanInfo> clans = new Dictionary<string, ClanInfo>();
+		Dictionary<string, string> names = (Dictionary<string, string>)response.Parameters[31];
 		foreach (KeyValuePair<string, byte[]> clan in (Dictionary<string, byte[]>)response.Parameters[1])
-			clans[clan.Key] = new ClanInfo(clan.Key, clan.Value);
+			clans[clan.Key] = new ClanInfo(names[clan.Key], clan.Value);
 		return new ReadOnlyDictionary<string, ClanInfo>(clans);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 /// <summary>
@@ -17,9 +18,18 @@ internal sealed class SocialInviteRequest : RequestBase<ClanStatusUpdate>
 
 	protected override ClanStatusUpdate ParseResponse(OperationResponse response)
 	{
+		return Cache(response.Parameters);
+	}
+
+	/// <summary>
+	/// The platoon an answer or a platoon event names (16, leader 17, members 18) becomes the
+	/// cached status; a copy is returned.
+	/// </summary>
+	internal static ClanStatusUpdate Cache(Dictionary<byte, object> parameters)
+	{
 		ClanStatusUpdate status = new ClanStatusUpdate();
-		if (response.Parameters.ContainsKey(16))
-			status = new ClanStatusUpdate((string)response.Parameters[16], (string)response.Parameters[17], (ReadyStates[])response.Parameters[18]);
+		if (parameters.ContainsKey(16))
+			status = new ClanStatusUpdate((string)parameters[16], (string)parameters[17], (ReadyStates[])parameters[18]);
 		ClanCache.sharedCache = status;
 		return (ClanStatusUpdate)status.Clone();
 	}

@@ -1,5 +1,5 @@
 /// <summary>
-/// A friend event's module: its listeners hear the friend list after the change.
+/// The friend-invite-received event's module: its listeners hear the friend list after the change.
 /// </summary>
 internal interface bqg : IDependentModule<FriendListUpdate>
 {

@@ -101,10 +101,15 @@ namespace Servers
 					return true;
 				case 35:
 					Dictionary<string, byte[]> matchClans = new Dictionary<string, byte[]>();
+					Dictionary<string, string> clanNames = new Dictionary<string, string>();
 					foreach (string name in player.MatchPlayers)
 						if (players[name].Clan != null)
-							matchClans[players[name].Clan] = clans[players[name].Clan].Avatar;
+						{
+							matchClans[name] = clans[players[name].Clan].Avatar;
+							clanNames[name] = players[name].Clan;
+						}
 					answer[1] = matchClans;
+					answer[31] = clanNames;
 					return true;
 				case 24:
 					answer[30] = new Dictionary<string, object>(player.SocialProfile);

@@ -40,7 +40,7 @@ namespace Servers
 
 		/// <summary>
 		/// Another player invites someone into their platoon, forming it when they have none; the
-		/// returning player hears an invite meant for them.
+		/// returning player hears an invite meant for them, or the new member of their platoon.
 		/// </summary>
 		public void InviteToPlatoon(string from, string to)
 		{
@@ -53,6 +53,8 @@ namespace Servers
 			Join(platoon, to, ReadyStates.ReadyState.Invited);
 			if (IsPlayer(to))
 				RaiseEvent(3, Invite(platoon, new Dictionary<byte, object>()));
+			else if (Caller.Platoon == platoon)
+				Tell(4, to);
 		}
 
 		public void AcceptPlatoonInvite(string name)
@@ -62,11 +64,12 @@ namespace Servers
 			member.PartyInvite = null;
 			member.Platoon.Find(name).Status = ReadyStates.ReadyState.Ready;
 			if (Caller.Platoon == member.Platoon && !IsPlayer(name))
-				RaiseEvent(4, new Dictionary<byte, object> { { 1, member.Name } });
+				Tell(4, name);
 		}
 
 		/// <summary>
-		/// A member leaving ends a platoon of two, or one the leader leaves.
+		/// A member leaving ends a platoon of two, or one the leader leaves. The returning player
+		/// hears a member leave their platoon, and their own leaving.
 		/// </summary>
 		public void LeavePlatoon(string name)
 		{
@@ -75,7 +78,29 @@ namespace Servers
 			if (platoon.Leader.Equals(name, StringComparison.OrdinalIgnoreCase) || platoon.Members.Count < 2)
 				Disband(platoon);
 			else if (Caller.Platoon == platoon)
-				RaiseEvent(5, new Dictionary<byte, object> { { 1, players[name].Name } });
+				Tell(5, name);
+			if (IsPlayer(name))
+				Tell(5, name);
+		}
+
+		/// <summary>
+		/// A platoon event to the returning player: the player it names, with the platoon they are
+		/// in now and its members, if any.
+		/// </summary>
+		void Tell(byte code, string name)
+		{
+			RaiseEvent(code, Members(new Dictionary<byte, object> { { 1, players[name].Name } }));
+		}
+
+		Dictionary<byte, object> Members(Dictionary<byte, object> parameters)
+		{
+			if (Caller.Platoon != null)
+			{
+				parameters[16] = Caller.Platoon.Name;
+				parameters[17] = Caller.Platoon.Leader;
+				parameters[18] = Caller.Platoon.Members.ToArray();
+			}
+			return parameters;
 		}
 
 		void Join(Platoon platoon, string name, ReadyStates.ReadyState state)
@@ -120,12 +145,7 @@ namespace Servers
 			switch (operationCode)
 			{
 				case 40:
-					if (platoon != null)
-					{
-						answer[16] = platoon.Name;
-						answer[17] = platoon.Leader;
-						answer[18] = platoon.Members.ToArray();
-					}
+					Members(answer);
 					return true;
 				case 41:
 					reason = InviteToPlatoon((string)parameters[1]);
@@ -198,6 +218,8 @@ namespace Servers
 			Remove(platoon, name);
 			if (platoon.Members.Count < 2)
 				Disband(platoon);
+			else
+				Tell(5, name);
 			return SocialErrorReason.STR_SOCIAL_REASON_NONE;
 		}
 	}

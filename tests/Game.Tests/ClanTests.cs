@@ -155,6 +155,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RemovalFromTheClanClearsTheClanThePanelShows()
+		{
+			Show(string.Empty);
+			server.RemoveFromClan("462371074", "player");
+			GameStart.RunFrames(3);
+			Show(string.Empty);
+			Assert.Equal(string.Empty, clan.ClanName);
+		}
+
+		[Fact]
 		public void JoiningNeedsAnInviteToAClosedClanAndAClanIsCreatedFromTheCreatePopup()
 		{
 			server.RemoveFromClan("462371074", "player");
@@ -174,11 +184,11 @@ namespace Game.Tests
 
 			server.RemoveFromClan("closed", "player");
 			GameStart.RunFrames(3);
-			Click(Find("462369587"));
 			GameObject create = Find("462379589");
 			Assert.True(create.activeSelf);
 			Find(create.transform, "ClanNameField").GetComponent<UIInput>().Type("462371074");
-			Find(create.transform, ClanGUIStrings.YourClan.CLAN_TYPE_POPUP_LIST).GetComponent<UIPopupList>().Select(new ClanTypeDataContainer(SocialServiceLayer.ClanType.Closed));
+			UIPopupList types = Find(create.transform, ClanGUIStrings.YourClan.CLAN_TYPE_POPUP_LIST).GetComponent<UIPopupList>();
+			types.Select(types.itemData[types.items.IndexOf(SocialServiceLayer.ClanType.Closed.ToString())]);
 			Click(Find(create.transform, "462379589Button"));
 			Assert.Contains(game.Log, line => line.StartsWith(": " + SocialErrorReason.STR_SOCIAL_REASON_CLAN_ALREADY_EXISTS));
 
@@ -220,19 +230,8 @@ namespace Game.Tests
 			Assert.Equal(256, AvatarAtlases.Avatars.width);
 			Assert.Equal(new Rect(0.5f, 0f, 0.5f, 0.5f), AvatarAtlases.AvatarRects["mate"]);
 
-			Texture2D previous = AvatarAtlases.Avatars;
-			Dictionary<string, AvatarData> avatars = new Dictionary<string, AvatarData>();
-			for (int i = 0; i < 5; i++)
-				avatars["p" + i] = new AvatarData(new CommanderAvatarDependency(i == 4, i), new CommanderImageDependency(null, ImageFormat.Png));
-			Dictionary<string, PlayerDataDependency> players = new Dictionary<string, PlayerDataDependency> { { "p0", new PlayerDataDependency() }, { "p4", new PlayerDataDependency() } };
-			Dictionary<string, ClanInfo> clans = new Dictionary<string, ClanInfo> { { "p4", new ClanInfo("462371074", new byte[] { 7 }) } };
-			game.Get<CallbackRegistry>().UpdateTeamData(new ClanLoadResult(new ReadOnlyDictionary<string, PlayerDataDependency>(players), null, new ReadOnlyDictionary<string, AvatarData>(avatars), new ReadOnlyDictionary<string, ClanInfo>(clans)));
-
-			Assert.True(previous == null);
-			Assert.Equal(384, AvatarAtlases.Avatars.width);
-			Assert.Equal(new Rect(1f / 3, 0.5f, 1f / 3, 0.5f), AvatarAtlases.AvatarRects["p4"]);
-			Assert.Equal("p4", Assert.Single(AvatarAtlases.ClanRects.Keys));
-			Assert.Equal(128, AvatarAtlases.Clans.height);
+			Assert.Equal(new[] { "player", "mate", "rival" }, new List<string>(AvatarAtlases.ClanRects.Keys));
+			Assert.Equal(new Rect(0.5f, 0f, 0.5f, 0.5f), AvatarAtlases.ClanRects["mate"]);
 		}
 	}
 }

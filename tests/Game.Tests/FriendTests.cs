@@ -62,7 +62,7 @@ namespace Game.Tests
 			Assert.False(list.liveData);
 			Assert.Same(ClanCache.FriendEntries[0], mate);
 
-			server.InviteFriend("scout", "player");
+			server.MakeFriends("player", "scout");
 			Assert.Equal(2, FriendList(new LoginManagerViewModel()).friends.Count);
 			Assert.Equal(3, FriendList(new LoginManagerViewModel(), true).friends.Count);
 
@@ -125,6 +125,30 @@ namespace Game.Tests
 			GameStart.RunFrames(3);
 			Assert.Equal("rival", Assert.Single(ClanCache.FriendEntries).Name);
 			Assert.Equal(0, box.itemCount);
+		}
+
+		[Fact]
+		public void AFriendInviteReachesTheCachedListAndTurnsTheFriendsBoxAlertOn()
+		{
+			NotificationsBoxView box = game.Scene.GetComponentInChildren<NotificationsBoxView>();
+			server.RemoveFriend("rival", "player");
+			GameStart.RunFrames(3);
+			Assert.False(box.alertShown);
+
+			server.AddPlayer("ace");
+			server.InviteFriend("ace", "player");
+			GameStart.RunFrames(3);
+			Assert.Equal(FriendInviteStatus.InvitePending, ClanCache.FriendEntries.Find(friend => friend.Name == "ace").InviteStatus);
+			Assert.True(box.alertShown);
+		}
+
+		[Fact]
+		public void IgnoringAPlayerWhoseInviteIsPendingNeedsNoConfirmingAndMakesNoFriend()
+		{
+			game.Get<PartyInviteChannel>().RunCommand("undo rival");
+			GameStart.RunFrames(6);
+			Assert.Contains("RIVAL", server["player"].Ignored);
+			Assert.DoesNotContain("rival", server["player"].Friends);
 		}
 
 		[Fact]

@@ -159,6 +159,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSlotsFollowMembersJoiningAndLeavingAndThePlayersOwnInviteRemovalAndLeaving()
+		{
+			server.FormPlatoon("player", "mate");
+			server.InviteToPlatoon("player", "rival");
+			Start();
+			Func<List<string>> slots = () => part.Heard<PartyMemberSlot>().ConvertAll(slot => slot.playerName).GetRange(part.Heard<PartyMemberSlot>().Count - 4, 4);
+			part.heard.Clear();
+			server.AcceptPlatoonInvite("rival");
+			server.LeavePlatoon("mate");
+			GameStart.RunFrames(3);
+			Assert.Equal(new[] { "rival", string.Empty, string.Empty, string.Empty }, slots());
+
+			Send(new InvitePlayerMessage("scout"));
+			Assert.Contains("scout", slots());
+			Send(new PartyMenuSelectedMessage(PartyPopupMenuItems.RemoveFromParty, "scout"));
+			Assert.Equal(new[] { "rival", string.Empty, string.Empty, string.Empty }, slots());
+			Send(new PartyMenuSelectedMessage(PartyPopupMenuItems.LeaveParty, string.Empty));
+			Assert.Equal(new[] { string.Empty, string.Empty, string.Empty, string.Empty }, slots());
+		}
+
+		[Fact]
 		public void ADisbandedPlatoonClearsTheSlotsOnlyWhenItIsTheCachedOne()
 		{
 			server.FormPlatoon("mate", "player", "scout");

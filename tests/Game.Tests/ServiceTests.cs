@@ -149,7 +149,8 @@ namespace Game.Tests
 			Assert.NotEqual(preview["mate"], preview["rival"]);
 			Assert.DoesNotContain(2, new[] { preview["mate"], preview["rival"] });
 			Assert.Equal("462371314", teams[0].Session.Name);
-			Assert.Equal(new byte[] { 7 }, teams[0].Clans["462371074"].ClanAvatar);
+			Assert.Equal(new byte[] { 7 }, teams[0].Clans["player"].ClanAvatar);
+			Assert.Equal(new[] { "player", "mate", "rival" }, new List<string>(AvatarAtlases.ClanRects.Keys));
 			Assert.Contains("map", StandInServer.Player.TrainingMatches);
 			UnityEngine.Object.Destroy(game.Scene);
 		}
