@@ -109,7 +109,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.Bind<InstanceIdObservable>().AsInstance(instanceIds);
 		container.Bind<IInstanceIdDispatcher>().AsInstance(instanceIds);
 		container.Bind<CubeTypeDatabase>().AsInstance(new CubeTypeList());
-		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory());
+		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<ISpawnFactory>().AsSingle<CubeSpawnAdapter>();
 		container.Bind<IUserInputMask>().AsSingle<InputMask>();
 		container.Bind<IObjectFactory>().AsSingle<CubeCellLookup>();
@@ -539,8 +539,6 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			cubeObject.transform.parent = robot.machine.transform;
 			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
 			cubeObject.transform.localRotation = Quaternion.identity;
-			foreach (MonoBehaviour behaviour in cubeObject.GetComponents<MonoBehaviour>())
-				container.Inject(behaviour);
 			MovementPartOwnerComponentImplementor owner = cubeObject.GetComponent<MovementPartOwnerComponentImplementor>();
 			if (owner != null)
 				owner.SetOwner(robot.data.machineId, robot.data.isLocal, robot.data.isAi);

@@ -51,7 +51,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.BindSelf<StartupBootstrap>();
 		container.BindSelf<StartupSequence>();
 		container.Bind<ITicker>().AsInstance(ticker);
-		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory());
+		container.Bind<IGameObjectFactory>().AsInstance(new GameObjectFactory(container));
 		container.Bind<InputBlockerService>().AsSingle<GuiScreenManager>();
 		container.Bind<IGuiScreenManager>().AsSingle<GuiScreenManager>();
 		container.Bind<LongEventSource>().AsSingle<ConnectionStatusNotifier>();

@@ -42,17 +42,22 @@ internal sealed class bei : aad
 	/// <summary>
 	/// The forward input accelerates the machine by each wheel's acceleration, shared between the
 	/// wheels; e.g. full input on a 100 kg machine with two wheels of acceleration 5 asks 250 N of
-	/// each wheel.
+	/// each wheel. A wheel asks no more than brings the machine to its top speed this step. The
+	/// turn input pushes the wheels with the centre of mass on their right forward and the others
+	/// back, by their acceleration, so a turn of +1 turns the machine right.
 	/// </summary>
 	public override void __na51582a62ef1100f3f8607b7(float deltaTime)
 	{
 		Rigidbody body = machine.GetComponent<Rigidbody>();
 		WheelPartComponentImplementor[] wheels = machine.GetComponentsInChildren<WheelPartComponentImplementor>();
+		float speed = Vector3.Dot(body.velocity, machine.transform.forward) * Mathf.Sign(forward);
 		foreach (WheelPartComponentImplementor wheel in wheels)
 		{
 			wheel.stopped = forward == 0f && turn == 0f;
 			wheel.turning = turn != 0f;
-			wheel.pendingForce += machine.transform.forward * (forward * wheel.acceleration * body.mass / wheels.Length);
+			float drive = forward * Mathf.Min(wheel.acceleration, Mathf.Max(0f, wheel.maxSpeed - speed) / deltaTime);
+			float steer = wheel.machineSide == MachineSide.Right ? turn : wheel.machineSide == MachineSide.Left ? -turn : 0f;
+			wheel.pendingForce += machine.transform.forward * ((drive + steer * wheel.acceleration) * body.mass / wheels.Length);
 		}
 	}
 

@@ -359,6 +359,14 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
+		/// <summary>
+		/// 1 for zero or more, -1 below zero.
+		/// </summary>
+		public static float Sign(float f)
+		{
+			return f >= 0f ? 1f : -1f;
+		}
+
 		public static float Min(float a, float b)
 		{
 			return a < b ? a : b;

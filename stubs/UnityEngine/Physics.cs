@@ -21,7 +21,9 @@ namespace UnityEngine
 	/// Keeps mass, velocities and the forces and torques put on it since the last step; each step
 	/// turns them into velocity, damps the turning by the angular drag and moves the transform. No gravity: a body moves
 	/// only under the forces it is given. The body turns about its centre of mass with an inertia
-	/// equal to its mass.
+	/// equal to its mass. Its grounded wheels push it along their forward axis by their motor
+	/// torque, brake it along that axis by their brake torque and hold it against sliding sideways
+	/// by their grip; a brake or grip never turns the velocity back.
 	/// </summary>
 	public class Rigidbody : Component
 	{
@@ -31,6 +33,11 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
 		public CollisionDetectionMode collisionDetectionMode;
+
+		/// <summary>
+		/// The sideways slowing, per second, that a body's wheels of full grip give it on the ground.
+		/// </summary>
+		const float GroundGrip = 9.81f;
 
 		Vector3 force;
 		Vector3 torque;
@@ -86,6 +93,14 @@ namespace UnityEngine
 		internal void Step(float deltaTime)
 		{
 			velocity += force / mass * deltaTime;
+			WheelCollider[] wheels = GetComponentsInChildren<WheelCollider>();
+			foreach (WheelCollider wheel in wheels)
+				if (wheel.isGrounded)
+				{
+					velocity += wheel.transform.forward * (wheel.motorTorque / wheel.radius / mass * deltaTime);
+					velocity -= Resisted(wheel.transform.forward, wheel.brakeTorque / wheel.radius / mass * deltaTime);
+					velocity -= Resisted(wheel.transform.right, wheel.sidewaysFriction.stiffness * GroundGrip / wheels.Length * deltaTime);
+				}
 			angularVelocity += torque / mass * deltaTime;
 			force = Vector3.zero;
 			torque = Vector3.zero;
@@ -94,6 +109,14 @@ namespace UnityEngine
 			float turnRate = angularVelocity.magnitude;
 			if (turnRate > 0f)
 				transform.rotation = Quaternion.AngleAxis(turnRate * deltaTime * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+		}
+
+		/// <summary>
+		/// The part of the velocity along the axis, up to the most a wheel takes off it in a step.
+		/// </summary>
+		Vector3 Resisted(Vector3 axis, float most)
+		{
+			return axis * Mathf.Clamp(Vector3.Dot(velocity, axis), -most, most);
 		}
 
 		internal override void Copied(GameObject copy)

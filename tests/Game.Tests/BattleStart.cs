@@ -81,6 +81,7 @@ namespace Game.Tests
 		public void End()
 		{
 			Input.SetAxis(MachineInputWrapper.FORWARD_INPUT_INDEX, 0f);
+			Input.SetAxis(MachineInputWrapper.TURN_INPUT_INDEX, 0f);
 			Object.Destroy(Scene);
 		}
 	}

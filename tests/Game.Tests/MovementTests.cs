@@ -52,6 +52,53 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ALetGoRobotBrakesToAStopAndItsWheelsHoldItAgainstSliding()
+		{
+			BattleStart battle = new BattleStart();
+			Rigidbody body = battle.Local.machine.GetComponent<Rigidbody>();
+			BattleStart.Input.SetAxis(MachineInputWrapper.FORWARD_INPUT_INDEX, 1f);
+			GameStart.RunFrames(30);
+			Assert.True(body.velocity.z > 5f);
+
+			BattleStart.Input.SetAxis(MachineInputWrapper.FORWARD_INPUT_INDEX, 0f);
+			GameStart.RunFrames(5);
+			Assert.Equal(Vector3.zero, body.velocity);
+			body.velocity = new Vector3(5f, 0f, 0f);
+			GameStart.RunFrames(30);
+			Assert.Equal(Vector3.zero, body.velocity);
+			battle.End();
+		}
+
+		[Fact]
+		public void TurningRightTurnsTheRobotsHeadingRight()
+		{
+			BattleStart battle = new BattleStart();
+			BattleStart.Input.SetAxis(MachineInputWrapper.FORWARD_INPUT_INDEX, 1f);
+			BattleStart.Input.SetAxis(MachineInputWrapper.TURN_INPUT_INDEX, 1f);
+			GameStart.RunFrames(10);
+
+			Assert.True(battle.Local.machine.transform.forward.x > 0.1f);
+			battle.End();
+		}
+
+		[Fact]
+		public void HeldForwardDrivesTheRobotUpToItsWheelsTopSpeedAndNoFaster()
+		{
+			BattleStart battle = new BattleStart();
+			float fastest = 0f;
+			Rigidbody body = battle.Local.machine.GetComponent<Rigidbody>();
+			BattleStart.Input.SetAxis(MachineInputWrapper.FORWARD_INPUT_INDEX, 1f);
+			for (int frame = 0; frame < 150; frame++)
+			{
+				GameStart.RunFrames(1);
+				fastest = Mathf.Max(fastest, body.velocity.magnitude);
+			}
+
+			Assert.Equal(BattleStart.Wheels(battle.Local)[0].maxSpeed, fastest);
+			battle.End();
+		}
+
+		[Fact]
 		public void WheelsFindWhichSideTheCentreOfMassLiesOn()
 		{
 			BattleStart battle = new BattleStart();
@@ -306,6 +353,20 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(5f, 0f, 5f), cube.transform.position);
 			Assert.NotNull(cube.GetComponent<CubeInstance>().editorCube);
 			UnityEngine.Object.Destroy(cube);
+			battle.End();
+		}
+
+		[Fact]
+		public void AWingSpawnedMidBattleIsSwitchedOffWithTheOtherAerofoils()
+		{
+			BattleStart battle = new BattleStart();
+			((CubeSpawnAdapter)battle.Get<ISpawnFactory>()).TrySpawnCube(new Vector3(5f, 0f, 5f), Quaternion.identity, new CubeTypeID(3));
+			CubeAerofoil wing = CubeWorld.vwf().vwg().GetComponentsInChildren<CubeAerofoil>().Last();
+			GameStart.RunFrames(1);
+
+			battle.Get<AerofoilController>().AlignmentRectifierStarted();
+			Assert.False(wing.enabled);
+			UnityEngine.Object.Destroy(wing.gameObject);
 			battle.End();
 		}
 
