@@ -372,7 +372,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	}
 
 	/// <summary>
-	/// The commands the battle server's events run.
+	/// The commands the battle server's events run; a robot the server reports destroyed is
+	/// destroyed on the message bus too.
 	/// </summary>
 	void BindNetworkCommands()
 	{
@@ -388,6 +389,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		network.SendCommand<ItemDependency>(NetworkEvent.TeamItem, commands.Build<DispatchItemCommand>());
 		network.SendCommand<StatPayload>(NetworkEvent.DestroyCubesBonus, commands.Build<DestroyedCubesStatCommand>());
 		network.SendCommand<dgb>(NetworkEvent.AiProjectile, commands.Build<DispatchBuildCommand>());
+		MessageBus messages = container.Build<MessageBus>();
+		new Svelto.Observer.IntraNamespace.Observer<TargetDestroyedData>(container.Build<DestructionBroadcaster>()).AddAction((ref TargetDestroyedData destroyed) => messages.RaiseSessionCreated(destroyed.TargetId, container.Build<ShipNames>().GetPlayerNameFromID(destroyed.TargetId)));
 	}
 
 	/// <summary>

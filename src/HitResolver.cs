@@ -7,10 +7,12 @@ using UnityEngine;
 
 /// <summary>
 /// Applies direct weapon hits to the cubes they strike: each hit takes its damage off the cube's
-/// health, a cube at no health is destroyed, and each machine hit hears of its damaged and
-/// destroyed chunks, with the machine destroyed when its last cube goes; the destroyed cubes go to
-/// the target event hub as destroyed here. Hits are grouped by the machine they strike; a hit on an
-/// empty cell does nothing.
+/// health, a cube at no health is destroyed, and each machine hit hears of every chunk hit (the
+/// destroyed among them) and of its destroyed chunks, with the machine destroyed when its last cube
+/// goes; the machine's cubes lost go to the damage registry, and the destroyed cubes to the target
+/// event hub, as destroyed here and, the shot being the battle server's relay of what it applied,
+/// as confirmed by the server. Hits are grouped by the machine they strike; a hit on an empty cell
+/// does nothing.
 /// </summary>
 internal sealed class HitResolver : WeaponHitResolver
 {
@@ -37,6 +39,9 @@ internal sealed class HitResolver : WeaponHitResolver
 	[Inject]
 	internal IGameObjectFactory GameObjectFactory { private get; set; }
 
+	[Inject]
+	internal DamageRegistry Damage { private get; set; }
+
 	public bool FireDirectWeapon(List<ChunkInfo> entries, int shooterId, float elapsed, TargetType targetType)
 	{
 		bool struck = false;
@@ -52,6 +57,8 @@ internal sealed class HitResolver : WeaponHitResolver
 			if (damaged.Count == 0 && destroyed.Count == 0)
 				continue;
 			int targetId = Players.GetPlayerId(targetType, machineId);
+			if (destroyed.Count > 0)
+				Damage.ReportDamage(shooterId, targetType, targetId, -destroyed.Count);
 			EntityChange change = new EntityChange
 			{
 				ohp = cubes.GetCubeCount() == 0,
@@ -64,7 +71,7 @@ internal sealed class HitResolver : WeaponHitResolver
 				oib = MachineObjects.GetGameObject(targetType, machineId).transform
 			};
 			Changes.DispatchEntityChange(ref change);
-			DestroyedCubes.Dispatch(shooterId, targetId, destroyed, new FasterList<ChunkDamageInfo>(), targetType);
+			DestroyedCubes.Dispatch(shooterId, targetId, destroyed, destroyed, targetType);
 		}
 		return struck;
 	}
@@ -83,14 +90,15 @@ internal sealed class HitResolver : WeaponHitResolver
 			left = chunk.totalHealth;
 		chunk.damage = System.Math.Min(entry.Size, left);
 		chunk.currentHealth = left - chunk.damage;
-		health[entry.Position] = chunk.currentHealth;
+		damaged.Add(chunk);
 		if (chunk.currentHealth > 0)
 		{
+			health[entry.Position] = chunk.currentHealth;
 			cubes.AddDamagedChunk(chunk);
-			damaged.Add(chunk);
 		}
 		else
 		{
+			health.Remove(entry.Position);
 			cubes.DestroyCube(entry.Position);
 			destroyed.Add(chunk);
 		}

@@ -4,8 +4,9 @@ using Svelto.IoC;
 using UnityEngine;
 
 /// <summary>
-/// Puts a player's machine where the battle server spawned it, shows it again and lets it count
-/// in the battle again.
+/// Puts a player's machine where the battle server spawned it, with its destroyed cubes back on
+/// their cells, shows it again and lets it count in the battle again: its old machine is removed
+/// and the new one spawned on the message bus.
 /// </summary>
 internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementMessage>
 {
@@ -17,6 +18,18 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 	[Inject]
 	internal BattlePlayers Players { private get; set; }
 
+	[Inject]
+	internal DisconnectInfo Grids { private get; set; }
+
+	[Inject]
+	internal ISpawnFactory Spawner { private get; set; }
+
+	[Inject]
+	internal DamageRegistry Damage { private get; set; }
+
+	[Inject]
+	internal MessageBus Messages { private get; set; }
+
 	public ICommand Inject(SpawnPlacementMessage message)
 	{
 		placement = message;
@@ -24,14 +37,31 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 	}
 
 	/// <summary>
-	/// The message's machine index is the machine's id.
+	/// The message's machine index is the machine's id; a chunk's id is its cell, x in the low
+	/// byte.
 	/// </summary>
 	public void Execute()
 	{
 		GameObject machine = Machines.GetGameObject(TargetType.Player, placement.MachineIndex);
 		machine.transform.position = placement.Position;
 		machine.transform.rotation = placement.Rotation;
+		CubeEventSource cubes = Grids.GetCubeEvents(TargetType.Player, placement.MachineIndex);
+		foreach (ChunkDamageInfo chunk in cubes.GetDestroyedChunks())
+		{
+			Byte3 cell = new Byte3((byte)chunk.chunkId, (byte)(chunk.chunkId >> 8), (byte)(chunk.chunkId >> 16));
+			GameObject cubeObject = Spawner.CreateCubeObject(chunk.GetTypeInfo().cubeType, Vector3.zero, Quaternion.identity, TargetType.Player);
+			cubeObject.transform.parent = machine.transform;
+			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
+			cubes.AddCube(cell, chunk, cubeObject);
+		}
+		cubes.GetDestroyedChunks().Clear();
+		cubes.GetDamagedChunks().Clear();
 		machine.SetActive(true);
-		Players.Revive(TargetType.Player, Players.GetPlayerId(TargetType.Player, placement.MachineIndex));
+		int playerId = Players.GetPlayerId(TargetType.Player, placement.MachineIndex);
+		Players.Revive(TargetType.Player, playerId);
+		Damage.AddTarget(TargetType.Player, playerId, cubes.GetCubeCount());
+		ChannelJoinRequest request = new ChannelJoinRequest(playerId, machine.name, 1, false, new ChannelOwnerInfo { akys = machine, akyz = placement.MachineIndex, akyt = new aqp[] { machine.GetComponent<aqp>() } }, false);
+		Messages.RaisePlayerRemoved(request);
+		Messages.RaisePlayerChanged(request);
 	}
 }

@@ -171,11 +171,7 @@ namespace Servers
 			match = new Match { againstBots = true, killLimit = 3, towers = new[] { tower }, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), teamBases = teamBases, host = "localhost", port = Port };
 			health.Clear();
 			foreach (Robot robot in match.robots)
-			{
-				Dictionary<Byte3, int> cells = health[robot.machineId] = new Dictionary<Byte3, int>();
-				foreach (Cube cube in robot.cubes)
-					cells[new Byte3(cube.x, cube.y, cube.z)] = Type(cube.type).health;
-			}
+				Restore(robot);
 			network.RegisterHandler(BattleNetwork.DataMessage, OnMessage);
 			network.Listen(Port);
 			return match;
@@ -291,11 +287,23 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The player comes back where its robot started, with its kills as its score.
+		/// Each cube of the robot is back on its cell at its type's full health.
+		/// </summary>
+		void Restore(Robot robot)
+		{
+			Dictionary<Byte3, int> cells = health[robot.machineId] = new Dictionary<Byte3, int>();
+			foreach (Cube cube in robot.cubes)
+				cells[new Byte3(cube.x, cube.y, cube.z)] = Type(cube.type).health;
+		}
+
+		/// <summary>
+		/// The player comes back where its robot started, with all its cubes and its kills as its
+		/// score.
 		/// </summary>
 		void Respawn(int playerId)
 		{
 			Robot robot = System.Array.Find(match.robots, candidate => candidate.playerId == playerId);
+			Restore(robot);
 			int kills;
 			Kills.TryGetValue(playerId, out kills);
 			SpawnPlacementMessage placement = new SpawnPlacementMessage(new Dictionary<uint, int>(), robot.teamId, robot.machineId, new Vector3(robot.x, 0.5f, robot.z), Quaternion.identity, "player" + playerId, kills);

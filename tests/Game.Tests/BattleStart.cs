@@ -65,6 +65,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The robot's cubes (the first of them when a count is given), hit hard enough to go.
+		/// </summary>
+		public static ItemDropState Wreck(int shooter, BattleCompositionRoot.Robot robot, int count = int.MaxValue)
+		{
+			return Shot(shooter, robot.data.cubes.Take(count).Select(cube => Hit(robot.data.machineId, cube.x, cube.y, cube.z, 1000)).ToArray());
+		}
+
+		/// <summary>
 		/// The event goes to the battle server, which answers or relays it within the frames run.
 		/// </summary>
 		public void Send(NetworkEvent networkEvent, BinarySerializable payload, int frames = 3)

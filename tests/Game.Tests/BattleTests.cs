@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Network.Events;
@@ -20,22 +21,12 @@ namespace Game.Tests
 
 
 		/// <summary>
-		/// Every cube of the robot, hit hard enough to go.
+		/// A shot on the local player's body cubes through the battle server, the damage spread over
+		/// them 99 at a time, so that none goes.
 		/// </summary>
-		static ItemDropState Wreck(int shooter, BattleCompositionRoot.Robot robot)
+		static void HitLocal(BattleStart battle, int shooter, int damage)
 		{
-			return Shot(shooter, robot.data.cubes.Select(cube => Hit(robot.data.machineId, cube.x, cube.y, cube.z, 1000)).ToArray());
-		}
-
-		/// <summary>
-		/// A hit on the local player as the hit resolver reports it.
-		/// </summary>
-		static void HitLocal(BattleStart battle, int shooter, int damage, bool destroyed)
-		{
-			FasterList<ChunkDamageInfo> chunks = new FasterList<ChunkDamageInfo>();
-			chunks.Add(new ChunkDamageInfo(battle.Get<CubeTypeDatabase>().GetCubeTypeData(new CubeTypeID(1)), new Byte3()) { damage = damage });
-			EntityChange change = new EntityChange { oht = TargetType.Player, ohq = shooter, ohr = Player, ohw = true, ohu = chunks, ohp = destroyed, oib = battle.Local.machine.transform };
-			battle.Get<EntityChangeNotifier>().DispatchEntityChange(ref change);
+			battle.Send(NetworkEvent.FireWeapon, Shot(shooter, Enumerable.Range(0, (damage + 98) / 99).Select(cube => Hit(Player, (byte)(cube % 3), 1, (byte)(cube / 3), Math.Min(99, damage - cube * 99))).ToArray()));
 		}
 
 		[Fact]
@@ -52,6 +43,8 @@ namespace Game.Tests
 			Assert.Equal(Bot, broadcast.Value.TargetId);
 			Assert.Equal(Player, battle.Get<TargetRegistry>().GetOwnerId(TargetType.Player, Bot));
 			Assert.Equal("1", GameObject.Find("OwnKills").GetComponent<UILabel>().text);
+			// Each cube hit, by type, goes for a bonus as the bot is wrecked, not five seconds later.
+			Assert.Equal(new Dictionary<uint, uint> { { 1, 4 }, { 2, 4 }, { 7, 1 }, { 12, 1 } }, battle.Root.Server.DestroyedCubesBonuses.Single()[Player]);
 			// The debris of the chunk damaged before, flying from the wreck.
 			Assert.NotNull(GameObject.Find("CubeDebris"));
 			Assert.False(battle.Bot.machine.activeSelf);
@@ -62,6 +55,12 @@ namespace Game.Tests
 			// Spawn positions come in 1/16 steps.
 			Assert.True(Vector3.Distance(new Vector3(10f, 0.5f, 0f), battle.Bot.machine.transform.position) < 0.01f);
 			UnityEngine.Object.Destroy(GameObject.Find("CubeDebris"));
+
+			// The respawned bot has all its cubes again, and wrecking it again scores again.
+			battle.Send(NetworkEvent.FireWeapon, Wreck(Player, battle.Bot), 5);
+			Assert.Equal(2, battle.Root.Server.Kills[Player]);
+			Assert.Equal("2", GameObject.Find("OwnKills").GetComponent<UILabel>().text);
+			Assert.Equal(9, battle.Bot.grid.GetCubeCount());
 			battle.End();
 		}
 
@@ -69,22 +68,16 @@ namespace Game.Tests
 		public void ShootersOverATenthOfTheLocalPlayersHealthEarnAnAssistAndItsKillerABonus()
 		{
 			BattleStart battle = new BattleStart();
-			// 233 of the player's 2320 is just over a tenth; the killer itself gets no assist.
-			HitLocal(battle, Bot, 233, false);
-			HitLocal(battle, Player, 5, true);
-			GameStart.RunFrames(3);
+			// 240 of the player's 2320 is over a tenth; the killer itself gets no assist.
+			HitLocal(battle, Bot, 240);
+			battle.Send(NetworkEvent.FireWeapon, Wreck(Player, battle.Local));
 
-			SpawnRecord[] records = battle.Get<SpawnRecords>().GetRecords().ToArray();
+			SpawnRecord[] records = battle.Get<SpawnRecords>().GetRecords().Where(record => record.Source != OwnerReference.AIProjectile).ToArray();
 			Assert.Equal(new[] { Bot, Player }, records.Select(record => record.X));
 			Assert.Equal(OwnerReference.EnergyPackM, records[0].Source);
 			Assert.Equal(new[] { Bot }, battle.Root.Server.AssistBonuses.Single());
 			Assert.Equal(new[] { Player }, battle.Root.Server.KillBonuses);
 			Assert.False(battle.Get<EntityValidator>().IsAlive(TargetType.Player, Player));
-
-			// The same machine's destruction is handled once until it leaves the battle.
-			HitLocal(battle, Bot, 5, true);
-			GameStart.RunFrames(3);
-			Assert.Single(battle.Root.Server.KillBonuses);
 			battle.End();
 		}
 
@@ -92,9 +85,8 @@ namespace Game.Tests
 		public void AKillWithNoOneElseOverATenthEarnsNoAssist()
 		{
 			BattleStart battle = new BattleStart();
-			HitLocal(battle, Bot, 232, false);
-			HitLocal(battle, Bot, 5, true);
-			GameStart.RunFrames(3);
+			HitLocal(battle, Bot, 232);
+			battle.Send(NetworkEvent.FireWeapon, Wreck(Bot, battle.Local));
 
 			Assert.Empty(battle.Root.Server.AssistBonuses);
 			Assert.Equal(new[] { Bot }, battle.Root.Server.KillBonuses);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Network.Events;
 using Simulation.Hardware.Movement;
 using Svelto.Observer;
 using Svelto.Observer.IntraNamespace;
@@ -189,10 +190,14 @@ namespace Game.Tests
 			registry.ForwardLegEvent(leg);
 			Assert.Equal(new[] { "MechLegStep", "MechLegStep" }, Fabric.EventManager.Instance.posted);
 
-			battle.Get<MessageBus>().RaiseSessionCreated(battle.Local.data.playerId, "gone");
+			// The wrecked machine loses its controller until it respawns.
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(battle.Bot.data.playerId, battle.Local));
 			registry.RouteLegEvent(leg);
 			Assert.Equal(2, Fabric.EventManager.Instance.posted.Count);
 			Assert.Throws<KeyNotFoundException>(() => registry.ForwardLegEvent(leg));
+			GameStart.RunFrames(2);
+			registry.ForwardLegEvent(leg);
+			Assert.Equal(3, Fabric.EventManager.Instance.posted.Count);
 			battle.End();
 		}
 

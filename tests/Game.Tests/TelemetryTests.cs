@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using Network.Events;
 using OWGameEvents;
 using Servers;
 using Simulation.Hardware.Weapons;
@@ -148,10 +149,11 @@ namespace Game.Tests
 			damage.ReportDamage(2, TargetType.Player, 1, -1);
 			battle.Get<CommandFactory>().Build<PlayerActionCommand>().Inject(new PlayerAction(1, 2)).Execute();
 			damage.ReportDamage(2, TargetType.Player, 1, -1);
-			damage.ReportDamage(1, TargetType.Player, 2, -7);
-			damage.ReportDamage(1, TargetType.Player, 2, -1);
-			battle.Get<MessageBus>().RaiseSessionCreated(2, "rival");
-			damage.ReportDamage(1, TargetType.Player, 2, -1);
+			// The player's shots take 7 of the bot's 9 cubes, then the rest; once the wrecked bot is
+			// back, 7 cubes lost tell of its low health again.
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(1, battle.Bot, 7));
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(1, battle.Bot), 5);
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(1, battle.Bot, 7));
 
 			Assert.Equal(new[] { PlayerLowHealth, UnitAction, PlayerLowHealth, EnemyLowHealth, EnemyLowHealth }, Events(battle, PlayerLowHealth, EnemyLowHealth, UnitAction));
 			Assert.Contains("player462367443462367408462367253462367443rival", LastData(battle, UnitAction));
@@ -199,6 +201,16 @@ namespace Game.Tests
 
 			Assert.Equal(new[] { CubesLostToPlayer, CubeLossEnded }, Events(battle, CubesLostToPlayer, CubeLossEnded));
 			Assert.Contains("rival", LastData(battle, CubeLossEnded));
+			battle.End();
+		}
+
+		[Fact]
+		public void CubesTheBattleServerDestroysAreToldAsLost()
+		{
+			BattleStart battle = StartBattle();
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(1, battle.Bot, 2));
+			// Two wheels of weight 3 are reported as 6.
+			Assert.StartsWith("4623673774623674006462367408462367431462367443rival", LastData(battle, CubesLostToPlayer));
 			battle.End();
 		}
 

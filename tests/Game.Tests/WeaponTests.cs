@@ -175,13 +175,17 @@ namespace Game.Tests
 			Assert.Equal(new[] { Bot, Player, 35 }, new[] { report.ShooterId, report.TargetId, (int)report.Damage });
 			Assert.Equal(OwnerReference.Local, report.Source);
 			Assert.Equal(Bot, targeting.TargetId);
+			// A hit that destroys a wheel reports its damage too.
+			Fire(battle, Shot(Bot, Hit(Player, 0, 0, 0, 150)));
+			Assert.Equal(150, (int)battle.Root.Server.DamageReports[1].Damage);
 
 			// Damage the local player deals reports nothing.
 			Fire(battle, Shot(Player, Hit(Bot, 0, 1, 1, 30)));
-			Assert.Single(battle.Root.Server.DamageReports);
+			Assert.Equal(2, battle.Root.Server.DamageReports.Count);
 
-			ChannelOwnerInfo owner = new ChannelOwnerInfo { akys = battle.Bot.machine };
-			battle.Get<MessageBus>().RaisePlayerRemoved(new ChannelJoinRequest(Bot, "bot", 1, false, owner, false));
+			// The wrecked bot leaves the battle as it respawns.
+			Fire(battle, Wreck(Player, battle.Bot));
+			GameStart.RunFrames(2);
 			Assert.Equal(-1, targeting.TargetId);
 
 			Fire(battle, Shot(Bot, Hit(Player, 0, 1, 0, 1)));
