@@ -7,9 +7,9 @@ using UnityEngine;
 
 /// <summary>
 /// Applies direct weapon hits to the cubes they strike: each hit takes its damage off the cube's
-/// health, a cube at no health is destroyed, and each machine hit hears of every chunk hit (the
-/// destroyed among them) and of its destroyed chunks, with the machine destroyed when its last cube
-/// goes; the machine's cubes lost go to the damage registry, and the destroyed cubes to the target
+/// health, a cube at no health is destroyed, and each machine hit hears of every chunk hit, the
+/// destroyed among them (no group of cubes breaks off with them here), with the machine destroyed
+/// when its last cube goes; the machine's cubes lost go to the damage registry, and the destroyed cubes to the target
 /// event hub, as destroyed here and, the shot being the battle server's relay of what it applied,
 /// as confirmed by the server. Hits are grouped by the machine they strike; a hit on an empty cell
 /// does nothing.
@@ -66,7 +66,6 @@ internal sealed class HitResolver : WeaponHitResolver
 				ohr = targetId,
 				oht = targetType,
 				ohu = damaged,
-				ohv = destroyed,
 				ohw = Targets.IsLocalPlayer(targetType, targetId),
 				oib = MachineObjects.GetGameObject(targetType, machineId).transform
 			};
