@@ -6,14 +6,17 @@ using UnityEngine;
 /// startup sequence is done or the frame limit (first argument, default 600) runs out, then
 /// destroys the context. With "battle" as the first argument it loads the battle scene instead
 /// and runs the frame limit (second argument, default 600) out, the player holding forward for the
-/// first second.
+/// first second; with "remote" as the third argument the match is against a remote player.
 /// </summary>
 internal static class Program
 {
 	static int Main(string[] args)
 	{
 		if (args.Length > 0 && args[0] == "battle")
+		{
+			Servers.StandInServer.Player.AgainstPlayers = args.Length > 2 && args[2] == "remote";
 			return RunBattle(args.Length > 1 ? int.Parse(args[1]) : 600);
+		}
 		int frameLimit = args.Length > 0 ? int.Parse(args[0]) : 600;
 		GameObject scene = new GameObject("Context");
 		PlaceholderContext context = scene.AddComponent<PlaceholderContext>();

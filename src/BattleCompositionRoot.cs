@@ -347,16 +347,18 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	}
 
 	/// <summary>
-	/// The engines, with the minimap they mark pings on and the main camera the rails face.
+	/// The engines (the bots' bonus engines in a match against bots), with the minimap they mark
+	/// pings on, within the ground's bounds, and the main camera the rails face.
 	/// </summary>
 	void AddEngines(AiPowerEngine aiPower)
 	{
-		IEngine[] engines =
+		List<IEngine> engines = new List<IEngine>
 		{
 			container.Inject(new WheelPhysicsEngine()), new ContinuousCollisionEngine(), container.Inject(new WeaponFireEngine(container.Build<FireDispatcher>())),
-			new WeaponStatsEngine(), aiPower, container.Inject(new RailGraphicsEngine()), container.Build<WeaponUsageTracker>(),
-			container.Inject(new DestroyedCubesBonusEngine()), container.Inject(new ProtectTeamMateBonusEngine())
+			new WeaponStatsEngine(), aiPower, container.Inject(new RailGraphicsEngine()), container.Build<WeaponUsageTracker>()
 		};
+		if (!FeatureFlags.isClient)
+			engines.AddRange(new IEngine[] { container.Inject(new DestroyedCubesBonusEngine()), container.Inject(new ProtectTeamMateBonusEngine()) });
 		foreach (IEngine engine in engines)
 		{
 			enginesRoot.AddEngine(engine);
@@ -369,6 +371,11 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.Bind<MinimapContainer>().AsInstance(minimap.AddComponent<MinimapContainer>());
 		enginesRoot.AddEngine(container.Inject(new PingIndicatorEngine()));
 		enginesRoot.AddComponent(minimap.AddComponent<MinimapView>());
+		Transform low = new GameObject("MapMin").transform, high = new GameObject("MapMax").transform;
+		low.parent = high.parent = ground.transform;
+		low.position = ground.GetComponent<BoxCollider>().bounds.min;
+		high.position = ground.GetComponent<BoxCollider>().bounds.max;
+		container.Build<MapBoundsProvider>().SetBounds(low, high);
 	}
 
 	/// <summary>
@@ -579,8 +586,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			Vector3 size = robot.bounds.Bounds().size;
 			PlayerTargetInfo target = new PlayerTargetInfo(robot.machine.GetComponent<Rigidbody>(), robot.data.playerId, robot.data.teamId, robot.data.machineId, Mathf.Max(size.x, size.z) / 2f);
 			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new LocalPlayerEntityDescriptor(target, machine));
-			ArmWeapons(robot);
 		}
+		ArmWeapons(robot);
 		int maxHealth = 0;
 		foreach (BattleServer.Cube cube in robot.data.cubes)
 			maxHealth += cubeTypes.GetCubeTypeData(new CubeTypeID(cube.type)).health;
@@ -596,8 +603,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	}
 
 	/// <summary>
-	/// The local player's weapons go in one slot per item, in the order found; the first slot is
-	/// switched on once the battle has started.
+	/// A robot's weapons go in one slot per item, in the order found; the first slot is switched on
+	/// once the battle has started.
 	/// </summary>
 	void ArmWeapons(Robot robot)
 	{

@@ -9,7 +9,7 @@ using UnityEngine;
 /// Draws one rail aiming graphic per owner. The local player gets its own prefab; other players get
 /// an ally or enemy prefab, and only those store a material for fading.
 /// </summary>
-sealed class RailGraphicsEngine : IEngine, INodesEngine, IDependencyInjectable, INodeEngine<INode>, ITickable, ITickableBase
+sealed class RailGraphicsEngine : IEngine, INodesEngine, IDependencyInjectable, INodeEngine<INode>, ITickable, ITickableBase, Svelto.Context.IWaitForFrameworkDestruction
 {
     RailGraphicsSettings _graphicsSettings;
     Transform _cameraTransform;
@@ -31,6 +31,15 @@ sealed class RailGraphicsEngine : IEngine, INodesEngine, IDependencyInjectable, 
     {
         GameObject prefab = Resources.Load<GameObject>(StringTable2.Decode(462346408));
         _graphicsSettings = prefab.GetComponent<RailStateGraphicsData>();
+    }
+
+    /// <summary>
+    /// The rail graphics go with the battle.
+    /// </summary>
+    void Svelto.Context.IWaitForFrameworkDestruction.OnFrameworkDestroyed()
+    {
+        foreach (TransformMaterialPair graphics in _graphicsByOwner.Values)
+            Object.Destroy(graphics.Transform.gameObject);
     }
 
     [Inject]
@@ -142,6 +151,8 @@ sealed class RailGraphicsEngine : IEngine, INodesEngine, IDependencyInjectable, 
                 graphics.Material = instance.GetComponentInChildren<Renderer>().material;
                 _graphicsByOwner[ownerId] = graphics;
             }
+            // Hidden until a rail of the owner is switched on and meets a surface.
+            _graphicsByOwner[ownerId].Transform.gameObject.SetActive(false);
         }
     }
 

@@ -74,10 +74,9 @@ internal sealed class WeaponUsageTracker : INodesEngine
 		if (!trackers.TryGetValue(shot.Slot, out tracker))
 		{
 			trackers[shot.Slot] = tracker = new TargetTracker(Targets, shot.Slot, shot.Position, shot.GetElapsed() * 1000f);
-			ItemDescriptor weapon = shot.Descriptor;
-			tracker.OnTargetAcquired = shooterId => LockOn(shooterId, weapon);
 			tracker.OnTargetLost = delegate { };
 		}
+		tracker.OnTargetAcquired = shooterId => LockOn(shooterId, shot.Descriptor);
 		return tracker;
 	}
 

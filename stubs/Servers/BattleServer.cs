@@ -148,7 +148,8 @@ namespace Servers
 		public int playerId = 1;
 
 		/// <summary>
-		/// The player (team 0) against one bot (team 1), side by side ten units apart; each robot's
+		/// The player (team 0) against one bot (team 1), or a remote player when the player queued
+		/// against players, side by side ten units apart; each robot's
 		/// tier is the lowest whose limit holds its cubes' weight, and player and machine ids count
 		/// up from the player's. In the team-base mode the player's base stands 60 units behind the
 		/// player and the bot's 200 units ahead, each at 1000 health.
@@ -158,7 +159,7 @@ namespace Servers
 			List<Robot> robots = new List<Robot>
 			{
 				NewRobot(playerId, StandInServer.Player.Name, true, false, 0f, playerRobot),
-				NewRobot(playerId + 1, "rival", false, true, 10f, botRobot)
+				NewRobot(playerId + 1, "rival", false, !StandInServer.Player.AgainstPlayers, 10f, botRobot)
 			};
 			TeamBase[] teamBases = new TeamBase[0];
 			if (StandInServer.Player.TeamBaseMode)
@@ -168,7 +169,7 @@ namespace Servers
 					new TeamBase { teamId = 1, machineId = playerId + 101, x = 10f, z = 200f, health = 1000 }
 				};
 			Tower tower = new Tower { towerId = 5, teamId = 1, x = 0f, z = 30f, cubes = new[] { new Cube { type = 1 }, new Cube { type = 1, y = 1 }, new Cube { type = 1, y = 2 } } };
-			match = new Match { againstBots = true, killLimit = 3, towers = new[] { tower }, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), teamBases = teamBases, host = "localhost", port = Port };
+			match = new Match { againstBots = !StandInServer.Player.AgainstPlayers, killLimit = 3, towers = new[] { tower }, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), teamBases = teamBases, host = "localhost", port = Port };
 			health.Clear();
 			foreach (Robot robot in match.robots)
 			{
@@ -381,8 +382,9 @@ namespace Servers
 				Cube cube = System.Array.Find(robot.cubes, candidate => candidate.x == hit.Position.x && candidate.y == hit.Position.y && candidate.z == hit.Position.z);
 				if (Type(cube.type).hardPoint)
 				{
-					Vector3 top = new Vector3(robot.x + hit.Position.x, 1f + hit.Position.y, robot.z + hit.Position.z);
-					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, Vector3.up).Serialize());
+					Transform machine = GameObject.Find("Machine" + robot.machineId).transform;
+					Vector3 top = machine.position + machine.rotation * new Vector3(hit.Position.x, 0.5f + hit.Position.y, hit.Position.z);
+					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, machine.up).Serialize());
 				}
 				if (shooter != null && shooter.isAi)
 					Send(NetworkEvent.AiProjectile, new dgb(shooter.playerId, robot.playerId).Serialize());
@@ -429,5 +431,10 @@ namespace Servers
 		/// The player queues for matches with a base for each team.
 		/// </summary>
 		public bool TeamBaseMode;
+
+		/// <summary>
+		/// The player queues for matches against other players instead of bots.
+		/// </summary>
+		public bool AgainstPlayers;
 	}
 }

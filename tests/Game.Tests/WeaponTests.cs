@@ -63,16 +63,20 @@ namespace Game.Tests
 			battle.Get<BattlePlayers>().AddPlayer(Player, Player, 0, true);
 			Fire(battle, Shot(Player, Hit(Bot, 1, 1, 1, 40)));
 			Assert.Empty(Fabric.EventManager.Instance.posted);
-			FeatureFlags.isClient = true;
+			battle.End();
+
+			// A match against a remote player is a client's.
+			Servers.StandInServer.Player.AgainstPlayers = true;
 			try
 			{
+				battle = new BattleStart();
 				Fire(battle, Shot(Player, Hit(Bot, 1, 1, 1, 10)));
 				Fire(battle, Shot(Player, Hit(Bot, 2, 1, 1, 10), Hit(Bot, 9, 9, 9, 10)));
 				Fire(battle, Shot(Player, Hit(Bot, 9, 9, 9, 10)));
 			}
 			finally
 			{
-				FeatureFlags.isClient = false;
+				Servers.StandInServer.Player.AgainstPlayers = false;
 			}
 			Assert.Equal(new[] { "WeaponHit", "WeaponHit", "WeaponMiss" }, Fabric.EventManager.Instance.posted);
 			battle.End();
@@ -127,10 +131,11 @@ namespace Game.Tests
 			List<float> values = new List<float>();
 			new Observer<float>(battle.Get<FireDispatcher>()).AddAction((ref float value) => values.Add(value));
 
+			battle.Bot.machine.transform.position += new Vector3(0f, 0f, 5f);
 			Fire(battle, Shot(Player, Hit(Bot, 1, 2, 1, 10)));
 			Transform impact = gun.GetComponentsInChildren<Transform>().Single(child => child.gameObject.name == "WeaponImpact");
-			// The top of the hard point's cell, moved along the normal.
-			Assert.Equal(new Vector3(11f, 4f, 1f), impact.position);
+			// The top of the hard point's cell where the bot now stands, moved along the normal.
+			Assert.Equal(new Vector3(11f, 4f, 6f), impact.position);
 			Assert.Equal(new[] { "damageTrue", "soundTrue" }, events);
 			Assert.Equal(new[] { 1f }, values);
 
@@ -158,10 +163,14 @@ namespace Game.Tests
 			Assert.Equal(Player, battle.Root.Server.LockOns[0].Slot);
 
 			Fire(battle, Shot(Player));
-			Fire(battle, Shot(Player, Hit(Bot, 1, 1, 1, 1)));
+			// The lock-on names the weapon of the shot that starts hitting.
+			ItemDropState plasma = Shot(Player, Hit(Bot, 1, 1, 1, 1));
+			plasma.Initialize(Player, plasma.Position, plasma.Direction, new ActivableItemDescriptor(ItemCategory.PlasmaCannon, ItemSize.Small), plasma.Entries, 0.25f);
+			Fire(battle, plasma);
 			// The bot's lock-ons are not the local player's.
 			Fire(battle, Shot(Bot, Hit(Player, 1, 1, 1, 1)));
 			Assert.Equal(2, battle.Root.Server.LockOns.Count);
+			Assert.Equal(ItemCategory.PlasmaCannon, battle.Root.Server.LockOns[1].Category);
 			battle.End();
 		}
 
@@ -195,10 +204,6 @@ namespace Game.Tests
 		[Fact]
 		public void TheActiveWeaponsRailMarksWhereItsAimMeetsASurfaceAndFadesOtherPlayersRails()
 		{
-			// Markers of earlier battles stay in the scene.
-			foreach (string name in new[] { "OwnRail", "EnemyRail" })
-				for (GameObject stale = GameObject.Find(name); stale != null; stale = GameObject.Find(name))
-					UnityEngine.Object.Destroy(stale);
 			BattleStart battle = new BattleStart();
 			WeaponSlot slot = battle.Local.weaponSlots.Single();
 			Assert.Equal(401, slot.ItemId);
@@ -214,10 +219,10 @@ namespace Game.Tests
 			slot.SetActive(false);
 			Assert.False(own.activeSelf);
 
-			// A fade distance of 10: 5 away gives 5 / 20 - 1.
-			RailGun(battle.Bot).__n949415ceaf1d6a72a6c2cf71(true);
-			GameStart.RunFrames(1);
-			Assert.Equal(-0.75f, GameObject.Find("EnemyRail").GetComponentInChildren<Renderer>().material.mainTextureOffset.y, 4);
+			// The bot's rail is switched on as the player's is. A fade distance of 10: 5 away gives
+			// 5 / 20 - 1.
+			GameObject enemy = GameObject.Find("EnemyRail");
+			Assert.Equal(-0.75f, enemy.GetComponentInChildren<Renderer>().material.mainTextureOffset.y, 4);
 			wall.transform.position = new Vector3(0f, 0f, 30f);
 			GameStart.RunFrames(1);
 			Assert.Equal(0f, GameObject.Find("EnemyRail").GetComponentInChildren<Renderer>().material.mainTextureOffset.y);
@@ -225,6 +230,9 @@ namespace Game.Tests
 			GameStart.RunFrames(1);
 			Assert.Null(GameObject.Find("EnemyRail"));
 			battle.End();
+			GameStart.RunFrames(1);
+			// The markers go with their battle.
+			Assert.True(own == null && enemy == null);
 		}
 
 		[Fact]
@@ -274,17 +282,13 @@ namespace Game.Tests
 			BattleStart battle = new BattleStart();
 			MinimapContainer minimap = battle.Get<MinimapContainer>();
 			minimap.GetComponent<MinimapView>().unscaledHalfMapSize = 100f;
-			GameObject min = new GameObject("min");
-			GameObject max = new GameObject("max");
-			max.transform.position = new Vector3(200f, 0f, 200f);
-			battle.Get<MapBoundsProvider>().SetBounds(min.transform, max.transform);
 			GameObject pinged = new GameObject("pinged");
-			pinged.transform.position = new Vector3(50f, 0f, 150f);
+			pinged.transform.position = new Vector3(0f, 0f, 250f);
 			battle.Get<PingEventDispatcher>().Dispatch(pinged, default(PingType), Player);
 
 			Transform marker = minimap.GetComponentsInChildren<Transform>().Single(child => child.gameObject.name == "PingIndicator");
-			// x 50 in 0..200 is 0.25 of the way: -50 with half size 100; z 150 is 0.75: 150.
-			Assert.Equal(new Vector3(-50f, 150f, 0f), marker.localPosition);
+			// The ground spans -500..500: x 0 is half way, -100 with half size 100; z 250 is 0.75: 150.
+			Assert.Equal(new Vector3(-100f, 150f, 0f), marker.localPosition);
 			battle.End();
 		}
 
