@@ -1,4 +1,4 @@
-// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot, a bot robot and a fusion tower, starts a match of the player against the bot on a port of this machine (with a base for each team when the player queued for that mode), and carries the battle's network events: it applies the hits of each shot to the robots' cubes as the shot says and relays the shot, reports hits on hard points and AI shots, reports a robot left without cubes as destroyed and respawns it when asked, keeps the bonus requests, lock-ons and damage reports it is sent and confirms destroyed cubes, heals, runs surrender votes and tower captures, and ends the match on a surrender.
+// Stand-in for the game's battle server: it holds the cube types, the cube limit tiers, the local player's robot, a bot robot and a fusion tower, starts a match of the player against the bot (or a remote player) on a port of this machine (with a base for each team when the player queued for that mode), and carries the battle's network events: it applies the hits of each shot to the robots' cubes as the shot says and relays the shot, reports hits on hard points and AI shots, reports a robot left without cubes as destroyed and respawns it when asked, keeps the bonus requests, lock-ons and damage reports it is sent and confirms destroyed cubes, heals, runs surrender votes and tower captures, and ends the match on a surrender.
 using System.Collections.Generic;
 using Network.Events;
 using UnityEngine;
@@ -41,6 +41,10 @@ namespace Servers
 			public float x;
 			public float z;
 			public Cube[] cubes;
+			/// <summary>
+			/// Where the robot stands now: the body the battle in this process moves for it.
+			/// </summary>
+			public Transform body;
 		}
 
 		/// <summary>
@@ -148,7 +152,8 @@ namespace Servers
 		public int playerId = 1;
 
 		/// <summary>
-		/// The player (team 0) against one bot (team 1), side by side ten units apart; each robot's
+		/// The player (team 0) against one bot (team 1), or a remote player when the player queued
+		/// against players, side by side ten units apart; each robot's
 		/// tier is the lowest whose limit holds its cubes' weight, and player and machine ids count
 		/// up from the player's. In the team-base mode the player's base stands 60 units behind the
 		/// player and the bot's 200 units ahead, each at 1000 health.
@@ -158,7 +163,7 @@ namespace Servers
 			List<Robot> robots = new List<Robot>
 			{
 				NewRobot(playerId, StandInServer.Player.Name, true, false, 0f, playerRobot),
-				NewRobot(playerId + 1, "rival", false, true, 10f, botRobot)
+				NewRobot(playerId + 1, "rival", false, !StandInServer.Player.AgainstPlayers, 10f, botRobot)
 			};
 			TeamBase[] teamBases = new TeamBase[0];
 			if (StandInServer.Player.TeamBaseMode)
@@ -168,7 +173,7 @@ namespace Servers
 					new TeamBase { teamId = 1, machineId = playerId + 101, x = 10f, z = 200f, health = 1000 }
 				};
 			Tower tower = new Tower { towerId = 5, teamId = 1, x = 0f, z = 30f, cubes = new[] { new Cube { type = 1 }, new Cube { type = 1, y = 1 }, new Cube { type = 1, y = 2 } } };
-			match = new Match { againstBots = true, killLimit = 3, towers = new[] { tower }, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), teamBases = teamBases, host = "localhost", port = Port };
+			match = new Match { againstBots = !StandInServer.Player.AgainstPlayers, killLimit = 3, towers = new[] { tower }, cubeTypes = cubeTypes, tierLimits = tierLimits, robots = robots.ToArray(), teamBases = teamBases, host = "localhost", port = Port };
 			health.Clear();
 			foreach (Robot robot in match.robots)
 				Restore(robot);
@@ -389,8 +394,9 @@ namespace Servers
 				Cube cube = System.Array.Find(robot.cubes, candidate => candidate.x == hit.Position.x && candidate.y == hit.Position.y && candidate.z == hit.Position.z);
 				if (Type(cube.type).hardPoint)
 				{
-					Vector3 top = new Vector3(robot.x + hit.Position.x, 1f + hit.Position.y, robot.z + hit.Position.z);
-					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, Vector3.up).Serialize());
+					Transform machine = robot.body;
+					Vector3 top = machine.position + machine.rotation * new Vector3(hit.Position.x, 0.5f + hit.Position.y, hit.Position.z);
+					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, machine.up).Serialize());
 				}
 				if (shooter != null && shooter.isAi)
 					Send(NetworkEvent.AiProjectile, new dgb(shooter.playerId, robot.playerId).Serialize());
@@ -446,5 +452,10 @@ namespace Servers
 		/// The player queues for matches with a base for each team.
 		/// </summary>
 		public bool TeamBaseMode;
+
+		/// <summary>
+		/// The player queues for matches against other players instead of bots.
+		/// </summary>
+		public bool AgainstPlayers;
 	}
 }

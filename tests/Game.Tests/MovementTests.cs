@@ -240,11 +240,11 @@ namespace Game.Tests
 			// The wrecked machine loses its controller until it respawns.
 			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(battle.Bot.data.playerId, battle.Local));
 			registry.RouteLegEvent(leg);
-			Assert.Equal(2, Fabric.EventManager.Instance.posted.Count);
+			Assert.Equal(2, Fabric.EventManager.Instance.posted.Count(name => name == "MechLegStep"));
 			Assert.Throws<KeyNotFoundException>(() => registry.ForwardLegEvent(leg));
 			GameStart.RunFrames(2);
 			registry.ForwardLegEvent(leg);
-			Assert.Equal(3, Fabric.EventManager.Instance.posted.Count);
+			Assert.Equal(3, Fabric.EventManager.Instance.posted.Count(name => name == "MechLegStep"));
 			battle.End();
 		}
 
