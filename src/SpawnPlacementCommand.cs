@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Puts a player's machine where the battle server spawned it, with its destroyed cubes back on
 /// their cells, shows it again and lets it count in the battle again: its old machine is removed
-/// and the new one spawned on the message bus.
+/// and the new one spawned on the message bus, keeping the input it had.
 /// </summary>
 internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementMessage>
 {
@@ -60,7 +60,7 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 		int playerId = Players.GetPlayerId(TargetType.Player, placement.MachineIndex);
 		Players.Revive(TargetType.Player, playerId);
 		Damage.AddTarget(TargetType.Player, playerId, cubes.GetCubeCount());
-		ChannelJoinRequest request = new ChannelJoinRequest(playerId, machine.name, 1, false, new ChannelOwnerInfo { akys = machine, akyz = placement.MachineIndex, akyt = new aqp[] { machine.GetComponent<aqp>() } }, false);
+		ChannelJoinRequest request = new ChannelJoinRequest(playerId, machine.name, 1, false, new ChannelOwnerInfo { akys = machine, akyz = placement.MachineIndex }, false);
 		Messages.RaisePlayerRemoved(request);
 		Messages.RaisePlayerChanged(request);
 	}

@@ -14,14 +14,31 @@ namespace Simulation
 		[Inject]
 		internal HeadLightController Controller { private get; set; }
 
+		bool listening;
+
 		void Start()
 		{
-			Controller.RegisterListener(this, Switch);
+			Update();
 		}
 
-		void OnDestroy()
+		/// <summary>
+		/// The switch listens from its start, and again on the first frame after its machine is
+		/// shown anew (a respawned machine is registered afresh, without listeners); hidden or
+		/// gone, it stops listening.
+		/// </summary>
+		void Update()
 		{
-			Controller.UnregisterListener(this, Switch);
+			if (listening)
+				return;
+			Controller.RegisterListener(this, Switch);
+			listening = true;
+		}
+
+		void OnDisable()
+		{
+			if (listening)
+				Controller.UnregisterListener(this, Switch);
+			listening = false;
 		}
 
 		void Switch(bool lightOn)

@@ -241,6 +241,13 @@ namespace Game.Tests
 			Assert.True(light.activeSelf);
 			// A remote machine's light follows its input's flag, which the bot leaves off.
 			Assert.False(battle.Bot.machine.GetComponentInChildren<HeadLightSwitch>().lightObject.activeSelf);
+			// The respawned machine's light still answers its key.
+			battle.Send(NetworkEvent.FireWeapon, Wreck(Bot, battle.Local), 5);
+			Assert.True(machine.activeSelf);
+			BattleStart.Input.SetAxis(MachineInputWrapper.LIGHT_INPUT_INDEX, 1f);
+			GameStart.RunFrames(3);
+			BattleStart.Input.SetAxis(MachineInputWrapper.LIGHT_INPUT_INDEX, 0f);
+			Assert.False(light.activeSelf);
 
 			// Listeners hear of a spawn in order: spawned, then its raycast, then complete.
 			PlayerSpawner spawner = battle.Get<PlayerSpawner>();
