@@ -124,16 +124,16 @@ namespace Game.Tests
 		public void DamageIsSummedAndSentOncePerSecondNamingTheOtherSide()
 		{
 			BattleStart battle = StartBattle();
-			DamageRegistry damage = battle.Get<DamageRegistry>();
-			// Two hits of -30 and -12 give -42.
-			damage.ReportDamage(2, TargetType.Player, 1, -30);
-			damage.ReportDamage(2, TargetType.Player, 1, -12);
-			damage.ReportDamage(1, TargetType.Player, 2, -1);
+			// The bot's shots take 12 of the player's cubes, then 5 more: -17; the player's take one
+			// of the bot's.
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(2, battle.Local, 12));
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(2, battle.Local, 17));
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(1, battle.Bot, 1));
 			Assert.Equal(new[] { PlayerLowHealth }, Events(battle, PlayerDamaged, EnemyDamaged, PlayerLowHealth));
 			GameStart.RunFrames(61);
 
 			Assert.Equal(new[] { PlayerLowHealth, PlayerDamaged, EnemyDamaged }, Events(battle, PlayerDamaged, EnemyDamaged, PlayerLowHealth));
-			Assert.StartsWith("462367377462367220-42462367408462367253462367443rival462367443", LastData(battle, PlayerDamaged));
+			Assert.StartsWith("462367377462367220-17462367408462367253462367443rival462367443", LastData(battle, PlayerDamaged));
 			Assert.Contains("-1462367408462367431462367443rival", LastData(battle, EnemyDamaged));
 			GameStart.RunFrames(61);
 			Assert.Equal(3, Events(battle, PlayerDamaged, EnemyDamaged, PlayerLowHealth).Count);
@@ -144,11 +144,11 @@ namespace Game.Tests
 		public void LowHealthIsToldOnceUntilThePlayerActsOrTheTargetIsGone()
 		{
 			BattleStart battle = StartBattle();
-			DamageRegistry damage = battle.Get<DamageRegistry>();
-			damage.ReportDamage(2, TargetType.Player, 1, -16);
-			damage.ReportDamage(2, TargetType.Player, 1, -1);
+			// The bot's shots take 16 of the player's 22 cubes, then one more, then another.
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(2, battle.Local, 16));
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(2, battle.Local, 17));
 			battle.Get<CommandFactory>().Build<PlayerActionCommand>().Inject(new PlayerAction(1, 2)).Execute();
-			damage.ReportDamage(2, TargetType.Player, 1, -1);
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(2, battle.Local, 18));
 			// The player's shots take 7 of the bot's 9 cubes, then the rest; once the wrecked bot is
 			// back, 7 cubes lost tell of its low health again.
 			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(1, battle.Bot, 7));
