@@ -2,8 +2,9 @@ using Svelto.IoC;
 using UnityEngine;
 
 /// <summary>
-/// A wing or rudder cube: registers with the aerofoil controller of its rigidbody while it exists,
-/// and is switched off with the rest when the controller says so.
+/// A wing or rudder cube: registers with the aerofoil controller of its rigidbody while it exists
+/// (a cube on no body, as one spawned into the cube world, has none), and is switched off with the
+/// rest when the controller says so.
 /// </summary>
 internal sealed class CubeAerofoil : MonoBehaviour, IFunctionalsToggle
 {
@@ -63,7 +64,8 @@ internal sealed class CubeAerofoil : MonoBehaviour, IFunctionalsToggle
 
 	void Start()
 	{
-		Controller.Register(this);
+		if (RB != null)
+			Controller.Register(this);
 	}
 
 	void OnDestroy()

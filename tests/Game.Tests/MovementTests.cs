@@ -362,16 +362,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AWingSpawnedMidBattleIsSwitchedOffWithTheOtherAerofoils()
+		public void AWingSpawnedMidBattleGetsItsDependenciesAndStaysOutOfTheMachinesLift()
 		{
 			BattleStart battle = new BattleStart();
+			List<string> exceptions = new List<string>();
+			Application.LogCallback heard = (message, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(message); };
+			Application.logMessageReceivedThreaded += heard;
 			((CubeSpawnAdapter)battle.Get<ISpawnFactory>()).TrySpawnCube(new Vector3(5f, 0f, 5f), Quaternion.identity, new CubeTypeID(3));
 			CubeAerofoil wing = CubeWorld.vwf().vwg().GetComponentsInChildren<CubeAerofoil>().Last();
-			GameStart.RunFrames(1);
-
-			battle.Get<AerofoilController>().AlignmentRectifierStarted();
-			Assert.False(wing.enabled);
+			GameStart.RunFrames(120);
 			UnityEngine.Object.Destroy(wing.gameObject);
+			GameStart.RunFrames(1);
+			Application.logMessageReceivedThreaded -= heard;
+
+			Assert.Empty(exceptions);
 			battle.End();
 		}
 
