@@ -6,7 +6,7 @@
 internal struct ChunkDamageInfo
 {
 	readonly CubeTypeData typeInfo;
-	readonly Byte3 gridPosition;
+	public readonly Byte3 gridPosition;
 
 	public int chunkId;
 	public int totalHealth;

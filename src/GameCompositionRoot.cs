@@ -120,7 +120,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		CubeLimits limits = new CubeLimits();
 		CubeTypeList cubeTypes = new CubeTypeList();
 		System.Collections.Generic.Dictionary<uint, CubeTypeData> types = new System.Collections.Generic.Dictionary<uint, CubeTypeData>();
-		foreach (Servers.BattleServer.CubeType type in new Servers.BattleServer().cubeTypes)
+		foreach (Servers.BattleServer.CubeType type in Servers.BattleServer.cubeTypes)
 			types[type.id] = new CubeTypeData { cubeType = new CubeTypeID(type.id), prefab = Resources.Load<GameObject>(type.prefab), weight = type.weight, nameStrKey = type.prefab };
 		cubeTypes.LoadCubeTypes(types);
 		container.Bind<CubeEventSource>().AsInstance(new MachineCubeGrid(garageMachine.transform, new Byte3(byte.MaxValue, byte.MaxValue, byte.MaxValue)));

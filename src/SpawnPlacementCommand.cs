@@ -37,8 +37,7 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 	}
 
 	/// <summary>
-	/// The message's machine index is the machine's id; a chunk's id is its cell, x in the low
-	/// byte.
+	/// The message's machine index is the machine's id.
 	/// </summary>
 	public void Execute()
 	{
@@ -48,7 +47,7 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 		CubeEventSource cubes = Grids.GetCubeEvents(TargetType.Player, placement.MachineIndex);
 		foreach (ChunkDamageInfo chunk in cubes.GetDestroyedChunks())
 		{
-			Byte3 cell = new Byte3((byte)chunk.chunkId, (byte)(chunk.chunkId >> 8), (byte)(chunk.chunkId >> 16));
+			Byte3 cell = chunk.gridPosition;
 			GameObject cubeObject = Spawner.CreateCubeObject(chunk.GetTypeInfo().cubeType, Vector3.zero, Quaternion.identity, TargetType.Player);
 			cubeObject.transform.parent = machine.transform;
 			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);

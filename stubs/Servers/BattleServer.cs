@@ -84,7 +84,7 @@ namespace Servers
 			public int port;
 		}
 
-		public readonly CubeType[] cubeTypes =
+		public static readonly CubeType[] cubeTypes =
 		{
 			new CubeType { id = 1, prefab = "Cube", weight = 1, value = 10, health = 100 },
 			new CubeType { id = 2, prefab = "Wheel", weight = 3, value = 30, health = 150 },
@@ -100,7 +100,7 @@ namespace Servers
 			new CubeType { id = 12, prefab = "Module", weight = 1, value = 15, health = 60 }
 		};
 
-		public readonly uint[] tierLimits = { 20, 60, 200 };
+		public static readonly uint[] tierLimits = { 20, 60, 200 };
 
 		/// <summary>
 		/// Two rows of body cubes on four wheels, with a wing, a hover blade, an insect leg, a mech
@@ -420,7 +420,7 @@ namespace Servers
 				connection.SendBytes(message, message.Length, 0);
 		}
 
-		CubeType Type(uint id)
+		static CubeType Type(uint id)
 		{
 			return System.Array.Find(cubeTypes, type => type.id == id);
 		}
@@ -434,7 +434,7 @@ namespace Servers
 		/// The tier of a robot of these cube types: the first whose limit its weight keeps to, else
 		/// the last.
 		/// </summary>
-		public uint Tier(IEnumerable<uint> types)
+		public static uint Tier(IEnumerable<uint> types)
 		{
 			uint weight = 0;
 			foreach (uint type in types)

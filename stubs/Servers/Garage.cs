@@ -153,9 +153,8 @@ namespace Servers
 						saved.ThumbnailHash = (uint)parameters[2];
 					return true;
 				case 49:
-					BattleServer battle = new BattleServer();
-					answer[1] = (uint[])battle.tierLimits.Clone();
-					answer[2] = battle.Tier(PlayerRecord.CubeTypes(player.Garage[0].Cubes));
+					answer[1] = (uint[])BattleServer.tierLimits.Clone();
+					answer[2] = BattleServer.Tier(PlayerRecord.CubeTypes(player.Garage[0].Cubes));
 					return true;
 			}
 			return AnswerRobotStats(operationCode, parameters, answer);
