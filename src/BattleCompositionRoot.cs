@@ -389,7 +389,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		network.SendCommand<ItemDropState>(NetworkEvent.FireWeapon, commands.Build<FireWeaponCommand>());
 		network.SendCommand<OnHardPointImpactedCommand>(NetworkEvent.HardPointImpacted, commands.Build<SpawnProjectileCommand>());
 		network.SendCommand<BytePairPayload>(NetworkEvent.DestroyTarget, commands.Build<DestroyTargetCommand>());
-		network.SendCommand<SpawnPlacementMessage>(NetworkEvent.SpawnPlacement, commands.Build<SpawnPlacementCommand>());
+		network.SendCommand<SpawnPlacementMessage>(NetworkEvent.SpawnPlacement, commands.Build<SpawnPlacementCommand>().BuildCubesWith((machineId, type, cell) => BuildCube(robots.Find(robot => robot.data.machineId == machineId), type, cell)));
 		network.SendCommand<bas>(NetworkEvent.ScoreChanged, commands.Build<ForwardPayloadCommand>());
 		network.SendCommand<SurrenderVoteState>(NetworkEvent.SurrenderVoteState, commands.Build<SurrenderVoteStateCommand>());
 		network.SendCommand<TowerRequest>(NetworkEvent.TowerCaptured, commands.Build<FusionTowerCommand>());
@@ -539,37 +539,9 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	/// </summary>
 	void BuildCubes(Robot robot)
 	{
-		ISpawnFactory spawner = container.Build<ISpawnFactory>();
 		CubeTypeDatabase cubeTypes = container.Build<CubeTypeDatabase>();
-		CommandFactory commands = container.Build<CommandFactory>();
 		foreach (BattleServer.Cube cube in robot.data.cubes)
-		{
-			CubeTypeID type = new CubeTypeID(cube.type);
-			Byte3 cell = new Byte3(cube.x, cube.y, cube.z);
-			GameObject cubeObject = spawner.CreateCubeObject(type, Vector3.zero, Quaternion.identity, TargetType.Player);
-			cubeObject.transform.parent = robot.machine.transform;
-			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
-			cubeObject.transform.localRotation = Quaternion.identity;
-			MovementPartOwnerComponentImplementor owner = cubeObject.GetComponent<MovementPartOwnerComponentImplementor>();
-			if (owner != null)
-				owner.SetOwner(robot.data.machineId, robot.data.isLocal, robot.data.isAi);
-			WeaponComponentImplementor weapon = cubeObject.GetComponent<WeaponComponentImplementor>();
-			if (weapon != null)
-				weapon.SetOwner(robot.data.playerId, robot.data.machineId);
-			ModuleComponentImplementor module = cubeObject.GetComponent<ModuleComponentImplementor>();
-			if (module != null)
-				module.SetOwner(robot.data.playerId);
-			AudioGameObjectComponentImplementor audio = cubeObject.GetComponent<AudioGameObjectComponentImplementor>();
-			if (audio != null)
-				audio.Initialise(robot.machine);
-			ChunkDamageInfo chunk = new ChunkDamageInfo(cubeTypes.GetCubeTypeData(type), cell);
-			robot.grid.AddCube(cell, chunk, cubeObject);
-			robot.views.Add(new ViewBinding(cubeObject.transform, chunk));
-			IEntityDescriptorHolder holder = cubeObject.GetComponent<IEntityDescriptorHolder>();
-			if (holder != null)
-				enginesRoot.BuildEntity(cubeObject.GetInstanceID(), holder.BuildDescriptorType());
-			commands.Build<DispatchInstanceIdCommand>().Inject(new SpawnRequest(robot.data.machineId, cell)).Execute();
-		}
+			BuildCube(robot, new CubeTypeID(cube.type), new Byte3(cube.x, cube.y, cube.z));
 		robot.machine.GetComponent<Rigidbody>().centerOfMass = robot.grid.GetCenterOfMass(robot.grid.GetMachineModel());
 		ConnectCubes(robot);
 		List<ColliderDescriptor> colliders = new List<ColliderDescriptor>();
@@ -589,7 +561,6 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			PlayerTargetInfo target = new PlayerTargetInfo(robot.machine.GetComponent<Rigidbody>(), robot.data.playerId, robot.data.teamId, robot.data.machineId, Mathf.Max(size.x, size.z) / 2f);
 			enginesRoot.BuildEntity(robot.machine.GetInstanceID(), new LocalPlayerEntityDescriptor(target, machine));
 		}
-		ArmWeapons(robot);
 		int maxHealth = 0;
 		foreach (BattleServer.Cube cube in robot.data.cubes)
 			maxHealth += cubeTypes.GetCubeTypeData(new CubeTypeID(cube.type)).health;
@@ -605,13 +576,23 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	}
 
 	/// <summary>
-	/// A robot's weapons go in one slot per item, in the order found; the first slot is switched on
-	/// once the battle has started.
+	/// A cube is spawned on its cell, its scripts owned, put on the grid, its entity built from its
+	/// descriptor holder and its instance id sent on; a weapon goes in its robot's slot for its item,
+	/// one slot per item in the order found, the first switched on once the battle has started.
 	/// </summary>
-	void ArmWeapons(Robot robot)
+	void BuildCube(Robot robot, CubeTypeID type, Byte3 cell)
 	{
-		foreach (WeaponComponentImplementor weapon in robot.machine.GetComponentsInChildren<WeaponComponentImplementor>())
+		GameObject cubeObject = container.Build<ISpawnFactory>().CreateCubeObject(type, Vector3.zero, Quaternion.identity, TargetType.Player);
+		cubeObject.transform.parent = robot.machine.transform;
+		cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
+		cubeObject.transform.localRotation = Quaternion.identity;
+		MovementPartOwnerComponentImplementor owner = cubeObject.GetComponent<MovementPartOwnerComponentImplementor>();
+		if (owner != null)
+			owner.SetOwner(robot.data.machineId, robot.data.isLocal, robot.data.isAi);
+		WeaponComponentImplementor weapon = cubeObject.GetComponent<WeaponComponentImplementor>();
+		if (weapon != null)
 		{
+			weapon.SetOwner(robot.data.playerId, robot.data.machineId);
 			WeaponSlot slot = robot.weaponSlots.Find(candidate => candidate.Item.itemCategory == weapon.category && candidate.Item.itemSize == weapon.size);
 			if (slot == null)
 			{
@@ -620,6 +601,19 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 			}
 			slot.AddHandler(new WeaponHandler { afos = weapon });
 		}
+		ModuleComponentImplementor module = cubeObject.GetComponent<ModuleComponentImplementor>();
+		if (module != null)
+			module.SetOwner(robot.data.playerId);
+		AudioGameObjectComponentImplementor audio = cubeObject.GetComponent<AudioGameObjectComponentImplementor>();
+		if (audio != null)
+			audio.Initialise(robot.machine);
+		ChunkDamageInfo chunk = new ChunkDamageInfo(container.Build<CubeTypeDatabase>().GetCubeTypeData(type), cell);
+		robot.grid.AddCube(cell, chunk, cubeObject);
+		robot.views.Add(new ViewBinding(cubeObject.transform, chunk));
+		IEntityDescriptorHolder holder = cubeObject.GetComponent<IEntityDescriptorHolder>();
+		if (holder != null)
+			enginesRoot.BuildEntity(cubeObject.GetInstanceID(), holder.BuildDescriptorType());
+		container.Build<CommandFactory>().Build<DispatchInstanceIdCommand>().Inject(new SpawnRequest(robot.data.machineId, cell)).Execute();
 	}
 
 	/// <summary>

@@ -22,13 +22,22 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 	internal DisconnectInfo Grids { private get; set; }
 
 	[Inject]
-	internal ISpawnFactory Spawner { private get; set; }
-
-	[Inject]
 	internal DamageRegistry Damage { private get; set; }
 
 	[Inject]
 	internal MessageBus Messages { private get; set; }
+
+	System.Action<int, CubeTypeID, Byte3> buildCube;
+
+	/// <summary>
+	/// The battle's builder of a cube on a machine's cell, from the machine id, which owns, arms
+	/// and joins the cube as the battle's first cubes are.
+	/// </summary>
+	public SpawnPlacementCommand BuildCubesWith(System.Action<int, CubeTypeID, Byte3> builder)
+	{
+		buildCube = builder;
+		return this;
+	}
 
 	public ICommand Inject(SpawnPlacementMessage message)
 	{
@@ -44,18 +53,12 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 		GameObject machine = Machines.GetGameObject(TargetType.Player, placement.MachineIndex);
 		machine.transform.position = placement.Position;
 		machine.transform.rotation = placement.Rotation;
+		machine.SetActive(true);
 		CubeEventSource cubes = Grids.GetCubeEvents(TargetType.Player, placement.MachineIndex);
 		foreach (ChunkDamageInfo chunk in cubes.GetDestroyedChunks())
-		{
-			Byte3 cell = chunk.gridPosition;
-			GameObject cubeObject = Spawner.CreateCubeObject(chunk.GetTypeInfo().cubeType, Vector3.zero, Quaternion.identity, TargetType.Player);
-			cubeObject.transform.parent = machine.transform;
-			cubeObject.transform.localPosition = new Vector3(cell.x, cell.y, cell.z);
-			cubes.AddCube(cell, chunk, cubeObject);
-		}
+			buildCube(placement.MachineIndex, chunk.GetTypeInfo().cubeType, chunk.gridPosition);
 		cubes.GetDestroyedChunks().Clear();
 		cubes.GetDamagedChunks().Clear();
-		machine.SetActive(true);
 		int playerId = Players.GetPlayerId(TargetType.Player, placement.MachineIndex);
 		Players.Revive(TargetType.Player, playerId);
 		Damage.AddTarget(TargetType.Player, playerId, cubes.GetCubeCount());

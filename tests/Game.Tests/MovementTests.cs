@@ -249,6 +249,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARespawnedRobotDrivesOnItsRebuiltWheelsWithItsRebuiltWeaponInItsSlot()
+		{
+			BattleStart battle = new BattleStart();
+			battle.Send(NetworkEvent.FireWeapon, BattleStart.Wreck(battle.Bot.data.playerId, battle.Local));
+			GameStart.RunFrames(2);
+			BattleStart.Input.SetAxis(MachineInputWrapper.FORWARD_INPUT_INDEX, 1f);
+			GameStart.RunFrames(30);
+
+			Assert.True(battle.Local.machine.GetComponent<Rigidbody>().velocity.z > 1f);
+			Simulation.Hardware.Weapons.WeaponComponentImplementor weapon = battle.Local.machine.GetComponentInChildren<Simulation.Hardware.Weapons.WeaponComponentImplementor>();
+			Svelto.DataStructures.FasterList<WeaponHandler> handlers = battle.Local.weaponSlots.Single().Handlers;
+			Assert.Contains(weapon, Enumerable.Range(0, handlers.Count).Select(index => handlers[index].afos));
+			battle.End();
+		}
+
+		[Fact]
 		public void OnlyTheLocalRigidbodySwitchesToContinuousCollisionWhenFast()
 		{
 			BattleStart battle = new BattleStart();
