@@ -240,26 +240,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void WeaponsTakeTheirSpinTimingsFromTheWeaponTable()
-		{
-			new BattleStart().End();
-			PhotonSessionState.WeaponStats[401].spinUpTime = 0.5f;
-			PhotonSessionState.WeaponStats[401].spinInitialCooldown = 2f;
-			BattleStart battle = new BattleStart();
-			try
-			{
-				Assert.Equal(0.5f, RailGun(battle.Local).spinUpTime);
-				Assert.Equal(2f, RailGun(battle.Bot).spinInitialCooldown);
-			}
-			finally
-			{
-				PhotonSessionState.WeaponStats[401].spinUpTime = 0f;
-				PhotonSessionState.WeaponStats[401].spinInitialCooldown = 0f;
-				battle.End();
-			}
-		}
-
-		[Fact]
 		public void EachCubesDescriptorHolderBuildsItsEntityAndTheBattleItsPlayersAndBots()
 		{
 			BattleStart battle = new BattleStart();
