@@ -578,7 +578,8 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 	/// <summary>
 	/// A cube is spawned on its cell, its scripts owned, put on the grid, its entity built from its
 	/// descriptor holder and its instance id sent on; a weapon goes in its robot's slot for its item,
-	/// one slot per item in the order found, the first switched on once the battle has started.
+	/// one slot per item in the order found, the first switched on once the battle has started, and
+	/// takes the place of the slot's destroyed weapons.
 	/// </summary>
 	void BuildCube(Robot robot, CubeTypeID type, Byte3 cell)
 	{
@@ -599,6 +600,9 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 				slot = new WeaponSlot(robot.weaponSlots.Count, weapon.itemDescriptor, default(CrosshairType));
 				robot.weaponSlots.Add(slot);
 			}
+			for (int index = slot.Handlers.Count - 1; index >= 0; index--)
+				if ((Object)slot.Handlers[index].afos == null)
+					slot.Handlers.UnorderredRemoveAt(index);
 			slot.AddHandler(new WeaponHandler { afos = weapon });
 		}
 		ModuleComponentImplementor module = cubeObject.GetComponent<ModuleComponentImplementor>();

@@ -260,7 +260,9 @@ namespace Game.Tests
 			Assert.True(battle.Local.machine.GetComponent<Rigidbody>().velocity.z > 1f);
 			Simulation.Hardware.Weapons.WeaponComponentImplementor weapon = battle.Local.machine.GetComponentInChildren<Simulation.Hardware.Weapons.WeaponComponentImplementor>();
 			Svelto.DataStructures.FasterList<WeaponHandler> handlers = battle.Local.weaponSlots.Single().Handlers;
-			Assert.Contains(weapon, Enumerable.Range(0, handlers.Count).Select(index => handlers[index].afos));
+			// The rebuilt weapon takes the destroyed one's place.
+			Assert.Equal(1, handlers.Count);
+			Assert.Same(weapon, handlers[0].afos);
 			battle.End();
 		}
 
