@@ -274,7 +274,9 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		Tick(container.Build<SurrenderVotePresenter>());
 		CubeDestroyBonusTracker destroyedCubes = container.Build<CubeDestroyBonusTracker>();
 		Tick(destroyedCubes);
-		container.Build<TargetEventHub>().SubscribePrimary((shooterId, targetId, cubes, targetType) => destroyedCubes.CountDestroyedCubes(shooterId, cubes));
+		// Against bots, the bots' bonus engine sends the cubes destroyed on them.
+		if (FeatureFlags.isClient)
+			container.Build<TargetEventHub>().SubscribePrimary((shooterId, targetId, cubes, targetType) => destroyedCubes.CountDestroyedCubes(shooterId, cubes));
 		container.Build<CubeCountTracker>();
 		enginesRoot = new EnginesRoot(ticker);
 		AddEngines(aiPower);

@@ -55,6 +55,9 @@ namespace Game.Tests
 			// Spawn positions come in 1/16 steps.
 			Assert.True(Vector3.Distance(new Vector3(10f, 0.5f, 0f), battle.Bot.machine.transform.position) < 0.01f);
 			UnityEngine.Object.Destroy(GameObject.Find("CubeDebris"));
+			// Nor do the wreck's cubes go again.
+			GameStart.RunFrames(300);
+			Assert.Single(battle.Root.Server.DestroyedCubesBonuses);
 
 			// The respawned bot has all its cubes again, and wrecking it again scores again.
 			battle.Send(NetworkEvent.FireWeapon, Wreck(Player, battle.Bot), 5);
@@ -112,25 +115,52 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CubesDamagedOnABotAndCubesDestroyedAreSentForBonusesAndComeBackAsStats()
+		public void CubesDamagedOnABotAndCubesDestroyedAreSentForBonusesOnceAndComeBackAsStats()
 		{
 			BattleStart battle = new BattleStart();
-			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 1, 1, 1, 10), Hit(Bot, 1, 2, 1, 10)));
+			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 1, 1, 1, 1000), Hit(Bot, 0, 2, 1, 1000)));
 			GameStart.RunFrames(290);
 			Assert.Empty(battle.Root.Server.DestroyedCubesBonuses);
 			GameStart.RunFrames(15);
-			// A body cube (value 10) and a rail gun (50), five seconds after the first.
-			Assert.Equal(new uint[] { 1, 1 }, new[] { battle.Root.Server.DestroyedCubesBonuses.Single()[Player][1], battle.Root.Server.DestroyedCubesBonuses.Single()[Player][7] });
-			Assert.Equal(60, battle.Get<StatRecorder>().GetStat(Player, InGameStatId.DestroyedCubes));
+			// A body cube (value 10) and a module (15), in one batch five seconds after the first.
+			Assert.Equal(new Dictionary<uint, uint> { { 1, 1 }, { 12, 1 } }, battle.Root.Server.DestroyedCubesBonuses.Single()[Player]);
+			Assert.Equal(25, battle.Get<StatRecorder>().GetStat(Player, InGameStatId.DestroyedCubes));
 
-			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 0, 1, 1, 100)));
+			// A cube only damaged goes too.
+			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 2, 1, 1, 10)));
+			GameStart.RunFrames(305);
+			Assert.Equal(2, battle.Root.Server.DestroyedCubesBonuses.Count);
+			Assert.Equal(35, battle.Get<StatRecorder>().GetStat(Player, InGameStatId.DestroyedCubes));
+			battle.End();
+		}
+
+		[Fact]
+		public void AgainstARemotePlayerDestroyedCubesGoForTheirBonusAfterFiveSecondsOrOnATickerEventOrAWorldSwitch()
+		{
+			Servers.StandInServer.Player.AgainstPlayers = true;
+			BattleStart battle;
+			try
+			{
+				battle = new BattleStart();
+			}
+			finally
+			{
+				Servers.StandInServer.Player.AgainstPlayers = false;
+			}
+			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 1, 1, 1, 1000), Hit(Bot, 0, 2, 1, 10)));
+			GameStart.RunFrames(290);
+			Assert.Empty(battle.Root.Server.DestroyedCubesBonuses);
+			GameStart.RunFrames(15);
+			Assert.Equal(new Dictionary<uint, uint> { { 1, 1 } }, battle.Root.Server.DestroyedCubesBonuses.Single()[Player]);
+			Assert.Equal(10, battle.Get<StatRecorder>().GetStat(Player, InGameStatId.DestroyedCubes));
+
+			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 0, 1, 1, 1000)));
 			battle.Get<ActionChannel>().Broadcast();
 			GameStart.RunFrames(3);
 			Assert.Equal(2, battle.Root.Server.DestroyedCubesBonuses.Count);
-			Assert.Equal(70, battle.Get<StatRecorder>().GetStat(Player, InGameStatId.DestroyedCubes));
 
 			// A world switch sends what is pending; an empty batch sends nothing.
-			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 2, 1, 1, 100)));
+			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 2, 1, 1, 1000)));
 			((WorldSwitchController)battle.Get<IWorldSwitchController>()).SwitchWorld(default(WorldSwitchMode));
 			battle.Get<ActionChannel>().Broadcast();
 			GameStart.RunFrames(3);
