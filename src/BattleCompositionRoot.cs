@@ -275,8 +275,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		CubeDestroyBonusTracker destroyedCubes = container.Build<CubeDestroyBonusTracker>();
 		Tick(destroyedCubes);
 		// Against bots, the bots' bonus engine sends the cubes destroyed on them.
-		if (FeatureFlags.isClient)
-			container.Build<TargetEventHub>().SubscribePrimary((shooterId, targetId, cubes, targetType) => destroyedCubes.CountDestroyedCubes(shooterId, cubes));
+		TargetRegistry targets = container.Build<TargetRegistry>();
+		container.Build<TargetEventHub>().SubscribePrimary((shooterId, targetId, cubes, targetType) =>
+		{
+			if (FeatureFlags.isClient || targetType != TargetType.Player || targets.IsLocalPlayer(targetType, targetId))
+				destroyedCubes.CountDestroyedCubes(shooterId, cubes);
+		});
 		container.Build<CubeCountTracker>();
 		enginesRoot = new EnginesRoot(ticker);
 		AddEngines(aiPower);

@@ -131,6 +131,11 @@ namespace Game.Tests
 			GameStart.RunFrames(305);
 			Assert.Equal(2, battle.Root.Server.DestroyedCubesBonuses.Count);
 			Assert.Equal(35, battle.Get<StatRecorder>().GetStat(Player, InGameStatId.DestroyedCubes));
+
+			// The cubes the bot destroys on the player go too, once.
+			battle.Send(NetworkEvent.FireWeapon, Shot(Bot, Hit(Player, 0, 1, 0, 1000)));
+			GameStart.RunFrames(305);
+			Assert.Equal(new Dictionary<uint, uint> { { 1, 1 } }, battle.Root.Server.DestroyedCubesBonuses.Skip(2).Single()[Bot]);
 			battle.End();
 		}
 
