@@ -24,6 +24,22 @@ namespace Game.Tests
 				GameStart.RunFrames(1);
 		}
 
+		/// <summary>
+		/// A battle the player queued against players, so a match against a remote player.
+		/// </summary>
+		public static BattleStart AgainstAPlayer()
+		{
+			Servers.StandInServer.Player.AgainstPlayers = true;
+			try
+			{
+				return new BattleStart();
+			}
+			finally
+			{
+				Servers.StandInServer.Player.AgainstPlayers = false;
+			}
+		}
+
 		public BattleCompositionRoot Root
 		{
 			get { return Context.CompositionRoot; }

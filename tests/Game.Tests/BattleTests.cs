@@ -142,16 +142,7 @@ namespace Game.Tests
 		[Fact]
 		public void AgainstARemotePlayerDestroyedCubesGoForTheirBonusAfterFiveSecondsOrOnATickerEventOrAWorldSwitch()
 		{
-			Servers.StandInServer.Player.AgainstPlayers = true;
-			BattleStart battle;
-			try
-			{
-				battle = new BattleStart();
-			}
-			finally
-			{
-				Servers.StandInServer.Player.AgainstPlayers = false;
-			}
+			BattleStart battle = AgainstAPlayer();
 			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 1, 1, 1, 1000), Hit(Bot, 0, 2, 1, 10)));
 			GameStart.RunFrames(290);
 			Assert.Empty(battle.Root.Server.DestroyedCubesBonuses);

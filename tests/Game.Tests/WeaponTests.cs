@@ -66,18 +66,10 @@ namespace Game.Tests
 			battle.End();
 
 			// A match against a remote player is a client's.
-			Servers.StandInServer.Player.AgainstPlayers = true;
-			try
-			{
-				battle = new BattleStart();
-				Fire(battle, Shot(Player, Hit(Bot, 1, 1, 1, 10)));
-				Fire(battle, Shot(Player, Hit(Bot, 2, 1, 1, 10), Hit(Bot, 9, 9, 9, 10)));
-				Fire(battle, Shot(Player, Hit(Bot, 9, 9, 9, 10)));
-			}
-			finally
-			{
-				Servers.StandInServer.Player.AgainstPlayers = false;
-			}
+			battle = AgainstAPlayer();
+			Fire(battle, Shot(Player, Hit(Bot, 1, 1, 1, 10)));
+			Fire(battle, Shot(Player, Hit(Bot, 2, 1, 1, 10), Hit(Bot, 9, 9, 9, 10)));
+			Fire(battle, Shot(Player, Hit(Bot, 9, 9, 9, 10)));
 			Assert.Equal(new[] { "WeaponHit", "WeaponHit", "WeaponMiss" }, Fabric.EventManager.Instance.posted);
 			battle.End();
 		}
