@@ -335,6 +335,12 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 			}
 		}
 
+		// As on loading, a roster of 50 or more keeps that button disabled whatever the rank set.
+		if (members.Length >= 50)
+		{
+			DispatchGenericMessage(new GenericComponentMessage(MessageType.Disable, StringTable2.Get(462396988), StringTable2.Get(462369587)));
+		}
+
 		// OnClanLeft also clears _isInClan, so the clear here is only a duplicate. Member details
 		// still reload afterwards either way.
 		if (!isStillMember)
@@ -665,18 +671,19 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 				}
 			}
 
-			// A roster of 50 or more disables that button. For example, 49 members leaves it
-			// enabled and 50 disables it.
+			ToggleButtonsVisibleForRank();
+
+			// A roster of 50 or more disables that button after the rank has set it, so the rank
+			// cannot enable it again. For example, 49 members leaves it to the rank and 50
+			// disables it.
 			if (numberOfClanMembers >= 50)
 			{
 				DispatchGenericMessage(new GenericComponentMessage(MessageType.Disable, StringTable2.Get(462396988), StringTable2.Get(462369587)));
 			}
-			else
+			else if (_yourClanRank != ClanRole.Member)
 			{
 				DispatchGenericMessage(new GenericComponentMessage(MessageType.Enable, StringTable2.Get(462396988), StringTable2.Get(462369587)));
 			}
-
-			ToggleButtonsVisibleForRank();
 		}
 		else
 		{
@@ -691,9 +698,14 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 		DispatchGenericMessage(new GenericComponentMessage(MessageType.RefreshData, StringTable2.Get(462396988), string.Empty));
 	}
 
+	/// <summary>
+	/// The status is null until the platoon status has been fetched once; the invite buttons then
+	/// keep their state.
+	/// </summary>
 	void ReloadClanMembersList(ClanStatusUpdate status)
 	{
-		UpdateClanMateSocialActivity(status);
+		if (status != null)
+			UpdateClanMateSocialActivity(status);
 		DispatchGenericMessage(new GenericComponentMessage(MessageType.RefreshData, StringTable2.Get(462396988), string.Empty));
 	}
 

@@ -6,12 +6,12 @@ internal sealed class GameModeRequest
     private bool _isDefault;
 
     /// <summary>
-    /// This overload ignores requiresLogin, so the flag stays false, and the mode is left at its
-    /// default value.
+    /// This overload leaves the mode at its default value.
     /// </summary>
     public GameModeRequest(string name, bool requiresLogin)
     {
         _name = name;
+        _requiresLogin = requiresLogin;
         _isDefault = false;
     }
 

@@ -337,7 +337,7 @@ sealed class IlReader : IDisposable
                 throw new ArgumentException();
         }
 
-        return position;
+        return position - origin;
     }
 
     public void SetLength(long value)

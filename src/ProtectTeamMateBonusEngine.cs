@@ -33,8 +33,6 @@ internal sealed class ProtectTeamMateBonusEngine : BonusEngineBase, IWaitForFram
 		if (node is AIAgentDataComponentsNode)
 		{
 			var aiNode = node as AIAgentDataComponentsNode;
-			// Trackers are never removed in Remove, so re-adding a bot with the same id throws on
-			// the duplicate key.
 			trackers.Add(aiNode.aiBotIdData.playerId, new BonusTracker(aiNode.protectTeamMateBonusComponent.cachedcubes, -1f));
 			_bonusComponents.Add(aiNode.aiBotIdData.playerId, aiNode.protectTeamMateBonusComponent);
 		}
@@ -49,6 +47,7 @@ internal sealed class ProtectTeamMateBonusEngine : BonusEngineBase, IWaitForFram
 		if (node is AIAgentDataComponentsNode)
 		{
 			var aiNode = node as AIAgentDataComponentsNode;
+			trackers.Remove(aiNode.aiBotIdData.playerId);
 			_bonusComponents.Remove(aiNode.aiBotIdData.playerId);
 		}
 	}

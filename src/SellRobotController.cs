@@ -86,7 +86,9 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     }
 
     private void CloseDialog() {
-      ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+      // With no dialog set, or after it was cleared, there is nothing to close.
+      if ((UnityEngine.Object) this._dialog != (UnityEngine.Object) null)
+        ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
     }
 
     private void OnSellFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {

@@ -57,10 +57,9 @@ sealed class WeaponStateSnapshot : BinarySerializable
                     // round trip.
                     writer.Write((byte) amountOfNodes);
                     writer.Write((byte) amountOfModules);
-                    // Nodes are written from the last index to the first. Deserialize appends them
-                    // in the order it reads them, so the rebuilt lists come out in reverse of the
-                    // sender's order.
-                    for (var i = amountOfNodes - 1; i >= 0; i--)
+                    // Nodes are written from the first index to the last. Deserialize appends them
+                    // in the order it reads them, so the rebuilt lists keep the sender's order.
+                    for (var i = 0; i < amountOfNodes; i++)
                     {
                         writer.Write(
                             FloatQuantizer.Compress(Positions[i].x, FloatQuantizer.QuantizationRange.Half16Bit));

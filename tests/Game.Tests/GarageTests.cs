@@ -193,6 +193,9 @@ namespace Game.Tests
 			seller.Open(22);
 			game.Get<IGuiScreenManager>().ShowScreen(GuiScreens.Garage);
 			Assert.False(dialog.gameObject.activeSelf);
+			// With the dialog cleared, a screen change has nothing to close.
+			seller.ClearDialog(dialog);
+			game.Get<IGuiScreenManager>().ShowScreen(GuiScreens.RobotShop);
 		}
 
 		[Fact]

@@ -34,6 +34,8 @@ namespace Game.Tests
 			reader.SetLength(300);
 			Assert.Equal(512, reader.RemainingCapacity());
 			Assert.Throws<IOException>(() => reader.Seek(-1, SeekOrigin.Begin));
+			// Positions are told from the reader's start index, as MemoryStream tells them.
+			Assert.Equal(new MemoryStream(data, 4, 6).Seek(2, SeekOrigin.Begin), new IlReader(data, 4, 6).Seek(2, SeekOrigin.Begin));
 			Assert.Throws<Exception>(() => new IlReader(new byte[4]).Write(data, 0, 5));
 		}
 

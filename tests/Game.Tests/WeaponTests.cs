@@ -393,7 +393,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RailStateSnapshotsComeBackInReverseNodeOrderWithTheirFlags()
+		public void RailStateSnapshotsComeBackInNodeOrderWithTheirFlags()
 		{
 			WeaponStateSnapshot snapshot = new WeaponStateSnapshot();
 			FasterList<Vector3> positions = new FasterList<Vector3>();
@@ -414,15 +414,15 @@ namespace Game.Tests
 			snapshot.Populate(2, 1, new ActivableItemDescriptor(ItemCategory.RailGun, ItemSize.Huge), positions, directions, horizontal, primary, 0.75f, targets);
 			byte[] bytes = snapshot.Serialize();
 			// Primary and horizontal together give 0b11.
-			Assert.Equal(1, bytes[2 + 12]);
-			Assert.Equal(3, bytes[2 + 14 + 12]);
+			Assert.Equal(3, bytes[2 + 12]);
+			Assert.Equal(1, bytes[2 + 14 + 12]);
 
 			WeaponStateSnapshot back = new WeaponStateSnapshot(bytes);
-			Assert.Equal(new Vector3(1f, 2f, 3f), back.Positions[1]);
-			Assert.Equal(new Vector3(-4f, 5.5f, 6f), back.Positions[0]);
-			Assert.Equal(Vector3.up, back.Tints[0]);
-			Assert.Equal(new[] { false, true }, new[] { back.areHorizontal[0], back.areHorizontal[1] });
-			Assert.Equal(TargetType.TeamBase, back.TargetTypes[1]);
+			Assert.Equal(new Vector3(1f, 2f, 3f), back.Positions[0]);
+			Assert.Equal(new Vector3(-4f, 5.5f, 6f), back.Positions[1]);
+			Assert.Equal(Vector3.up, back.Tints[1]);
+			Assert.Equal(new[] { true, false }, new[] { back.areHorizontal[0], back.areHorizontal[1] });
+			Assert.Equal(TargetType.TeamBase, back.TargetTypes[0]);
 			Assert.Equal(0.75f, back.Spread);
 			Assert.Equal(ItemSize.Huge, back.weaponDescriptor.itemSize);
 		}
