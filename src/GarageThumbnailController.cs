@@ -65,7 +65,7 @@ internal sealed class GarageThumbnailController : IWaitForFrameworkDestruction, 
 	public static string GenerateCacheKey(string id)
 	{
 		var account = User.Instance().Username;
-		var hash = new System.Security.Cryptography.SHA1CryptoServiceProvider();
+		using var hash = new System.Security.Cryptography.SHA1CryptoServiceProvider();
 		var accountBytes = System.Text.Encoding.UTF8.GetBytes(account);
 		var hashedAccountBytes = hash.ComputeHash(accountBytes);
 

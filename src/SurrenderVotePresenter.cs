@@ -168,8 +168,11 @@ internal sealed class SurrenderVotePresenter : IWaitForFrameworkDestruction, Sve
 
     private IEnumerator HideAfterDelay()
     {
-        // Waits two seconds before the closing sound plays and the window hides.
+        // Waits two seconds before the closing sound plays and the window hides; a window unbound
+        // meanwhile is gone already.
         yield return new WaitForSecondsEnumerator(2f);
+        if (_view == null)
+            yield break;
         Fabric.EventManager.Instance.PostEvent(StringTable2.Get(462341161), Fabric.EventAction.PlaySound);
         _view.Hide();
     }

@@ -123,8 +123,8 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
             return;
         }
 
-        // Pricing runs when the gate delivers the player's balance; the listener is cleared after
-        // an upload result.
+        // Pricing runs when the gate delivers the player's balance; the listener is cleared once
+        // the upload answers or fails.
         UploadGate.SetListener(balance =>
         {
             _thumbnail = _thumbnailCreator.AllocateNewThumbnail();
@@ -186,6 +186,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     void OnUploadFailed(ServiceBehaviour behaviour)
     {
         UploadNotifier.Hide();
+        UploadGate.SetListener(null);
         ErrorReporter.Report(behaviour);
     }
 
