@@ -28,12 +28,13 @@ internal abstract class ClanPresenter
 	public virtual IEnumerator LoadData()
 	{
 		bool answered = mode == ClanViewMode.NoClan;
+		ServiceAnswer<ClanDataResponse> answer = new ServiceAnswer<ClanDataResponse>(clan => { OnLoaded(clan); answered = true; }, failure => answered = true);
 		if (answered)
 			OnLoaded(null);
 		else if (mode == ClanViewMode.YourClan)
-			((IServiceRequestFactory)requests).Create<IRequestHandler2>().SetAnswer(new ServiceAnswer<ClanDataResponse>(clan => { OnLoaded(clan); answered = true; }, failure => answered = true)).Execute();
+			((IServiceRequestFactory)requests).Create<IRequestHandler2>().SetAnswer(answer).Execute();
 		else
-			((IServiceRequestFactory)requests).Create<AnotherClanRequest, string>(clanName).SetAnswer(new ServiceAnswer<ClanDataResponse>(clan => { OnLoaded(clan); answered = true; }, failure => answered = true)).Execute();
+			((IServiceRequestFactory)requests).Create<AnotherClanRequest, string>(clanName).SetAnswer(answer).Execute();
 		while (!answered)
 			yield return null;
 	}
