@@ -46,8 +46,7 @@ internal sealed partial class MethodInvoker {
 							}
 							resolved = this.hfh[typeReference.src()];
 						}
-						ValueList<GenericArgument> param = TypeHelper.abmz(typeReference.squ());
-						resolved = TypeHelper.abna(resolved, param);
+						resolved = TypeHelper.abna(resolved, TypeHelper.abmz(typeReference.squ()));
 						type = resolved;
 					}
 					else
@@ -58,9 +57,9 @@ internal sealed partial class MethodInvoker {
 						{
 							// The reference text is split at the first comma into type name and
 							// assembly name, so it needs a comma when Type.GetType fails.
-							int num = text.IndexOf(',');
-							string typeName = text.Substring(0, num);
-							string assemblyName = text.Substring(num + 1, text.Length - num - 1).Trim();
+							int comma = text.IndexOf(',');
+							string typeName = text.Substring(0, comma);
+							string assemblyName = text.Substring(comma + 1, text.Length - comma - 1).Trim();
 							foreach (System.Reflection.Assembly assembly in System.AppDomain.CurrentDomain.GetAssemblies())
 							{
 								string location = null;
@@ -107,15 +106,15 @@ internal sealed partial class MethodInvoker {
 						}
 						if (typeReference.sqy())
 						{
-							System.Type[] array = new System.Type[typeReference.sra().Length];
+							System.Type[] genericArguments = new System.Type[typeReference.sra().Length];
 							for (int i = 0; i < typeReference.sra().Length; i++)
 							{
-								array[i] = this.ResolveType(typeReference.sra()[i].vxr());
+								genericArguments[i] = this.ResolveType(typeReference.sra()[i].vxr());
 							}
 							System.Type genericTypeDefinition = TypeHelper.abmw(resolved).GetGenericTypeDefinition();
-							ValueList<GenericArgument> param2 = TypeHelper.abmy(resolved);
-							resolved = genericTypeDefinition.MakeGenericType(array);
-							resolved = TypeHelper.abna(resolved, param2);
+							ValueList<GenericArgument> modifiers = TypeHelper.abmy(resolved);
+							resolved = genericTypeDefinition.MakeGenericType(genericArguments);
+							resolved = TypeHelper.abna(resolved, modifiers);
 							// Instantiations built from resolved arguments are not cached, so each
 							// lookup rebuilds the type from its current arguments.
 							cacheable = false;
@@ -188,7 +187,7 @@ internal sealed partial class MethodInvoker {
 				{
 					if (context != null)
 					{
-						((System.IDisposable)context).Dispose();
+						context.Dispose();
 					}
 				}
 			}
@@ -230,12 +229,12 @@ internal sealed partial class MethodInvoker {
 	{
 		// The count is a signed 16-bit value, so a negative count makes the array allocation
 		// throw.
-		ParameterDescriptor[] array = new ParameterDescriptor[(int)reader.ReadInt16()];
-		for (int i = 0; i < array.Length; i++)
+		ParameterDescriptor[] parameters = new ParameterDescriptor[reader.ReadInt16()];
+		for (int i = 0; i < parameters.Length; i++)
 		{
-			array[i] = this.hop(reader);
+			parameters[i] = this.hop(reader);
 		}
-		return array;
+		return parameters;
 	}
 
 	private void ReleaseLock(ref MethodInvoker.LockState state)
