@@ -2,7 +2,7 @@ internal sealed class WeakKey<T0> : System.IEquatable<WeakKey<T0>> where T0 : cl
     private int hashCode;
     private System.WeakReference reference;
     public WeakKey(T0 target) {
-        this.reference = new System.WeakReference((object)target);
+        this.reference = new System.WeakReference(target);
         // The hash is taken now so it stays fixed after collection; a null target throws here.
         this.hashCode = target.GetHashCode();
     }
@@ -37,14 +37,14 @@ internal sealed class WeakKey<T0> : System.IEquatable<WeakKey<T0>> where T0 : cl
         if (left.hashCode != right.hashCode) {
             return false;
         }
-        T0 item = (T0)left.reference.Target;
-        T0 item2 = (T0)right.reference.Target;
+        T0 leftTarget = (T0)left.reference.Target;
+        T0 rightTarget = (T0)right.reference.Target;
         // Once either target is collected, keys never compare equal, not even a key with itself.
-        if (item == null || item2 == null) {
+        if (leftTarget == null || rightTarget == null) {
             return false;
         }
         // Compares references, since T0 has only the class constraint.
-        return item == item2;
+        return leftTarget == rightTarget;
     }
 
     public static bool operator !=(WeakKey<T0> left, WeakKey<T0> right) {

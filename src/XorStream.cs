@@ -25,30 +25,30 @@ internal sealed class XorStream : Stream {
     private byte XorByte(byte value, long position) {
       // Only the low byte survives the cast, so the mask repeats every 256 positions for a given
       // key.
-      byte num = (byte) (this._key ^ -559030707 ^ (int) (uint) position);
-      return (byte) ((uint) value ^ (uint) num);
+      byte mask = (byte) (this._key ^ -559030707 ^ (int) position);
+      return (byte) (value ^ mask);
     }
 
     public override void Write(byte[] buffer, int offset, int count) {
-      byte[] numArray = new byte[count];
-      Buffer.BlockCopy((Array) buffer, offset, (Array) numArray, 0, count);
+      byte[] masked = new byte[count];
+      Buffer.BlockCopy(buffer, offset, masked, 0, count);
       // The position is read before the base write advances it. Masking works on a copy, leaving
       // the caller's buffer unchanged.
       long position = this.Position;
       for (int index = 0; index < count; ++index)
-        numArray[index] = this.XorByte(numArray[index], position + (long) index);
-      this.GetBaseStream().Write(numArray, 0, count);
+        masked[index] = this.XorByte(masked[index], position + index);
+      this.GetBaseStream().Write(masked, 0, count);
     }
 
     public override int Read(byte[] buffer, int offset, int count) {
       long position = this.Position;
-      byte[] numArray = new byte[count];
-      int num = this.GetBaseStream().Read(numArray, 0, count);
+      byte[] masked = new byte[count];
+      int bytesRead = this.GetBaseStream().Read(masked, 0, count);
       // Only the bytes actually read are unmasked. A short read leaves the rest of the caller's
       // buffer untouched.
-      for (int index = 0; index < num; ++index)
-        buffer[index + offset] = this.XorByte(numArray[index], position + (long) index);
-      return num;
+      for (int index = 0; index < bytesRead; ++index)
+        buffer[index + offset] = this.XorByte(masked[index], position + index);
+      return bytesRead;
     }
 
     /// <summary>
