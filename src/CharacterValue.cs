@@ -72,7 +72,7 @@ internal sealed class CharacterValue : StackItem
                 SetValue((char)((UnsignedShortValue)other).GetValue());
                 break;
             case 2:
-                SetValue((char)(int)((IntValue)other).GetValue());
+                SetValue((char)((IntValue)other).GetValue());
                 break;
             case 3:
                 SetValue((char)(uint)((SByteValue)other).GetValue());
@@ -90,7 +90,7 @@ internal sealed class CharacterValue : StackItem
                 SetValue(((CharacterValue)other).GetValue());
                 break;
             case 23:
-                SetValue(Convert.ToChar((object)((EnumValue)other).GetValue()));
+                SetValue(Convert.ToChar(((EnumValue)other).GetValue()));
                 break;
             // Any kind not listed here cannot be converted to a char.
             default:

@@ -16,8 +16,7 @@ internal sealed class RandomGeometry
     {
         float x = UnityEngine.Random.Range(0f, 2f);
         float density = Mathf.Exp(-x * x * 0.5f) * InverseSqrtTwoPi;
-        float value = 1f - density * 2.5f;
-        return value;
+        return 1f - density * 2.5f;
     }
 
     public static float RandomAngle()

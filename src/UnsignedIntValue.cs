@@ -114,13 +114,13 @@ internal sealed class UnsignedIntValue : StackItem
 			SetValue((uint)((LongValue)other).GetValue());
 			break;
 		case 23:
-			SetValue(Convert.ToUInt32((object)((EnumValue)other).GetValue()));
+			SetValue(Convert.ToUInt32(((EnumValue)other).GetValue()));
 			break;
 		case 16:
 			SetValue(Convert.ToUInt32(((StringValue)other).GetValue()));
 			break;
 		case 2:
-			SetValue((uint)(int)((IntValue)other).GetValue());
+			SetValue((uint)((IntValue)other).GetValue());
 			break;
 		case 3:
 			SetValue((uint)((SByteValue)other).GetValue());
