@@ -4,7 +4,7 @@ using Svelto.IoC;
 
 internal sealed class StartupBootstrap : StartupTaskBase, Svelto.Context.IWaitForFrameworkInitialization
 {
-    [Inject] internal ITutorialScreenController Context { private get; set; }
+    [Inject] internal ITutorialScreenController TutorialScreen { private get; set; }
 
     /// <summary>
     /// Preloads the tutorial screen, then keeps this startup task running one frame at a time until
@@ -12,9 +12,9 @@ internal sealed class StartupBootstrap : StartupTaskBase, Svelto.Context.IWaitFo
     /// </summary>
     protected override IEnumerator CreateRoutine()
     {
-        Context.Preload();
+        TutorialScreen.Preload();
 
-        while (Context.CanGoNext() == false)
+        while (TutorialScreen.CanGoNext() == false)
             yield return null;
     }
 
@@ -26,9 +26,9 @@ internal sealed class StartupBootstrap : StartupTaskBase, Svelto.Context.IWaitFo
 
     void TryShowTutorial()
     {
-        if (Context.CanGoPrevious())
+        if (TutorialScreen.CanGoPrevious())
         {
-            Context.ShowTutorial();
+            TutorialScreen.ShowTutorial();
             Utility.Console.Log(StringTable2.aaia(462348099));
         }
         else

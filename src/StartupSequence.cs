@@ -6,13 +6,13 @@ using Svelto.ServiceLayer;
 
 sealed class StartupSequence : ga
 {
-    ITutorialScreenController startupServices;
+    ITutorialScreenController tutorialScreen;
 
     [Inject]
-    internal ITutorialScreenController StartupServices
+    internal ITutorialScreenController TutorialScreen
     {
-        private get { return startupServices; }
-        set { startupServices = value; }
+        private get { return tutorialScreen; }
+        set { tutorialScreen = value; }
     }
 
     /// <summary>
@@ -23,13 +23,13 @@ sealed class StartupSequence : ga
     {
         argn.__nedd57646a16106ad05e79ff8(ShortCutMode.NoKeyboardInputAllowed);
         gdz();
-        StartupServices.Preload();
+        TutorialScreen.Preload();
 
-        while (!StartupServices.CanGoNext())
+        while (!TutorialScreen.CanGoNext())
             yield return null;
-        StartupServices.GoNext();
+        TutorialScreen.GoNext();
 
-        while (!StartupServices.IsTutorialCompleted())
+        while (!TutorialScreen.IsTutorialCompleted())
             yield return null;
         argv.ahqb();
 
@@ -74,8 +74,8 @@ sealed class StartupSequence : ga
         while (argh.kle())
             yield return null;
 
-        if (StartupServices.CanGoPrevious())
-            StartupServices.ShowTutorial();
+        if (TutorialScreen.CanGoPrevious())
+            TutorialScreen.ShowTutorial();
 
         Utility.Console.LogWarning(StringTable2.aaia(462377941));
         argn.__nedd57646a16106ad05e79ff8(ShortCutMode.AllShortCuts);
