@@ -13,7 +13,7 @@ internal sealed class ProxyCommandRunner
     }
 
     [Inject]
-    public CommandFactory ContainerBuilder
+    public CommandFactory CommandFactory
     {
         private get;
         set;
@@ -21,7 +21,7 @@ internal sealed class ProxyCommandRunner
 
     public void RunCommand()
     {
-        ProxyCommand command = this.ContainerBuilder.Build<ProxyCommand>();
+        ProxyCommand command = this.CommandFactory.Build<ProxyCommand>();
         command.Execute();
     }
 }

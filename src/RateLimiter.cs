@@ -15,7 +15,7 @@ internal sealed class RateLimiter
     /// Holds the velocity used on the previous step; Step blends toward it when clamping and
     /// compares against it for the settled check.
     /// </summary>
-    private float _priorAcceleration;
+    private float _priorVelocity;
 
     public RateLimiter(float maximumAcceleration, float maximumVelocity)
     {
@@ -30,7 +30,7 @@ internal sealed class RateLimiter
 
     public void Reset()
     {
-        this._priorAcceleration = 0f;
+        this._priorVelocity = 0f;
     }
 
     /// <summary>
@@ -51,20 +51,20 @@ internal sealed class RateLimiter
             // Keeps the sign and sets the magnitude to the maximum; velocity cannot be zero here
             // because its absolute value exceeds the maximum.
             velocity = this._maximumVelocity * Math.Abs(velocity) / velocity;
-            float acceleration = -(this._priorAcceleration - velocity) * rate;
+            float acceleration = -(this._priorVelocity - velocity) * rate;
             // Blends from the previous velocity toward the clamped one instead of jumping to it.
             // Example: previous 0, clamped 5, rate 10, dt 0.02 gives acceleration 50 and velocity
             // 1.
-            velocity = acceleration * dt + this._priorAcceleration;
+            velocity = acceleration * dt + this._priorVelocity;
         }
-        else if (Math.Abs(velocity) < 0.25 * this._maximumVelocity && Mathf.Abs(velocity - this._priorAcceleration) / dt < 0.18f)
+        else if (Math.Abs(velocity) < 0.25 * this._maximumVelocity && Mathf.Abs(velocity - this._priorVelocity) / dt < 0.18f)
         {
             result = true;
         }
         point = variable + velocity * dt;
         // Stored only after the settled check, so that check compares against the previous step's
         // velocity.
-        this._priorAcceleration = velocity;
+        this._priorVelocity = velocity;
         return result;
     }
 }
