@@ -23,7 +23,7 @@ internal sealed partial class MethodInvoker
 	// Guards reading the method stream, which invokers may share.
 	private static readonly object hfd = new object();
 	// The return type that leaves no result.
-	private static readonly System.Type hex = typeof(void);
+	private static readonly System.Type voidType = typeof(void);
 
 	private readonly System.Reflection.Module hfz = typeof(MethodInvoker).Module;
 	// The evaluation stack.

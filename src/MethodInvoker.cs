@@ -192,9 +192,9 @@ internal sealed partial class MethodInvoker {
 				}
 			}
 			// Return value is taken from the stack only when the method's return type differs from
-			// hex and the stack is non-empty; otherwise null.
+			// voidType and the stack is non-empty; otherwise null.
 			System.Type type = this.ResolveType(this.hfq.gnn());
-			if (type != MethodInvoker.hex && this.hft.Count > 0)
+			if (type != MethodInvoker.voidType && this.hft.Count > 0)
 			{
 				result = DynamicInvoker.agvc(null, type).CopyFrom(this.hhv()).BoxedValue;
 			}
