@@ -89,44 +89,44 @@ internal sealed class CubeRarityRequest : PhotonRequestBase2<ReadOnlyDictionary<
 
     protected override ReadOnlyDictionary<uint, CubeRarityData> ParseResponse(OperationResponse response)
     {
-        Dictionary<uint, CubeRarityData> dictionary = new Dictionary<uint, CubeRarityData>();
+        Dictionary<uint, CubeRarityData> rarities = new Dictionary<uint, CubeRarityData>();
         // Parameter 1 must be a dictionary from hex string keys to hashtables; any other shape
         // throws on the cast.
-        foreach (KeyValuePair<string, Hashtable> current in (Dictionary<string, Hashtable>)response.Parameters[1])
+        foreach (KeyValuePair<string, Hashtable> record in (Dictionary<string, Hashtable>)response.Parameters[1])
         {
-            uint result;
+            uint cubeTypeId;
             // Keys are parsed as hexadecimal without a prefix, so "1A" gives 26; a key that does
             // not parse aborts the whole table.
-            if (!uint.TryParse(current.Key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out result))
+            if (!uint.TryParse(record.Key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out cubeTypeId))
             {
                 throw new Exception(StringTable2.GetString(462355061));
             }
-            Hashtable value = current.Value;
+            Hashtable value = record.Value;
             try
             {
-                string text = Convert.ToString(value[StringTable2.GetString(462354849)]);
+                string rarityName = Convert.ToString(value[StringTable2.GetString(462354849)]);
                 Loot.CubeRarity rarity;
                 // Any rarity name not among the five known ones throws, and one bad entry fails
                 // the whole response.
-                if (text.Equals(StringTable2.GetString(462354868)))
+                if (rarityName.Equals(StringTable2.GetString(462354868)))
                 {
                     rarity = Loot.CubeRarity.Common;
                 }
-                else if (text.Equals(StringTable2.GetString(462354887)))
+                else if (rarityName.Equals(StringTable2.GetString(462354887)))
                 {
                     rarity = Loot.CubeRarity.Uncommon;
                 }
-                else if (text.Equals(StringTable2.GetString(462354904)))
+                else if (rarityName.Equals(StringTable2.GetString(462354904)))
                 {
                     rarity = Loot.CubeRarity.Rare;
                 }
-                else if (text.Equals(StringTable2.GetString(462354925)))
+                else if (rarityName.Equals(StringTable2.GetString(462354925)))
                 {
                     rarity = Loot.CubeRarity.Epic;
                 }
                 else
                 {
-                    if (!text.Equals(StringTable2.GetString(462354914)))
+                    if (!rarityName.Equals(StringTable2.GetString(462354914)))
                     {
                         throw new Exception(StringTable2.GetString(462354930));
                     }
@@ -144,16 +144,16 @@ internal sealed class CubeRarityRequest : PhotonRequestBase2<ReadOnlyDictionary<
                 CubeRarityData data = new CubeRarityData(id, rarity, localMin, localMax, index, sndLineVCrossing, colliding, inActive);
                 // A repeated key after parsing, such as "a" and "A", makes Add throw, and that is
                 // reported as a failed entry.
-                dictionary.Add(result, data);
+                rarities.Add(cubeTypeId, data);
             }
             catch
             {
-                throw new Exception(StringTable2.GetString(462354588) + result);
+                throw new Exception(StringTable2.GetString(462354588) + cubeTypeId);
             }
         }
         // The cache is replaced only after every entry parsed, so a failure leaves any earlier
         // cache in place.
-        PhotonSessionState.CubeRarities = dictionary;
+        PhotonSessionState.CubeRarities = rarities;
         MarkDone();
         return new ReadOnlyDictionary<uint, CubeRarityData>(PhotonSessionState.CubeRarities);
     }

@@ -1,5 +1,5 @@
 internal abstract class DispatchCommand : ServiceAnswerRequest2 {
-    public DispatchCommand(string a, string b, int c) : base(a, b, c) {
+    public DispatchCommand(string errorTitle, string errorBody, int retries) : base(errorTitle, errorBody, retries) {
     }
     protected override short GetDefaultShortCode() {
         return 9;

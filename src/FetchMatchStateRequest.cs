@@ -47,16 +47,16 @@ using ExitGames.Client.Photon;
         {
             var hashtable = callResult.Parameters[66] as Hashtable;
             uint gameId = Convert.ToUInt32(hashtable[StringTable2.aaia(462354441)]);
-            uint tmp1 = Convert.ToUInt32(hashtable[StringTable2.aaia(462354460)]);
-            bool tmp2 = Convert.ToBoolean(hashtable[StringTable2.aaia(462354448)]);
-            uint tmp3 = Convert.ToUInt32(hashtable[StringTable2.aaia(462354490)]);
+            uint first = Convert.ToUInt32(hashtable[StringTable2.aaia(462354460)]);
+            bool second = Convert.ToBoolean(hashtable[StringTable2.aaia(462354448)]);
+            uint third = Convert.ToUInt32(hashtable[StringTable2.aaia(462354490)]);
             // Caching the values lets later Execute calls skip the round trip.
             PhotonSessionState.aetq = gameId;
-            PhotonSessionState.aets = tmp1;
-            PhotonSessionState.aett = tmp2;
-            PhotonSessionState.aetr = tmp3;
+            PhotonSessionState.aets = first;
+            PhotonSessionState.aett = second;
+            PhotonSessionState.aetr = third;
             // The constructor takes the fourth value before the second here, matching the cached
             // path.
-            return new agx(gameId, tmp1, tmp2, tmp3);
+            return new agx(gameId, first, second, third);
         }
     }

@@ -50,8 +50,7 @@ internal sealed class FetchStatsRequest : WebServiceRequest<PlayerStatsData>, IS
     protected override OperationRequest BuildOperationRequest()
     {
         OperationRequest request = new OperationRequest();
-        Dictionary<byte, object> parameters = new Dictionary<byte, object>();
-        request.Parameters = parameters;
+        request.Parameters = new Dictionary<byte, object>();
         request.OperationCode = GetOperationCode();
         return request;
     }

@@ -28,23 +28,16 @@ internal sealed class FileWriteRequest : Svelto.ServiceLayer.IServiceRequest, Sv
     {
         // Inject must run first. With null data, Write throws before the file data or the answer
         // are touched.
-        System.IO.FileStream stream = new System.IO.FileStream(StringTable2.aaia(462360146), System.IO.FileMode.Create, System.IO.FileAccess.Write);
-
-        try
+        using (System.IO.FileStream stream = new System.IO.FileStream(StringTable2.aaia(462360146), System.IO.FileMode.Create, System.IO.FileAccess.Write))
         {
             stream.Write(data, 0, data.Length);
-        }
-        finally
-        {
-            if (stream != null)
-                ((System.IDisposable)stream).Dispose();
         }
 
         // This runs only after the write succeeded. If the write throws, the cache and the answer
         // are skipped.
         bc.eqk = data;
 
-        if (answer != null && (object)answer.succeed != null)
+        if (answer != null && answer.succeed != null)
         {
             answer.succeed.Invoke(data);
         }

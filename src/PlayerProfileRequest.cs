@@ -10,12 +10,12 @@ internal sealed class PlayerProfileRequest : RequestBase<System.Collections.Gene
     [System.Runtime.CompilerServices.SpecialName]
     protected override byte GetOperationCode()
     {
-        return (byte)24;
+        return 24;
     }
 
     public override void Execute()
     {
-        if ((object)ClanCache.cachedValues != null)
+        if (ClanCache.cachedValues != null)
         {
             // The answer is invoked synchronously when the cache is set.
             GetAnswer().succeed.Invoke(ClanCache.cachedValues);
@@ -38,7 +38,7 @@ internal sealed class PlayerProfileRequest : RequestBase<System.Collections.Gene
     {
         // The profile is in response parameter 30. A missing key throws, and a different type
         // throws InvalidCastException.
-        System.Collections.Generic.Dictionary<string, object> profile = (System.Collections.Generic.Dictionary<string, object>)((System.Collections.Generic.Dictionary<byte, object>)response.Parameters)[(byte)30];
+        System.Collections.Generic.Dictionary<string, object> profile = (System.Collections.Generic.Dictionary<string, object>)response.Parameters[30];
         // This fills the cache that Execute checks, so any later request skips the network.
         ClanCache.cachedValues = profile;
         return profile;

@@ -32,26 +32,26 @@ sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, 
         op.Parameters = new Dictionary<byte, object>();
 
         // Convert.ToInt32 throws OverflowException if the value does not fit in an int.
-        op.Parameters[(byte)148] = Convert.ToInt32(payload.jou);
+        op.Parameters[148] = Convert.ToInt32(payload.jou);
 
         op.OperationCode = this.GetOperationCode();
 
         return op;
     }
 
-    protected override void OnFailed(Exception obj)
+    protected override void OnFailed(Exception exception)
     {
         // Marked done before the base failure handling runs, so a failed reset still completes the
         // task.
         MarkDone();
 
-        base.OnFailed(obj);
+        base.OnFailed(exception);
     }
 
     protected override uint ParseResponse(OperationResponse response)
     {
         // A negative id from the server wraps to a large uint when cast.
-        uint id = (uint)Convert.ToInt32(response.Parameters[(byte)48]);
+        uint id = (uint)Convert.ToInt32(response.Parameters[48]);
 
         PhotonSessionState.aesg[id].ameh = null;
         PhotonSessionState.aesg[id].amek = null;

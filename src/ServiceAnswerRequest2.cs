@@ -1,6 +1,6 @@
 internal abstract class ServiceAnswerRequest2 : RequestBase2, Svelto.ServiceLayer.IAnswerOnComplete
 {
-  public ServiceAnswerRequest2(string name, string text, int value) : base(name, text, value)
+  public ServiceAnswerRequest2(string errorTitle, string errorBody, int retries) : base(errorTitle, errorBody, retries)
   {
   }
 

@@ -39,6 +39,6 @@ internal sealed class ServiceDataLoader : IDependencyInjectable
 		atx request = RequestFactory.Create<atx>();
 		// The answer arrives asynchronously; _data is overwritten on each successful answer.
 		request.SetAnswer(new ServiceAnswer<bmw>(result => _data = result));
-		((IServiceRequest)request).Execute();
+		request.Execute();
 	}
 }

@@ -32,10 +32,7 @@ internal sealed class ProfileRequest : PhotonRequestBase2<bvf>, IServiceRequest,
 	/// </summary>
 	protected override bvf ParseResponse(OperationResponse response)
 	{
-		bool flag = (bool)response.Parameters[20];
-		string text = (string)response.Parameters[19];
-
-		return new bvf(flag, text);
+		return new bvf((bool)response.Parameters[20], (string)response.Parameters[19]);
 	}
 }
 
