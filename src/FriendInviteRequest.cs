@@ -29,7 +29,7 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 			OperationCode = GetOperationCode(),
 			Parameters = new Dictionary<byte, object>
 			{
-				{ (byte)1, m_nickName }
+				{ 1, m_nickName }
 			}
 		};
 	}
@@ -38,11 +38,11 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 	{
 		// Parameter 1 echoes the nickname; matching is exact and case-sensitive against cached
 		// names.
-		string name = (string)response.Parameters[(byte)1];
+		string name = (string)response.Parameters[1];
 
 		if (ClanCache.FriendEntries != null)
 		{
-			int num = -1;
+			int index = -1;
 
 			for (int i = 0; i < ClanCache.FriendEntries.Count; i++)
 			{
@@ -50,35 +50,35 @@ internal sealed class FriendInviteRequest : RequestBase<IList<Friend>>, IService
 				{
 					Console.LogWarning(StringTable2.Get(462336064));
 					ClanCache.FriendEntries[i].InviteStatus = FriendInviteStatus.InviteSent;
-					num = i;
+					index = i;
 					break;
 				}
 			}
 			
-			// A name not yet cached is appended, so num always points at a valid entry below.
-			if (num == -1)
+			// A name not yet cached is appended, so index always points at a valid entry below.
+			if (index == -1)
 			{
 				ClanCache.FriendEntries.Add(new Friend(name, FriendInviteStatus.Unknown));
-				num = ClanCache.FriendEntries.Count - 1;
+				index = ClanCache.FriendEntries.Count - 1;
 			}
 
 			// Clan name and avatar are read together; a reply with key 31 but no key 33 throws
 			// here.
-			if (response.Parameters.ContainsKey((byte)31))
+			if (response.Parameters.ContainsKey(31))
 			{
-				ClanCache.FriendEntries[num].ClanName = (string)response.Parameters[(byte)31];
-				ClanCache.FriendEntries[num].ClanAvatar = (byte[])response.Parameters[(byte)33];
+				ClanCache.FriendEntries[index].ClanName = (string)response.Parameters[31];
+				ClanCache.FriendEntries[index].ClanAvatar = (byte[])response.Parameters[33];
 			}
 
-			var playerInfo = (Hashtable)response.Parameters[(byte)9];
+			var playerInfo = (Hashtable)response.Parameters[9];
 
-			ClanCache.FriendEntries[num].PlayerData = new CommanderAvatarDependency((bool)playerInfo[StringTable2.Get(462408907)], (int)playerInfo[StringTable2.Get(462408950)]);
+			ClanCache.FriendEntries[index].PlayerData = new CommanderAvatarDependency((bool)playerInfo[StringTable2.Get(462408907)], (int)playerInfo[StringTable2.Get(462408950)]);
 
 			// Match data is only read when the player has rewards; otherwise the previous
 			// MatchData on the entry is left as is.
-			if (ClanCache.FriendEntries[num].PlayerData.isLocalFile)
+			if (ClanCache.FriendEntries[index].PlayerData.isLocalFile)
 			{
-				ClanCache.FriendEntries[num].MatchData = new CommanderImageDependency((byte[])playerInfo[StringTable2.Get(462394450)], (ImageFormat)(int)playerInfo[StringTable2.Get(462394490)]);
+				ClanCache.FriendEntries[index].MatchData = new CommanderImageDependency((byte[])playerInfo[StringTable2.Get(462394450)], (ImageFormat)(int)playerInfo[StringTable2.Get(462394490)]);
 			}
 
 			// Callers get a read-only view of the live cache, so later edits to ClanCache show

@@ -97,11 +97,11 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
         ((IServiceRequestFactory)this.Server).Create<CategoryListRequest>()
             .SetAnswer(
                 new ServiceAnswer<HashSet<string>>(
-                    (HashSet<string> a) =>
+                    (HashSet<string> ignored) =>
                     {
                         // The server set replaces the local one outright instead of being merged
                         // into it.
-                        this.ignoreList = a;
+                        this.ignoreList = ignored;
                     },
                     this.HandleNormalFailure))
             .Execute();
@@ -145,24 +145,24 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
 
         // Only the first space-separated word counts as the player name, and anything after it is
         // dropped. For "Bob spam", the name is "Bob".
-        string friend = input.Split(' ')[0];
+        string playerName = input.Split(' ')[0];
 
         // The comparison with the own username ignores case, so "ME" and "me" both count as self.
-        if (friend.ToLower() == Authentication.User.Instance().Username.ToLower())
+        if (playerName.ToLower() == Authentication.User.Instance().Username.ToLower())
         {
             // Cannot ignore players with the same Username as you
             this.Dialogs.OnInterfaceError("Cannot ignore self");
             return true;
         }
 
-        if (this.ignoreList.Contains(friend.ToUpper()))
+        if (this.ignoreList.Contains(playerName.ToUpper()))
         {
             this.Dialogs.OnInterfaceError("Already ignored player");
             return true;
         }
 
         // The first attempt always starts with a failure count of 0 and a fresh view model.
-        this.AttemptIgnorePlayer(0, friend, new LoginManagerViewModel());
+        this.AttemptIgnorePlayer(0, playerName, new LoginManagerViewModel());
         return true;
     }
 
@@ -340,19 +340,19 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
             stringBuilder.Append(' ');
 
             // The flag is true only for the first entry, so no separator comes before it.
-            bool flag = true;
-            foreach (string text in this.ignoreList)
+            bool first = true;
+            foreach (string name in this.ignoreList)
             {
-                if (!flag)
+                if (!first)
                 {
                     stringBuilder.Append(", ");
                 }
                 else
                 {
-                    flag = false;
+                    first = false;
                 }
 
-                stringBuilder.Append(text);
+                stringBuilder.Append(name);
             }
 
             this.Notifications.OnAlert(stringBuilder.ToString());

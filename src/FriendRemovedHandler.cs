@@ -30,7 +30,6 @@ internal sealed class FriendRemovedHandler : SocialEventListenerBase<FriendListU
 		
 		// Dispatched even if no matching friend was found, carrying a read-only view of the cached
 		// list.
-		FriendListUpdate friendListUpdate = new FriendListUpdate(name, ClanCache.FriendEntries.AsReadOnly());
-        DispatchEvent(friendListUpdate);
+        DispatchEvent(new FriendListUpdate(name, ClanCache.FriendEntries.AsReadOnly()));
     }
 }

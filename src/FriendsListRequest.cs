@@ -13,7 +13,7 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
     public FriendsListRequest() : base(StringTable2.GetString(462408711), StringTable2.GetString(462336428), 0) {
     }
     protected override byte GetOperationCode() {
-        return (byte) 4;
+        return 4;
     }
     public bool GetForceRefresh() {
         return this._alreadyDone;
@@ -30,7 +30,7 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
     /// </summary>
     public override void Execute() {
         if (this.GetForceRefresh()) {
-            ClanCache.FriendEntries = (List<Friend>) null;
+            ClanCache.FriendEntries = null;
             base.Execute();
         } else if (ClanCache.FriendEntries != null) {
             this.SetDone(true);
@@ -46,50 +46,50 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
     protected override OperationRequest BuildOperationRequest() {
         OperationRequest operationRequest = new OperationRequest();
         operationRequest.Parameters = new Dictionary<byte, object>();
-        operationRequest.Parameters[(byte) 46] = (object) this._data.clanName;
+        operationRequest.Parameters[46] = this._data.clanName;
         operationRequest.OperationCode = this.GetOperationCode();
         return operationRequest;
     }
     protected override ConfigResponse ParseResponse(OperationResponse response) {
         this.SetDone(true);
-        Friend[] friendArray = (Friend[]) response.Parameters[(byte) 5];
-        Hashtable[] hashtableArray = (Hashtable[]) response.Parameters[(byte) 9];
-        Hashtable hashtable = (Hashtable) response.Parameters[(byte) 33];
-        int num1 = (int) response.Parameters[(byte) 47];
+        Friend[] newFriends = (Friend[]) response.Parameters[5];
+        Hashtable[] playerInfos = (Hashtable[]) response.Parameters[9];
+        Hashtable clanAvatars = (Hashtable) response.Parameters[33];
+        int totalCount = (int) response.Parameters[47];
         // A server total that differs from a non-zero total already held aborts the merge and
         // returns an empty list flagged as an error. A held total of zero accepts any count.
-        if (num1 != this._data.friendList.totalCount && this._data.friendList.totalCount != 0) {
+        if (totalCount != this._data.friendList.totalCount && this._data.friendList.totalCount != 0) {
             RemoteLogger.LogErrorWithContext(StringTable2.GetString(462336432), StringTable2.GetString(462336467), null, null);
-            return new ConfigResponse(new List<Friend>(), false, num1, true);
+            return new ConfigResponse(new List<Friend>(), false, totalCount, true);
         }
         // Friends from this response are appended to those already held in the request data.
-        List<Friend> list = new List<Friend>((IEnumerable<Friend>) this._data.friendList.friends);
-        for (int index = 0; index < friendArray.Length; ++index)
+        List<Friend> friends = new List<Friend>(this._data.friendList.friends);
+        for (int index = 0; index < newFriends.Length; ++index)
         {
-            Friend friend = friendArray[index];
+            Friend friend = newFriends[index];
             // A name already present also aborts with the empty error response, so duplicate names
             // never reach the cache.
-            if (list.Find((Predicate<Friend>) (f => f.Name.Equals(friend.Name))) == null)
-                list.Add(friend);
+            if (friends.Find(f => f.Name.Equals(friend.Name)) == null)
+                friends.Add(friend);
             else
             {
                 RemoteLogger.LogErrorWithContext(StringTable2.GetString(462336432), StringTable2.GetString(462336467), null, null);
-                return new ConfigResponse(new List<Friend>(), false, num1, true);
+                return new ConfigResponse(new List<Friend>(), false, totalCount, true);
             }
         }
-        for (int index1 = 0; index1 < list.Count; ++index1)
+        for (int i = 0; i < friends.Count; ++i)
         {
-            Friend friend1 = list[index1];
+            Friend friend = friends[i];
             // Friends without a clan name keep their current avatar.
-            if (friend1.ClanName != null)
-                friend1.ClanAvatar = (byte[]) hashtable[(object) friend1.ClanName];
-            for (int index2 = 0; index2 < hashtableArray.Length; ++index2)
+            if (friend.ClanName != null)
+                friend.ClanAvatar = (byte[]) clanAvatars[friend.ClanName];
+            for (int j = 0; j < playerInfos.Length; ++j)
             {
-                if (friend1.Name == (string) hashtableArray[index2][(object) StringTable2.GetString(462408886)])
+                if (friend.Name == (string) playerInfos[j][(object) StringTable2.GetString(462408886)])
                 {
-                    friend1.PlayerData = (new CommanderAvatarDependency((bool) hashtableArray[index2][(object) StringTable2.GetString(462408907)], (int) hashtableArray[index2][(object) StringTable2.GetString(462408950)]));
-                    if (friend1.PlayerData.isLocalFile)
-                        friend1.MatchData = (new CommanderImageDependency((byte[]) hashtableArray[index2][(object) StringTable2.GetString(462394450)], (ImageFormat) (int) hashtableArray[index2][(object) StringTable2.GetString(462394490)]));
+                    friend.PlayerData = (new CommanderAvatarDependency((bool) playerInfos[j][(object) StringTable2.GetString(462408907)], (int) playerInfos[j][(object) StringTable2.GetString(462408950)]));
+                    if (friend.PlayerData.isLocalFile)
+                        friend.MatchData = (new CommanderImageDependency((byte[]) playerInfos[j][(object) StringTable2.GetString(462394450)], (ImageFormat) (int) playerInfos[j][(object) StringTable2.GetString(462394490)]));
                     // Only the first energy entry whose name matches is applied to each friend.
                     break;
                 }
@@ -98,12 +98,12 @@ internal sealed class FriendsListRequest : RequestBase<ConfigResponse>, Svelto.S
         bool liveData = true;
         // The list is cached and marked not live only once it reaches the server total. For
         // example, 40 of 100 stays live and uncached.
-        if (list.Count >= num1)
+        if (friends.Count >= totalCount)
         {
             liveData = false;
-            ClanCache.FriendEntries = list;
+            ClanCache.FriendEntries = friends;
         }
-        return new ConfigResponse(list.AsReadOnly(), liveData, num1, false);
+        return new ConfigResponse(friends.AsReadOnly(), liveData, totalCount, false);
     }
     protected override void OnFailed(Exception ex)
     {
