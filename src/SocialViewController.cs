@@ -82,8 +82,8 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 				socialGUIView.gameObject.SetActive(false);
 			}
 		});
-		// Registers the invite-code handler. The watchdog is cancelled under the same
-		// "SocialGUIModule" key in OnFrameworkDestroyed.
+		// Registers the invite-code handler. It is unregistered under the same "SocialGUIModule"
+		// key in OnFrameworkDestroyed.
 		PartyInviteChannelProvider.RegisterInterfaceCallback("SocialGUIModule", PartyInviteChannel.ChannelSettings.ChannelMode.Initialization, StringTableBase<StringTable>.Instance.GetString("FriendGUITextSceneInit"), new Func<string, bool>(watchdog_cancelListener), 1, int.MaxValue);
 	}
 
@@ -161,11 +161,11 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 
 	#region Event Listeners
 
-	public void OnSocialMessage(object eventType)
+	public void OnSocialMessage(object message)
 	{
-		if (eventType is GenericComponentMessage)
+		if (message is GenericComponentMessage)
 		{
-			GenericComponentMessage genericMessage = eventType as GenericComponentMessage;
+			GenericComponentMessage genericMessage = message as GenericComponentMessage;
 			if (genericMessage.Message == MessageType.ButtonClicked)
 			{
 				// The originator strings must match the button ids used by the view.
@@ -181,17 +181,17 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 				}
 			}
 		}
-		else if (eventType is ScreenMessage)
+		else if (message is ScreenMessage)
 		{
 			// Opening the escape menu closes any open friend or clan screens.
-			if (((ScreenMessage)eventType).GetAction() == ScreenMessage.ScreenAction.EscMenuOpened)
+			if (((ScreenMessage)message).GetAction() == ScreenMessage.ScreenAction.EscMenuOpened)
 			{
 				socialGUIView.DeepBroadcast(new SocialMessage(SocialMessageType.CloseSocialScreens, "escape", null));
 			}
 		}
-		else if (eventType is SocialMessage)
+		else if (message is SocialMessage)
 		{
-			SocialMessage socialMessage = eventType as SocialMessage;
+			SocialMessage socialMessage = message as SocialMessage;
 			if (socialMessage.messageDispatched == SocialMessageType.ClanJoined || socialMessage.messageDispatched == SocialMessageType.ClanLeft || socialMessage.messageDispatched == SocialMessageType.ClanCreated)
 			{
 				socialGUIView.DeepBroadcast(new GenericComponentMessage(MessageType.RefreshData, "SocialGUIView", "FriendGUIClanSummary"));
@@ -201,10 +201,10 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 			else if (socialMessage.messageDispatched == SocialMessageType.FriendScreenClosed)
 				listingFriend = false;
 		}
-		else if (eventType is InviteMessage)
+		else if (message is InviteMessage)
 		{
-			var inviteMessage = eventType as InviteMessage;
-			// Invite codes arriving as messages go through the same path as watchdog codes.
+			var inviteMessage = message as InviteMessage;
+			// Invite codes arriving as messages go through the same path as typed codes.
 			watchdog_cancelListener(inviteMessage.GetInviteCode());
 		}
 	}
@@ -341,10 +341,10 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	void getPartyIdentifier()
 	{
 		LoadingIndicatorProvider.Show("Checking for lobby invite");
-		((IServiceRequestFactory)SocialServiceFactoryProvider).Create<PartyStatusRequest>().SetAnswer(new ServiceAnswer<PartyStatus>((PartyStatus id) =>
+		((IServiceRequestFactory)SocialServiceFactoryProvider).Create<PartyStatusRequest>().SetAnswer(new ServiceAnswer<PartyStatus>((PartyStatus status) =>
 		{
 			// A null party status means there is no pending invite.
-			socialGUIMessageChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(id != null));
+			socialGUIMessageChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(status != null));
 			LoadingIndicatorProvider.Hide();
 		}, delegate (ServiceBehaviour error)
 		{
@@ -356,7 +356,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	void checkErrorCodesAndToast(ServiceBehaviour error)
 	{
 		// Error code 38 is not shown to the player. All other codes open an error dialog.
-		if (error.errorCode != 38)
+		if ((SocialErrorReason)error.errorCode != SocialErrorReason.STR_SOCIAL_REASON_NO_CONNECTION)
 		{
 			ErrorReporter.ShowErrorDialog(new ErrorDialogData(error.errorTitle, error.errorBody), null, true);
 		}
