@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// Tick and sync listeners are registered separately; both receive a long argument.
+/// Listeners hear the player's balance, a long: subscribed ones hear every broadcast answer, the
+/// others only the answer to their own request.
 /// </summary>
 internal interface LongEventSource
 {
