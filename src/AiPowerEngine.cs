@@ -126,10 +126,9 @@ internal sealed class AiPowerEngine : IWaitForFrameworkDestruction, IEngine, INo
             // tick, this adds 3.
             var newPower = aiPowerComponent.power 
                 + staticSettings.ShieldRegenerationPerSecond * MaxPower * deltaSec;
-            var maxPower = MaxPower;
             // Clamping to 0 also lifts any negative balance left by shots back to zero on the next
             // tick.
-            newPower = Mathf.Clamp(newPower, 0, maxPower);
+            newPower = Mathf.Clamp(newPower, 0, MaxPower);
             aiPowerComponent.power = newPower;
         }
     }
@@ -165,12 +164,12 @@ internal sealed class AiPowerEngine : IWaitForFrameworkDestruction, IEngine, INo
         }
     }
 
-    void weaponFired(IDamageable weapon, int playerId) 
+    void weaponFired(IDamageable weapon, int weaponId) 
     {
         IOwnedWeaponWeaponDataComponentsNode ownedWeaponNode;
         // The callback's id is looked up as a weapon node id; normal weapons are tried before
         // shield weapons.
-        if (GetNodesDb().QueryNode(playerId, out ownedWeaponNode))
+        if (GetNodesDb().QueryNode(weaponId, out ownedWeaponNode))
         {
             int ownerId = ownedWeaponNode.ownerInfoComponent.getOwner();
             powerShot(ownedWeaponNode, ownerId);
@@ -178,7 +177,7 @@ internal sealed class AiPowerEngine : IWaitForFrameworkDestruction, IEngine, INo
         }
 
         IShieldWeaponWeaponDataComponentsNode shieldWeaponNode;
-        if (GetNodesDb().QueryNode(playerId, out shieldWeaponNode))
+        if (GetNodesDb().QueryNode(weaponId, out shieldWeaponNode))
         {
             int ownerId = shieldWeaponNode.ownerInfoComponent.getOwner();
 

@@ -15,13 +15,13 @@ internal sealed class WeaponStatsEngine : OpBaseEngine, IEngine, INodesEngine, I
       return new Type[1] { typeof (DescriptorNodes) };
     }
 
-    public void Add(INode obj) {
-      DescriptorNodes descriptorNodes = obj as DescriptorNodes;
-      WeaponStatsData weapon = this.weaponStatsTable[ItemUtility.GetItemKey(descriptorNodes._itemDescriptorComponent.itemDescriptor)];
-      this.ApplyStats(descriptorNodes, weapon);
+    public void Add(INode node) {
+      DescriptorNodes descriptorNodes = node as DescriptorNodes;
+      WeaponStatsData stats = this.weaponStatsTable[ItemUtility.GetItemKey(descriptorNodes._itemDescriptorComponent.itemDescriptor)];
+      this.ApplyStats(descriptorNodes, stats);
     }
 
-    public void Remove(INode obj) {
+    public void Remove(INode node) {
     }
 
     private void ApplyStats(DescriptorNodes node, WeaponStatsData stats) {

@@ -118,8 +118,8 @@ internal sealed class PingIndicatorEngine : IWaitForFrameworkDestruction, IEngin
 	/// </summary>
 	private void OnPing(GameObject target, PingType pingType, int ownerId)
 	{
-		GameObject gameObject = GameObjectFactory.Build(pingComponent.GetPingIndicatorNameOfType(pingType));
-		gameObject.SetActive(true);
+		GameObject indicator = GameObjectFactory.Build(pingComponent.GetPingIndicatorNameOfType(pingType));
+		indicator.SetActive(true);
 		Vector3 position = target.transform.position;
 		float unscaledHalfMapSize = pingComponent.GetUnscaledHalfMapSize();
 		Vector2 normalized = Vector2.zero;
@@ -129,8 +129,8 @@ internal sealed class PingIndicatorEngine : IWaitForFrameworkDestruction, IEngin
 		normalized.y = (position.z - this.minBounds.position.z) / (this.maxBounds.position.z - this.minBounds.position.z);
 		// X is negated; world Z maps to minimap Y.
 		Vector3 localPosition = new Vector3(-(normalized.x * unscaledHalfMapSize * 2f), normalized.y * unscaledHalfMapSize * 2f);
-		gameObject.transform.localPosition = localPosition;
-		Minimap.Attach(gameObject);
+		indicator.transform.localPosition = localPosition;
+		Minimap.Attach(indicator);
 	}
 
 	private void OnMapBoundsChanged(Transform min, Transform max)

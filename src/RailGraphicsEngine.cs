@@ -98,7 +98,7 @@ sealed class RailGraphicsEngine : IEngine, INodesEngine, IDependencyInjectable, 
             RailNode activeRail;
             // The active entry is cleared only if it is this exact node, so another active rail of
             // the same owner is left in place.
-            if (_activeRails.TryGetValue(ownerId, out activeRail) && (object)activeRail == railNode)
+            if (_activeRails.TryGetValue(ownerId, out activeRail) && activeRail == railNode)
             {
                 _activeRails.Remove(ownerId);
             }

@@ -39,7 +39,7 @@ internal sealed class SpawnProjectileCommand : ICommand, Svelto.Command.Dispatch
     public ICommand Inject(object impact) {
       // Any argument that is not an OnHardPointImpactedCommand leaves _impact null.
       this._impact = impact as OnHardPointImpactedCommand;
-      return (ICommand) this;
+      return this;
     }
 
     public void Execute() {
@@ -47,15 +47,13 @@ internal sealed class SpawnProjectileCommand : ICommand, Svelto.Command.Dispatch
       if (this.TargetQuery.IsLocalPlayer(TargetType.Player, this._impact._destination))
         return;
       try {
-        GameObject gameObjectById = this.ObjectFactory.getElementOnCellById(this._impact._id, this._impact._shooterId);
+        GameObject target = this.ObjectFactory.getElementOnCellById(this._impact._id, this._impact._shooterId);
         // Unity's overloaded null check also treats destroyed objects as missing.
-        if (this.IsMissing(gameObjectById))
+        if (this.IsMissing(target))
           return;
         // The hit point is offset along the normal by the normal's own length.
         Vector3 hitPosition = this._impact._hitPoint + this._impact._hitNormal;
-        Vector3 hitNormal = this._impact._hitNormal;
-        int instanceId = gameObjectById.GetInstanceID();
-        HardPointHitInfo hitInfo = new HardPointHitInfo(instanceId, hitNormal, hitPosition);
+        HardPointHitInfo hitInfo = new HardPointHitInfo(target.GetInstanceID(), this._impact._hitNormal, hitPosition);
         this.EventDispatcher.Dispatch(ref hitInfo);
       } catch (Exception ex) {
         Utility.Console.LogException(ex);
@@ -63,6 +61,6 @@ internal sealed class SpawnProjectileCommand : ICommand, Svelto.Command.Dispatch
     }
 
     private bool IsMissing(GameObject go) {
-      return (UnityEngine.Object) go == (UnityEngine.Object) null;
+      return go == null;
     }
 }

@@ -40,9 +40,9 @@ internal sealed class TargetTracker
         return m_shotOrigin;
     }
 
-    void SetShotDirection(UnityEngine.Vector3 hotOrigin)
+    void SetShotDirection(UnityEngine.Vector3 shotOrigin)
     {
-        m_shotOrigin = hotOrigin;
+        m_shotOrigin = shotOrigin;
     }
 
     /// <summary>

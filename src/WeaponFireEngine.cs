@@ -36,10 +36,10 @@ internal sealed class WeaponFireEngine : IEngine, INodesEngine, INodeEngine<INod
     }
 
     public void Remove(INode node) {
-      DescriptorNodeHit descriptorNodeHit = node as DescriptorNodeHit;
+      DescriptorNodeHit hitNode = node as DescriptorNodeHit;
       // Must mirror Add, or the hit dispatcher keeps calling this engine for a removed node.
-      descriptorNodeHit._hardPointHitEvents.GetHitDispatcher().subscribers -= new Action<HardPointHitData, int>(this.OnHardPointHit);
-      this._nodes.Remove(descriptorNodeHit.ID);
+      hitNode._hardPointHitEvents.GetHitDispatcher().subscribers -= new Action<HardPointHitData, int>(this.OnHardPointHit);
+      this._nodes.Remove(hitNode.ID);
     }
 
     private void OnHardPointHit(HardPointHitData hardPointHitInfo, int ID) {

@@ -31,10 +31,10 @@ sealed class WeaponStateSnapshot : BinarySerializable
         /// Stores the given lists by reference, not as copies. Every list must hold at least as
         /// many entries as nodes, because Serialize indexes them all by node.
         /// </summary>
-        public void Populate(int nodes, int modules, ItemDescriptor des, FasterList<Vector3> positions,
+        public void Populate(int nodes, int modules, ItemDescriptor descriptor, FasterList<Vector3> positions,
             FasterList<Vector3> directions,
             FasterList<bool> areHorizontals, FasterList<bool> primaryFlags, float spread, 
-            FasterList<TargetType> rsTargetTypes)
+            FasterList<TargetType> targetTypes)
         {
             amountOfNodes = nodes;
             amountOfModules = modules;
@@ -42,8 +42,8 @@ sealed class WeaponStateSnapshot : BinarySerializable
             Tints = directions;
             PrimaryFlags = primaryFlags;
             areHorizontal = areHorizontals;
-            TargetTypes = rsTargetTypes;
-            weaponDescriptor = des;
+            TargetTypes = targetTypes;
+            weaponDescriptor = descriptor;
             Spread = spread;
         }
 
@@ -119,14 +119,14 @@ sealed class WeaponStateSnapshot : BinarySerializable
                         var bitRailData = reader.ReadByte();
                         // Bit 0 is the same bit Serialize fills from PrimaryFlags, so this value
                         // goes back into PrimaryFlags.
-                        var isVertical = ((bitRailData >> 0) & 1) != 0;
+                        var isPrimary = ((bitRailData >> 0) & 1) != 0;
                         var isHorizontal = ((bitRailData >> 1) & 1) != 0;
 
                         var targetType = (TargetType) reader.ReadByte();
 
                         Positions.Add(position);
                         Tints.Add(direction);
-                        PrimaryFlags.Add(isVertical);
+                        PrimaryFlags.Add(isPrimary);
                         areHorizontal.Add(isHorizontal);
                         TargetTypes.Add(targetType);
                     }

@@ -11,7 +11,7 @@ namespace Simulation.Hardware.Modules
         /// <summary>
         /// Explicit implementation, so this is callable only through IEntityDescriptorHolder.
         /// </summary>
-        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] a)
+        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] extraImplentors)
         {
             return new EmpModuleEntityDescriptor(gameObject.GetComponents<MonoBehaviour>());
         }

@@ -9,7 +9,7 @@ namespace Simulation.Hardware.Modules
     /// </summary>
     class ModuleEntityDescriptorHolder : MonoBehaviour, IEntityDescriptorHolder
     {
-        public EntityDescriptor BuildDescriptorType(params object[] a)
+        public EntityDescriptor BuildDescriptorType(params object[] extraImplentors)
         {
             return new ModuleEntityDescriptor(gameObject.GetComponents<MonoBehaviour>());
         }

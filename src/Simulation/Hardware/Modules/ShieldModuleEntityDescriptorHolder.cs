@@ -9,7 +9,7 @@ namespace Simulation.Hardware.Modules
         /// Explicit implementation; all MonoBehaviours on this GameObject are passed, none from
         /// children.
         /// </summary>
-        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] a)
+        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] extraImplentors)
         {
             return new ShieldModuleEntityDescriptor(gameObject.GetComponents<MonoBehaviour>());
         }
