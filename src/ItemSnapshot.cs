@@ -29,13 +29,9 @@ internal sealed class ItemSnapshot : BinarySerializable
 
     public override byte[] Serialize()
     {
-        System.IO.MemoryStream stream = new System.IO.MemoryStream();
-
-        try
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
         {
-            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
-
-            try
+            using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream))
             {
                 // Level, tier and slot are cut to their low byte, so 300 is written as 44. Values
                 // must stay in 0..255 to round-trip.
@@ -48,28 +44,14 @@ internal sealed class ItemSnapshot : BinarySerializable
                 writer.Write((int)Category);
                 return stream.ToArray();
             }
-            finally
-            {
-                if (writer != null)
-                    ((System.IDisposable)writer).Dispose();
-            }
-        }
-        finally
-        {
-            if (stream != null)
-                ((System.IDisposable)stream).Dispose();
         }
     }
 
     public override void Deserialize(byte[] data)
     {
-        System.IO.MemoryStream stream = new System.IO.MemoryStream(data);
-
-        try
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream(data))
         {
-            System.IO.BinaryReader reader = new System.IO.BinaryReader(stream);
-
-            try
+            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(stream))
             {
                 // Reads in exactly the order Serialize writes. Reordering either side breaks every
                 // stored snapshot.
@@ -84,16 +66,6 @@ internal sealed class ItemSnapshot : BinarySerializable
                 // some fields are already overwritten.
                 Category = (ItemCategory)reader.ReadInt32();
             }
-            finally
-            {
-                if (reader != null)
-                    ((System.IDisposable)reader).Dispose();
-            }
-        }
-        finally
-        {
-            if (stream != null)
-                ((System.IDisposable)stream).Dispose();
         }
     }
 }
