@@ -37,7 +37,6 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
                 UnityEngine.GameObject machine = LightProvider.GetGameObject(Simulation.Hardware.Weapons.TargetType.Player, machineId);
                 MachineInputWrapper input = machine.GetComponentInChildren<MachineInputWrapper>();
                 RegisterPlayer(playerId, input);
-                return;
             }));
 
         ItemEvents.AddPlayerChangedListener(new System.Action<ChannelJoinRequest>(OnPlayerJoined));
@@ -103,7 +102,7 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
     {
         // Players joining without an input array are still registered, so state and listener
         // lookups for them do not throw. Only entries in inputs are ticked.
-        if ((object)request.ownerInfo.akyt != null)
+        if (request.ownerInfo.akyt != null)
         {
             RegisterPlayer(request.channelId, request.ownerInfo.akyt[0]);
             return;
@@ -128,7 +127,7 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
 
     public void RegisterListener(Simulation.HeadLightSwitch lightSwitch, System.Action<bool> listener)
     {
-        UnityEngine.GameObject root = StringEncoder.GetRoot(((UnityEngine.Component)lightSwitch).transform);
+        UnityEngine.GameObject root = StringEncoder.GetRoot(lightSwitch.transform);
         int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
         int playerId = TargetRegistry.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
         // The player must already be registered. Otherwise the indexer throws
@@ -142,7 +141,7 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
         // quietly.
         if (LightProvider != null)
         {
-            UnityEngine.GameObject root = StringEncoder.GetRoot(((UnityEngine.Component)lightSwitch).transform);
+            UnityEngine.GameObject root = StringEncoder.GetRoot(lightSwitch.transform);
 
             if (LightProvider.HasGameObject(Simulation.Hardware.Weapons.TargetType.Player, root))
             {
@@ -155,12 +154,8 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
 
     public void Tick(float deltaTime)
     {
-        System.Collections.Generic.Dictionary<int, aqp>.Enumerator enumerator = inputs.GetEnumerator();
-
-        while (enumerator.MoveNext())
+        foreach (System.Collections.Generic.KeyValuePair<int, aqp> entry in inputs)
         {
-            System.Collections.Generic.KeyValuePair<int, aqp> entry = enumerator.Current;
-
             // The local player's flag is a held button, so it is edge-detected. Remote flags are
             // taken as the light state itself.
             if (entry.Key == localPlayerId)
