@@ -181,20 +181,19 @@ internal sealed class ColliderBoundsSnapshot : IVector3Pair
         return m_Center;
     }
 
-    public ColliderBoundsSnapshot(Collider localColliders)
+    public ColliderBoundsSnapshot(Collider collider)
     {
-        var boxColliderTransform = localColliders.GetComponent<Transform>();
+        var boxColliderTransform = collider.GetComponent<Transform>();
         var entityViewTransform = StringEncoder.GetLocalPlayerEntityTransform(boxColliderTransform);
-        var rotatedOffset = Vector3.zero;
         // The collider's bounds are already turned to the world's axes, so their size is the
         // turned size: a (2,1,4) box turned 90° about Y gives (4,1,2). Turning that size by the
         // transform's rotation again, as this did, gave (2,1,4) back.
-        rotatedOffset = localColliders.bounds.size;
+        var rotatedSize = collider.bounds.size;
 
         for (int i = 0; i < 3; i++)
-            rotatedOffset[i] = Mathf.Abs(rotatedOffset[i]);
+            rotatedSize[i] = Mathf.Abs(rotatedSize[i]);
 
-        m_Size = rotatedOffset;
+        m_Size = rotatedSize;
         m_Center = boxColliderTransform.position - entityViewTransform.position;
     }
 }

@@ -46,10 +46,10 @@ internal sealed class BuildCubePreviewsCommand : ICommand, IInjectableCommand<Cu
 	{
 		for (int i = 0; i < 8; i++)
 		{
-			GameObject gameObject = previewSet.previews.GetPreview(i);
-			if (gameObject != null)
+			GameObject oldPreview = previewSet.previews.GetPreview(i);
+			if (oldPreview != null)
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(oldPreview);
 			}
 			previewSet.previews.SetPreview(i, null);
 		}
@@ -63,14 +63,11 @@ internal sealed class BuildCubePreviewsCommand : ICommand, IInjectableCommand<Cu
 		{
 			CubeTypeID cubeId;
 			cubeId.ID = previewSet.cubeIds[j];
-			GameObject gameObject = CubeBuilder.BuildCube(cubeId, false);
-			previewSet.previews.SetPreview(j, gameObject);
-			gameObject.layer = layer;
-			Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
-			Transform[] array = componentsInChildren;
-			for (int k = 0; k < array.Length; k++)
+			GameObject preview = CubeBuilder.BuildCube(cubeId, false);
+			previewSet.previews.SetPreview(j, preview);
+			preview.layer = layer;
+			foreach (Transform transform in preview.GetComponentsInChildren<Transform>())
 			{
-				Transform transform = array[k];
 				// Children on the excluded layer keep it; all other children take the preview
 				// layer.
 				if (transform.gameObject.layer != SoundEvents.ExcludedLayer)
@@ -78,15 +75,14 @@ internal sealed class BuildCubePreviewsCommand : ICommand, IInjectableCommand<Cu
 					transform.gameObject.layer = layer;
 				}
 			}
-			ApplyPropertyBlock(gameObject, materialPropertyBlock);
-			gameObject.SetActive(false);
+			ApplyPropertyBlock(preview, materialPropertyBlock);
+			preview.SetActive(false);
 		}
 	}
 
 	private void ApplyPropertyBlock(GameObject target, MaterialPropertyBlock propertyBlock)
 	{
-		Renderer[] componentsInChildren = target.GetComponentsInChildren<Renderer>();
-		foreach (Renderer renderer in componentsInChildren)
+		foreach (Renderer renderer in target.GetComponentsInChildren<Renderer>())
 		{
 			renderer.SetPropertyBlock(propertyBlock);
 		}

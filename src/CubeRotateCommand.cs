@@ -34,10 +34,10 @@ internal sealed class CubeRotateCommand : ICommand, IInjectableCommand<string>
     public void Execute()
     {
         MachineModel machineModel = this.CubeSource.GetMachineModel();
-        Vector3 vector = this.CubeSource.GetCenterOfMass(machineModel);
+        Vector3 centerOfMass = this.CubeSource.GetCenterOfMass(machineModel);
         // The x and z values are truncated toward zero and y is dropped. For example, (2.7, 5,
         // -1.4) becomes (2, 0, -1).
-        Int3 intKey = new Int3((int)vector.x, 0, (int)vector.z);
+        Int3 intKey = new Int3((int)centerOfMass.x, 0, (int)centerOfMass.z);
 
         // A zero key counts as having no submenu centre, so no sound is played and nothing is
         // swapped.

@@ -37,8 +37,7 @@ abstract class CubeSpawnerBase : ISpawnFactory
 
     public GameObject Spawn(CubeTypeID cubeID)
     {
-        var cube = this.SpawnCore(cubeID, false);
-        return cube;
+        return this.SpawnCore(cubeID, false);
     }
 
     /// <summary>

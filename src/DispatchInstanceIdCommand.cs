@@ -77,11 +77,11 @@ internal sealed class DispatchInstanceIdCommand : Svelto.Command.ICommand, Svelt
         }
     }
 
-    public Svelto.Command.ICommand Inject(object o)
+    public Svelto.Command.ICommand Inject(object context)
     {
         // The "as" cast leaves _spawnRequest null for any other type, and Execute then throws on
         // its first read, so only a SpawnRequest may be injected.
-        _spawnRequest = o as SpawnRequest;
+        _spawnRequest = context as SpawnRequest;
         return this;
     }
 

@@ -152,7 +152,7 @@ internal sealed class WheelPhysicsEngine : IEngine, IQueryableNodeEngine, IPhysi
         }
 
         // With no wheel grounded this divides by zero.
-        groundNormal /= (float)groundedWheelCount;
+        groundNormal /= groundedWheelCount;
 
         float slopeScalar = 1f;
         IFrictionSettings frictionSettings = node.frictionSettings;

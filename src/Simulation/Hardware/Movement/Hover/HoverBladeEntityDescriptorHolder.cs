@@ -5,7 +5,7 @@ namespace Simulation.Hardware.Movement.Hover
 
     class HoverBladeEntityDescriptorHolder : MonoBehaviour, IEntityDescriptorHolder
     {
-        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] a)
+        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] extraImplentors)
         {
             // Only MonoBehaviours on this GameObject become implementors, not those on children.
             return new HoverBladeEntityDescriptor(gameObject.GetComponents<MonoBehaviour>());

@@ -5,7 +5,7 @@ namespace Simulation.Hardware.Movement.InsectLegs
 
     class InsectLegEntityDescriptorHolder : MonoBehaviour, IEntityDescriptorHolder
     {
-        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] a)
+        EntityDescriptor IEntityDescriptorHolder.BuildDescriptorType(params object[] extraImplentors)
         {
             // Only MonoBehaviours on this GameObject become implementors, not those on children.
             return new InsectLegEntityDescriptor(gameObject.GetComponents<MonoBehaviour>());
