@@ -5,11 +5,11 @@ using Svelto.ECS;
 /// </summary>
 internal sealed class WeaponNode2 : NodeWithID {
     public EntityGroup weapon;
-    public MovementState health;
-    public AmmoState aim;
-    public ArmorState ammo;
-    public ICollisionEvents heat;
-    public PowerState reload;
-    public CooldownState target;
+    public MovementState movementState;
+    public AmmoState ammoState;
+    public ArmorState armorState;
+    public ICollisionEvents collisionEvents;
+    public PowerState powerState;
+    public CooldownState cooldownState;
     public CombatState combat;
 }
