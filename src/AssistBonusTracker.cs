@@ -104,25 +104,21 @@ internal sealed class AssistBonusTracker : IWaitForFrameworkDestruction, IDepend
     }
 
     private void AwardAssistBonuses() {
-      List<int> intList = new List<int>();
-      using (Dictionary<int, int>.Enumerator enumerator = this._damageByShooter.GetEnumerator())
+      List<int> assistingShooters = new List<int>();
+      foreach (KeyValuePair<int, int> shooterDamage in this._damageByShooter)
       {
-        while (enumerator.MoveNext())
+        // The share must be strictly above 10%. With _maxHealth 1000, 101 damage qualifies and
+        // 100 does not.
+        if ((float) shooterDamage.Value / this._maxHealth > 0.1f)
         {
-          KeyValuePair<int, int> current = enumerator.Current;
-          // The share must be strictly above 10%. With _maxHealth 1000, 101 damage qualifies and
-          // 100 does not.
-          if ((float) current.Value / (float) this._maxHealth > 0.1f)
-          {
-            intList.Add(current.Key);
-            SpawnRecord record = new SpawnRecord(current.Key, this.TargetProvider.GetLocalPlayerId(), 1U, OwnerReference.EnergyPackM);
-            this.EntityBuilder.Build<AssistBonusUICommand>().Inject(ref record).Execute();
-          }
+          assistingShooters.Add(shooterDamage.Key);
+          SpawnRecord record = new SpawnRecord(shooterDamage.Key, this.TargetProvider.GetLocalPlayerId(), 1U, OwnerReference.EnergyPackM);
+          this.EntityBuilder.Build<AssistBonusUICommand>().Inject(ref record).Execute();
         }
       }
       // All qualifying shooters go in one network request, and none is sent for an empty list.
-      if (intList.Count > 0)
-        this.NetworkEvents.SendNetworkCommand(NetworkEvent.AssistBonusRequest, new OpAssistBonus(intList));
+      if (assistingShooters.Count > 0)
+        this.NetworkEvents.SendNetworkCommand(NetworkEvent.AssistBonusRequest, new OpAssistBonus(assistingShooters));
       // Cleared after every destruction, so the next life counts from zero.
       this._damageByShooter.Clear();
     }
@@ -137,12 +133,12 @@ internal sealed class AssistBonusTracker : IWaitForFrameworkDestruction, IDepend
     }
 
     private void AccumulateDamage(int shooterId, FasterList<ChunkDamageInfo> damages) {
-      int num1 = 0;
+      int damage = 0;
       // Seeded with zero so the indexer read below never throws for a new shooter.
       if (!this._damageByShooter.ContainsKey(shooterId))
         this._damageByShooter.Add(shooterId, 0);
       for (int index = 0; index < damages.Count; ++index)
-        num1 += damages[index].damage;
-      this._damageByShooter[shooterId] = num1 + this._damageByShooter[shooterId];
+        damage += damages[index].damage;
+      this._damageByShooter[shooterId] = damage + this._damageByShooter[shooterId];
     }
 }

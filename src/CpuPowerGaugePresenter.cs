@@ -38,7 +38,7 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
     /// Starts at uint.MaxValue so ratios stay near zero until the first power event sets the real
     /// limit.
     /// </summary>
-    private uint _hardLimit = 4294967295u;
+    private uint _hardLimit = uint.MaxValue;
 
     private Sequence _loadSequence;
 
@@ -61,15 +61,14 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
                 // Kill stops the running load tween before the slider is snapped to the exact
                 // load, so the old tween cannot overwrite it.
                 _loadSequence.Kill();
-                _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / (float)_hardLimit);
-                Sequence seq = DOTween.Sequence();
-                AppendAddCpuPowerTween(seq);
+                _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / _hardLimit);
+                AppendAddCpuPowerTween(DOTween.Sequence());
             }
         });
-        ModeService.wfx(delegate(bgk.bgm boosterStatus)
+        ModeService.wfx(delegate(bgk.bgm mode)
         {
             // Paint mode places no cubes, so the preview adds no CPU.
-            if (boosterStatus == bgk.bgm.Paint)
+            if (mode == bgk.bgm.Paint)
             {
                 _selectedCubeCpu = 0u;
             }
@@ -78,9 +77,8 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
                 _selectedCubeCpu = CpuCalculator.GetCubeWeight(CubeEvents.GetCubeType()) * _cpuMultiplier;
             }
             _loadSequence.Kill();
-            _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / (float)_hardLimit);
-            Sequence seq = DOTween.Sequence();
-            AppendAddCpuPowerTween(seq);
+            _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / _hardLimit);
+            AppendAddCpuPowerTween(DOTween.Sequence());
         });
     }
 
@@ -128,11 +126,11 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
         // The sum is unsigned and wraps on overflow.
         if (_cpuLoad + _selectedCubeCpu > _cpuPower)
         {
-            return UnityEngine.Mathf.Clamp01((float)_cpuPower / (float)_hardLimit);
+            return UnityEngine.Mathf.Clamp01((float)_cpuPower / _hardLimit);
         }
         else
         {
-            return UnityEngine.Mathf.Clamp01((float)(_cpuLoad + _selectedCubeCpu) / (float)_hardLimit);
+            return UnityEngine.Mathf.Clamp01((float)(_cpuLoad + _selectedCubeCpu) / _hardLimit);
         }
     }
 
@@ -145,16 +143,15 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
     {
         _selectedCubeCpu = CpuCalculator.GetCubeWeight(CubeEvents.GetCubeType()) * _cpuMultiplier;
         _loadSequence.Kill();
-        _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / (float)_hardLimit);
-        Sequence seq = DOTween.Sequence();
-        AppendAddCpuPowerTween(seq);
+        _gauge.CpuLoadSliderValue = UnityEngine.Mathf.Clamp01((float)_cpuLoad / _hardLimit);
+        AppendAddCpuPowerTween(DOTween.Sequence());
     }
 
     private void OnCpuPowerChanged(uint newCpu, uint hardLimit)
     {
         _cpuPower = newCpu;
         _hardLimit = hardLimit;
-        _gauge.SetCpuPowerSliderValue(UnityEngine.Mathf.Clamp01((float)_cpuPower / (float)_hardLimit));
+        _gauge.SetCpuPowerSliderValue(UnityEngine.Mathf.Clamp01((float)_cpuPower / _hardLimit));
         _gauge.SetCpuPowerLabel(BuildCpuPowerLabel());
     }
 
@@ -163,7 +160,7 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
     /// </summary>
     private void OnCpuLoadChanged(uint newload)
     {
-        bool flag = newload > _cpuLoad;
+        bool loadRising = newload > _cpuLoad;
         _cpuLoad = newload;
         _loadSequence.Kill();
         _loadSequence = DOTween.Sequence();
@@ -171,12 +168,12 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
             return _gauge.CpuLoadSliderValue;
         }, delegate (float x) {
             _gauge.CpuLoadSliderValue = x;
-        }, UnityEngine.Mathf.Clamp01((float)_cpuLoad / (float)_hardLimit), _gauge.tweenDuration));
+        }, UnityEngine.Mathf.Clamp01((float)_cpuLoad / _hardLimit), _gauge.tweenDuration));
         _gauge.SetCpuLoadLabel(newload.ToString(StringTable2.aaia(462381453), CultureInfo.InvariantCulture));
         _gauge.SetInvalidState(_cpuLoad > _cpuPower);
         // Rising load plays the preview after the load tween so the bars grow in order; falling
         // load updates the preview on its own sequence at once.
-        if (flag)
+        if (loadRising)
         {
             AppendAddCpuPowerTween(_loadSequence);
         }
