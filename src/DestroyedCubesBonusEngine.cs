@@ -84,14 +84,14 @@ using Type = System.Type;
         /// <summary>
         /// Throws KeyNotFoundException if the player id was never added as an agent node.
         /// </summary>
-        private void OnCubesDestroyed(int ownerId, int playerId, FasterList<ChunkDamageInfo> destroyedCubes, bool networkCall)
+        private void OnCubesDestroyed(int shooterId, int playerId, FasterList<ChunkDamageInfo> destroyedCubes, bool destroyed)
         {
             BonusTracker history = trackers[playerId];
             Dictionary<int, Dictionary<uint, uint>> cachedDestroyedCubes = history.GetPendingRequests();
-            AccumulateDamage(ownerId, destroyedCubes, cachedDestroyedCubes);
-            // A network call sends the accumulated cubes at once; otherwise a negative timer value
+            AccumulateDamage(shooterId, destroyedCubes, cachedDestroyedCubes);
+            // A destroyed bot sends the accumulated cubes at once; otherwise a negative timer value
             // means no flush is pending yet, so StartTimer is called.
-            if (networkCall)
+            if (destroyed)
             {
                 ProcessPendingRequests(cachedDestroyedCubes);
                 ResetTracker(history);

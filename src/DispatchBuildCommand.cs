@@ -29,7 +29,7 @@ internal sealed class DispatchBuildCommand : ICommand, IInjectableCommand, IInje
     /// </summary>
     public void Execute()
     {
-        var cmd = new SpawnRecord(_payload.umn, _payload.ajte(), 1u, OwnerReference.AIProjectile);
-        Dispatcher.Build<dnz>().Inject(ref cmd).Execute();
+        var record = new SpawnRecord(_payload.umn, _payload.ajte(), 1u, OwnerReference.AIProjectile);
+        Dispatcher.Build<dnz>().Inject(ref record).Execute();
     }
 }

@@ -11,7 +11,7 @@ internal sealed class NetworkConnector : INetworkService {
         // Does nothing while connected, so repeat calls never reconfigure a live client.
         if (this._client.isConnected)
             return;
-        Utility.Console.Log(StringTable2.GetString(462369064) + host + StringTable2.GetString(462399259) + (object) port);
+        Utility.Console.Log(StringTable2.GetString(462369064) + host + StringTable2.GetString(462399259) + port);
         ConnectionConfig config;
         Network.UNet.ConnectionConfigHelper.SetupConnection(networkConfig, out config);
         // Configuration must be applied before Connect. The second argument limits the client to

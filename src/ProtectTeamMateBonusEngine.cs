@@ -105,15 +105,15 @@ internal sealed class ProtectTeamMateBonusEngine : BonusEngineBase, IWaitForFram
 		}
 	}
 
-	private void OnPlayerAttacked(int playerId, int attackerId)
+	private void OnPlayerAttacked(int attackerId, int targetId)
 	{
 		// The first id is the attacker and the second the one it hit. Attacks by the local player
 		// are ignored; any other attacker must be a registered bot or the lookup throws. The bot
 		// keeps whom it attacked, so damage from that player earns no protect bonus.
-		if (playerId != _localPlayerId)
+		if (attackerId != _localPlayerId)
 		{
-			IProtectTeamMateBonusComponent component = _bonusComponents[playerId];
-			component.attackedPlayerId = attackerId;
+			IProtectTeamMateBonusComponent component = _bonusComponents[attackerId];
+			component.attackedPlayerId = targetId;
 			component.timestamp = DateTime.UtcNow;
 		}
 	}

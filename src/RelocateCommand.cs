@@ -98,7 +98,7 @@ internal sealed class RelocateCommand : ICommand, IInjectableCommand<int> {
     /// </summary>
     public ICommand Inject(int playerId) {
       this._playerId = playerId;
-      return (ICommand) this;
+      return this;
     }
 
     public void Execute() {
@@ -111,16 +111,16 @@ internal sealed class RelocateCommand : ICommand, IInjectableCommand<int> {
       // id.
       int machineId = this.HardwareQuery.GetMachineId(targetType, playerId);
       Rigidbody rigidbody = this.RigidbodyQuery.GetRigidbody(targetType, machineId);
-      Transform component = this.TransformQuery.GetGameObject(targetType, machineId).transform;
-      Transform root = StringEncoder.GetRoot(component).transform;
+      Transform machineTransform = this.TransformQuery.GetGameObject(targetType, machineId).transform;
+      Transform root = StringEncoder.GetRoot(machineTransform).transform;
       CubeEventSource cubeEvents = this.HitboxQuery.GetCubeEvents(targetType, machineId);
       HashSet<ChunkDamageInfo> damagedChunks = cubeEvents.GetDamagedChunks();
       // Debris is spawned only when chunks are damaged. The set is copied into a list because
       // SpawnDebris takes one.
       if (damagedChunks.Count > 0) {
-        FasterList<ChunkDamageInfo> fasterList = new FasterList<ChunkDamageInfo>(damagedChunks.Count);
-        fasterList.AddRange((ICollection<ChunkDamageInfo>) damagedChunks);
-        this.DebrisSpawner.SpawnDebris(fasterList, rigidbody, targetType, playerId);
+        FasterList<ChunkDamageInfo> chunks = new FasterList<ChunkDamageInfo>(damagedChunks.Count);
+        chunks.AddRange(damagedChunks);
+        this.DebrisSpawner.SpawnDebris(chunks, rigidbody, targetType, playerId);
       }
       // The whole root returned by GetRoot is deactivated, hiding every child with it.
       root.gameObject.SetActive(false);
