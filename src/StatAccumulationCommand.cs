@@ -37,18 +37,16 @@ abstract class StatAccumulationCommand : ICommand, Svelto.Command.Dispatcher.IIn
 
     public void Execute()
     {
-        Dictionary<int, Dictionary<uint, uint>>.Enumerator players = _payload.GetCubeCountsByPlayer().GetEnumerator();
-        while (players.MoveNext())
+        foreach (KeyValuePair<int, Dictionary<uint, uint>> player in _payload.GetCubeCountsByPlayer())
         {
-            int playerId = players.Current.Key;
+            int playerId = player.Key;
             int total = 0;
-            Dictionary<uint, uint>.Enumerator cubes = players.Current.Value.GetEnumerator();
-            while (cubes.MoveNext())
+            foreach (KeyValuePair<uint, uint> cube in player.Value)
             {
-                uint cubeValue = (uint)CubeValueProvider.GetCubeValue(cubes.Current.Key);
+                uint cubeValue = (uint)CubeValueProvider.GetCubeValue(cube.Key);
                 // The product is unsigned and is cast to int before adding. For example, a value
                 // of 3 times a count of 4 adds 12.
-                total += (int)(cubeValue * cubes.Current.Value);
+                total += (int)(cubeValue * cube.Value);
             }
             StatWriter.AddStat(playerId, GetStatId(), total);
         }

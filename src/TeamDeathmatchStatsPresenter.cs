@@ -110,10 +110,8 @@ internal sealed class TeamDeathmatchStatsPresenter : IWaitForFrameworkDestructio
 
     public void SetStyle(HudStyle hudStyle)
     {
-        HudStyle newStyle = hudStyle;
-
         // Only HideAll has an effect; every other style is ignored.
-        switch (newStyle)
+        switch (hudStyle)
         {
             case HudStyle.HideAll:
                 _view.Hide();
@@ -134,15 +132,14 @@ internal sealed class TeamDeathmatchStatsPresenter : IWaitForFrameworkDestructio
 
     public void ApplyKillStats(IDictionary<int,int> peerIdsAndKillsDict, bool nextTeamWins)
     {
-        var enumerator = peerIdsAndKillsDict.GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (KeyValuePair<int, int> peerKills in peerIdsAndKillsDict)
         {
-            int killCountGreaterThanZero = enumerator.Current.Value;
+            int kills = peerKills.Value;
             // Entries with zero or fewer kills are skipped. Each entry is flagged as local when
             // its key matches the local player id.
-            if (killCountGreaterThanZero > 0)
+            if (kills > 0)
             {
-                _view.UpdateStats(enumerator.Current.Key == _localPeer, killCountGreaterThanZero);
+                _view.UpdateStats(peerKills.Key == _localPeer, kills);
             }
         }
         
