@@ -9,10 +9,10 @@ internal sealed class BytePairPayload : BinarySerializable
 
     public int targetSector = -1;
 
-    public BytePairPayload(int targetSecteur, int selectedSecteur)
+    public BytePairPayload(int targetSector, int selectedSector)
     {
-        targetSector = targetSecteur;
-        selectedSector = selectedSecteur;
+        this.targetSector = targetSector;
+        this.selectedSector = selectedSector;
     }
 
     public BytePairPayload(byte[] bytes) : base(bytes) { }

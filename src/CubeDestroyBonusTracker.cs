@@ -139,8 +139,7 @@ internal sealed class CubeDestroyBonusTracker : Svelto.Context.IWaitForFramework
 
             // A uint count; wraparound would need about four billion hits of one type.
             counts[cubeId] = counts[cubeId] + 1u;
-            uint cubeBonus = CubeTypes.GetCubeWeight(damage.GetTypeInfo().cubeType);
-            bonus += cubeBonus;
+            bonus += CubeTypes.GetCubeWeight(damage.GetTypeInfo().cubeType);
             hasPending = true;
         }
 

@@ -347,7 +347,7 @@ internal sealed class SurrenderVoteTimer : IWaitForFrameworkDestruction, IDepend
     {
         // Elapsed time is rounded up. Example: cooldown 300 with 120.2 s elapsed gives 300 - 121 =
         // 179.
-        int remainingCooldown = GetCooldown() - (int)Math.Ceiling((double)Clock.GetElapsedTime());
+        int remainingCooldown = GetCooldown() - (int)Math.Ceiling(Clock.GetElapsedTime());
         if (remainingCooldown > 0)
         {
             SetTimerValue(remainingCooldown);

@@ -87,11 +87,9 @@ namespace Mothership.GUI
 
         internal void SetInvalidState(bool isInvalidState)
         {
-            var newColor = isInvalidState ?
+            cpuLoadColor.color = isInvalidState ?
                 invalidColor :
                 validColor;
-
-            cpuLoadColor.color = newColor;
         }
 
         /// <summary>
@@ -99,11 +97,9 @@ namespace Mothership.GUI
         /// </summary>
         internal void SetAddCpuPowerInvalidState(bool isInvalidState)
         {
-            var newColor = isInvalidState ?
+            addCpuColor.color = isInvalidState ?
                 invalidColor :
                 Color.white;
-
-            addCpuColor.color = newColor;
             addCpuArrow.color = isInvalidState
                 ? invalidColor
                 : Color.white;
