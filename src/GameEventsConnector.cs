@@ -129,7 +129,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
 
     void Svelto.Context.IWaitForFrameworkInitialization.OnFrameworkInitialized()
     {
-        PlayerMatchDependecyRequest request = ((Svelto.ServiceLayer.IServiceRequestFactory)Requests).Create<PlayerMatchDependecyRequest>();
+        PlayerMatchDependecyRequest request = Requests.Create<PlayerMatchDependecyRequest>();
         // On failure the behaviour goes to the error reporter. No session is created and dataReady
         // listeners are never called.
         Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>> answer = new Svelto.ServiceLayer.ServiceAnswer<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>>(new System.Action<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>>(OnPlayerDataLoaded), (Svelto.ServiceLayer.ServiceBehaviour behaviour) =>
@@ -329,42 +329,17 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
 
         // Each category is disposed after owgame_events_create returns, in reverse order of
         // creation.
-        OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory sessionInfo = new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory(sessionCategory, scoreKeys);
-
-        try
+        using (OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory sessionInfo = new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory(sessionCategory, scoreKeys))
+        using (OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory robotInfo = new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory(robotNameKeyName, infoKeys))
+        using (OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory statsInfo = new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory(statsCategory, timeKeys))
         {
-            OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory robotInfo = new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory(robotNameKeyName, infoKeys);
-
-            try
+            // The category array order is robot, session, stats, with count 3.
+            OWGameEvents.OwGameEventsDllWrapper.owgame_events_create(10480u, 3u, new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory[]
             {
-                OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory statsInfo = new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory(statsCategory, timeKeys);
-
-                try
-                {
-                    // The category array order is robot, session, stats, with count 3.
-                    OWGameEvents.OwGameEventsDllWrapper.owgame_events_create(10480u, 3u, new OWGameEvents.OwGameEventsDllWrapper.OwGameInfoCategory[]
-                    {
-                        robotInfo,
-                        sessionInfo,
-                        statsInfo
-                    }, ref sessionHandle);
-                }
-                finally
-                {
-                    if (statsInfo != null)
-                        ((System.IDisposable)statsInfo).Dispose();
-                }
-            }
-            finally
-            {
-                if (robotInfo != null)
-                    ((System.IDisposable)robotInfo).Dispose();
-            }
-        }
-        finally
-        {
-            if (sessionInfo != null)
-                ((System.IDisposable)sessionInfo).Dispose();
+                robotInfo,
+                sessionInfo,
+                statsInfo
+            }, ref sessionHandle);
         }
 
         // Listeners are called even if create left the handle at zero.
@@ -378,7 +353,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
 
     private void OnPlayerDataLoaded(Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency> data)
     {
-        System.Collections.Generic.ICollection<PlayerDataDependency> players = (System.Collections.Generic.ICollection<PlayerDataDependency>)data.Values;
+        System.Collections.Generic.ICollection<PlayerDataDependency> players = data.Values;
         playerData = data;
         // The sizes must be computed before the session; ComputeSizes ends by creating it.
         ComputeSizes(players);
@@ -388,11 +363,9 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
     {
         uint maxNameLength = 0u;
         uint maxRobotNameLength = 0u;
-        System.Collections.Generic.IEnumerator<PlayerDataDependency> enumerator = players.GetEnumerator();
-
-        while (enumerator.MoveNext())
+        foreach (PlayerDataDependency player in players)
         {
-            string playerName = enumerator.Current.PlayerName;
+            string playerName = player.PlayerName;
 
             // A null PlayerName or RobotName throws NullReferenceException here.
             if (playerName.Length > maxNameLength)
@@ -400,7 +373,7 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
                 maxNameLength = (uint)playerName.Length;
             }
 
-            string robotName = enumerator.Current.RobotName;
+            string robotName = player.RobotName;
 
             if (robotName.Length > maxRobotNameLength)
             {

@@ -144,7 +144,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         int index = 0;
         foreach (CubeTypeID cubeId in CubeDatabase.GetCubeTypeIds())
         {
-            _cubeNames.Add(cubeId.ID, CubeDatabase.GetCubeTypeData((CubeTypeID)cubeId.ID).nameStrKey);
+            _cubeNames.Add(cubeId.ID, CubeDatabase.GetCubeTypeData(cubeId).nameStrKey);
             cubeKeys[index] = new OwGameEventsDllWrapper.Key { Name = _cubeNames[cubeId.ID], Size = 10u };
             index++;
         }
@@ -171,11 +171,11 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
 
     void RequestInitialInfo()
     {
-        IServiceRequest categoriesRequest = ((IServiceRequestFactory)Services).Create<CategoryListRequest>()
+        IServiceRequest categoriesRequest = Services.Create<CategoryListRequest>()
             .SetAnswer(new ServiceAnswer<HashSet<string>>(OnCategoriesReceived, OnCategoriesFailed));
         categoriesRequest.Execute();
 
-        ConfigRequest configRequest = ((IServiceRequestFactory)Router).Create<ConfigRequest>();
+        ConfigRequest configRequest = Router.Create<ConfigRequest>();
         configRequest.SetAnswer(new ServiceAnswer<ConfigResponse>(eux,
             behaviour => RemoteLogger.LogErrorDetails(behaviour.errorTitle, behaviour.errorBody, null, null)));
         configRequest.Execute();

@@ -55,7 +55,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
         if (!this.Targets.IsAlly(TargetType.Player, challengerID))
         {
             string eventName = StringTable2.GetString(462368627);
-            string[] array = new string[]
+            string[] values = new string[]
             {
                 StringTable2.GetString(462367377),
                 StringTable2.GetString(462368407),
@@ -67,19 +67,19 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
                 this.Stats.GetElapsedTime().ToString(),
                 StringTable2.GetString(462367481)
             };
-            this.TriggerGameEvent(eventName, array);
+            this.TriggerGameEvent(eventName, values);
         }
         else
         {
             string eventName = StringTable2.GetString(462368418);
-            string[] array = new string[]
+            string[] values = new string[]
             {
                 StringTable2.GetString(462367377),
                 StringTable2.GetString(462367467),
                 this.Stats.GetElapsedTime().ToString(),
                 StringTable2.GetString(462367481)
             };
-            this.TriggerGameEvent(eventName, array);
+            this.TriggerGameEvent(eventName, values);
         }
     }
 
