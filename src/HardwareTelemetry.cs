@@ -312,9 +312,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		{
 			if (flag)
 			{
-				HardwareTelemetry sender = this;
-				string text = StringTable2.aaia(462367365);
-				string[] array = new string[]
+				string eventName = StringTable2.aaia(462367365);
+				string[] values = new string[]
 				{
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462367400),
@@ -329,48 +328,46 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					this.Stats.GetElapsedTime().ToString(),
 					StringTable2.aaia(462367481)
 				};
-				if (sender.IsActive)
+				if (this.IsActive)
 				{
 					HardwareTelemetry.EventPayload.Length = 0;
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < values.Length; i++)
 					{
-						HardwareTelemetry.EventPayload.Append(array[i]);
+						HardwareTelemetry.EventPayload.Append(values[i]);
 					}
-					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent.SetName(StringEncoder.Encode(text));
-					owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+					gameEvent.SetName(StringEncoder.Encode(eventName));
+					gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 				}
 			}
 			else
 			{
-				HardwareTelemetry sender2 = this;
-				string text2 = StringTable2.aaia(462367472);
-				string[] array2 = new string[12];
-				array2[0] = StringTable2.aaia(462367377);
-				array2[1] = StringTable2.aaia(462367400);
-				array2[2] = num.ToString();
-				array2[3] = StringTable2.aaia(462367408);
-				array2[4] = StringTable2.aaia(462367253);
-				array2[5] = StringTable2.aaia(462367443);
-				array2[6] = this.Names.GetPlayerNameFromID(a);
-				array2[7] = StringTable2.aaia(462367443);
-				array2[8] = StringTable2.aaia(462367408);
-				array2[9] = StringTable2.aaia(462367467);
-				array2[10] = this.Stats.GetElapsedTime().ToString();
-				array2[11] = StringTable2.aaia(462367481);
-				string[] array3 = array2;
-				if (sender2.IsActive)
+				string eventName = StringTable2.aaia(462367472);
+				string[] values = new string[12];
+				values[0] = StringTable2.aaia(462367377);
+				values[1] = StringTable2.aaia(462367400);
+				values[2] = num.ToString();
+				values[3] = StringTable2.aaia(462367408);
+				values[4] = StringTable2.aaia(462367253);
+				values[5] = StringTable2.aaia(462367443);
+				values[6] = this.Names.GetPlayerNameFromID(a);
+				values[7] = StringTable2.aaia(462367443);
+				values[8] = StringTable2.aaia(462367408);
+				values[9] = StringTable2.aaia(462367467);
+				values[10] = this.Stats.GetElapsedTime().ToString();
+				values[11] = StringTable2.aaia(462367481);
+				if (this.IsActive)
 				{
 					HardwareTelemetry.EventPayload.Length = 0;
-					for (int j = 0; j < array3.Length; j++)
+					for (int j = 0; j < values.Length; j++)
 					{
-						HardwareTelemetry.EventPayload.Append(array3[j]);
+						HardwareTelemetry.EventPayload.Append(values[j]);
 					}
-					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent2.SetName(StringEncoder.Encode(text2));
-					owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
+					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+					gameEvent.SetName(StringEncoder.Encode(eventName));
+					gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 				}
 			}
 			// The first hit adds the key at 0. Add would throw on a duplicate, but the ContainsKey
@@ -383,34 +380,32 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 
 	private void OnRefreshed()
 	{
-		HardwareTelemetry sender = this;
-		string text = StringTable2.aaia(462367265);
-		string[] array = new string[]
+		string eventName = StringTable2.aaia(462367265);
+		string[] values = new string[]
 		{
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367467),
 			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
-		if (sender.IsActive)
+		if (this.IsActive)
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < values.Length; i++)
 			{
-				HardwareTelemetry.EventPayload.Append(array[i]);
+				HardwareTelemetry.EventPayload.Append(values[i]);
 			}
-			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.Encode(text));
-			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+			gameEvent.SetName(StringEncoder.Encode(eventName));
+			gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 		}
 	}
 
 	private void OnShieldEventSecond(int a)
 	{
-		HardwareTelemetry sender = this;
-		string text = StringTable2.aaia(462367302);
-		string[] array = new string[]
+		string eventName = StringTable2.aaia(462367302);
+		string[] values = new string[]
 		{
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367314),
@@ -422,25 +417,24 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
-		if (sender.IsActive)
+		if (this.IsActive)
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < values.Length; i++)
 			{
-				HardwareTelemetry.EventPayload.Append(array[i]);
+				HardwareTelemetry.EventPayload.Append(values[i]);
 			}
-			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.Encode(text));
-			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+			gameEvent.SetName(StringEncoder.Encode(eventName));
+			gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 		}
 	}
 
 	private void OnShieldEventFirst(int a)
 	{
-		HardwareTelemetry sender = this;
-		string text = StringTable2.aaia(462367358);
-		string[] array = new string[]
+		string eventName = StringTable2.aaia(462367358);
+		string[] values = new string[]
 		{
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367114),
@@ -452,25 +446,24 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
-		if (sender.IsActive)
+		if (this.IsActive)
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < values.Length; i++)
 			{
-				HardwareTelemetry.EventPayload.Append(array[i]);
+				HardwareTelemetry.EventPayload.Append(values[i]);
 			}
-			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.Encode(text));
-			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+			gameEvent.SetName(StringEncoder.Encode(eventName));
+			gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 		}
 	}
 
 	private void OnUnitAction(int a, int b)
 	{
-		HardwareTelemetry sender = this;
-		string text = StringTable2.aaia(462367122);
-		string[] array = new string[]
+		string eventName = StringTable2.aaia(462367122);
+		string[] values = new string[]
 		{
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367166),
@@ -487,17 +480,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			this.Stats.GetElapsedTime().ToString(),
 			StringTable2.aaia(462367481)
 		};
-		if (sender.IsActive)
+		if (this.IsActive)
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < values.Length; i++)
 			{
-				HardwareTelemetry.EventPayload.Append(array[i]);
+				HardwareTelemetry.EventPayload.Append(values[i]);
 			}
-			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-			owGameEvent.SetName(StringEncoder.Encode(text));
-			owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+			OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+			gameEvent.SetName(StringEncoder.Encode(eventName));
+			gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 		}
 		// An action by a clears its low-health mark, so a later low-health drop can be announced
 		// again.
@@ -511,50 +504,47 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	{
 		if (a)
 		{
-			HardwareTelemetry sender = this;
-			string text = StringTable2.aaia(462367174);
-			string[] array = new string[]
+			string eventName = StringTable2.aaia(462367174);
+			string[] values = new string[]
 			{
 				StringTable2.aaia(462367377),
 				StringTable2.aaia(462367467),
 				this.Stats.GetElapsedTime().ToString(),
 				StringTable2.aaia(462367481)
 			};
-			if (sender.IsActive)
+			if (this.IsActive)
 			{
 				HardwareTelemetry.EventPayload.Length = 0;
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < values.Length; i++)
 				{
-					HardwareTelemetry.EventPayload.Append(array[i]);
+					HardwareTelemetry.EventPayload.Append(values[i]);
 				}
-				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-				owGameEvent.SetName(StringEncoder.Encode(text));
-				owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+				gameEvent.SetName(StringEncoder.Encode(eventName));
+				gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 				return;
 			}
 		}
 		else
 		{
-			HardwareTelemetry sender2 = this;
-			string text2 = StringTable2.aaia(462367191);
-			string[] array2 = new string[4];
-			array2[0] = StringTable2.aaia(462367377);
-			array2[1] = StringTable2.aaia(462367467);
-			array2[2] = this.Stats.GetElapsedTime().ToString();
-			array2[3] = StringTable2.aaia(462367481);
-			string[] array3 = array2;
-			if (sender2.IsActive)
+			string eventName = StringTable2.aaia(462367191);
+			string[] values = new string[4];
+			values[0] = StringTable2.aaia(462367377);
+			values[1] = StringTable2.aaia(462367467);
+			values[2] = this.Stats.GetElapsedTime().ToString();
+			values[3] = StringTable2.aaia(462367481);
+			if (this.IsActive)
 			{
 				HardwareTelemetry.EventPayload.Length = 0;
-				for (int j = 0; j < array3.Length; j++)
+				for (int j = 0; j < values.Length; j++)
 				{
-					HardwareTelemetry.EventPayload.Append(array3[j]);
+					HardwareTelemetry.EventPayload.Append(values[j]);
 				}
-				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-				owGameEvent2.SetName(StringEncoder.Encode(text2));
-				owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
+				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+				gameEvent.SetName(StringEncoder.Encode(eventName));
+				gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 			}
 		}
 	}
@@ -616,9 +606,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					bool flag = this.Targets.IsLocalPlayer(TargetType.Player, keyValuePair2.Key);
 					if (flag)
 					{
-						HardwareTelemetry sender = this;
-						string text = StringTable2.aaia(462367207);
-						string[] array = new string[]
+						string eventName = StringTable2.aaia(462367207);
+						string[] values = new string[]
 						{
 							StringTable2.aaia(462367377),
 							StringTable2.aaia(462367220),
@@ -633,48 +622,46 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							this.Stats.GetElapsedTime().ToString(),
 							StringTable2.aaia(462367481)
 						};
-						if (sender.IsActive)
+						if (this.IsActive)
 						{
 							HardwareTelemetry.EventPayload.Length = 0;
-							for (int i = 0; i < array.Length; i++)
+							for (int i = 0; i < values.Length; i++)
 							{
-								HardwareTelemetry.EventPayload.Append(array[i]);
+								HardwareTelemetry.EventPayload.Append(values[i]);
 							}
-							OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-							owGameEvent.SetName(StringEncoder.Encode(text));
-							owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-							OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+							OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+							gameEvent.SetName(StringEncoder.Encode(eventName));
+							gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+							OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 						}
 					}
 					else
 					{
-						HardwareTelemetry sender2 = this;
-						string text2 = StringTable2.aaia(462367002);
-						string[] array2 = new string[12];
-						array2[0] = StringTable2.aaia(462367377);
-						array2[1] = StringTable2.aaia(462367220);
-						array2[2] = keyValuePair2.Value.ToString();
-						array2[3] = StringTable2.aaia(462367408);
-						array2[4] = StringTable2.aaia(462367431);
-						array2[5] = StringTable2.aaia(462367443);
-						array2[6] = this.Names.GetPlayerNameFromID(keyValuePair2.Key);
-						array2[7] = StringTable2.aaia(462367443);
-						array2[8] = StringTable2.aaia(462367408);
-						array2[9] = StringTable2.aaia(462367467);
-						array2[10] = this.Stats.GetElapsedTime().ToString();
-						array2[11] = StringTable2.aaia(462367481);
-						string[] array3 = array2;
-						if (sender2.IsActive)
+						string eventName = StringTable2.aaia(462367002);
+						string[] values = new string[12];
+						values[0] = StringTable2.aaia(462367377);
+						values[1] = StringTable2.aaia(462367220);
+						values[2] = keyValuePair2.Value.ToString();
+						values[3] = StringTable2.aaia(462367408);
+						values[4] = StringTable2.aaia(462367431);
+						values[5] = StringTable2.aaia(462367443);
+						values[6] = this.Names.GetPlayerNameFromID(keyValuePair2.Key);
+						values[7] = StringTable2.aaia(462367443);
+						values[8] = StringTable2.aaia(462367408);
+						values[9] = StringTable2.aaia(462367467);
+						values[10] = this.Stats.GetElapsedTime().ToString();
+						values[11] = StringTable2.aaia(462367481);
+						if (this.IsActive)
 						{
 							HardwareTelemetry.EventPayload.Length = 0;
-							for (int j = 0; j < array3.Length; j++)
+							for (int j = 0; j < values.Length; j++)
 							{
-								HardwareTelemetry.EventPayload.Append(array3[j]);
+								HardwareTelemetry.EventPayload.Append(values[j]);
 							}
-							OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-							owGameEvent2.SetName(StringEncoder.Encode(text2));
-							owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-							OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
+							OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+							gameEvent.SetName(StringEncoder.Encode(eventName));
+							gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+							OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 						}
 					}
 					// A second event is sent only when DamageDealt holds a value for the same
@@ -685,9 +672,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						float num = this.DamageDealt[keyValuePair.Key][keyValuePair2.Key];
 						if (flag)
 						{
-							HardwareTelemetry sender3 = this;
-							string text3 = StringTable2.aaia(462367015);
-							string[] array4 = new string[]
+							string eventName = StringTable2.aaia(462367015);
+							string[] values = new string[]
 							{
 								StringTable2.aaia(462367377),
 								StringTable2.aaia(462367024),
@@ -702,24 +688,23 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 								this.Stats.GetElapsedTime().ToString(),
 								StringTable2.aaia(462367481)
 							};
-							if (sender3.IsActive)
+							if (this.IsActive)
 							{
 								HardwareTelemetry.EventPayload.Length = 0;
-								for (int k = 0; k < array4.Length; k++)
+								for (int k = 0; k < values.Length; k++)
 								{
-									HardwareTelemetry.EventPayload.Append(array4[k]);
+									HardwareTelemetry.EventPayload.Append(values[k]);
 								}
-								OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent3 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-								owGameEvent3.SetName(StringEncoder.Encode(text3));
-								owGameEvent3.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-								OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender3.EventSource.GetSessionHandle(), ref owGameEvent3);
+								OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+								gameEvent.SetName(StringEncoder.Encode(eventName));
+								gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+								OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 							}
 						}
 						else
 						{
-							HardwareTelemetry sender4 = this;
-							string text4 = StringTable2.aaia(462367059);
-							string[] array5 = new string[]
+							string eventName = StringTable2.aaia(462367059);
+							string[] values = new string[]
 							{
 								StringTable2.aaia(462367377),
 								StringTable2.aaia(462367024),
@@ -734,17 +719,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 								this.Stats.GetElapsedTime().ToString(),
 								StringTable2.aaia(462367481)
 							};
-							if (sender4.IsActive)
+							if (this.IsActive)
 							{
 								HardwareTelemetry.EventPayload.Length = 0;
-								for (int l = 0; l < array5.Length; l++)
+								for (int l = 0; l < values.Length; l++)
 								{
-									HardwareTelemetry.EventPayload.Append(array5[l]);
+									HardwareTelemetry.EventPayload.Append(values[l]);
 								}
-								OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent4 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-								owGameEvent4.SetName(StringEncoder.Encode(text4));
-								owGameEvent4.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-								OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender4.EventSource.GetSessionHandle(), ref owGameEvent4);
+								OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+								gameEvent.SetName(StringEncoder.Encode(eventName));
+								gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+								OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 							}
 						}
 					}
@@ -806,9 +791,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 											hashSet = new HashSet<int>();
 											this.NeighboursByTarget.Add(num, hashSet);
 										}
-										HardwareTelemetry sender = this;
-										string text = StringTable2.aaia(462367100);
-										string[] array = new string[]
+										string eventName = StringTable2.aaia(462367100);
+										string[] values = new string[]
 										{
 											StringTable2.aaia(462367377),
 											StringTable2.aaia(462366849),
@@ -825,17 +809,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 											this.Stats.GetElapsedTime().ToString(),
 											StringTable2.aaia(462367481)
 										};
-										if (sender.IsActive)
+										if (this.IsActive)
 										{
 											HardwareTelemetry.EventPayload.Length = 0;
-											for (int k = 0; k < array.Length; k++)
+											for (int k = 0; k < values.Length; k++)
 											{
-												HardwareTelemetry.EventPayload.Append(array[k]);
+												HardwareTelemetry.EventPayload.Append(values[k]);
 											}
-											OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-											owGameEvent.SetName(StringEncoder.Encode(text));
-											owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-											OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+											OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+											gameEvent.SetName(StringEncoder.Encode(eventName));
+											gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+											OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 										}
 									}
 									if (!hashSet.Contains(num3))
@@ -874,9 +858,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				// is then removed.
 				if (!this.Targets.IsLocalPlayer(TargetType.Player, keyValuePair.Key))
 				{
-					HardwareTelemetry sender2 = this;
-					string text2 = StringTable2.aaia(462366909);
-					string[] array2 = new string[]
+					string eventName = StringTable2.aaia(462366909);
+					string[] values = new string[]
 					{
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462367431),
@@ -888,24 +871,23 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
-					if (sender2.IsActive)
+					if (this.IsActive)
 					{
 						HardwareTelemetry.EventPayload.Length = 0;
-						for (int l = 0; l < array2.Length; l++)
+						for (int l = 0; l < values.Length; l++)
 						{
-							HardwareTelemetry.EventPayload.Append(array2[l]);
+							HardwareTelemetry.EventPayload.Append(values[l]);
 						}
-						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent2.SetName(StringEncoder.Encode(text2));
-						owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
+						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+						gameEvent.SetName(StringEncoder.Encode(eventName));
+						gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
 				}
 				else
 				{
-					HardwareTelemetry sender3 = this;
-					string text3 = StringTable2.aaia(462366922);
-					string[] array3 = new string[]
+					string eventName = StringTable2.aaia(462366922);
+					string[] values = new string[]
 					{
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462367253),
@@ -917,17 +899,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
-					if (sender3.IsActive)
+					if (this.IsActive)
 					{
 						HardwareTelemetry.EventPayload.Length = 0;
-						for (int m = 0; m < array3.Length; m++)
+						for (int m = 0; m < values.Length; m++)
 						{
-							HardwareTelemetry.EventPayload.Append(array3[m]);
+							HardwareTelemetry.EventPayload.Append(values[m]);
 						}
-						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent3 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent3.SetName(StringEncoder.Encode(text3));
-						owGameEvent3.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender3.EventSource.GetSessionHandle(), ref owGameEvent3);
+						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+						gameEvent.SetName(StringEncoder.Encode(eventName));
+						gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
 				}
 				HardwareTelemetry.ExpiredTimers.Add(keyValuePair.Key);
@@ -1010,9 +992,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			// 0.25), by OnUnitAction, or by OnEntityDestroyed.
 			if (num < 0.25f && !this.ThreatenedTargets.Contains(b))
 			{
-				HardwareTelemetry sender = this;
-				string text = StringTable2.aaia(462366928);
-				string[] array = new string[]
+				string eventName = StringTable2.aaia(462366928);
+				string[] values = new string[]
 				{
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462366968),
@@ -1022,17 +1003,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					this.Stats.GetElapsedTime().ToString(),
 					StringTable2.aaia(462367481)
 				};
-				if (sender.IsActive)
+				if (this.IsActive)
 				{
 					HardwareTelemetry.EventPayload.Length = 0;
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < values.Length; i++)
 					{
-						HardwareTelemetry.EventPayload.Append(array[i]);
+						HardwareTelemetry.EventPayload.Append(values[i]);
 					}
-					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent.SetName(StringEncoder.Encode(text));
-					owGameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender.EventSource.GetSessionHandle(), ref owGameEvent);
+					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+					gameEvent.SetName(StringEncoder.Encode(eventName));
+					gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 				}
 				this.ThreatenedTargets.Add(b);
 			}
@@ -1056,9 +1037,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			{
 				if (num < 0.25f && !this.ThreatenedTargets.Contains(b))
 				{
-					HardwareTelemetry sender2 = this;
-					string text2 = StringTable2.aaia(462366751);
-					string[] array2 = new string[]
+					string eventName = StringTable2.aaia(462366751);
+					string[] values = new string[]
 					{
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462366760),
@@ -1073,17 +1053,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
-					if (sender2.IsActive)
+					if (this.IsActive)
 					{
 						HardwareTelemetry.EventPayload.Length = 0;
-						for (int j = 0; j < array2.Length; j++)
+						for (int j = 0; j < values.Length; j++)
 						{
-							HardwareTelemetry.EventPayload.Append(array2[j]);
+							HardwareTelemetry.EventPayload.Append(values[j]);
 						}
-						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent2 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent2.SetName(StringEncoder.Encode(text2));
-						owGameEvent2.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender2.EventSource.GetSessionHandle(), ref owGameEvent2);
+						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+						gameEvent.SetName(StringEncoder.Encode(eventName));
+						gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
 					this.ThreatenedTargets.Add(b);
 				}
@@ -1103,9 +1083,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			{
 				if (!this.Targets.IsAlly(TargetType.Player, b))
 				{
-					HardwareTelemetry sender3 = this;
-					string text3 = StringTable2.aaia(462366751);
-					string[] array3 = new string[]
+					string eventName = StringTable2.aaia(462366751);
+					string[] values = new string[]
 					{
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462366760),
@@ -1120,17 +1099,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						this.Stats.GetElapsedTime().ToString(),
 						StringTable2.aaia(462367481)
 					};
-					if (sender3.IsActive)
+					if (this.IsActive)
 					{
 						HardwareTelemetry.EventPayload.Length = 0;
-						for (int k = 0; k < array3.Length; k++)
+						for (int k = 0; k < values.Length; k++)
 						{
-							HardwareTelemetry.EventPayload.Append(array3[k]);
+							HardwareTelemetry.EventPayload.Append(values[k]);
 						}
-						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent3 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-						owGameEvent3.SetName(StringEncoder.Encode(text3));
-						owGameEvent3.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender3.EventSource.GetSessionHandle(), ref owGameEvent3);
+						OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+						gameEvent.SetName(StringEncoder.Encode(eventName));
+						gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
 					this.ThreatenedTargets.Add(b);
 				}
@@ -1142,9 +1121,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		// Any hit on a watched target sends an event naming the attacker.
 		if (this.WatchedTargets.Contains(b))
 		{
-			HardwareTelemetry sender4 = this;
-			string text4 = StringTable2.aaia(462366771);
-			string[] array4 = new string[]
+			string eventName = StringTable2.aaia(462366771);
+			string[] values = new string[]
 			{
 				StringTable2.aaia(462367377),
 				StringTable2.aaia(462366807),
@@ -1156,17 +1134,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				this.Stats.GetElapsedTime().ToString(),
 				StringTable2.aaia(462367481)
 			};
-			if (sender4.IsActive)
+			if (this.IsActive)
 			{
 				HardwareTelemetry.EventPayload.Length = 0;
-				for (int l = 0; l < array4.Length; l++)
+				for (int l = 0; l < values.Length; l++)
 				{
-					HardwareTelemetry.EventPayload.Append(array4[l]);
+					HardwareTelemetry.EventPayload.Append(values[l]);
 				}
-				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent4 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-				owGameEvent4.SetName(StringEncoder.Encode(text4));
-				owGameEvent4.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender4.EventSource.GetSessionHandle(), ref owGameEvent4);
+				OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+				gameEvent.SetName(StringEncoder.Encode(eventName));
+				gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 			}
 		}
 		// If b has a recorded target (num4), b is a neighbour of num4, and the attacker is not
@@ -1177,9 +1155,8 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			HashSet<int> hashSet = null;
 			if (this.NeighboursByTarget.TryGetValue(num4, out hashSet) && hashSet.Contains(b) && a != num4)
 			{
-				HardwareTelemetry sender5 = this;
-				string text5 = StringTable2.aaia(462366844);
-				string[] array5 = new string[]
+				string eventName = StringTable2.aaia(462366844);
+				string[] values = new string[]
 				{
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462368671),
@@ -1196,17 +1173,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					this.Stats.GetElapsedTime().ToString(),
 					StringTable2.aaia(462367481)
 				};
-				if (sender5.IsActive)
+				if (this.IsActive)
 				{
 					HardwareTelemetry.EventPayload.Length = 0;
-					for (int m = 0; m < array5.Length; m++)
+					for (int m = 0; m < values.Length; m++)
 					{
-						HardwareTelemetry.EventPayload.Append(array5[m]);
+						HardwareTelemetry.EventPayload.Append(values[m]);
 					}
-					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent owGameEvent5 = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
-					owGameEvent5.SetName(StringEncoder.Encode(text5));
-					owGameEvent5.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
-					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(sender5.EventSource.GetSessionHandle(), ref owGameEvent5);
+					OWGameEvents.OwGameEventsDllWrapper.OwGameEvent gameEvent = default(OWGameEvents.OwGameEventsDllWrapper.OwGameEvent);
+					gameEvent.SetName(StringEncoder.Encode(eventName));
+					gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
+					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 				}
 			}
 		}
