@@ -239,9 +239,9 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// Callbacks are registered only here, so nothing is tracked until a context is set. Calling
 	/// this twice registers every handler twice.
 	/// </summary>
-	public void SetContext(WeaponContext a)
+	public void SetContext(WeaponContext context)
 	{
-		this.Context = a;
+		this.Context = context;
 		this.RegisterCallbacks();
 	}
 
@@ -250,22 +250,22 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.Damage.ufv(new Action<int, int, int, TargetType>(this.OnDamageDealt));
 		this.Notifier.SubscribeSecondary(new Action<int, int, FasterList<ChunkDamageInfo>, TargetType>(this.OnCubesDestroyed));
 		// The same accumulation as OnEntityChanged, but keyed by the given attacker and done only
-		// when a is the player.
-		this.Hits.AddPlayerAddedCallback(delegate(int a, int b, FasterList<ChunkDamageInfo> c, bool g)
+		// when attackerId is the player.
+		this.Hits.AddPlayerAddedCallback(delegate(int attackerId, int targetId, FasterList<ChunkDamageInfo> chunks, bool destroyed)
 		{
-			if (this.Targets.IsLocalPlayer(TargetType.Player, a))
+			if (this.Targets.IsLocalPlayer(TargetType.Player, attackerId))
 			{
-				if (!this.DamageDealt.ContainsKey(a))
+				if (!this.DamageDealt.ContainsKey(attackerId))
 				{
-					this.DamageDealt.Add(a, new Dictionary<int, float>());
+					this.DamageDealt.Add(attackerId, new Dictionary<int, float>());
 				}
-				if (!this.DamageDealt[a].ContainsKey(b))
+				if (!this.DamageDealt[attackerId].ContainsKey(targetId))
 				{
-					this.DamageDealt[a].Add(b, 0f);
+					this.DamageDealt[attackerId].Add(targetId, 0f);
 				}
-				foreach (ChunkDamageInfo chunk in c)
+				foreach (ChunkDamageInfo chunk in chunks)
 				{
-					this.DamageDealt[a][b] = this.DamageDealt[a][b] + (float)this.Weights.GetCubeWeight(chunk.GetTypeInfo().cubeType);
+					this.DamageDealt[attackerId][targetId] = this.DamageDealt[attackerId][targetId] + this.Weights.GetCubeWeight(chunk.GetTypeInfo().cubeType);
 				}
 			}
 		});
@@ -278,50 +278,50 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.Shields.izy(new Action<int>(this.OnShieldEventSecond));
 	}
 
-	private void OnCubesDestroyed(int a, int b, FasterList<ChunkDamageInfo> c, TargetType g)
+	private void OnCubesDestroyed(int attackerId, int targetId, FasterList<ChunkDamageInfo> chunks, TargetType targetType)
 	{
-		bool flag = this.Targets.IsLocalPlayer(TargetType.Player, a);
-		bool flag2 = this.Targets.IsLocalPlayer(TargetType.Player, b);
-		uint num = 0U;
-		for (int i = 0; i < c.Count; i++)
+		bool attackerIsPlayer = this.Targets.IsLocalPlayer(TargetType.Player, attackerId);
+		bool targetIsPlayer = this.Targets.IsLocalPlayer(TargetType.Player, targetId);
+		uint destroyedWeight = 0U;
+		for (int i = 0; i < chunks.Count; i++)
 		{
-			// num is the summed weight of every destroyed cube type in this batch. An empty list
-			// gives 0.
-			num += (uint)this.Weights.GetCubeWeight(c[i].GetTypeInfo().cubeType);
+			// destroyedWeight is the summed weight of every destroyed cube type in this batch. An
+			// empty list gives 0.
+			destroyedWeight += this.Weights.GetCubeWeight(chunks[i].GetTypeInfo().cubeType);
 		}
 		// The threatened mark is dropped once the target's value is back above 0.25, so a later
 		// drop below that can announce low health again.
-		if (this.ThreatenedTargets.Contains(b) && this.Damage.ugu(TargetType.Player, b) > 0.25f)
+		if (this.ThreatenedTargets.Contains(targetId) && this.Damage.ugu(TargetType.Player, targetId) > 0.25f)
 		{
-			this.ThreatenedTargets.Remove(b);
+			this.ThreatenedTargets.Remove(targetId);
 		}
 		// Cube losses are reported only when the player is one of the two sides, and never for
 		// fusion-shield hits.
-		if (!flag && !flag2)
+		if (!attackerIsPlayer && !targetIsPlayer)
 		{
 			return;
 		}
-		if (g == TargetType.FusionShield)
+		if (targetType == TargetType.FusionShield)
 		{
 			return;
 		}
 		// Each target gets one event, and then a 0.5 s timer starts in DelayTimers. A repeat hit
 		// within that window only resets the timer to zero, with no new event. UpdateTargets sends
 		// a follow-up event when the timer expires.
-		if (!this.DelayTimers.ContainsKey(b))
+		if (!this.DelayTimers.ContainsKey(targetId))
 		{
-			if (flag)
+			if (attackerIsPlayer)
 			{
 				string eventName = StringTable2.aaia(462367365);
 				string[] values = new string[]
 				{
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462367400),
-					num.ToString(),
+					destroyedWeight.ToString(),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367431),
 					StringTable2.aaia(462367443),
-					this.Names.GetPlayerNameFromID(b),
+					this.Names.GetPlayerNameFromID(targetId),
 					StringTable2.aaia(462367443),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367467),
@@ -347,11 +347,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				string[] values = new string[12];
 				values[0] = StringTable2.aaia(462367377);
 				values[1] = StringTable2.aaia(462367400);
-				values[2] = num.ToString();
+				values[2] = destroyedWeight.ToString();
 				values[3] = StringTable2.aaia(462367408);
 				values[4] = StringTable2.aaia(462367253);
 				values[5] = StringTable2.aaia(462367443);
-				values[6] = this.Names.GetPlayerNameFromID(a);
+				values[6] = this.Names.GetPlayerNameFromID(attackerId);
 				values[7] = StringTable2.aaia(462367443);
 				values[8] = StringTable2.aaia(462367408);
 				values[9] = StringTable2.aaia(462367467);
@@ -372,10 +372,10 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			}
 			// The first hit adds the key at 0. Add would throw on a duplicate, but the ContainsKey
 			// check above prevents that.
-			this.DelayTimers.Add(b, 0f);
+			this.DelayTimers.Add(targetId, 0f);
 			return;
 		}
-		this.DelayTimers[b] = 0f;
+		this.DelayTimers[targetId] = 0f;
 	}
 
 	private void OnRefreshed()
@@ -402,7 +402,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		}
 	}
 
-	private void OnShieldEventSecond(int a)
+	private void OnShieldEventSecond(int playerId)
 	{
 		string eventName = StringTable2.aaia(462367302);
 		string[] values = new string[]
@@ -410,7 +410,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367314),
 			StringTable2.aaia(462367443),
-			this.Names.GetPlayerNameFromID(a),
+			this.Names.GetPlayerNameFromID(playerId),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367467),
@@ -431,7 +431,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		}
 	}
 
-	private void OnShieldEventFirst(int a)
+	private void OnShieldEventFirst(int playerId)
 	{
 		string eventName = StringTable2.aaia(462367358);
 		string[] values = new string[]
@@ -439,7 +439,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367114),
 			StringTable2.aaia(462367443),
-			this.Names.GetPlayerNameFromID(a),
+			this.Names.GetPlayerNameFromID(playerId),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367467),
@@ -460,7 +460,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		}
 	}
 
-	private void OnUnitAction(int a, int b)
+	private void OnUnitAction(int firstPlayerId, int secondPlayerId)
 	{
 		string eventName = StringTable2.aaia(462367122);
 		string[] values = new string[]
@@ -468,12 +468,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			StringTable2.aaia(462367377),
 			StringTable2.aaia(462367166),
 			StringTable2.aaia(462367443),
-			this.Names.GetPlayerNameFromID(a),
+			this.Names.GetPlayerNameFromID(firstPlayerId),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367253),
 			StringTable2.aaia(462367443),
-			this.Names.GetPlayerNameFromID(b),
+			this.Names.GetPlayerNameFromID(secondPlayerId),
 			StringTable2.aaia(462367443),
 			StringTable2.aaia(462367408),
 			StringTable2.aaia(462367467),
@@ -492,17 +492,17 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 			gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 			OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 		}
-		// An action by a clears its low-health mark, so a later low-health drop can be announced
+		// An action by firstPlayerId clears its low-health mark, so a later low-health drop can be announced
 		// again.
-		this.ThreatenedTargets.Remove(a);
+		this.ThreatenedTargets.Remove(firstPlayerId);
 	}
 
 	/// <summary>
 	/// Sends one of two events depending on the state flag. Each carries only the stats value.
 	/// </summary>
-	private void OnPlayerStateChanged(bool a)
+	private void OnPlayerStateChanged(bool isOn)
 	{
-		if (a)
+		if (isOn)
 		{
 			string eventName = StringTable2.aaia(462367174);
 			string[] values = new string[]
@@ -567,29 +567,29 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	}
 
 	/// <summary>
-	/// Cube weight is recorded with the shooter a as the attacker and the local id from the target
+	/// Cube weight is recorded with the shooter attackerId as the attacker and the local id from the target
 	/// registry, the player it hit, as the target. It is read by the next Tick flush.
 	/// </summary>
-	private void OnEntityChanged(int a, FasterList<ChunkDamageInfo> b, bool c)
+	private void OnEntityChanged(int attackerId, FasterList<ChunkDamageInfo> chunks, bool destroyed)
 	{
-		int num = this.Targets.GetLocalPlayerId();
-		if (!this.DamageDealt.ContainsKey(a))
+		int localPlayerId = this.Targets.GetLocalPlayerId();
+		if (!this.DamageDealt.ContainsKey(attackerId))
 		{
-			this.DamageDealt.Add(a, new Dictionary<int, float>());
+			this.DamageDealt.Add(attackerId, new Dictionary<int, float>());
 		}
-		if (!this.DamageDealt[a].ContainsKey(num))
+		if (!this.DamageDealt[attackerId].ContainsKey(localPlayerId))
 		{
-			this.DamageDealt[a].Add(num, 0f);
+			this.DamageDealt[attackerId].Add(localPlayerId, 0f);
 		}
-		foreach (ChunkDamageInfo chunk in b)
+		foreach (ChunkDamageInfo chunk in chunks)
 		{
-			this.DamageDealt[a][num] = this.DamageDealt[a][num] + (float)this.Weights.GetCubeWeight(chunk.GetTypeInfo().cubeType);
+			this.DamageDealt[attackerId][localPlayerId] = this.DamageDealt[attackerId][localPlayerId] + this.Weights.GetCubeWeight(chunk.GetTypeInfo().cubeType);
 		}
 	}
 
-	public virtual void Tick(float a)
+	public virtual void Tick(float deltaTime)
 	{
-		this.ElapsedTime += a;
+		this.ElapsedTime += deltaTime;
 		// Pending damage is flushed at most once per second of accumulated tick time, and only
 		// when something is pending. With 0.4 s ticks, for example, the flush happens on the third
 		// tick (1.2 s), and the timer then restarts from zero.
@@ -597,25 +597,23 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		{
 			// PendingDamage is keyed by attacker, then target, and holds summed damage. The nested
 			// loops send one event for each pair, worded by whether the target is the player.
-			foreach (KeyValuePair<int, Dictionary<int, float>> keyValuePair in this.PendingDamage)
+			foreach (KeyValuePair<int, Dictionary<int, float>> attacker in this.PendingDamage)
 			{
-				Dictionary<int, float>.Enumerator enumerator2 = keyValuePair.Value.GetEnumerator();
-				while (enumerator2.MoveNext())
+				foreach (KeyValuePair<int, float> target in attacker.Value)
 				{
-					KeyValuePair<int, float> keyValuePair2 = enumerator2.Current;
-					bool flag = this.Targets.IsLocalPlayer(TargetType.Player, keyValuePair2.Key);
-					if (flag)
+					bool targetIsPlayer = this.Targets.IsLocalPlayer(TargetType.Player, target.Key);
+					if (targetIsPlayer)
 					{
 						string eventName = StringTable2.aaia(462367207);
 						string[] values = new string[]
 						{
 							StringTable2.aaia(462367377),
 							StringTable2.aaia(462367220),
-							keyValuePair2.Value.ToString(),
+							target.Value.ToString(),
 							StringTable2.aaia(462367408),
 							StringTable2.aaia(462367253),
 							StringTable2.aaia(462367443),
-							this.Names.GetPlayerNameFromID(keyValuePair.Key),
+							this.Names.GetPlayerNameFromID(attacker.Key),
 							StringTable2.aaia(462367443),
 							StringTable2.aaia(462367408),
 							StringTable2.aaia(462367467),
@@ -641,11 +639,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						string[] values = new string[12];
 						values[0] = StringTable2.aaia(462367377);
 						values[1] = StringTable2.aaia(462367220);
-						values[2] = keyValuePair2.Value.ToString();
+						values[2] = target.Value.ToString();
 						values[3] = StringTable2.aaia(462367408);
 						values[4] = StringTable2.aaia(462367431);
 						values[5] = StringTable2.aaia(462367443);
-						values[6] = this.Names.GetPlayerNameFromID(keyValuePair2.Key);
+						values[6] = this.Names.GetPlayerNameFromID(target.Key);
 						values[7] = StringTable2.aaia(462367443);
 						values[8] = StringTable2.aaia(462367408);
 						values[9] = StringTable2.aaia(462367467);
@@ -667,21 +665,21 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					// A second event is sent only when DamageDealt holds a value for the same
 					// attacker and target pair. That value is the summed cube weight recorded by
 					// the entity callbacks during the same window.
-					if (this.DamageDealt.ContainsKey(keyValuePair.Key) && this.DamageDealt[keyValuePair.Key].ContainsKey(keyValuePair2.Key))
+					if (this.DamageDealt.ContainsKey(attacker.Key) && this.DamageDealt[attacker.Key].ContainsKey(target.Key))
 					{
-						float num = this.DamageDealt[keyValuePair.Key][keyValuePair2.Key];
-						if (flag)
+						float cubeWeight = this.DamageDealt[attacker.Key][target.Key];
+						if (targetIsPlayer)
 						{
 							string eventName = StringTable2.aaia(462367015);
 							string[] values = new string[]
 							{
 								StringTable2.aaia(462367377),
 								StringTable2.aaia(462367024),
-								num.ToString(),
+								cubeWeight.ToString(),
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367253),
 								StringTable2.aaia(462367443),
-								this.Names.GetPlayerNameFromID(keyValuePair.Key),
+								this.Names.GetPlayerNameFromID(attacker.Key),
 								StringTable2.aaia(462367443),
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367467),
@@ -708,11 +706,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 							{
 								StringTable2.aaia(462367377),
 								StringTable2.aaia(462367024),
-								num.ToString(),
+								cubeWeight.ToString(),
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367431),
 								StringTable2.aaia(462367443),
-								this.Names.GetPlayerNameFromID(keyValuePair2.Key),
+								this.Names.GetPlayerNameFromID(target.Key),
 								StringTable2.aaia(462367443),
 								StringTable2.aaia(462367408),
 								StringTable2.aaia(462367467),
@@ -748,48 +746,48 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// The advancing ScanTimer and UpdateTimer are not read here. Each call both scans for
 	/// proximity and ages the delay timers.
 	/// </summary>
-	protected void UpdateTargets(float a)
+	protected void UpdateTargets(float deltaTime)
 	{
-		this.ScanTimer += a;
-		this.UpdateTimer += a;
-		List<int> list = this.Targets.GetIds(TargetType.Player);
+		this.ScanTimer += deltaTime;
+		this.UpdateTimer += deltaTime;
+		List<int> playerIds = this.Targets.GetIds(TargetType.Player);
 		int team = this.Targets.GetTeamId(TargetType.Player, this.Targets.GetLocalPlayerId());
-		ReadOnlyCollection<int> readOnlyCollection = this.Targets.nod(TargetType.Player, team);
+		ReadOnlyCollection<int> teamMembers = this.Targets.nod(TargetType.Player, team);
 		// Each valid member of the player's team that has a rigidbody is paired with every other
 		// valid player-type entity that has one. Entities without a rigidbody are skipped.
-		for (int i = readOnlyCollection.Count - 1; i >= 0; i--)
+		for (int i = teamMembers.Count - 1; i >= 0; i--)
 		{
-			int num = readOnlyCollection[i];
-			if (this.Validity.IsAlive(TargetType.Player, num))
+			int memberId = teamMembers[i];
+			if (this.Validity.IsAlive(TargetType.Player, memberId))
 			{
-				int num2 = this.Ids.GetMachineId(TargetType.Player, num);
-				Rigidbody rigidbody = this.Bodies.GetRigidbody(TargetType.Player, num2);
-				if (!(rigidbody == null))
+				int memberMachineId = this.Ids.GetMachineId(TargetType.Player, memberId);
+				Rigidbody memberBody = this.Bodies.GetRigidbody(TargetType.Player, memberMachineId);
+				if (!(memberBody == null))
 				{
-					for (int j = list.Count - 1; j >= 0; j--)
+					for (int j = playerIds.Count - 1; j >= 0; j--)
 					{
-						int num3 = list[j];
-						if (num3 != num && this.Validity.IsAlive(TargetType.Player, num3))
+						int otherId = playerIds[j];
+						if (otherId != memberId && this.Validity.IsAlive(TargetType.Player, otherId))
 						{
-							int num4 = this.Ids.GetMachineId(TargetType.Player, num3);
-							Rigidbody rigidbody2 = this.Bodies.GetRigidbody(TargetType.Player, num4);
-							if (!(rigidbody2 == null))
+							int otherMachineId = this.Ids.GetMachineId(TargetType.Player, otherId);
+							Rigidbody otherBody = this.Bodies.GetRigidbody(TargetType.Player, otherMachineId);
+							if (!(otherBody == null))
 							{
-								float num5 = Vector3.SqrMagnitude(rigidbody.worldCenterOfMass - rigidbody2.worldCenterOfMass);
+								float sqrDistance = Vector3.SqrMagnitude(memberBody.worldCenterOfMass - otherBody.worldCenterOfMass);
 								// A squared distance of 2500 corresponds to 50 units between
 								// centres of mass. Taking the square avoids a square root.
-								if (num5 < 2500f)
+								if (sqrDistance < 2500f)
 								{
-									HashSet<int> hashSet;
+									HashSet<int> neighbours;
 									// The proximity event fires only when the target's neighbour
 									// set is missing or empty, so it signals the first entity to
 									// come close rather than every one.
-									if (!this.NeighboursByTarget.TryGetValue(num, out hashSet) || hashSet.Count == 0)
+									if (!this.NeighboursByTarget.TryGetValue(memberId, out neighbours) || neighbours.Count == 0)
 									{
-										if (hashSet == null)
+										if (neighbours == null)
 										{
-											hashSet = new HashSet<int>();
-											this.NeighboursByTarget.Add(num, hashSet);
+											neighbours = new HashSet<int>();
+											this.NeighboursByTarget.Add(memberId, neighbours);
 										}
 										string eventName = StringTable2.aaia(462367100);
 										string[] values = new string[]
@@ -797,12 +795,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 											StringTable2.aaia(462367377),
 											StringTable2.aaia(462366849),
 											StringTable2.aaia(462367443),
-											this.Names.GetPlayerNameFromID(num),
+											this.Names.GetPlayerNameFromID(memberId),
 											StringTable2.aaia(462367443),
 											StringTable2.aaia(462367408),
 											StringTable2.aaia(462366895),
 											StringTable2.aaia(462367443),
-											this.Names.GetPlayerNameFromID(num3),
+											this.Names.GetPlayerNameFromID(otherId),
 											StringTable2.aaia(462367443),
 											StringTable2.aaia(462367408),
 											StringTable2.aaia(462367467),
@@ -822,19 +820,19 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 											OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 										}
 									}
-									if (!hashSet.Contains(num3))
+									if (!neighbours.Contains(otherId))
 									{
-										hashSet.Add(num3);
+										neighbours.Add(otherId);
 									}
 								}
 								else
 								{
 									// Moving out of range removes the neighbour, and an empty set
 									// re-arms the proximity event above.
-									HashSet<int> hashSet;
-									if (this.NeighboursByTarget.TryGetValue(num, out hashSet))
+									HashSet<int> neighbours;
+									if (this.NeighboursByTarget.TryGetValue(memberId, out neighbours))
 									{
-										hashSet.Remove(num3);
+										neighbours.Remove(otherId);
 									}
 								}
 							}
@@ -847,16 +845,16 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		// DelayTimers cannot be modified while it is being enumerated.
 		HardwareTelemetry.ExpiredTimers.Clear();
 		HardwareTelemetry.RunningTimers.Clear();
-		foreach (KeyValuePair<int, float> keyValuePair in this.DelayTimers)
+		foreach (KeyValuePair<int, float> timer in this.DelayTimers)
 		{
 			// The timer is tested with this frame's delta added, for example 0.45 + 0.1 ≥ 0.5, so
 			// it expires now. Unexpired timers are advanced by the same delta afterwards.
-			float num6 = keyValuePair.Value + a;
-			if (num6 >= 0.5f)
+			float elapsed = timer.Value + deltaTime;
+			if (elapsed >= 0.5f)
 			{
 				// On expiry, the wording depends on whether the entity is the player, and the key
 				// is then removed.
-				if (!this.Targets.IsLocalPlayer(TargetType.Player, keyValuePair.Key))
+				if (!this.Targets.IsLocalPlayer(TargetType.Player, timer.Key))
 				{
 					string eventName = StringTable2.aaia(462366909);
 					string[] values = new string[]
@@ -864,7 +862,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462367431),
 						StringTable2.aaia(462367443),
-						this.Names.GetPlayerNameFromID(keyValuePair.Key),
+						this.Names.GetPlayerNameFromID(timer.Key),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
@@ -892,7 +890,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462367253),
 						StringTable2.aaia(462367443),
-						this.Names.GetPlayerNameFromID(keyValuePair.Key),
+						this.Names.GetPlayerNameFromID(timer.Key),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
@@ -912,20 +910,20 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
 				}
-				HardwareTelemetry.ExpiredTimers.Add(keyValuePair.Key);
+				HardwareTelemetry.ExpiredTimers.Add(timer.Key);
 			}
 			else
 			{
-				HardwareTelemetry.RunningTimers.Add(keyValuePair.Key);
+				HardwareTelemetry.RunningTimers.Add(timer.Key);
 			}
 		}
-		for (int n = HardwareTelemetry.ExpiredTimers.Count - 1; n >= 0; n--)
+		for (int i = HardwareTelemetry.ExpiredTimers.Count - 1; i >= 0; i--)
 		{
-			this.DelayTimers.Remove(HardwareTelemetry.ExpiredTimers[n]);
+			this.DelayTimers.Remove(HardwareTelemetry.ExpiredTimers[i]);
 		}
-		for (int num7 = HardwareTelemetry.RunningTimers.Count - 1; num7 >= 0; num7--)
+		for (int i = HardwareTelemetry.RunningTimers.Count - 1; i >= 0; i--)
 		{
-			this.DelayTimers[HardwareTelemetry.RunningTimers[num7]] = this.DelayTimers[HardwareTelemetry.RunningTimers[num7]] + a;
+			this.DelayTimers[HardwareTelemetry.RunningTimers[i]] = this.DelayTimers[HardwareTelemetry.RunningTimers[i]] + deltaTime;
 		}
 	}
 
@@ -933,71 +931,71 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// Only negative amounts reach ApplyDamage, so zero or positive values are ignored. The payload
 	/// buffer is cleared on every path before that check.
 	/// </summary>
-	protected virtual void OnDamageDealt(int a, int b, int c, TargetType g)
+	protected virtual void OnDamageDealt(int attackerId, int targetId, int damage, TargetType targetType)
 	{
-		if (this.Targets.IsLocalPlayer(TargetType.Player, a))
+		if (this.Targets.IsLocalPlayer(TargetType.Player, attackerId))
 		{
-			if (this.Targets.IsLocalPlayer(TargetType.Player, b))
+			if (this.Targets.IsLocalPlayer(TargetType.Player, targetId))
 			{
 				HardwareTelemetry.EventPayload.Length = 0;
 				// The two flags passed on are whether the attacker is the player and whether the
 				// target is the player.
-				if (c < 0)
+				if (damage < 0)
 				{
-					this.ApplyDamage(a, b, c, true, true);
+					this.ApplyDamage(attackerId, targetId, damage, true, true);
 					return;
 				}
 			}
 			else
 			{
 				HardwareTelemetry.EventPayload.Length = 0;
-				if (c < 0)
+				if (damage < 0)
 				{
-					this.ApplyDamage(a, b, c, true, false);
+					this.ApplyDamage(attackerId, targetId, damage, true, false);
 					return;
 				}
 			}
 		}
-		else if (this.Targets.IsLocalPlayer(TargetType.Player, b))
+		else if (this.Targets.IsLocalPlayer(TargetType.Player, targetId))
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
-			if (c < 0)
+			if (damage < 0)
 			{
-				this.ApplyDamage(a, b, c, false, true);
+				this.ApplyDamage(attackerId, targetId, damage, false, true);
 				return;
 			}
 		}
 		else
 		{
 			HardwareTelemetry.EventPayload.Length = 0;
-			if (c < 0)
+			if (damage < 0)
 			{
-				this.ApplyDamage(a, b, c, false, false);
+				this.ApplyDamage(attackerId, targetId, damage, false, false);
 			}
 		}
 	}
 
 	/// <summary>
-	/// g is true when the attacker is the player, and r is true when the target is the player. num
-	/// is the target's value from the damage registry, compared against 0.25 as a fraction (0.2 is
-	/// reported as 20).
+	/// attackerIsPlayer is true when the attacker is the player, and targetIsPlayer is true when the
+	/// target is the player. healthFraction is the target's value from the damage registry, compared
+	/// against 0.25 as a fraction (0.2 is reported as 20).
 	/// </summary>
-	protected void ApplyDamage(int a, int b, int c, bool g, bool r)
+	protected void ApplyDamage(int attackerId, int targetId, int damage, bool attackerIsPlayer, bool targetIsPlayer)
 	{
-		float num = this.Damage.ugu(TargetType.Player, b);
-		if (r)
+		float healthFraction = this.Damage.ugu(TargetType.Player, targetId);
+		if (targetIsPlayer)
 		{
 			// The low-health event fires once for each target. ThreatenedTargets suppresses
 			// repeats until the target is removed from it by OnCubesDestroyed (value back above
 			// 0.25), by OnUnitAction, or by OnEntityDestroyed.
-			if (num < 0.25f && !this.ThreatenedTargets.Contains(b))
+			if (healthFraction < 0.25f && !this.ThreatenedTargets.Contains(targetId))
 			{
 				string eventName = StringTable2.aaia(462366928);
 				string[] values = new string[]
 				{
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462366968),
-					(num * 100f).ToString(),
+					(healthFraction * 100f).ToString(),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367467),
 					this.Stats.GetElapsedTime().ToString(),
@@ -1015,27 +1013,25 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 					OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 				}
-				this.ThreatenedTargets.Add(b);
+				this.ThreatenedTargets.Add(targetId);
 			}
-			if (!this.PendingDamage.ContainsKey(a))
+			if (!this.PendingDamage.ContainsKey(attackerId))
 			{
-				this.PendingDamage.Add(a, new Dictionary<int, float>());
+				this.PendingDamage.Add(attackerId, new Dictionary<int, float>());
 			}
-			if (!this.PendingDamage[a].ContainsKey(b))
+			if (!this.PendingDamage[attackerId].ContainsKey(targetId))
 			{
-				this.PendingDamage[a].Add(b, 0f);
+				this.PendingDamage[attackerId].Add(targetId, 0f);
 			}
-			Dictionary<int, float> dictionary = this.PendingDamage[a];
-			int num2 = b;
 			// Damage is summed as a negative float until Tick flushes it. For example, two hits of
 			// -30 and -12 give -42.
-			dictionary[num2] += (float)c;
+			this.PendingDamage[attackerId][targetId] += damage;
 		}
 		else
 		{
-			if (g)
+			if (attackerIsPlayer)
 			{
-				if (num < 0.25f && !this.ThreatenedTargets.Contains(b))
+				if (healthFraction < 0.25f && !this.ThreatenedTargets.Contains(targetId))
 				{
 					string eventName = StringTable2.aaia(462366751);
 					string[] values = new string[]
@@ -1043,11 +1039,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462366760),
 						StringTable2.aaia(462367443),
-						this.Names.GetPlayerNameFromID(b),
+						this.Names.GetPlayerNameFromID(targetId),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462366968),
-						(num * 100f).ToString(),
+						(healthFraction * 100f).ToString(),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
 						this.Stats.GetElapsedTime().ToString(),
@@ -1065,23 +1061,21 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
-					this.ThreatenedTargets.Add(b);
+					this.ThreatenedTargets.Add(targetId);
 				}
-				if (!this.PendingDamage.ContainsKey(a))
+				if (!this.PendingDamage.ContainsKey(attackerId))
 				{
-					this.PendingDamage.Add(a, new Dictionary<int, float>());
+					this.PendingDamage.Add(attackerId, new Dictionary<int, float>());
 				}
-				if (!this.PendingDamage[a].ContainsKey(b))
+				if (!this.PendingDamage[attackerId].ContainsKey(targetId))
 				{
-					this.PendingDamage[a].Add(b, 0f);
+					this.PendingDamage[attackerId].Add(targetId, 0f);
 				}
-				Dictionary<int, float> dictionary2 = this.PendingDamage[a];
-				int num3 = b;
-				dictionary2[num3] += (float)c;
+				this.PendingDamage[attackerId][targetId] += damage;
 			}
-			else if (num < 0.25f && !this.ThreatenedTargets.Contains(b))
+			else if (healthFraction < 0.25f && !this.ThreatenedTargets.Contains(targetId))
 			{
-				if (!this.Targets.IsAlly(TargetType.Player, b))
+				if (!this.Targets.IsAlly(TargetType.Player, targetId))
 				{
 					string eventName = StringTable2.aaia(462366751);
 					string[] values = new string[]
@@ -1089,11 +1083,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						StringTable2.aaia(462367377),
 						StringTable2.aaia(462366760),
 						StringTable2.aaia(462367443),
-						this.Names.GetPlayerNameFromID(b),
+						this.Names.GetPlayerNameFromID(targetId),
 						StringTable2.aaia(462367443),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462366968),
-						(num * 100f).ToString(),
+						(healthFraction * 100f).ToString(),
 						StringTable2.aaia(462367408),
 						StringTable2.aaia(462367467),
 						this.Stats.GetElapsedTime().ToString(),
@@ -1111,15 +1105,15 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 						gameEvent.SetData(StringEncoder.Encode(HardwareTelemetry.EventPayload.ToString()));
 						OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 					}
-					this.ThreatenedTargets.Add(b);
+					this.ThreatenedTargets.Add(targetId);
 				}
 			}
 			// Only damage between two non-player entities updates LastTargetOf. The lookup below
 			// uses it to spot a third party hitting someone who is already engaged.
-			this.LastTargetOf[a] = b;
+			this.LastTargetOf[attackerId] = targetId;
 		}
 		// Any hit on a watched target sends an event naming the attacker.
-		if (this.WatchedTargets.Contains(b))
+		if (this.WatchedTargets.Contains(targetId))
 		{
 			string eventName = StringTable2.aaia(462366771);
 			string[] values = new string[]
@@ -1127,7 +1121,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				StringTable2.aaia(462367377),
 				StringTable2.aaia(462366807),
 				StringTable2.aaia(462367443),
-				this.Names.GetPlayerNameFromID(a),
+				this.Names.GetPlayerNameFromID(attackerId),
 				StringTable2.aaia(462367443),
 				StringTable2.aaia(462367408),
 				StringTable2.aaia(462367467),
@@ -1147,13 +1141,14 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 				OWGameEvents.OwGameEventsDllWrapper.owgame_events_trigger_event(this.EventSource.GetSessionHandle(), ref gameEvent);
 			}
 		}
-		// If b has a recorded target (num4), b is a neighbour of num4, and the attacker is not
-		// num4 itself, then an event names both the attacker and num4.
-		int num4 = -1;
-		if (this.LastTargetOf.TryGetValue(b, out num4))
+		// If targetId has a recorded target (lastTarget), targetId is a neighbour of lastTarget, and
+		// the attacker is not lastTarget itself, then an event names both the attacker and
+		// lastTarget.
+		int lastTarget = -1;
+		if (this.LastTargetOf.TryGetValue(targetId, out lastTarget))
 		{
-			HashSet<int> hashSet = null;
-			if (this.NeighboursByTarget.TryGetValue(num4, out hashSet) && hashSet.Contains(b) && a != num4)
+			HashSet<int> neighbours = null;
+			if (this.NeighboursByTarget.TryGetValue(lastTarget, out neighbours) && neighbours.Contains(targetId) && attackerId != lastTarget)
 			{
 				string eventName = StringTable2.aaia(462366844);
 				string[] values = new string[]
@@ -1161,12 +1156,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 					StringTable2.aaia(462367377),
 					StringTable2.aaia(462368671),
 					StringTable2.aaia(462367443),
-					this.Names.GetPlayerNameFromID(a),
+					this.Names.GetPlayerNameFromID(attackerId),
 					StringTable2.aaia(462367443),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462368675),
 					StringTable2.aaia(462367443),
-					this.Names.GetPlayerNameFromID(num4),
+					this.Names.GetPlayerNameFromID(lastTarget),
 					StringTable2.aaia(462367443),
 					StringTable2.aaia(462367408),
 					StringTable2.aaia(462367467),
@@ -1194,14 +1189,14 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// member. It is not removed from other entities' neighbour sets or from inner PendingDamage
 	/// maps, and LastTargetOf values that point to it remain.
 	/// </summary>
-	private void OnEntityDestroyed(DestroyedEntity a)
+	private void OnEntityDestroyed(DestroyedEntity entity)
 	{
-		this.WatchedTargets.Remove(a.Id);
-		this.DelayTimers.Remove(a.Id);
-		this.NeighboursByTarget.Remove(a.Id);
-		this.LastTargetOf.Remove(a.Id);
-		this.ThreatenedTargets.Remove(a.Id);
-		this.PendingDamage.Remove(a.Id);
+		this.WatchedTargets.Remove(entity.Id);
+		this.DelayTimers.Remove(entity.Id);
+		this.NeighboursByTarget.Remove(entity.Id);
+		this.LastTargetOf.Remove(entity.Id);
+		this.ThreatenedTargets.Remove(entity.Id);
+		this.PendingDamage.Remove(entity.Id);
 	}
 
 	private void OnSessionConnected()
