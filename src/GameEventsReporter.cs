@@ -215,11 +215,11 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
     }
 
-    void OnTextReceived(string text)
+    void OnTextReceived(string robotName)
     {
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
-        SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368004), text);
-        SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462394580), text);
+        SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368004), robotName);
+        SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462394580), robotName);
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
     }
 
@@ -265,9 +265,9 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         }
     }
 
-    void OnChapterChanged(uint chapter)
+    void OnChapterChanged(uint robotId)
     {
-        IServiceRequest request = ServiceRequests.Create<IChapterRequest, uint?>(chapter)
+        IServiceRequest request = ServiceRequests.Create<IChapterRequest, uint?>(robotId)
             .SetAnswer(new ServiceAnswer<PlayerStatsResponse>(OnPlayerStats, OnPlayerStatsFailed));
         request.Execute();
     }
