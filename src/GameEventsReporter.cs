@@ -144,7 +144,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         int index = 0;
         foreach (CubeTypeID cubeId in CubeDatabase.GetCubeTypeIds())
         {
-            _cubeNames.Add(cubeId.ID, CubeDatabase.GetCubeTypeData((CubeTypeID)cubeId.ID).nameStrKey);
+            _cubeNames.Add(cubeId.ID, CubeDatabase.GetCubeTypeData(cubeId).nameStrKey);
             cubeKeys[index] = new OwGameEventsDllWrapper.Key { Name = _cubeNames[cubeId.ID], Size = 10u };
             index++;
         }
@@ -171,11 +171,11 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
 
     void RequestInitialInfo()
     {
-        IServiceRequest categoriesRequest = ((IServiceRequestFactory)Services).Create<CategoryListRequest>()
+        IServiceRequest categoriesRequest = Services.Create<CategoryListRequest>()
             .SetAnswer(new ServiceAnswer<HashSet<string>>(OnCategoriesReceived, OnCategoriesFailed));
         categoriesRequest.Execute();
 
-        ConfigRequest configRequest = ((IServiceRequestFactory)Router).Create<ConfigRequest>();
+        ConfigRequest configRequest = Router.Create<ConfigRequest>();
         configRequest.SetAnswer(new ServiceAnswer<ConfigResponse>(eux,
             behaviour => RemoteLogger.LogErrorDetails(behaviour.errorTitle, behaviour.errorBody, null, null)));
         configRequest.Execute();
@@ -215,11 +215,11 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
     }
 
-    void OnTextReceived(string text)
+    void OnTextReceived(string robotName)
     {
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
-        SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368004), text);
-        SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462394580), text);
+        SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368004), robotName);
+        SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462394580), robotName);
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
     }
 
@@ -265,9 +265,9 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         }
     }
 
-    void OnChapterChanged(uint chapter)
+    void OnChapterChanged(uint robotId)
     {
-        IServiceRequest request = ServiceRequests.Create<IChapterRequest, uint?>(chapter)
+        IServiceRequest request = ServiceRequests.Create<IChapterRequest, uint?>(robotId)
             .SetAnswer(new ServiceAnswer<PlayerStatsResponse>(OnPlayerStats, OnPlayerStatsFailed));
         request.Execute();
     }
