@@ -23,11 +23,11 @@ internal sealed class ClanButtonBinder : IGameObjectReceiver
 	/// The object must carry a ButtonView; the controller is injected before the view and
 	/// controller are linked both ways.
 	/// </summary>
-	public void SetGameObject(GameObject obj)
+	public void SetGameObject(GameObject gameObject)
 	{
-		ButtonView component = obj.GetComponent<ButtonView>();
+		ButtonView view = gameObject.GetComponent<ButtonView>();
 		yu controller = Container.Inject(new yu());
-		component.InjectController(controller);
-		controller.ltc(component);
+		view.InjectController(controller);
+		controller.ltc(view);
 	}
 }

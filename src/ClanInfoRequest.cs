@@ -6,7 +6,7 @@ using Svelto.ServiceLayer;
 internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceRequest, IAnswerOnComplete<ClanDataResponse>, IRequestHandler2
 {
     private bool _done;
-    private bool _isLocalOnly;
+    private bool _forceRefresh;
 
     /// <summary>
     /// Operation code 0 goes to the base class, but GetOperationCode supplies 33 for the actual
@@ -18,19 +18,17 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
     void SetDone(bool value) { this._done = value; }
 
     /// <summary>
-    /// The reset flag sets local-only mode, which makes Execute drop the cache and query the
+    /// The reset flag forces a refresh, which makes Execute drop the cache and query the
     /// server.
     /// </summary>
-    public bool IsAcknowledged() { return this._isLocalOnly; }
-    public void SetAcknowledged(bool value) { this._isLocalOnly = value; }
+    public bool IsAcknowledged() { return this._forceRefresh; }
+    public void SetAcknowledged(bool value) { this._forceRefresh = value; }
 
     protected override byte GetOperationCode() { return 33; }
 
     protected override OperationRequest BuildOperationRequest()
     {
-        var request = new OperationRequest() {OperationCode = GetOperationCode()};
-
-        return request;
+        return new OperationRequest() {OperationCode = GetOperationCode()};
     }
 
     protected override ClanDataResponse ParseResponse(OperationResponse photonMessage)
@@ -46,22 +44,21 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
             return null;
         }
 
-        var clanInfoRaw = (Hashtable[])photonMessage.Parameters[(byte)36];
+        var memberData = (Hashtable[])photonMessage.Parameters[(byte)36];
 
-        ClanMember[] clans = new ClanMember[clanInfoRaw.Length];
+        ClanMember[] members = new ClanMember[memberData.Length];
 
-        for (int i = 0; i < clanInfoRaw.Length; i++)
+        for (int i = 0; i < memberData.Length; i++)
         {
-            var clan = clanInfoRaw[i];
-            clans[i] = ClanMember.Deserialize(clan);
+            members[i] = ClanMember.Deserialize(memberData[i]);
         }
 
         string name = (string)photonMessage.Parameters[(byte)31];
-        string tag = (string)photonMessage.Parameters[(byte)32];
+        string description = (string)photonMessage.Parameters[(byte)32];
         byte[] logo = (byte[])photonMessage.Parameters[(byte)33];
         SocialServiceLayer.ClanType type = (SocialServiceLayer.ClanType)(int)photonMessage.Parameters[(byte)34];
 
-        ClanInfo clanInfo = new ClanInfo(name, tag, type, logo, clans.Length);
+        ClanInfo clanInfo = new ClanInfo(name, description, type, logo, members.Length);
 
         // Cache is replaced on every successful parse; Execute serves later requests from it.
         ClanCache.currentClan = clanInfo;
@@ -69,13 +66,13 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
         // casing.
         ClanCache.membersByName = new Dictionary<string, ClanMember>(StringComparer.OrdinalIgnoreCase);
 
-        for (int i = 0; i < clans.Length; i++)
+        for (int i = 0; i < members.Length; i++)
         {
-            var member = clans[i];
+            var member = members[i];
             ClanCache.membersByName.Add(member.PlayerName, member);
         }
 
-        return new ClanDataResponse(clanInfo, clans);
+        return new ClanDataResponse(clanInfo, members);
     }
 
     protected override void OnFailed(Exception e)
@@ -86,8 +83,8 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
 
     public override void Execute()
     {
-        // Local-only clears both cache fields first, so the fresh reply repopulates them.
-        if (this._isLocalOnly == true)
+        // A forced refresh clears both cache fields first, so the fresh reply repopulates them.
+        if (this._forceRefresh == true)
         {
             ClanCache.currentClan = null;
             ClanCache.membersByName = null;

@@ -247,7 +247,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 		YourClanView view = sectionView as YourClanView;
 		// The signal is rooted at the view's transform, so invite messages dispatch from this
 		// section's hierarchy.
-		_sectionSignal = new BubbleSignal<ClanSectionChannel>(((Component)sectionView).transform);
+		_sectionSignal = new BubbleSignal<ClanSectionChannel>(sectionView.transform);
 		ViewBinder.Bind(view, _clanInfoPresenter, _clanStatsPresenter, _clanMembersPresenter, _clanSettingsPresenter);
 		_subscriptions = SubscriptionFactory.GetData();
 		SubscribeToDataChanges();
@@ -818,10 +818,10 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 		public bool PendingInvite;
 		public ClanViewMode ViewMode;
 
-		public SavedState(string clanName, bool pendingInvite, ClanViewMode viewMode)
+		public SavedState(string clanName, bool isInClan, ClanViewMode viewMode)
 		{
 			ClanName = clanName;
-			PendingInvite = pendingInvite;
+			PendingInvite = isInClan;
 			ViewMode = viewMode;
 		}
 	}

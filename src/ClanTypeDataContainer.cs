@@ -15,7 +15,7 @@ internal sealed class ClanTypeDataContainer : IGenericComponentDataContainer
     public void PackData<T>(T value)
     {
         if (typeof(T) == typeof(SocialServiceLayer.ClanType))
-            _clanType = (SocialServiceLayer.ClanType) (int) (object) value;
+            _clanType = (SocialServiceLayer.ClanType) (object) value;
     }
 
     /// <summary>
@@ -25,8 +25,7 @@ internal sealed class ClanTypeDataContainer : IGenericComponentDataContainer
     {
         if (typeof(T) == typeof(SocialServiceLayer.ClanType))
         {
-            var type = (T) System.Convert.ChangeType(_clanType, typeof(T));
-            return type;
+            return (T) System.Convert.ChangeType(_clanType, typeof(T));
         }
 
         return default(T);
