@@ -119,7 +119,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 			else if (PartyPanelController.IsLocalPlayer(status.GetLeaderName()))
 			{
 				ReadyStates member = owner.FindMember(targetName, status);
-				ShowPartyMenuMessage value;
+				ShowPartyMenuMessage menuMessage;
 				// The member may have left between the click and the answer; log and show no menu.
 				if (member == null)
 				{
@@ -128,13 +128,13 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 				}
 				if (member.Status == ReadyStates.ReadyState.Invited)
 				{
-					value = new ShowPartyMenuMessage(anchor, targetName, PartyPopupMenuItems.CancelPendingInvitation);
+					menuMessage = new ShowPartyMenuMessage(anchor, targetName, PartyPopupMenuItems.CancelPendingInvitation);
 				}
 				else
 				{
-					value = new ShowPartyMenuMessage(anchor, targetName, PartyPopupMenuItems.RemoveFromParty);
+					menuMessage = new ShowPartyMenuMessage(anchor, targetName, PartyPopupMenuItems.RemoveFromParty);
 				}
-				owner.view.DeepBroadcast(value);
+				owner.view.DeepBroadcast(menuMessage);
 			}
 		}
 
@@ -456,11 +456,11 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		request.owner = this;
 		request.onSuccess = onSuccess;
 		request.onFailure = onFailure;
-		string text;
-		if (!SocialTextUtility.ValidateName(ref request.name, out text))
+		string nameError;
+		if (!SocialTextUtility.ValidateName(ref request.name, out nameError))
 		{
-			ComponentFactory.Build<ToastPopup>().SetMessage(text).Execute();
-			request.onFailure(text);
+			ComponentFactory.Build<ToastPopup>().SetMessage(nameError).Execute();
+			request.onFailure(nameError);
 			return;
 		}
 		RequestPartyInfo(delegate (ClanStatusUpdate status)
@@ -530,17 +530,17 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 		Array.Sort<ReadyStates>(others, new Comparison<ReadyStates>(CompareMembers));
 		for (int k = 0; k < 4; k++)
 		{
-			PartyMemberSlot value;
+			PartyMemberSlot slot;
 			if (others[k] == null)
 			{
-				value = emptySlots[k];
+				slot = emptySlots[k];
 			}
 			else
 			{
 				ReadyStates member = others[k];
-				value = new PartyMemberSlot(k, member.Name, member.Status, status.GetLeaderName() == member.Name, member.Avatar, member.Image);
+				slot = new PartyMemberSlot(k, member.Name, member.Status, status.GetLeaderName() == member.Name, member.Avatar, member.Image);
 			}
-			view.Broadcast(value);
+			view.Broadcast(slot);
 		}
 		view.DeepBroadcast(new PartyQueueStateMessage(status.IsPartyQueued(), isLocalPlayerInQueue));
 	}
@@ -572,8 +572,7 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 
 	private void OnPartyStatusChanged(PartyStatus status)
 	{
-		PartyStatusMessage message = new PartyStatusMessage(status.mode, status.state, status.details);
-		view.DeepBroadcast(message);
+		view.DeepBroadcast(new PartyStatusMessage(status.mode, status.state, status.details));
 	}
 
 	/// <summary>
@@ -649,8 +648,8 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 
 	private void ShowServiceError(Svelto.ServiceLayer.ServiceBehaviour behaviour)
 	{
-		// Error code 38 shows no dialog.
-		if (behaviour.errorCode != 38)
+		// Error code 38 (no connection) shows no dialog.
+		if ((SocialErrorReason)behaviour.errorCode != SocialErrorReason.STR_SOCIAL_REASON_NO_CONNECTION)
 		{
 			ErrorReporter.ShowErrorDialog(new ErrorDialogData(behaviour.errorTitle, behaviour.errorBody), null, true);
 		}
@@ -661,16 +660,16 @@ internal sealed class PartyPanelController : IWaitForFrameworkDestruction, IWait
 	/// </summary>
 	private static bool IsLocalPlayer(string name)
 	{
-		string b = PartyPanelController.StripPrefix(Authentication.User.Instance().Username);
-		return string.Compare(name, b, true) == 0;
+		string localName = PartyPanelController.StripPrefix(Authentication.User.Instance().Username);
+		return string.Compare(name, localName, true) == 0;
 	}
 
 	private static string StripPrefix(string name)
 	{
-		string value = StringTable2.GetString(462387048);
-		if (name.StartsWith(value))
+		string prefix = StringTable2.GetString(462387048);
+		if (name.StartsWith(prefix))
 		{
-			return name.Substring(value.Length);
+			return name.Substring(prefix.Length);
 		}
 		return name;
 	}
