@@ -60,8 +60,7 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 	}
 
 	/// <summary>
-	/// Despite the name, this sends a disconnect request and drops the channel locally only once
-	/// the server answers.
+	/// Sends a disconnect request and drops the channel locally only once the server answers.
 	/// </summary>
 	public void RequestJoinChannel(IChatChannel channel)
 	{
