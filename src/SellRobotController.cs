@@ -31,36 +31,36 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     [Svelto.IoC.Inject]
     internal IModalEventSource Ticker {
       private get {
-        return this._ticker;
+        return this._modalEvents;
       }
       set {
-        this._ticker = value;
+        this._modalEvents = value;
       }
     }
-    private IModalEventSource _ticker;
+    private IModalEventSource _modalEvents;
     [Svelto.IoC.Inject]
     internal TextEventSource LoadingScreen {
       private get {
-        return this._loadingScreen;
+        return this._garage;
       }
       set {
-        this._loadingScreen = value;
+        this._garage = value;
       }
     }
-    private TextEventSource _loadingScreen;
+    private TextEventSource _garage;
     [Svelto.IoC.Inject]
     internal LoadingScreenController Notifier {
       private get {
-        return this._notifier;
+        return this._loadingOverlay;
       }
       set {
-        this._notifier = value;
+        this._loadingOverlay = value;
       }
     }
-    private LoadingScreenController _notifier;
+    private LoadingScreenController _loadingOverlay;
 
     void IDependencyInjectable.OnDependenciesInjected() {
-      // Any Ticker event closes the dialog.
+      // Any modal event closes the dialog.
       this.Ticker.AddListener(new Action(this.CloseDialog));
     }
 
@@ -70,7 +70,7 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
 
     public void SetDialog(SellRobotDialog dialog) {
       // Detaches from the previous dialog so one click never sends two sell requests.
-      if ((UnityEngine.Object) this._dialog != (UnityEngine.Object) null)
+      if (this._dialog != null)
         this._dialog.sellSelectedGarageSlotRobot -= new Action(this.OnSellRequested);
       this._dialog = dialog;
       this._dialog.sellSelectedGarageSlotRobot += new Action(this.OnSellRequested);
@@ -79,21 +79,21 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     public void ClearDialog(SellRobotDialog dialog) {
       // A dialog other than the current one is ignored, so a stale dialog cannot detach the active
       // one.
-      if (!((UnityEngine.Object) this._dialog == (UnityEngine.Object) dialog))
+      if (!(this._dialog == dialog))
         return;
       this._dialog.sellSelectedGarageSlotRobot -= new Action(this.OnSellRequested);
-      this._dialog = (SellRobotDialog) null;
+      this._dialog = null;
     }
 
     private void CloseDialog() {
       // With no dialog set, or after it was cleared, there is nothing to close.
-      if ((UnityEngine.Object) this._dialog != (UnityEngine.Object) null)
-        ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+      if (this._dialog != null)
+        this._dialog.gameObject.SetActive(false);
     }
 
     private void OnSellFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {
       this.Notifier.Hide();
-      ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+      this._dialog.gameObject.SetActive(false);
       ErrorReporter.Report(behaviour);
       Utility.Console.Log(StringTable2.GetString(462358700));
       // The garage is refreshed and the selection reset even on failure, since GarageState was
@@ -108,7 +108,7 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
       // OnSellRequested and OnGarageRefreshed both read this id, so it must stay unchanged until
       // the sale completes.
       this._robotId = robotId;
-      ((UnityEngine.Component) this._dialog).gameObject.SetActive(true);
+      this._dialog.gameObject.SetActive(true);
     }
 
     private void OnSellRequested() {
@@ -117,15 +117,15 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
       this.Notifier.Show(StringTable2.GetString(462373135));
       this.LoadingScreen.Lock();
       this.GarageState.ClearWorld();
-      ISellRobotRequest sellRobotAnswer = this.RequestFactory.Create<ISellRobotRequest, uint>(this._robotId);
-      sellRobotAnswer.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(new Action<uint>(soldRobotId => {
+      ISellRobotRequest sellRequest = this.RequestFactory.Create<ISellRobotRequest, uint>(this._robotId);
+      sellRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(new Action<uint>(soldRobotId => {
         this.Notifier.Hide();
-        ((UnityEngine.Component) this._dialog).gameObject.SetActive(false);
+        this._dialog.gameObject.SetActive(false);
         Utility.Console.Log(StringTable2.GetString(462358687));
         // The sold robot is removed from the display only after the garage refresh has completed.
         this.LoadingScreen.RefreshGarage(new Action(this.OnGarageRefreshed));
       }), new Action<Svelto.ServiceLayer.ServiceBehaviour>(this.OnSellFailed)));
-      sellRobotAnswer.Execute();
+      sellRequest.Execute();
     }
 
     private void OnGarageRefreshed() {
