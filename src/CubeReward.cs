@@ -7,9 +7,9 @@ internal struct CubeReward
 	public uint Id;
 	public Loot.CubeRarity Rarity;
 
-	public CubeReward(uint id, Loot.CubeRarity rarity, string name)
+	public CubeReward(uint count, Loot.CubeRarity rarity, string name)
 	{
-		Id = id;
+		Id = count;
 		Rarity = rarity;
 		Name = name;
 	}

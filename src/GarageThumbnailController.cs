@@ -132,24 +132,23 @@ internal sealed class GarageThumbnailController : IWaitForFrameworkDestruction, 
 		// The caller sees the new thumbnail at once, before the upload or the slot update has run.
 		callbackReceiveThumbnail(uniqueSlot, dataUpload.thumbnailForUpload);
 
-		var request = serviceRequestFactory.Create<ThumbnailRenderRequest, ThumbnailRecord>(dataUpload);
-		request.Execute();
+		serviceRequestFactory.Create<ThumbnailRenderRequest, ThumbnailRecord>(dataUpload).Execute();
 
-		var gameModeUploadData = new SlotUpdateData();
-		gameModeUploadData.uniqueSlot = uniqueSlot;
-		gameModeUploadData.slotVersion = slotVersion;
-		var branch = serviceRequestFactory.Create<SlotUpdateRequest, SlotUpdateData>(gameModeUploadData);
+		var slotUpdateData = new SlotUpdateData();
+		slotUpdateData.uniqueSlot = uniqueSlot;
+		slotUpdateData.slotVersion = slotVersion;
+		var slotUpdateRequest = serviceRequestFactory.Create<SlotUpdateRequest, SlotUpdateData>(slotUpdateData);
 
 		// The slot is saved with the new thumbnail revision only after the slot update answers.
 		// Failures at both steps are dropped without notice.
-		branch.SetAnswer(new ServiceAnswer<uint>(newThumbnailRevision =>
+		slotUpdateRequest.SetAnswer(new ServiceAnswer<uint>(newThumbnailRevision =>
 		{
-			var cachePayload = new SlotSaveData(uniqueSlot, xmlHash, newThumbnailRevision);
-			var cacheRequest = serviceRequestFactory.Create<SlotSaveRequest, SlotSaveData>(cachePayload);
-			cacheRequest.SetAnswer(new ServiceAnswer((ServiceBehaviour err) => { }));
-			cacheRequest.Execute();
+			var slotSaveData = new SlotSaveData(uniqueSlot, xmlHash, newThumbnailRevision);
+			var slotSaveRequest = serviceRequestFactory.Create<SlotSaveRequest, SlotSaveData>(slotSaveData);
+			slotSaveRequest.SetAnswer(new ServiceAnswer((ServiceBehaviour err) => { }));
+			slotSaveRequest.Execute();
 		},
 		err => { }));
-		branch.Execute();
+		slotUpdateRequest.Execute();
 	}
 }

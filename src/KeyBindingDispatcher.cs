@@ -7,7 +7,7 @@ internal sealed class KeyBindingDispatcher
     private uint _controllerId;
     private uint _shouldPreload;
 
-    private Dictionary<ActionElementMap, ControllerMap> _keywordMapping =
+    private Dictionary<ActionElementMap, ControllerMap> _mapsByElement =
         new Dictionary<ActionElementMap, ControllerMap>();
 
     private InputDispatcher _inputDispatcher;
@@ -29,8 +29,8 @@ internal sealed class KeyBindingDispatcher
 
         foreach (ControllerMap map in ReInput.players.GetPlayer(player).controllers.maps.GetAllMaps(type))
             foreach (ActionElementMap element in map.AllMaps)
-                _keywordMapping[element] = map;
-        foreach (var mapping in _keywordMapping)
+                _mapsByElement[element] = map;
+        foreach (var mapping in _mapsByElement)
         {
             // Action 77 defaults to Left Control and action 35 to C; all other actions keep their
             // bindings.

@@ -21,9 +21,9 @@ internal sealed class StyleController : StatsUpdateRegistry
     /// <summary>
     /// Stores the style for views added later, then pushes it to every registered view.
     /// </summary>
-    public void ApplyWorldSwitch(HudStyle view)
+    public void ApplyWorldSwitch(HudStyle style)
     {
-        currentStyleToBeApplied = view;
+        currentStyleToBeApplied = style;
         for (int i = 0; i < notificationUIelments.Count; i++)
         {
             notificationUIelments[i].SetStyle(currentStyleToBeApplied);

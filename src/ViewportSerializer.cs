@@ -18,8 +18,8 @@ internal sealed class ViewportSerializer : BinarySerializable
         this.Viewport = settings;
     }
 
-    public ViewportSerializer(byte[] req)
-        : base(req)
+    public ViewportSerializer(byte[] binary)
+        : base(binary)
     {
     }
 
@@ -44,9 +44,9 @@ internal sealed class ViewportSerializer : BinarySerializable
         return result;
     }
 
-    public override void Deserialize(byte[] request)
+    public override void Deserialize(byte[] binary)
     {
-        using (MemoryStream input = new MemoryStream(request))
+        using (MemoryStream input = new MemoryStream(binary))
         {
             using (BinaryReader binaryReader = new BinaryReader(input))
             {

@@ -65,13 +65,12 @@ internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitial
     private void ApplyVolumes()
     {
         // Registered before the initial read, so later volume changes reach the groups too.
-        VolumeSource.llq(new System.Action<float, float, float>((float first, float second, float third) =>
+        VolumeSource.llq((float first, float second, float third) =>
             {
                 firstGroup.Volume = first;
                 secondGroup.Volume = second;
                 thirdGroup.Volume = third;
-                return;
-            }));
+            });
 
         if (VolumeSource.llw())
         {
