@@ -197,7 +197,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     }
 
     /// <summary>
-    /// Groups cubes absent from crates by type; the reward's Id field holds the count per type.
+    /// Groups cubes absent from crates by type; each reward counts the cubes of its type.
     /// </summary>
     List<CubeReward> GetCubesNotInCrates()
     {
