@@ -51,10 +51,10 @@ public static class ABTest
             _abGroup = PlayerPrefs.GetInt(StringTable2.aaia(462421953), 0);
         }
         Utility.Console.Log(StringTable2.aaia(462421969) + _abGroup);
-        if (cuo.ahae())
+        if (CommandLineArguments.HasArguments())
         {
             string overrideGroup = string.Empty;
-            cuo.ahaf(StringTable2.aaia(462421985), out overrideGroup);
+            CommandLineArguments.GetValue(StringTable2.aaia(462421985), out overrideGroup);
             if (overrideGroup != null)
             {
                 // Throws FormatException if the override value is not a number.

@@ -12,7 +12,7 @@ internal sealed class ArgumentHolder : StackItem
 		this.item = item;
 	}
 
-	public StackItem nhj()
+	public StackItem GetItem()
 	{
 		return item;
 	}

@@ -101,10 +101,10 @@ internal sealed class CoroutineRunner : IRunner
                         // A wrapped value is awaited without resuming the task afterwards, and the
                         // task stays in the running list; an unwrapped Unity instruction moves the
                         // task out until the instruction completes.
-                        dgm wrapper = current as dgm;
+                        YieldInstructionWrapper wrapper = current as YieldInstructionWrapper;
                         if (wrapper != null)
                         {
-                            current = wrapper.ajwl;
+                            current = wrapper.Instruction;
                         }
                         else
                         {

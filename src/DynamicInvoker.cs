@@ -8,9 +8,9 @@ internal static class DynamicInvoker
 	/// <summary>
 	/// CharacterValue for char and UnsignedIntValue for uint, the kinds that take a value from outside
 	/// and convert into themselves; other types are not supported. A null value leaves the item at its
-	/// default, e.g. agvc(null, typeof(uint)) holds 0 and agvc(65, typeof(uint)) holds 65.
+	/// default, e.g. CreateItem(null, typeof(uint)) holds 0 and CreateItem(65, typeof(uint)) holds 65.
 	/// </summary>
-	public static StackItem agvc(object value, Type type)
+	public static StackItem CreateItem(object value, Type type)
 	{
 		StackItem item;
 		if (type == typeof(char))

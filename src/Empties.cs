@@ -3,5 +3,5 @@
 /// </summary>
 internal static class Empties<T>
 {
-	public static readonly T[] ecu = new T[0];
+	public static readonly T[] Array = new T[0];
 }

@@ -16,12 +16,12 @@ internal sealed class ErrorLogRouter {
     private static void ReportError(string message, string stackTrace, UnityEngine.LogType type) {
         // Both checks run in turn, so a message that matches both can raise two dialogs.
         if (message.Contains(WebServices.UnrecoverableWebServicesException.CODE_ERROR) || message.Contains(WebServices.QuitDueToMaintenanceException.CODE_ERROR) || message.Contains(UnmanagedPhotonErrorException.CODE_ERROR) || message.Contains(ImpossibleToConnectException.CODE_ERROR) || message.Contains(DuplicateLoginException.CODE_ERROR) || message.Contains(PhotonConnectionException.CODE_ERROR)) {
-            ErrorReporter.ShowErrorDialog(new ErrorDialogData(Localization.Get(StringTable2.aaia(462399218)), message, Localization.Get(StringTable2.aaia(462418334)), new System.Action(oy.jkm)), stackTrace, true);
+            ErrorReporter.ShowErrorDialog(new ErrorDialogData(Localization.Get(StringTable2.aaia(462399218)), message, Localization.Get(StringTable2.aaia(462418334)), new System.Action(GameExit.Quit)), stackTrace, true);
         }
-        bool isKnownError = message.Contains(agl.oiv);
+        bool isKnownError = message.Contains(ErrorKeys.Prefix);
         if (isKnownError) {
             // This dialog passes no stack trace, unlike the code-based one above.
-            ErrorReporter.ShowErrorDialog(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462398979)), message, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462418334)), new System.Action(oy.jkm)), null, true);
+            ErrorReporter.ShowErrorDialog(new ErrorDialogData(StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462398979)), message, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462418334)), new System.Action(GameExit.Quit)), null, true);
         }
     }
 }

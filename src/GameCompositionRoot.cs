@@ -41,7 +41,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.Bind<CommandFactory>().AsInstance(new CommandFactory(container));
 		container.Bind<ITutorialScreenController>().AsSingle<TutorialScreenController>();
 		container.Bind<afi>().AsSingle<StartupLogger>();
-		container.Bind<bxa>().AsSingle<ResetFlagObserver>();
+		container.Bind<IResettable>().AsSingle<ResetFlagObserver>();
 		container.BindSelf<ServiceLifetimeManager>();
 		container.BindSelf<IntObservable>();
 		container.BindSelf<DisconnectInfo>();
@@ -78,7 +78,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 	public void OnContextInitialized()
 	{
 		container.Build<afi>();
-		container.Build<bxa>();
+		container.Build<IResettable>();
 		container.Build<PreReleaseGate>();
 		container.Build<StartupDataLoader>();
 		container.Build<LongEventSource>();

@@ -10,7 +10,7 @@ internal sealed class GameServiceRequestFactory : ServiceRequestFactory
 	{
 		AddRelation<Simulation.SinglePlayer.ILoadDynamicCombatStatsRequest, Simulation.SinglePlayer.LoadDynamicCombatStatsRequest>();
 		AddRelation<ServerTimeRequest, ServerTimeRequest>();
-		AddRelation<bde, bde>();
+		AddRelation<StartupDataRequest, StartupDataRequest>();
 		AddRelation<bbw, BalanceSyncRequest>();
 		AddRelation<dbt, SaveChangesRequest>();
 		AddRelation<atx, AccountRequest>();

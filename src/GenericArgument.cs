@@ -3,6 +3,6 @@
 /// </summary>
 internal struct GenericArgument
 {
-    public int Column;
-    public int Row;
+    public int Kind;
+    public int Rank;
 }

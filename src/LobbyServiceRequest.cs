@@ -17,7 +17,7 @@ internal abstract class LobbyServiceRequest<T> : PhotonRequestBase2<T>
 
 	public override void Execute()
 	{
-		if (RequiresAuthentication() && !argr.sxq())
+		if (RequiresAuthentication() && !LobbyPlayerSession.IsOpen())
 			OnFailed(new InvalidOperationException());
 		else
 			base.Execute();

@@ -1,6 +1,6 @@
 /// <summary>
 /// A virtualized method's signature as its record in the method stream gives it: the return type
-/// token (gnn), the parameters (gnh) and the number of local variables.
+/// token (GetReturnType), the parameters (GetParameters) and the number of local variables.
 /// </summary>
 internal sealed class MethodDescriptor
 {
@@ -15,12 +15,12 @@ internal sealed class MethodDescriptor
 		this.localCount = localCount;
 	}
 
-	public int gnn()
+	public int GetReturnType()
 	{
 		return returnType;
 	}
 
-	public ParameterDescriptor[] gnh()
+	public ParameterDescriptor[] GetParameters()
 	{
 		return parameters;
 	}

@@ -19,30 +19,30 @@ internal sealed partial class MethodInvoker
 	private const int CastClassOpcode = 0x74;
 
 	// Resolved types by token, shared by all invokers; also the lock ResolveType holds.
-	private static readonly Dictionary<int, object> hfw = new Dictionary<int, object>();
+	private static readonly Dictionary<int, object> resolvedTypes = new Dictionary<int, object>();
 	// Guards reading the method stream, which invokers may share.
-	private static readonly object hfd = new object();
+	private static readonly object streamLock = new object();
 	// The return type that leaves no result.
 	private static readonly System.Type voidType = typeof(void);
 
-	private readonly System.Reflection.Module hfz = typeof(MethodInvoker).Module;
+	private readonly System.Reflection.Module module = typeof(MethodInvoker).Module;
 	// The evaluation stack.
-	private readonly ValueList<StackItem> hft = new ValueList<StackItem>();
-	private Stream hfr;
-	private MethodDescriptor hfq;
+	private readonly ValueList<StackItem> stack = new ValueList<StackItem>();
+	private Stream methodStream;
+	private MethodDescriptor method;
 	// The method body.
-	private byte[] hey;
+	private byte[] body;
 	// Type arguments and method type arguments of the run.
-	private System.Type[] hfs;
-	private System.Type[] hfh;
+	private System.Type[] typeArguments;
+	private System.Type[] methodTypeArguments;
 	// The caller's extra objects, held for the run.
-	private object[] hew;
+	private object[] extra;
 	// Arguments and locals of the run.
-	private StackItem[] hgc;
-	private StackItem[] hev;
-	private ExecutionContext hfu;
+	private StackItem[] argumentSlots;
+	private StackItem[] localSlots;
+	private ExecutionContext executionContext;
 	// Set once the method has returned.
-	private bool hfj;
+	private bool returned;
 	// Cleared at the start of each run; none of the instructions served sets it.
 	private object hfo;
 
@@ -51,18 +51,18 @@ internal sealed partial class MethodInvoker
 	/// </summary>
 	private struct LockState
 	{
-		public bool hsp;
+		public bool lockTaken;
 	}
 
 	/// <summary>
 	/// Looks the name up in the stream's directory and reads that method's record.
 	/// </summary>
-	private void hrz(string name, Stream stream)
+	private void ReadMethod(string name, Stream stream)
 	{
 		MethodInvoker.LockState state = default(MethodInvoker.LockState);
 		try
 		{
-			System.Threading.Monitor.Enter(MethodInvoker.hfd, ref state.hsp);
+			System.Threading.Monitor.Enter(MethodInvoker.streamLock, ref state.lockTaken);
 			stream.Position = 0;
 			BinaryReader reader = new BinaryReader(stream, Encoding.UTF8, true);
 			int count = reader.ReadInt32();
@@ -75,8 +75,8 @@ internal sealed partial class MethodInvoker
 					stream.Position = offset;
 					int returnType = reader.ReadInt32();
 					ParameterDescriptor[] parameters = this.ReadParameters(reader);
-					this.hfq = new MethodDescriptor(returnType, parameters, reader.ReadInt16());
-					this.hey = reader.ReadBytes(reader.ReadInt32());
+					this.method = new MethodDescriptor(returnType, parameters, reader.ReadInt16());
+					this.body = reader.ReadBytes(reader.ReadInt32());
 					return;
 				}
 			}
@@ -91,14 +91,14 @@ internal sealed partial class MethodInvoker
 	/// <summary>
 	/// Reads the type table entry at offset token of the method stream.
 	/// </summary>
-	private TypeToken hha(int token)
+	private TypeToken ReadTypeToken(int token)
 	{
 		MethodInvoker.LockState state = default(MethodInvoker.LockState);
 		try
 		{
-			System.Threading.Monitor.Enter(MethodInvoker.hfd, ref state.hsp);
-			this.hfr.Position = token;
-			BinaryReader reader = new BinaryReader(this.hfr, Encoding.UTF8, true);
+			System.Threading.Monitor.Enter(MethodInvoker.streamLock, ref state.lockTaken);
+			this.methodStream.Position = token;
+			BinaryReader reader = new BinaryReader(this.methodStream, Encoding.UTF8, true);
 			int kind = reader.ReadByte();
 			if (kind == 0)
 			{
@@ -121,7 +121,7 @@ internal sealed partial class MethodInvoker
 		}
 	}
 
-	private ParameterDescriptor hop(BinaryReader reader)
+	private ParameterDescriptor ReadParameter(BinaryReader reader)
 	{
 		int typeToken = reader.ReadInt32();
 		return new ParameterDescriptor(typeToken, reader.ReadBoolean());
@@ -131,20 +131,20 @@ internal sealed partial class MethodInvoker
 	/// Puts each argument in the stack item of its parameter's type; a by-ref parameter gets an
 	/// ArgumentHolder around the item of its element type, which Run copies back.
 	/// </summary>
-	private StackItem[] hjv(object[] arguments)
+	private StackItem[] CreateArgumentSlots(object[] arguments)
 	{
-		ParameterDescriptor[] parameters = this.hfq.gnh();
+		ParameterDescriptor[] parameters = this.method.GetParameters();
 		StackItem[] items = new StackItem[parameters.Length];
 		for (int i = 0; i < parameters.Length; i++)
 		{
-			System.Type type = this.ResolveType(parameters[i].zoy());
-			if (parameters[i].zpa())
+			System.Type type = this.ResolveType(parameters[i].GetTypeToken());
+			if (parameters[i].IsByRef())
 			{
-				items[i] = new ArgumentHolder(DynamicInvoker.agvc(arguments[i], type.GetElementType()));
+				items[i] = new ArgumentHolder(DynamicInvoker.CreateItem(arguments[i], type.GetElementType()));
 			}
 			else
 			{
-				items[i] = DynamicInvoker.agvc(arguments[i], type);
+				items[i] = DynamicInvoker.CreateItem(arguments[i], type);
 			}
 		}
 		return items;
@@ -153,25 +153,25 @@ internal sealed partial class MethodInvoker
 	/// <summary>
 	/// The local slots, empty until a value is stored in them.
 	/// </summary>
-	private StackItem[] hng()
+	private StackItem[] CreateLocalSlots()
 	{
-		return new StackItem[this.hfq.GetLocalCount()];
+		return new StackItem[this.method.GetLocalCount()];
 	}
 
 	/// <summary>
 	/// Runs the body an instruction at a time, handing each its operand, until the method returns or
 	/// the body ends; an opcode no handler serves is an invalid program.
 	/// </summary>
-	private void hpz()
+	private void Interpret()
 	{
-		while (!this.hfj)
+		while (!this.returned)
 		{
-			int opcode = this.hfu.ReadOpcode();
+			int opcode = this.executionContext.ReadOpcode();
 			if (opcode < 0)
 			{
 				break;
 			}
-			StackItem operand = this.hfu.ReadOperand();
+			StackItem operand = this.executionContext.ReadOperand();
 			switch (opcode)
 			{
 				case LoadFirstArgumentOpcode:
@@ -190,29 +190,29 @@ internal sealed partial class MethodInvoker
 	}
 
 	/// <summary>
-	/// Records whether the method has returned, which ends hpz's loop.
+	/// Records whether the method has returned, which ends Interpret's loop.
 	/// </summary>
-	private void hms(bool returned)
+	private void SetReturned(bool returned)
 	{
-		this.hfj = returned;
+		this.returned = returned;
 	}
 
-	private void hny(StackItem item)
+	private void Push(StackItem item)
 	{
-		this.hft.Add(item);
+		this.stack.Add(item);
 	}
 
-	private StackItem hhv()
+	private StackItem Pop()
 	{
-		StackItem item = this.hft[this.hft.Count - 1];
-		this.hft.RemoveAt(this.hft.Count - 1);
+		StackItem item = this.stack[this.stack.Count - 1];
+		this.stack.RemoveAt(this.stack.Count - 1);
 		return item;
 	}
 
 	/// <summary>
 	/// castclass's test: the value is of the type, or a null reference.
 	/// </summary>
-	private bool hjx(StackItem value, System.Type type)
+	private bool IsInstanceOrNull(StackItem value, System.Type type)
 	{
 		object boxed = value.BoxedValue;
 		return boxed == null || type.IsInstanceOfType(boxed);

@@ -5,53 +5,53 @@ internal sealed partial class MethodInvoker {
 	/// </summary>
 	private System.Type ResolveType(int token)
 	{
-		lock (MethodInvoker.hfw)
+		lock (MethodInvoker.resolvedTypes)
 		{
 			bool cacheable = true;
 			object cached;
 			System.Type type;
-			if (cacheable && MethodInvoker.hfw.TryGetValue(token, out cached))
+			if (cacheable && MethodInvoker.resolvedTypes.TryGetValue(token, out cached))
 			{
 				type = (System.Type)cached;
 			}
 			else
 			{
-				TypeToken typeToken = this.hha(token);
-				if (typeToken.vxp() == 0)
+				TypeToken typeToken = this.ReadTypeToken(token);
+				if (typeToken.GetKind() == 0)
 				{
-					System.Type resolved = this.hfz.ResolveType(typeToken.vxr());
+					System.Type resolved = this.module.ResolveType(typeToken.GetValue());
 					if (cacheable)
 					{
-						MethodInvoker.hfw.Add(token, resolved);
+						MethodInvoker.resolvedTypes.Add(token, resolved);
 					}
 					type = resolved;
 				}
 				else
 				{
-					TypeReference typeReference = (TypeReference)typeToken.vxt();
+					TypeReference typeReference = (TypeReference)typeToken.GetReference();
 					System.Type resolved;
-					if (typeReference.sqw())
+					if (typeReference.IsGenericParameter())
 					{
-						// A generic parameter indexes the type arguments when sre() is not -1,
+						// A generic parameter indexes the type arguments when GetTypeArgumentIndex() is not -1,
 						// otherwise the method type arguments; both -1 is rejected.
-						if (typeReference.sre() != -1)
+						if (typeReference.GetTypeArgumentIndex() != -1)
 						{
-							resolved = this.hfs[typeReference.sre()];
+							resolved = this.typeArguments[typeReference.GetTypeArgumentIndex()];
 						}
 						else
 						{
-							if (typeReference.src() == -1)
+							if (typeReference.GetMethodArgumentIndex() == -1)
 							{
 								throw new System.Exception();
 							}
-							resolved = this.hfh[typeReference.src()];
+							resolved = this.methodTypeArguments[typeReference.GetMethodArgumentIndex()];
 						}
-						resolved = TypeHelper.abna(resolved, TypeHelper.abmz(typeReference.squ()));
+						resolved = TypeHelper.ApplyModifiers(resolved, TypeHelper.ParseModifiers(typeReference.GetText()));
 						type = resolved;
 					}
 					else
 					{
-						string text = typeReference.squ();
+						string text = typeReference.GetText();
 						resolved = System.Type.GetType(text);
 						if (resolved == null)
 						{
@@ -104,24 +104,24 @@ internal sealed partial class MethodInvoker {
 								}
 							}
 						}
-						if (typeReference.sqy())
+						if (typeReference.HasGenericArguments())
 						{
-							System.Type[] genericArguments = new System.Type[typeReference.sra().Length];
-							for (int i = 0; i < typeReference.sra().Length; i++)
+							System.Type[] genericArguments = new System.Type[typeReference.GetGenericArguments().Length];
+							for (int i = 0; i < typeReference.GetGenericArguments().Length; i++)
 							{
-								genericArguments[i] = this.ResolveType(typeReference.sra()[i].vxr());
+								genericArguments[i] = this.ResolveType(typeReference.GetGenericArguments()[i].GetValue());
 							}
-							System.Type genericTypeDefinition = TypeHelper.abmw(resolved).GetGenericTypeDefinition();
-							ValueList<GenericArgument> modifiers = TypeHelper.abmy(resolved);
+							System.Type genericTypeDefinition = TypeHelper.StripModifiers(resolved).GetGenericTypeDefinition();
+							ValueList<GenericArgument> modifiers = TypeHelper.GetModifiers(resolved);
 							resolved = genericTypeDefinition.MakeGenericType(genericArguments);
-							resolved = TypeHelper.abna(resolved, modifiers);
+							resolved = TypeHelper.ApplyModifiers(resolved, modifiers);
 							// Instantiations built from resolved arguments are not cached, so each
 							// lookup rebuilds the type from its current arguments.
 							cacheable = false;
 						}
 						if (cacheable)
 						{
-							MethodInvoker.hfw.Add(token, resolved);
+							MethodInvoker.resolvedTypes.Add(token, resolved);
 						}
 						type = resolved;
 					}
@@ -133,20 +133,20 @@ internal sealed partial class MethodInvoker {
 
 	private void HandleLoadFirstArgument(StackItem item)
 	{
-		this.hny(this.hgc[0].Clone());
+		this.Push(this.argumentSlots[0].Clone());
 	}
 
 	private void HandleCastClass(StackItem item)
 	{
 		int typeToken = (item as TokenHolder).GetValue();
 		System.Type expectedType = this.ResolveType(typeToken);
-		StackItem value = this.hhv();
+		StackItem value = this.Pop();
 		// A failed check throws InvalidCastException instead of pushing null.
-		if (!this.hjx(value, expectedType))
+		if (!this.IsInstanceOrNull(value, expectedType))
 		{
 			throw new System.InvalidCastException();
 		}
-		this.hny(value);
+		this.Push(value);
 	}
 
 	private object Run(object[] arguments, System.Type[] typeArguments, System.Type[] methodTypeArguments, object[] extra)
@@ -154,7 +154,7 @@ internal sealed partial class MethodInvoker {
 		// Null inputs become empty arrays so later indexing and length checks need no null tests.
 		if (arguments == null)
 		{
-			arguments = Empties<object>.ecu;
+			arguments = Empties<object>.Array;
 		}
 		if (typeArguments == null)
 		{
@@ -164,24 +164,24 @@ internal sealed partial class MethodInvoker {
 		{
 			methodTypeArguments = System.Type.EmptyTypes;
 		}
-		this.hew = extra;
-		this.hfs = typeArguments;
-		this.hfh = methodTypeArguments;
-		this.hgc = this.hjv(arguments);
-		this.hev = this.hng();
+		this.extra = extra;
+		this.typeArguments = typeArguments;
+		this.methodTypeArguments = methodTypeArguments;
+		this.argumentSlots = this.CreateArgumentSlots(arguments);
+		this.localSlots = this.CreateLocalSlots();
 		object result;
 		try
 		{
-			using (IlReader reader = new IlReader(this.hey))
+			using (IlReader reader = new IlReader(this.body))
 			{
 				ExecutionContext context;
-				context = (this.hfu = new ExecutionContext(reader));
+				context = (this.executionContext = new ExecutionContext(reader));
 				try
 				{
-					this.hfj = false;
+					this.returned = false;
 					this.hfo = null;
-					this.hft.qid();
-					this.hpz();
+					this.stack.Reset();
+					this.Interpret();
 				}
 				finally
 				{
@@ -193,10 +193,10 @@ internal sealed partial class MethodInvoker {
 			}
 			// Return value is taken from the stack only when the method's return type differs from
 			// voidType and the stack is non-empty; otherwise null.
-			System.Type type = this.ResolveType(this.hfq.gnn());
-			if (type != MethodInvoker.voidType && this.hft.Count > 0)
+			System.Type type = this.ResolveType(this.method.GetReturnType());
+			if (type != MethodInvoker.voidType && this.stack.Count > 0)
 			{
-				result = DynamicInvoker.agvc(null, type).CopyFrom(this.hhv()).BoxedValue;
+				result = DynamicInvoker.CreateItem(null, type).CopyFrom(this.Pop()).BoxedValue;
 			}
 			else
 			{
@@ -207,20 +207,20 @@ internal sealed partial class MethodInvoker {
 		{
 			// Runs even when execution throws, so by-ref parameters are copied back into the
 			// caller's array, converted to the element type of the parameter's by-ref type.
-			for (int i = 0; i < this.hfq.gnh().Length; i++)
+			for (int i = 0; i < this.method.GetParameters().Length; i++)
 			{
-				ParameterDescriptor parameter = this.hfq.gnh()[i];
-				if (parameter.zpa())
+				ParameterDescriptor parameter = this.method.GetParameters()[i];
+				if (parameter.IsByRef())
 				{
-					ArgumentHolder holder = (ArgumentHolder)this.hgc[i];
-					System.Type parameterType = this.ResolveType(parameter.zoy());
-					arguments[i] = DynamicInvoker.agvc(null, parameterType.GetElementType()).CopyFrom(holder.nhj()).BoxedValue;
+					ArgumentHolder holder = (ArgumentHolder)this.argumentSlots[i];
+					System.Type parameterType = this.ResolveType(parameter.GetTypeToken());
+					arguments[i] = DynamicInvoker.CreateItem(null, parameterType.GetElementType()).CopyFrom(holder.GetItem()).BoxedValue;
 				}
 			}
 			// Per-call state is cleared so the next run starts without stale arguments.
-			this.hew = null;
-			this.hgc = null;
-			this.hev = null;
+			this.extra = null;
+			this.argumentSlots = null;
+			this.localSlots = null;
 		}
 		return result;
 	}
@@ -232,7 +232,7 @@ internal sealed partial class MethodInvoker {
 		ParameterDescriptor[] parameters = new ParameterDescriptor[reader.ReadInt16()];
 		for (int i = 0; i < parameters.Length; i++)
 		{
-			parameters[i] = this.hop(reader);
+			parameters[i] = this.ReadParameter(reader);
 		}
 		return parameters;
 	}
@@ -240,21 +240,21 @@ internal sealed partial class MethodInvoker {
 	private void ReleaseLock(ref MethodInvoker.LockState state)
 	{
 		// The monitor is exited only if the state records that it was entered.
-		if (state.hsp)
+		if (state.lockTaken)
 		{
-			System.Threading.Monitor.Exit(MethodInvoker.hfd);
+			System.Threading.Monitor.Exit(MethodInvoker.streamLock);
 		}
 	}
 
 	public object Execute(System.IO.Stream stream, string name, object[] arguments, System.Type[] typeArguments, System.Type[] methodTypeArguments, object[] extra)
 	{
-		this.hfr = stream;
-		this.hrz(name, stream);
+		this.methodStream = stream;
+		this.ReadMethod(name, stream);
 		return this.Run(arguments, typeArguments, methodTypeArguments, extra);
 	}
 
 	private void HandleFlaggedOpcode(StackItem item)
 	{
-		this.hms(true);
+		this.SetReturned(true);
 	}
 }

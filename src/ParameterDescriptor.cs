@@ -1,5 +1,5 @@
 /// <summary>
-/// A parameter of a virtualized method: its type token (zoy) and whether it is passed by ref (zpa).
+/// A parameter of a virtualized method: its type token (GetTypeToken) and whether it is passed by ref (IsByRef).
 /// </summary>
 internal sealed class ParameterDescriptor
 {
@@ -12,12 +12,12 @@ internal sealed class ParameterDescriptor
 		this.byRef = byRef;
 	}
 
-	public int zoy()
+	public int GetTypeToken()
 	{
 		return typeToken;
 	}
 
-	public bool zpa()
+	public bool IsByRef()
 	{
 		return byRef;
 	}

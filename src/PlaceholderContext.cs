@@ -1,6 +1,6 @@
 /// <summary>
-/// Declares no members of its own; all behaviour comes from djk.
+/// Declares no members of its own; all behaviour comes from GameContext.
 /// </summary>
-sealed class PlaceholderContext : djk
+sealed class PlaceholderContext : GameContext
 {
 }

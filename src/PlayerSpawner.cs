@@ -147,7 +147,7 @@ internal sealed class PlayerSpawner
 
 		// Listeners are notified only after every component and system is in place, in this order:
 		// spawned, raycast, complete.
-		mz.irm();
+		StartupState.irm();
 
 		onPlayerSpawned(playerData);
 		onWeaponRaycastCreated(weaponRaycast);

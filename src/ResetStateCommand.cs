@@ -2,18 +2,18 @@ using Svelto.Command;
 using Svelto.IoC;
 
 /// <summary>
-/// Command that calls aaxb on the injected service.
+/// Command that calls Reset on the injected service.
 /// </summary>
 internal sealed class ResetStateCommand : ICommand
 {
-    private bxa _service;
+    private IResettable _service;
 
     [Inject]
-    internal bxa Service
+    internal IResettable Service
     {
         private get { return _service; }
         set { _service = value; }
     }
 
-    public void Execute() { Service.aaxb(); }
+    public void Execute() { Service.Reset(); }
 }

@@ -1,11 +1,11 @@
 /// <summary>
-/// A flag that aaxb, the reset, clears.
+/// A flag that Reset clears.
 /// </summary>
-internal abstract class ResettableFlag : bxa
+internal abstract class ResettableFlag : IResettable
 {
 	protected bool isSet;
 
-	public void aaxb()
+	public void Reset()
 	{
 		isSet = false;
 	}

@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 internal sealed class StartupDataLoader : IWaitForFrameworkInitialization
 {
 	bool isLoading;
-	bgj loadedData;
+	StartupData loadedData;
 
 	[Inject]
 	public IServiceRequestFactory RequestFactory { private get; set; }
@@ -16,12 +16,12 @@ internal sealed class StartupDataLoader : IWaitForFrameworkInitialization
 		// loaded.
 		isLoading = true;
 
-		RequestFactory.Create<bde>().SetAnswer(new ServiceAnswer<bgj>(
-			(bgj data) =>
+		RequestFactory.Create<StartupDataRequest>().SetAnswer(new ServiceAnswer<StartupData>(
+			(StartupData data) =>
 			{
 				isLoading = false;
 				loadedData = data;
-				mz.itl(loadedData.wfk);
+				StartupState.SetStartupConfig(loadedData.Config);
 			},
 			(ServiceBehaviour behaviour) =>
 			{
@@ -36,11 +36,11 @@ internal sealed class StartupDataLoader : IWaitForFrameworkInitialization
 	}
 
 	/// <summary>
-	/// Until the success answer arrives, loadedData holds its default value; if bgj is a reference
+	/// Until the success answer arrives, loadedData holds its default value; if StartupData is a reference
 	/// type this throws.
 	/// </summary>
 	public bool IsReady()
 	{
-		return loadedData.wfj;
+		return loadedData.IsReady;
 	}
 }

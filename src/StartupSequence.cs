@@ -4,7 +4,7 @@ using System.Collections;
 using Svelto.IoC;
 using Svelto.ServiceLayer;
 
-sealed class StartupSequence : ga
+sealed class StartupSequence : StartupSequenceBase
 {
     ITutorialScreenController tutorialScreen;
 
@@ -21,8 +21,8 @@ sealed class StartupSequence : ga
     /// </summary>
     protected override IEnumerator CreateSequence()
     {
-        argn.__nedd57646a16106ad05e79ff8(ShortCutMode.NoKeyboardInputAllowed);
-        gdz();
+        KeyboardShortcuts.SetMode(ShortCutMode.NoKeyboardInputAllowed);
+        MarkRunning();
         TutorialScreen.Preload();
 
         while (!TutorialScreen.CanGoNext())
@@ -31,62 +31,62 @@ sealed class StartupSequence : ga
 
         while (!TutorialScreen.IsTutorialCompleted())
             yield return null;
-        argv.ahqb();
+        WebServicesConnection.Connect();
 
-        while (!argv.ahpz())
+        while (!WebServicesConnection.IsConnected())
             yield return null;
-        arhe.__n3e1883f618b36bc35df80428();
+        SocialServicesConnection.Connect();
         // Set true here and reset to false once the two waits below finish.
-        argk.sjf(true);
+        LobbyStartupSession.SetHeld(true);
         Utility.Console.LogWarning(StringTable2.aaia(462377857));
 
-        while (!argk.sjh())
+        while (!LobbyStartupSession.IsConnected())
             yield return null;
-        argk.skh();
+        LobbyStartupSession.HandOn();
         Utility.Console.LogWarning(StringTable2.aaia(462377888));
 
-        while (argk.sji())
+        while (LobbyStartupSession.IsHeld())
             yield return null;
-        argk.sjf(false);
+        LobbyStartupSession.SetHeld(false);
 
-        if (diz.akng().aknh())
+        if (OptionalStartupStep.GetInstance().IsEnabled())
         {
-            gan = gdx();
-            yield return gan;
+            optionalStep = CreateOptionalStep();
+            yield return optionalStep;
         }
 
-        while (gao)
+        while (holdBeforeErrorHook)
             yield return null;
 
-        yield return argf.nja(new Action<ServiceBehaviour>(ErrorReporter.Report));
+        yield return StartupFailureHook.RegisterFailureHandler(new Action<ServiceBehaviour>(ErrorReporter.Report));
 
-        yield return argz.akmi();
+        yield return LobbyConnectionWait.WaitForConnection();
 
-        argr.sxu();
-        while (!argr.sxq())
+        LobbyPlayerSession.Open();
+        while (!LobbyPlayerSession.IsOpen())
             yield return null;
 
-        // argv.ahpz is checked again here, because every service must be ready at the same moment.
+        // WebServicesConnection.IsConnected is checked again here, because every service must be ready at the same moment.
         while (!AreServicesReady())
             yield return null;
-        geb();
+        MarkServicesReady();
 
-        while (argh.kle())
+        while (StartupHold.IsHolding())
             yield return null;
 
         if (TutorialScreen.CanGoPrevious())
             TutorialScreen.ShowTutorial();
 
         Utility.Console.LogWarning(StringTable2.aaia(462377941));
-        argn.__nedd57646a16106ad05e79ff8(ShortCutMode.AllShortCuts);
-        argo.aild();
-        argn.__nb79e708ebed83bf5f7f14baf();
+        KeyboardShortcuts.SetMode(ShortCutMode.AllShortCuts);
+        StartupCompletion.MarkDone();
+        KeyboardShortcuts.MarkShortcutsLive();
 
-        if (cyb.aicx)
+        if (PendingStartupRequest.IsSet)
         {
-            // Cleared before gea runs, so gea runs at most once per set.
-            cyb.aicx = false;
-            gea();
+            // Cleared before RunPendingRequest runs, so RunPendingRequest runs at most once per set.
+            PendingStartupRequest.IsSet = false;
+            RunPendingRequest();
         }
     }
 
@@ -95,17 +95,17 @@ sealed class StartupSequence : ga
     /// </summary>
     bool AreServicesReady()
     {
-        if (!argf.niy())
+        if (!StartupFailureHook.HasFailureHandler())
             return false;
-        if (!argv.ahpz())
+        if (!WebServicesConnection.IsConnected())
             return false;
-        if (!argi.kxg())
+        if (!LobbyReadyCheck.IsReady())
             return false;
-        if (!argj.ajli())
+        if (!WebServicesReadyCheck.IsReady())
             return false;
-        if (!arhe.__nd2dadc8705198076a58ecfc0())
+        if (!SocialServicesConnection.IsConnected())
             return false;
-        if (!arhf.__nd2dadc8705198076a58ecfc0())
+        if (!ChatConnection.IsConnected())
             return false;
 
         return true;

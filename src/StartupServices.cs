@@ -5,35 +5,35 @@ using Svelto.ServiceLayer;
 /// <summary>
 /// The keyboard shortcut mode, and whether shortcuts are live again after startup.
 /// </summary>
-internal static class argn
+internal static class KeyboardShortcuts
 {
 	public static ShortCutMode Mode { get; private set; }
 
 	public static bool ShortcutsLive { get; private set; }
 
-	public static void __nedd57646a16106ad05e79ff8(ShortCutMode mode)
+	public static void SetMode(ShortCutMode mode)
 	{
 		Mode = mode;
 		ShortcutsLive = false;
 	}
 
-	public static void __nb79e708ebed83bf5f7f14baf()
+	public static void MarkShortcutsLive()
 	{
 		ShortcutsLive = true;
 	}
 }
 
 /// <summary>
-/// The web-services connection: ahqb connects, ahpz answers once connected.
+/// The web-services connection: Connect connects, IsConnected answers once connected.
 /// </summary>
-internal static class argv
+internal static class WebServicesConnection
 {
-	public static void ahqb()
+	public static void Connect()
 	{
 		ServiceConnection.WebServices.Connect();
 	}
 
-	public static bool ahpz()
+	public static bool IsConnected()
 	{
 		return ServiceConnection.WebServices.IsConnected();
 	}
@@ -42,38 +42,38 @@ internal static class argv
 /// <summary>
 /// The social services: connecting brings up the social server and, with it, chat.
 /// </summary>
-internal static class arhe
+internal static class SocialServicesConnection
 {
-	public static void __n3e1883f618b36bc35df80428()
+	public static void Connect()
 	{
 		ServiceConnection.Social.Connect();
 		ServiceConnection.Chat.Connect();
 	}
 
-	public static bool __nd2dadc8705198076a58ecfc0()
+	public static bool IsConnected()
 	{
 		return ServiceConnection.Social.IsConnected();
 	}
 }
 
-internal static class arhf
+internal static class ChatConnection
 {
-	public static bool __nd2dadc8705198076a58ecfc0()
+	public static bool IsConnected()
 	{
 		return ServiceConnection.Chat.IsConnected();
 	}
 }
 
 /// <summary>
-/// The lobby session while startup holds it: sjf(true) holds it and connects, sjh answers once
-/// connected, skh hands the session on, and sji is true until it is handed on.
+/// The lobby session while startup holds it: SetHeld(true) holds it and connects, IsConnected answers once
+/// connected, HandOn hands the session on, and IsHeld is true until it is handed on.
 /// </summary>
-internal static class argk
+internal static class LobbyStartupSession
 {
 	static bool held;
 	static bool handedOn;
 
-	public static void sjf(bool hold)
+	public static void SetHeld(bool hold)
 	{
 		held = hold;
 		if (hold)
@@ -83,48 +83,48 @@ internal static class argk
 		}
 	}
 
-	public static bool sjh()
+	public static bool IsConnected()
 	{
 		return ServiceConnection.Lobby.IsConnected();
 	}
 
-	public static void skh()
+	public static void HandOn()
 	{
 		handedOn = true;
 	}
 
-	public static bool sji()
+	public static bool IsHeld()
 	{
 		return held && !handedOn;
 	}
 }
 
 /// <summary>
-/// Web-service failures during startup go to the handler nja is given; niy answers once it is set.
+/// Web-service failures during startup go to the handler RegisterFailureHandler is given; HasFailureHandler answers once it is set.
 /// </summary>
-internal static class argf
+internal static class StartupFailureHook
 {
 	static Action<ServiceBehaviour> onFailure;
 
-	public static IEnumerator nja(Action<ServiceBehaviour> failureHandler)
+	public static IEnumerator RegisterFailureHandler(Action<ServiceBehaviour> failureHandler)
 	{
 		onFailure = failureHandler;
 		while (!ServiceConnection.WebServices.IsConnected())
 			yield return null;
 	}
 
-	public static bool niy()
+	public static bool HasFailureHandler()
 	{
 		return onFailure != null;
 	}
 }
 
 /// <summary>
-/// akmi waits until the lobby is connected.
+/// WaitForConnection waits until the lobby is connected.
 /// </summary>
-internal static class argz
+internal static class LobbyConnectionWait
 {
-	public static IEnumerator akmi()
+	public static IEnumerator WaitForConnection()
 	{
 		while (!ServiceConnection.Lobby.IsConnected())
 			yield return null;
@@ -132,84 +132,84 @@ internal static class argz
 }
 
 /// <summary>
-/// The player's session on the lobby: sxu opens it, sxq answers once it is open.
+/// The player's session on the lobby: Open opens it, IsOpen answers once it is open.
 /// </summary>
-internal static class argr
+internal static class LobbyPlayerSession
 {
 	static bool opened;
 
-	public static void sxu()
+	public static void Open()
 	{
 		opened = true;
 	}
 
-	public static bool sxq()
+	public static bool IsOpen()
 	{
 		return opened && ServiceConnection.Lobby.IsConnected();
 	}
 }
 
-internal static class argi
+internal static class LobbyReadyCheck
 {
-	public static bool kxg()
+	public static bool IsReady()
 	{
 		return ServiceConnection.Lobby.IsConnected();
 	}
 }
 
-internal static class argj
+internal static class WebServicesReadyCheck
 {
-	public static bool ajli()
+	public static bool IsReady()
 	{
 		return ServiceConnection.WebServices.IsConnected();
 	}
 }
 
 /// <summary>
-/// kle holds startup at its last wait; nothing in this build asks it to hold.
+/// IsHolding holds startup at its last wait; nothing in this build asks it to hold.
 /// </summary>
-internal static class argh
+internal static class StartupHold
 {
-	public static bool kle()
+	public static bool IsHolding()
 	{
 		return false;
 	}
 }
 
 /// <summary>
-/// aild marks the end of startup.
+/// MarkDone marks the end of startup.
 /// </summary>
-internal static class argo
+internal static class StartupCompletion
 {
 	public static bool StartupDone { get; private set; }
 
-	public static void aild()
+	public static void MarkDone()
 	{
 		StartupDone = true;
 	}
 }
 
 /// <summary>
-/// A pending request, set elsewhere, that startup runs once through gea.
+/// A pending request, set elsewhere, that startup runs once through RunPendingRequest.
 /// </summary>
-internal static class cyb
+internal static class PendingStartupRequest
 {
-	public static bool aicx;
+	public static bool IsSet;
 }
 
 /// <summary>
-/// Whether startup runs the optional step gdx builds.
+/// Whether startup runs the optional step CreateOptionalStep builds.
 /// </summary>
-internal sealed class diz
+internal sealed class OptionalStartupStep
 {
-	static readonly diz instance = new diz();
+	static readonly OptionalStartupStep instance = new OptionalStartupStep();
 
-	public static diz akng()
+	public static OptionalStartupStep GetInstance()
 	{
 		return instance;
 	}
 
-	public bool aknh()
+	public bool IsEnabled()
 	{
 		return false;
 	}

@@ -15,7 +15,7 @@ internal static class TypeHelper
 	/// Parses the modifiers that follow the name in a type's text: "[]" a vector, "[*]" or "[,]" an
 	/// array of rank 1 or 2, "*" a pointer, "&amp;" a by-ref.
 	/// </summary>
-	public static ValueList<GenericArgument> abmz(string text)
+	public static ValueList<GenericArgument> ParseModifiers(string text)
 	{
 		ValueList<GenericArgument> modifiers = new ValueList<GenericArgument>();
 		for (int i = text.IndexOfAny(new char[] { '[', '*', '&' }); i >= 0 && i < text.Length; i++)
@@ -23,18 +23,18 @@ internal static class TypeHelper
 			GenericArgument modifier = new GenericArgument();
 			if (text[i] == '*')
 			{
-				modifier.Column = PointerModifier;
+				modifier.Kind = PointerModifier;
 			}
 			else if (text[i] == '&')
 			{
-				modifier.Column = ByRefModifier;
+				modifier.Kind = ByRefModifier;
 			}
 			else
 			{
 				int end = text.IndexOf(']', i);
 				string inside = text.Substring(i + 1, end - i - 1);
-				modifier.Column = ArrayModifier;
-				modifier.Row = inside.Length == 0 ? 0 : inside.Split(',').Length;
+				modifier.Kind = ArrayModifier;
+				modifier.Rank = inside.Length == 0 ? 0 : inside.Split(',').Length;
 				i = end;
 			}
 			modifiers.Add(modifier);
@@ -45,18 +45,18 @@ internal static class TypeHelper
 	/// <summary>
 	/// Puts the modifiers on the type, innermost first.
 	/// </summary>
-	public static Type abna(Type type, ValueList<GenericArgument> modifiers)
+	public static Type ApplyModifiers(Type type, ValueList<GenericArgument> modifiers)
 	{
 		foreach (GenericArgument modifier in modifiers)
 		{
-			if (modifier.Column == PointerModifier)
+			if (modifier.Kind == PointerModifier)
 				type = type.MakePointerType();
-			else if (modifier.Column == ByRefModifier)
+			else if (modifier.Kind == ByRefModifier)
 				type = type.MakeByRefType();
-			else if (modifier.Row == 0)
+			else if (modifier.Rank == 0)
 				type = type.MakeArrayType();
 			else
-				type = type.MakeArrayType(modifier.Row);
+				type = type.MakeArrayType(modifier.Rank);
 		}
 		return type;
 	}
@@ -64,7 +64,7 @@ internal static class TypeHelper
 	/// <summary>
 	/// The type with all its modifiers taken off, e.g. List`1 for List`1[]&amp;.
 	/// </summary>
-	public static Type abmw(Type type)
+	public static Type StripModifiers(Type type)
 	{
 		while (type.HasElementType)
 			type = type.GetElementType();
@@ -72,16 +72,16 @@ internal static class TypeHelper
 	}
 
 	/// <summary>
-	/// The type's modifiers, so that abna(abmw(type), abmy(type)) is the type again.
+	/// The type's modifiers, so that ApplyModifiers(StripModifiers(type), GetModifiers(type)) is the type again.
 	/// </summary>
-	public static ValueList<GenericArgument> abmy(Type type)
+	public static ValueList<GenericArgument> GetModifiers(Type type)
 	{
 		ValueList<GenericArgument> modifiers = new ValueList<GenericArgument>();
 		for (; type.HasElementType; type = type.GetElementType())
 		{
 			GenericArgument modifier = new GenericArgument();
-			modifier.Column = type.IsArray ? ArrayModifier : type.IsPointer ? PointerModifier : ByRefModifier;
-			modifier.Row = type.IsArray && !type.IsSZArray ? type.GetArrayRank() : 0;
+			modifier.Kind = type.IsArray ? ArrayModifier : type.IsPointer ? PointerModifier : ByRefModifier;
+			modifier.Rank = type.IsArray && !type.IsSZArray ? type.GetArrayRank() : 0;
 			modifiers.Insert(0, modifier);
 		}
 		return modifiers;

@@ -1,8 +1,8 @@
 /// <summary>
-/// A type named by text (squ). A generic parameter (sqw) is the type argument at index sre, or, when
-/// sre is -1, the method type argument at index src, and its text gives only the array, pointer and
+/// A type named by text (GetText). A generic parameter (IsGenericParameter) is the type argument at index GetTypeArgumentIndex, or, when
+/// GetTypeArgumentIndex is -1, the method type argument at index GetMethodArgumentIndex, and its text gives only the array, pointer and
 /// by-ref modifiers to put on it (e.g. "T[]"). Otherwise the text is a name for Type.GetType, and
-/// with generic argument tokens (sra) the type is instantiated with them (sqy).
+/// with generic argument tokens (GetGenericArguments) the type is instantiated with them (HasGenericArguments).
 /// </summary>
 internal sealed class TypeReference
 {
@@ -21,32 +21,32 @@ internal sealed class TypeReference
 		this.arguments = arguments;
 	}
 
-	public string squ()
+	public string GetText()
 	{
 		return text;
 	}
 
-	public bool sqw()
+	public bool IsGenericParameter()
 	{
 		return genericParameter;
 	}
 
-	public int sre()
+	public int GetTypeArgumentIndex()
 	{
 		return typeArgumentIndex;
 	}
 
-	public int src()
+	public int GetMethodArgumentIndex()
 	{
 		return methodArgumentIndex;
 	}
 
-	public bool sqy()
+	public bool HasGenericArguments()
 	{
 		return arguments.Length > 0;
 	}
 
-	public TypeToken[] sra()
+	public TypeToken[] GetGenericArguments()
 	{
 		return arguments;
 	}

@@ -1,7 +1,7 @@
 /// <summary>
-/// An entry of the method stream's type table. Kind 0 (vxp) carries a metadata token of the
-/// invoker's module (vxr); any other kind carries a TypeReference (vxt). A generic argument of a
-/// TypeReference is a token whose value (vxr) is the argument's own type token.
+/// An entry of the method stream's type table. Kind 0 (GetKind) carries a metadata token of the
+/// invoker's module (GetValue); any other kind carries a TypeReference (GetReference). A generic argument of a
+/// TypeReference is a token whose value (GetValue) is the argument's own type token.
 /// </summary>
 internal sealed class TypeToken
 {
@@ -16,17 +16,17 @@ internal sealed class TypeToken
 		this.reference = reference;
 	}
 
-	public int vxp()
+	public int GetKind()
 	{
 		return kind;
 	}
 
-	public int vxr()
+	public int GetValue()
 	{
 		return value;
 	}
 
-	public object vxt()
+	public object GetReference()
 	{
 		return reference;
 	}

@@ -8,7 +8,7 @@ internal sealed class ValueList<T> : List<T>
 	/// <summary>
 	/// Empties the list.
 	/// </summary>
-	public void qid()
+	public void Reset()
 	{
 		Clear();
 	}

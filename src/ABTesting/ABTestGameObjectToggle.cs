@@ -16,9 +16,9 @@ namespace ABTesting
         private void Awake()
         {
             int activeIndex = 0;
-            if (sd.kgb() == abTestName)
+            if (ActiveABTest.GetTestName() == abTestName)
             {
-                string groupName = sd.kga();
+                string groupName = ActiveABTest.GetGroupName();
                 // First throws InvalidOperationException if no entry matches the current group
                 // name.
                 activeIndex = Array.IndexOf(toggleInfos, toggleInfos.First(info => info.AbGroup == groupName));

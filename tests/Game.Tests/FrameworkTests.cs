@@ -117,7 +117,7 @@ namespace Game.Tests
 		public void ResetFlagObserverClearsTheFlagWhenTheObservedIntChanges()
 		{
 			GameStart game = new GameStart();
-			object flag = game.Get<bxa>();
+			object flag = game.Get<IResettable>();
 			SetFlag(flag);
 
 			game.Get<IntObservable>().Dispatch(7);
@@ -133,7 +133,7 @@ namespace Game.Tests
 		public void ProxyCommandRunnerResetsTheFlagThroughAFreshCommand()
 		{
 			GameStart game = new GameStart();
-			object flag = game.Get<bxa>();
+			object flag = game.Get<IResettable>();
 			SetFlag(flag);
 
 			game.Get<ProxyCommandRunner>().RunCommand();

@@ -13,8 +13,8 @@ namespace Game.Tests
 			game.RunUntilStarted(200);
 
 			Assert.True(game.Root.IsStartupDone);
-			Assert.Equal(ShortCutMode.AllShortCuts, argn.Mode);
-			Assert.True(argn.ShortcutsLive);
+			Assert.Equal(ShortCutMode.AllShortCuts, KeyboardShortcuts.Mode);
+			Assert.True(KeyboardShortcuts.ShortcutsLive);
 			ITutorialScreenController tutorial = game.Get<ITutorialScreenController>();
 			Assert.True(tutorial.IsTutorialCompleted());
 			Assert.False(tutorial.IsTutorialActive());
@@ -35,7 +35,7 @@ namespace Game.Tests
 
 			Assert.False(loader.IsLoading());
 			Assert.True(loader.IsReady());
-			Assert.Equal("returning", mz.StartupConfig);
+			Assert.Equal("returning", StartupState.StartupConfig);
 			UnityEngine.Object.Destroy(game.Scene);
 		}
 

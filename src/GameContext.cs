@@ -1,6 +1,6 @@
 /// <summary>
 /// The context component the scene holds: the engine drives the game's composition root through it.
 /// </summary>
-internal abstract class djk : Svelto.Context.UnityContext<GameCompositionRoot>
+internal abstract class GameContext : Svelto.Context.UnityContext<GameCompositionRoot>
 {
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// A service whose state can be reset.
 /// </summary>
-internal interface bxa
+internal interface IResettable
 {
-	void aaxb();
+	void Reset();
 }

@@ -3,9 +3,9 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Loads the player's startup data from the web services.
 /// </summary>
-internal sealed class bde : WebServiceRequest<bgj>
+internal sealed class StartupDataRequest : WebServiceRequest<StartupData>
 {
-	public bde() : base(string.Empty, string.Empty, 0)
+	public StartupDataRequest() : base(string.Empty, string.Empty, 0)
 	{
 	}
 
@@ -14,25 +14,25 @@ internal sealed class bde : WebServiceRequest<bgj>
 		return 2;
 	}
 
-	protected override bgj ParseResponse(OperationResponse response)
+	protected override StartupData ParseResponse(OperationResponse response)
 	{
-		return new bgj { wfj = (bool)response[1], wfk = (string)response[2] };
+		return new StartupData { IsReady = (bool)response[1], Config = (string)response[2] };
 	}
 }
 
 /// <summary>
-/// Startup data: whether it is ready, and the startup configuration handed to mz.
+/// Startup data: whether it is ready, and the startup configuration handed to StartupState.
 /// </summary>
-internal struct bgj
+internal struct StartupData
 {
-	public bool wfj;
-	public string wfk;
+	public bool IsReady;
+	public string Config;
 }
 
 /// <summary>
 /// Holds the startup configuration for the rest of the game.
 /// </summary>
-internal static class mz
+internal static class StartupState
 {
 	public static string StartupConfig { get; private set; }
 
@@ -46,7 +46,7 @@ internal static class mz
 		PlayerSpawned = true;
 	}
 
-	public static void itl(string config)
+	public static void SetStartupConfig(string config)
 	{
 		StartupConfig = config;
 	}

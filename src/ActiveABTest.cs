@@ -1,16 +1,16 @@
 /// <summary>
 /// The A/B test that runs (named on the command line) and the player's group in it.
 /// </summary>
-internal static class sd
+internal static class ActiveABTest
 {
-	public static string kgb()
+	public static string GetTestName()
 	{
 		string testName;
-		cuo.ahaf("abtest", out testName);
+		CommandLineArguments.GetValue("abtest", out testName);
 		return testName;
 	}
 
-	public static string kga()
+	public static string GetGroupName()
 	{
 		return ABTest.AbGroupName;
 	}

@@ -6,17 +6,17 @@ using Svelto.IoC;
 /// Base of a startup sequence: it starts once the framework is initialised and plays to its end;
 /// the steps report where it is.
 /// </summary>
-internal abstract class ga : IWaitForFrameworkInitialization
+internal abstract class StartupSequenceBase : IWaitForFrameworkInitialization
 {
 	/// <summary>
 	/// The optional step, while it runs.
 	/// </summary>
-	protected IEnumerator gan;
+	protected IEnumerator optionalStep;
 
 	/// <summary>
 	/// True while the sequence must hold before its error hook.
 	/// </summary>
-	protected bool gao;
+	protected bool holdBeforeErrorHook;
 
 	public bool IsRunning { get; private set; }
 
@@ -41,15 +41,15 @@ internal abstract class ga : IWaitForFrameworkInitialization
 		IsDone = true;
 	}
 
-	protected void gdz()
+	protected void MarkRunning()
 	{
 		IsRunning = true;
 	}
 
 	/// <summary>
-	/// Builds the optional step that diz asks for; this build has none to play.
+	/// Builds the optional step that OptionalStartupStep asks for; this build has none to play.
 	/// </summary>
-	protected IEnumerator gdx()
+	protected IEnumerator CreateOptionalStep()
 	{
 		yield break;
 	}
@@ -57,16 +57,16 @@ internal abstract class ga : IWaitForFrameworkInitialization
 	/// <summary>
 	/// Every service is ready: the lifetime listeners hear that the services have started.
 	/// </summary>
-	protected void geb()
+	protected void MarkServicesReady()
 	{
 		ServicesReady = true;
 		Lifetime.RaiseServicesStarted();
 	}
 
 	/// <summary>
-	/// Runs the request cyb flags; nothing in this build flags one.
+	/// Runs the request PendingStartupRequest flags; nothing in this build flags one.
 	/// </summary>
-	protected void gea()
+	protected void RunPendingRequest()
 	{
 	}
 }
