@@ -3,7 +3,7 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Loads the player's account from the web services.
 /// </summary>
-internal sealed class AccountRequest : WebServiceRequest<bmw>, atx
+internal sealed class AccountRequest : WebServiceRequest<AccountData>, IAccountRequest
 {
 	public AccountRequest() : base(string.Empty, string.Empty, 0)
 	{
@@ -14,8 +14,8 @@ internal sealed class AccountRequest : WebServiceRequest<bmw>, atx
 		return 5;
 	}
 
-	protected override bmw ParseResponse(OperationResponse response)
+	protected override AccountData ParseResponse(OperationResponse response)
 	{
-		return new bmw((string)response[1]);
+		return new AccountData((string)response[1]);
 	}
 }

@@ -4,7 +4,7 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Asks the web services for the player's balance.
 /// </summary>
-internal sealed class BalanceSyncRequest : WebServiceRequest<long>, bbw
+internal sealed class BalanceSyncRequest : WebServiceRequest<long>, IBalanceSyncRequest
 {
 	bool broadcast;
 

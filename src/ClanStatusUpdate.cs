@@ -30,7 +30,7 @@ internal sealed class ClanStatusUpdate : ICloneable
 		return statuses.TryGetValue(member, out status) ? status : null;
 	}
 
-	public void aiyz(string member, string status)
+	public void SetStatus(string member, string status)
 	{
 		statuses[member] = status;
 	}

@@ -7,7 +7,7 @@ using Svelto.ServiceLayer;
 
 sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEventSource
 {
-    internal Action<long> readyCallbacks;
+    internal Action<long> balanceListeners;
 
     IServiceRequestFactory requestFactory;
     IGameObjectFactory gameObjectFactory;
@@ -19,7 +19,7 @@ sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEve
     /// </summary>
     void IWaitForFrameworkInitialization.OnFrameworkInitialized()
     {
-        RemoveSyncListener(null);
+        RefreshBalance(null);
     }
 
     [Inject]
@@ -47,24 +47,24 @@ sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEve
     /// Subscribes and also sends a request at once, so the callback is called directly from that
     /// answer and again on every later RemoveSyncListener answer.
     /// </summary>
-    public void AddTickListener(Action<long> callback)
+    public void AddBalanceListener(Action<long> callback)
     {
-        readyCallbacks += callback;
-        AddSyncListener(callback);
+        balanceListeners += callback;
+        RequestBalance(callback);
     }
 
-    public void RemoveTickListener(Action<long> callback)
+    public void RemoveBalanceListener(Action<long> callback)
     {
         // Only unsubscribes. No request is sent.
-        readyCallbacks -= callback;
+        balanceListeners -= callback;
     }
 
-    public void AddSyncListener(Action<long> callback)
+    public void RequestBalance(Action<long> callback)
     {
         // Every request shows the indicator. Both the answer and the error path hide it.
         LoadingIndicator.Show(StringTable2.aaia(462373486));
 
-        IServiceRequest request = RequestFactory.Create<bbw, bool>(false).SetAnswer(new ServiceAnswer<long>((long value) =>
+        IServiceRequest request = RequestFactory.Create<IBalanceSyncRequest, bool>(false).SetAnswer(new ServiceAnswer<long>((long value) =>
         {
             LoadingIndicator.Hide();
             callback.Invoke(value);
@@ -73,17 +73,17 @@ sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEve
         request.Execute();
     }
 
-    public void RemoveSyncListener(Action<long> callback = null)
+    public void RefreshBalance(Action<long> callback = null)
     {
         LoadingIndicator.Show(StringTable2.aaia(462373486));
 
-        IServiceRequest request = RequestFactory.Create<bbw, bool>(true).SetAnswer(new ServiceAnswer<long>((long value) =>
+        IServiceRequest request = RequestFactory.Create<IBalanceSyncRequest, bool>(true).SetAnswer(new ServiceAnswer<long>((long value) =>
         {
             LoadingIndicator.Hide();
 
             // readyCallbacks is null when nothing is subscribed.
-            if (readyCallbacks != null)
-                readyCallbacks.Invoke(value);
+            if (balanceListeners != null)
+                balanceListeners.Invoke(value);
 
             if (callback != null)
                 callback.Invoke(value);
@@ -96,7 +96,7 @@ sealed class ConnectionStatusNotifier : IWaitForFrameworkInitialization, LongEve
     {
         singleListener = callback;
         if (callback != null)
-            AddSyncListener(value =>
+            RequestBalance(value =>
             {
                 if (singleListener != null)
                     singleListener(value);

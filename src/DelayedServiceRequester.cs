@@ -15,7 +15,7 @@ internal sealed class DelayedServiceRequester : IDependencyInjectable, ITickable
 
     void IDependencyInjectable.OnDependenciesInjected()
     {
-        changeTracker.mzr(new Action(OnChanged));
+        changeTracker.AddChangeListener(new Action(OnChanged));
         guiScreenManager.AddScreenChangedListener(new Action(() =>
         {
             GuiScreens screen = guiScreenManager.GetCurrentScreen();
@@ -33,7 +33,7 @@ internal sealed class DelayedServiceRequester : IDependencyInjectable, ITickable
     }
 
     [Inject]
-    public acg changeTracker { private get; set; }
+    public ChangeTracker changeTracker { private get; set; }
 
     [Inject]
     public IServiceRequestFactory serviceFactory { private get; set; }
@@ -67,9 +67,9 @@ internal sealed class DelayedServiceRequester : IDependencyInjectable, ITickable
     {
         // The ids are read when the request is sent, so all changes since the last send go
         // together.
-        FasterList<int> ids = changeTracker.mzv();
-        dbt request = serviceFactory.Create<dbt, bef>(new bef(ids));
-        request.SetAnswer(new ServiceAnswer<bef>(new Action<bef>((bef result) =>
+        FasterList<int> ids = changeTracker.TakeChangedIds();
+        ISaveChangesRequest request = serviceFactory.Create<ISaveChangesRequest, ChangeSet>(new ChangeSet(ids));
+        request.SetAnswer(new ServiceAnswer<ChangeSet>(new Action<ChangeSet>((ChangeSet result) =>
         {
             Utility.Console.Log(StringTable2.aaia(462340024));
         }), new Action<ServiceBehaviour>(OnRequestFailed)));

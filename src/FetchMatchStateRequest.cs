@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
-    internal sealed class FetchMatchStateRequest : PhotonRequestBase2<agx>, IServiceRequest, IAnswerOnComplete<agx>, brw
+    internal sealed class FetchMatchStateRequest : PhotonRequestBase2<MatchState>, IServiceRequest, IAnswerOnComplete<MatchState>, IFetchMatchStateRequest
     {
         private bool _completed;
 
@@ -30,8 +30,8 @@ using ExitGames.Client.Photon;
         /// </summary>
         public override void Execute()
         {
-            if (_completed == false && PhotonSessionState.aetq.HasValue && PhotonSessionState.aetr.HasValue && PhotonSessionState.aets.HasValue && PhotonSessionState.aett.HasValue) {
-                var result = new agx(PhotonSessionState.aetq.Value, PhotonSessionState.aets.Value, PhotonSessionState.aett.Value, PhotonSessionState.aetr.Value);
+            if (_completed == false && PhotonSessionState.cachedMatchGameId.HasValue && PhotonSessionState.cachedMatchThird.HasValue && PhotonSessionState.cachedMatchFirst.HasValue && PhotonSessionState.cachedMatchSecond.HasValue) {
+                var result = new MatchState(PhotonSessionState.cachedMatchGameId.Value, PhotonSessionState.cachedMatchFirst.Value, PhotonSessionState.cachedMatchSecond.Value, PhotonSessionState.cachedMatchThird.Value);
                 // Succeeds synchronously, so callers get the answer before Execute returns.
                 GetAnswer().succeed(result);
             } else {
@@ -43,7 +43,7 @@ using ExitGames.Client.Photon;
         /// Parameter 66 holds a hashtable; a missing key makes Convert return the type's default
         /// rather than throwing.
         /// </summary>
-        protected override agx ParseResponse(OperationResponse callResult)
+        protected override MatchState ParseResponse(OperationResponse callResult)
         {
             var hashtable = callResult.Parameters[66] as Hashtable;
             uint gameId = Convert.ToUInt32(hashtable[StringTable2.aaia(462354441)]);
@@ -51,12 +51,12 @@ using ExitGames.Client.Photon;
             bool second = Convert.ToBoolean(hashtable[StringTable2.aaia(462354448)]);
             uint third = Convert.ToUInt32(hashtable[StringTable2.aaia(462354490)]);
             // Caching the values lets later Execute calls skip the round trip.
-            PhotonSessionState.aetq = gameId;
-            PhotonSessionState.aets = first;
-            PhotonSessionState.aett = second;
-            PhotonSessionState.aetr = third;
+            PhotonSessionState.cachedMatchGameId = gameId;
+            PhotonSessionState.cachedMatchFirst = first;
+            PhotonSessionState.cachedMatchSecond = second;
+            PhotonSessionState.cachedMatchThird = third;
             // The constructor takes the fourth value before the second here, matching the cached
             // path.
-            return new agx(gameId, first, second, third);
+            return new MatchState(gameId, first, second, third);
         }
     }

@@ -11,15 +11,15 @@ internal sealed class FetchPlayerFlagsRequest : PhotonRequestBase2<PlayerFlags>,
     }
 
     public void ClearCachedResult() {
-        PhotonSessionState.aetd = null;
+        PhotonSessionState.cachedPlayerFlags = null;
     }
 
     public override void Execute() {
         // A cached value skips the network call and answers at once, but only if a success
         // callback has been set.
-        if (PhotonSessionState.aetd.HasValue) {
+        if (PhotonSessionState.cachedPlayerFlags.HasValue) {
             if (GetAnswer() != null && GetAnswer().succeed != null) {
-                GetAnswer().succeed.Invoke(PhotonSessionState.aetd.Value);
+                GetAnswer().succeed.Invoke(PhotonSessionState.cachedPlayerFlags.Value);
             }
         } else {
             base.Execute();
@@ -37,7 +37,7 @@ internal sealed class FetchPlayerFlagsRequest : PhotonRequestBase2<PlayerFlags>,
         bool secondFlag = (bool)response.Parameters[11];
         bool thirdFlag = (bool)response.Parameters[12];
         // Caching here is what lets later Execute calls skip the server.
-        PhotonSessionState.aetd = new PlayerFlags(firstFlag, secondFlag, thirdFlag);
-        return PhotonSessionState.aetd.Value;
+        PhotonSessionState.cachedPlayerFlags = new PlayerFlags(firstFlag, secondFlag, thirdFlag);
+        return PhotonSessionState.cachedPlayerFlags.Value;
     }
 }

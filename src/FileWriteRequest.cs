@@ -2,7 +2,7 @@
 /// Writes the injected bytes to a fixed file path, overwriting any existing file, and then passes
 /// them on to the answer.
 /// </summary>
-internal sealed class FileWriteRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<byte[]>, Svelto.ServiceLayer.IServiceRequest<byte[]>, aen
+internal sealed class FileWriteRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<byte[]>, Svelto.ServiceLayer.IServiceRequest<byte[]>, IFileWriteRequest
 {
     private Svelto.ServiceLayer.IServiceAnswer<byte[]> answer;
 
@@ -35,7 +35,7 @@ internal sealed class FileWriteRequest : Svelto.ServiceLayer.IServiceRequest, Sv
 
         // This runs only after the write succeeded. If the write throws, the cache and the answer
         // are skipped.
-        bc.eqk = data;
+        LocalFileCache.Bytes = data;
 
         if (answer != null && answer.succeed != null)
         {

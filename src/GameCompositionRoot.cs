@@ -56,7 +56,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.Bind<IGuiScreenManager>().AsSingle<GuiScreenManager>();
 		container.Bind<LongEventSource>().AsSingle<ConnectionStatusNotifier>();
 		container.BindSelf<LoadingScreenController>();
-		container.BindSelf<acg>();
+		container.BindSelf<ChangeTracker>();
 		container.BindSelf<DelayedServiceRequester>();
 		container.BindSelf<ServiceDataLoader>();
 		container.Bind<FeatureFlags>().AsSingle<MatchFlow>();
@@ -102,8 +102,8 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 	void StartServiceEvents()
 	{
 		System.Collections.Generic.Dictionary<System.Type, IModule> modules = new ServiceEventContext().CreateModules();
-		container.Bind<dfg>().AsInstance((dfg)modules[typeof(dfg)]);
-		container.Bind<bwt>().AsInstance((bwt)modules[typeof(bwt)]);
+		container.Bind<ILobbyErrorEventHandler>().AsInstance((ILobbyErrorEventHandler)modules[typeof(ILobbyErrorEventHandler)]);
+		container.Bind<INoRobotFoundHandler>().AsInstance((INoRobotFoundHandler)modules[typeof(INoRobotFoundHandler)]);
 		StartSocialEvents(modules);
 		new LobbyEventHandler(ServiceConnection.Lobby);
 		new EventHandlerBase<SinglePlayerEventCode>(ServiceConnection.SinglePlayer, EventRegistry.GetInstance().GetSinglePlayerEvents());

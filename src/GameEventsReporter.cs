@@ -70,7 +70,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         UintSignals.AddSelectionListener(OnUintValue);
         FloatSignals.AddFloatListener(OnFloatValue);
         StatusSignals.AddUintListener(OnStatusValue);
-        LongSignals.AddTickListener(OnLongValue);
+        LongSignals.AddBalanceListener(OnLongValue);
         Changes.aiar(OnChapterChanged);
         CubeState.AddCountChangedListener(OnCubeCountChanged);
         TextEvents.sgl(OnInitialCubesReady);
@@ -89,7 +89,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         UintSignals.RemoveSelectionListener(OnUintValue);
         FloatSignals.RemoveFloatListener(OnFloatValue);
         StatusSignals.RemoveUintListener(OnStatusValue);
-        LongSignals.RemoveTickListener(OnLongValue);
+        LongSignals.RemoveBalanceListener(OnLongValue);
         Changes.aias(OnChapterChanged);
         CubeState.RemoveCountChangedListener(OnCubeCountChanged);
         TextEvents.sgm(OnInitialCubesReady);

@@ -1,6 +1,6 @@
 using Svelto.ServiceLayer;
 
-    internal sealed class GetPlayerStatsRequest : PhotonRequestBase2<bmg>, IServiceRequest, IAnswerOnComplete<bmg>, gk
+    internal sealed class GetPlayerStatsRequest : PhotonRequestBase2<PlayerPoints>, IServiceRequest, IAnswerOnComplete<PlayerPoints>, IGetPlayerStatsRequest
     {
         public GetPlayerStatsRequest() : base(StringTable2.aaia(462357233), StringTable2.aaia(462353222), 0) {}
 
@@ -14,10 +14,10 @@ using Svelto.ServiceLayer;
         /// <summary>
         /// Parameter 96 holds a hashtable; the casts throw if a key is missing or not boxed as int.
         /// </summary>
-        protected override bmg ParseResponse(ExitGames.Client.Photon.OperationResponse callResult)
+        protected override PlayerPoints ParseResponse(ExitGames.Client.Photon.OperationResponse callResult)
         {
             var hashtable = callResult.Parameters[96] as ExitGames.Client.Photon.Hashtable;
-            var playerPointsData = new bmg() {  
+            var playerPointsData = new PlayerPoints() {  
                     ydh = (int)hashtable[StringTable2.aaia(462357040)], 
                     ydi = (int)hashtable[StringTable2.aaia(462357057)] 
                 };

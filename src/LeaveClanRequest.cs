@@ -1,7 +1,7 @@
 /// <summary>
 /// Leaves the player's clan.
 /// </summary>
-internal sealed class LeaveClanRequest : clo
+internal sealed class LeaveClanRequest : ValuelessSocialRequest
 {
 	public LeaveClanRequest() : base(string.Empty, string.Empty, 0)
 	{

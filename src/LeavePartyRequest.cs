@@ -1,7 +1,7 @@
 /// <summary>
 /// Leaves the player's platoon.
 /// </summary>
-internal sealed class LeavePartyRequest : clo
+internal sealed class LeavePartyRequest : ValuelessSocialRequest
 {
 	public LeavePartyRequest() : base(string.Empty, string.Empty, 0)
 	{

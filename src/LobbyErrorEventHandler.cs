@@ -5,7 +5,7 @@ using LobbyServiceLayer.Photon;
 /// Handles the lobby queue error event: logs the message remotely and locally, then passes on the
 /// error code.
 /// </summary>
-internal sealed class LobbyErrorEventHandler : bxj<bsn>, IModule, IDependentModule<bsn>, dfg
+internal sealed class LobbyErrorEventHandler : LobbyEventListenerBase<LobbyQueueError>, IModule, IDependentModule<LobbyQueueError>, ILobbyErrorEventHandler
 {
     protected override void OnPhotonEvent(EventData eventData)
     {
@@ -14,8 +14,8 @@ internal sealed class LobbyErrorEventHandler : bxj<bsn>, IModule, IDependentModu
         string errorMessage = (string)eventData.Parameters[22];
         RemoteLogger.LogErrorDetails(StringTable2.aaia(462392259), errorMessage, null, null);
         Utility.Console.LogError(errorMessage, true);
-        uac((bsn)errorCode);
-        cty.agyi().agym();
+        DispatchEvent((LobbyQueueError)errorCode);
+        LobbyRequestQueue.GetInstance().ClearWaiting();
     }
 
     public override LobbyEventCode EventCode()

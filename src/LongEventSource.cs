@@ -6,13 +6,13 @@ using System;
 /// </summary>
 internal interface LongEventSource
 {
-    void AddTickListener(Action<long> listener);
+    void AddBalanceListener(Action<long> listener);
 
-    void RemoveTickListener(Action<long> listener);
+    void RemoveBalanceListener(Action<long> listener);
 
-    void AddSyncListener(Action<long> listener);
+    void RequestBalance(Action<long> listener);
 
-    void RemoveSyncListener(Action<long> listener);
+    void RefreshBalance(Action<long> listener);
 
     /// <summary>
     /// Sets the one listener that hears the next value asked for; null clears it, so a late value

@@ -1,7 +1,7 @@
 using ExitGames.Client.Photon;
 using SinglePlayerServiceLayer.Photon;
 
-internal sealed class NoRobotFoundHandler : awu<string>, IModule, IDependentModule<string>, bwt
+internal sealed class NoRobotFoundHandler : SinglePlayerEventListenerBase<string>, IModule, IDependentModule<string>, INoRobotFoundHandler
 {
 	public override SinglePlayerEventCode GetEventCode ()
 	{
@@ -13,6 +13,6 @@ internal sealed class NoRobotFoundHandler : awu<string>, IModule, IDependentModu
 		// The event payload is ignored; listeners always receive an empty string.
 		string serailizedRobot = string.Empty;
 
-		uac (serailizedRobot);
+		DispatchEvent (serailizedRobot);
 	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Takes the player's ready back.
 /// </summary>
-internal sealed class PartyUnreadyRequest : clo
+internal sealed class PartyUnreadyRequest : ValuelessSocialRequest
 {
 	public PartyUnreadyRequest() : base(string.Empty, string.Empty, 0)
 	{

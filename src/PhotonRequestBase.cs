@@ -4,7 +4,7 @@ internal abstract class PhotonRequestBase<T> : PhotonRequestBase2<T>
 {
     public PhotonRequestBase(string serviceName, string operationName, int attempts) : base(serviceName, operationName, attempts)
     {
-        rxn.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462406325)));
+        serviceBehaviour.SetAlternativeBehaviour(() => { }, StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462406325)));
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ internal abstract class PhotonRequestBase<T> : PhotonRequestBase2<T>
 
     public override void Execute()
     {
-        cty.agyi().agyj(new bwr(this));
+        LobbyRequestQueue.GetInstance().Enqueue(new QueuedRequest(this));
     }
 
     /// <summary>

@@ -15,13 +15,13 @@ internal static class PhotonSessionState
 	public static Dictionary<int, WeaponStatsData> WeaponStats;
 	public static ProfileResult cachedProfile;
 	public static string[] cachedStrings;
-	public static PlayerFlags? aetd;
-	public static uint? aetq;
-	public static uint? aetr;
-	public static uint? aets;
-	public static bool? aett;
-	public static uint[] aese;
-	public static Dictionary<uint, RobotCache> aesg = new Dictionary<uint, RobotCache>();
+	public static PlayerFlags? cachedPlayerFlags;
+	public static uint? cachedMatchGameId;
+	public static uint? cachedMatchThird;
+	public static uint? cachedMatchFirst;
+	public static bool? cachedMatchSecond;
+	public static uint[] syncedCounts;
+	public static Dictionary<uint, RobotCache> robotCaches = new Dictionary<uint, RobotCache>();
 	public static Dictionary<uint, SlotState> slots = new Dictionary<uint, SlotState>();
 	public static List<uint> selectedSlots = new List<uint>();
 

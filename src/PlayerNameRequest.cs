@@ -5,7 +5,7 @@ using Svelto.ServiceLayer;
 /// <summary>
 /// A social request about one player, sent by name, whose answer carries no value.
 /// </summary>
-internal abstract class PlayerNameRequest : clo, IServiceRequest<string>
+internal abstract class PlayerNameRequest : ValuelessSocialRequest, IServiceRequest<string>
 {
 	string playerName;
 

@@ -2,14 +2,14 @@ using Svelto.ServiceLayer;
 using ExitGames.Client.Photon;
 using System.Collections.Generic;
 
-internal sealed class ProfileUpdateRequest : clo, IServiceRequest, IAnswerOnComplete, IServiceRequest<bsr>, kg
+internal sealed class ProfileUpdateRequest : ValuelessSocialRequest, IServiceRequest, IAnswerOnComplete, IServiceRequest<PlayerStatusUpdate>, kg
 {
-    private bsr _data;
+    private PlayerStatusUpdate _data;
 
     public ProfileUpdateRequest() : base(StringTable2.aaia(462408711), StringTable2.aaia(462337325), 0) {}
     protected override byte GetOperationCode() { return 17; }
 
-    public void Inject(bsr data) { _data = data; }
+    public void Inject(PlayerStatusUpdate data) { _data = data; }
 
     /// <summary>
     /// Updates the cached clan entry, then broadcasts a clone so receivers do not share the cache
@@ -17,7 +17,7 @@ internal sealed class ProfileUpdateRequest : clo, IServiceRequest, IAnswerOnComp
     /// </summary>
     protected override void OnResponse(OperationResponse callResult)
     {
-        ClanCache.sharedCache.aiyz(_data.zsd, _data.zse);
+        ClanCache.sharedCache.SetStatus(_data.player, _data.status);
 		EventDispatcher.GetInstance().Dispatch<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.sharedCache.Clone());
     }
 
@@ -26,8 +26,8 @@ internal sealed class ProfileUpdateRequest : clo, IServiceRequest, IAnswerOnComp
         var request = new OperationRequest();
         request.OperationCode = GetOperationCode();
         request.Parameters = new Dictionary<byte, object>();
-        // Only zse is sent, under key 3.
-        request.Parameters[3] = _data.zse;
+        // Only status is sent, under key 3.
+        request.Parameters[3] = _data.status;
         return request;
     }
 }

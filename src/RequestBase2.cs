@@ -5,11 +5,11 @@ using Svelto.ServiceLayer;
 /// <summary>
 /// A request to one of the game's servers: it sends the operation its subclass builds and hands
 /// the server's answer to answerCompleted. An answer with an error code is sent again while
-/// retries are left, then fails with rxn, the description the error dialog shows.
+/// retries are left, then fails with serviceBehaviour, the description the error dialog shows.
 /// </summary>
 internal abstract class RequestBase2 : IServiceRequest
 {
-	protected readonly ServiceBehaviour rxn;
+	protected readonly ServiceBehaviour serviceBehaviour;
 	object answer;
 	int retriesLeft;
 	readonly int retries;
@@ -17,8 +17,8 @@ internal abstract class RequestBase2 : IServiceRequest
 	protected RequestBase2(string errorTitle, string errorBody, int retries)
 	{
 		this.retries = retries;
-		rxn = new ServiceBehaviour(errorTitle, errorBody);
-		rxn.MainBehaviour = Execute;
+		serviceBehaviour = new ServiceBehaviour(errorTitle, errorBody);
+		serviceBehaviour.MainBehaviour = Execute;
 	}
 
 	/// <summary>
@@ -64,10 +64,10 @@ internal abstract class RequestBase2 : IServiceRequest
 
 	protected virtual void OnFailed(Exception exception)
 	{
-		rxn.exceptionThrown = exception;
+		serviceBehaviour.exceptionThrown = exception;
 		IServiceAnswerBase set = answer as IServiceAnswerBase;
 		if (set != null && set.failed != null)
-			set.failed(rxn);
+			set.failed(serviceBehaviour);
 	}
 
 	protected object processAnswer()
@@ -102,7 +102,7 @@ internal abstract class RequestBase2 : IServiceRequest
 			}
 			if (response.ReturnCode != 0)
 			{
-				rxn.errorCode = response.ReturnCode;
+				serviceBehaviour.errorCode = response.ReturnCode;
 				OnFailed(new Exception(response.DebugMessage));
 			}
 			else

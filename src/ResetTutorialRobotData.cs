@@ -3,5 +3,5 @@
 /// </summary>
 internal struct ResetTutorialRobotData
 {
-	public uint jou;
+	public uint robotId;
 }

@@ -8,7 +8,7 @@ using Svelto.ServiceLayer;
 /// Issues operation 128 to reset one robot on the server. The server replies with the robot id, and
 /// that robot's cached fields are then cleared locally.
 /// </summary>
-sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, IAnswerOnComplete<uint>, IServiceRequest<ResetTutorialRobotData>, cvv
+sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, IAnswerOnComplete<uint>, IServiceRequest<ResetTutorialRobotData>, IResetTutorialRobotRequest
 {
     ResetTutorialRobotData payload;
     public ResetTutorialRobotRequest(): base(StringTable2.aaia(462398979), StringTable2.aaia(462351228), 0)
@@ -32,7 +32,7 @@ sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, 
         op.Parameters = new Dictionary<byte, object>();
 
         // Convert.ToInt32 throws OverflowException if the value does not fit in an int.
-        op.Parameters[148] = Convert.ToInt32(payload.jou);
+        op.Parameters[148] = Convert.ToInt32(payload.robotId);
 
         op.OperationCode = this.GetOperationCode();
 
@@ -53,10 +53,10 @@ sealed class ResetTutorialRobotRequest: CompletableTask<uint>, IServiceRequest, 
         // A negative id from the server wraps to a large uint when cast.
         uint id = (uint)Convert.ToInt32(response.Parameters[48]);
 
-        PhotonSessionState.aesg[id].ameh = null;
-        PhotonSessionState.aesg[id].amek = null;
-        PhotonSessionState.aesg[id].amem = null;
-        PhotonSessionState.aesg[id].amei = null;
+        PhotonSessionState.robotCaches[id].ameh = null;
+        PhotonSessionState.robotCaches[id].amek = null;
+        PhotonSessionState.robotCaches[id].amem = null;
+        PhotonSessionState.robotCaches[id].amei = null;
 
         return id;
     }

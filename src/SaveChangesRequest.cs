@@ -4,15 +4,15 @@ using ExitGames.Client.Photon;
 /// <summary>
 /// Sends the ids of the player's changes to the web services, which keep them.
 /// </summary>
-internal sealed class SaveChangesRequest : WebServiceRequest<bef>, dbt
+internal sealed class SaveChangesRequest : WebServiceRequest<ChangeSet>, ISaveChangesRequest
 {
-	bef changes;
+	ChangeSet changes;
 
 	public SaveChangesRequest() : base(string.Empty, string.Empty, 0)
 	{
 	}
 
-	public void Inject(bef dependency)
+	public void Inject(ChangeSet dependency)
 	{
 		changes = dependency;
 	}
@@ -30,7 +30,7 @@ internal sealed class SaveChangesRequest : WebServiceRequest<bef>, dbt
 		return new OperationRequest { Parameters = new Dictionary<byte, object> { { 1, ids } } };
 	}
 
-	protected override bef ParseResponse(OperationResponse response)
+	protected override ChangeSet ParseResponse(OperationResponse response)
 	{
 		return changes;
 	}

@@ -4,7 +4,7 @@ internal abstract class ServiceAnswerRequest2 : RequestBase2, Svelto.ServiceLaye
   {
   }
 
-  public Svelto.ServiceLayer.IServiceAnswer iuw()
+  public Svelto.ServiceLayer.IServiceAnswer GetAnswer()
   {
     return processAnswer() as Svelto.ServiceLayer.IServiceAnswer;
   }
@@ -30,16 +30,16 @@ internal abstract class ServiceAnswerRequest2 : RequestBase2, Svelto.ServiceLaye
     {
       // Any parse or handling failure is reported as corrupted data with a quit option; returning
       // here skips the success callback.
-      rxn.reasonID = ErrorReason.STR_REASON_CODE_DATA_CORRUPTED;
-      rxn.SetAlternativeBehaviour(new System.Action(UnityEngine.Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462418334)));
+      serviceBehaviour.reasonID = ErrorReason.STR_REASON_CODE_DATA_CORRUPTED;
+      serviceBehaviour.SetAlternativeBehaviour(new System.Action(UnityEngine.Application.Quit), StringTableBase<StringTable>.Instance.GetString(StringTable2.aaia(462418334)));
       OnFailed(exception);
       return;
     }
 
     // Null when no answer was set or it is not an IServiceAnswer.
-    if (iuw() != null && iuw().succeed != null)
+    if (GetAnswer() != null && GetAnswer().succeed != null)
     {
-      iuw().succeed.Invoke();
+      GetAnswer().succeed.Invoke();
     }
   }
 }

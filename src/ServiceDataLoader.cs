@@ -3,7 +3,7 @@ using Svelto.IoC;
 
 internal sealed class ServiceDataLoader : IDependencyInjectable
 {
-	private bmw _data;
+	private AccountData _data;
 
 	private IServiceRequestFactory _requestFactory;
 
@@ -29,16 +29,16 @@ internal sealed class ServiceDataLoader : IDependencyInjectable
 		}
 	}
 
-	internal bmw GetResult()
+	internal AccountData GetResult()
 	{
 		return _data;
 	}
 
 	private void RequestData()
 	{
-		atx request = RequestFactory.Create<atx>();
+		IAccountRequest request = RequestFactory.Create<IAccountRequest>();
 		// The answer arrives asynchronously; _data is overwritten on each successful answer.
-		request.SetAnswer(new ServiceAnswer<bmw>(result => _data = result));
+		request.SetAnswer(new ServiceAnswer<AccountData>(result => _data = result));
 		request.Execute();
 	}
 }

@@ -6,8 +6,8 @@ internal sealed class ServiceEventContext : ContextBase
 {
 	public ServiceEventContext()
 	{
-		Bind<dfg, LobbyErrorEventHandler, bsn>();
-		Bind<bwt, NoRobotFoundHandler, string>();
+		Bind<ILobbyErrorEventHandler, LobbyErrorEventHandler, LobbyQueueError>();
+		Bind<INoRobotFoundHandler, NoRobotFoundHandler, string>();
 		Bind<ISocialEventSubscriber, FriendRemovedHandler, FriendListUpdate>();
 		Bind<FriendRequestSignal, FriendRequestSignal, string>();
 		Bind<FriendAddedSignal, FriendAddedSignal, string>();

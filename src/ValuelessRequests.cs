@@ -11,9 +11,9 @@ internal abstract class PhotonRequestBase : ServiceAnswerRequest2
 /// <summary>
 /// A social-server request whose answer carries no value.
 /// </summary>
-internal abstract class clo : PhotonRequestBase
+internal abstract class ValuelessSocialRequest : PhotonRequestBase
 {
-	protected clo(string errorTitle, string errorBody, int retries) : base(errorTitle, errorBody, retries)
+	protected ValuelessSocialRequest(string errorTitle, string errorBody, int retries) : base(errorTitle, errorBody, retries)
 	{
 	}
 

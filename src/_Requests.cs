@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Svelto.ServiceLayer;
 using ExitGames.Client.Photon;
 
-internal sealed class ProfileRequest : PhotonRequestBase2<bvf>, IServiceRequest, IAnswerOnComplete<bvf>, clg
+internal sealed class ProfileRequest : PhotonRequestBase2<ProfileState>, IServiceRequest, IAnswerOnComplete<ProfileState>, IProfileStateRequest
 {
 	/// <summary>
 	/// Allows three attempts.
@@ -30,15 +30,15 @@ internal sealed class ProfileRequest : PhotonRequestBase2<bvf>, IServiceRequest,
 	/// Response keys 20 and 19 must be present with bool and string values, or the lookup or cast
 	/// throws.
 	/// </summary>
-	protected override bvf ParseResponse(OperationResponse response)
+	protected override ProfileState ParseResponse(OperationResponse response)
 	{
-		return new bvf((bool)response.Parameters[20], (string)response.Parameters[19]);
+		return new ProfileState((bool)response.Parameters[20], (string)response.Parameters[19]);
 	}
 }
 
-internal sealed class SyncCountRequest : PhotonRequestBase2<abt>, IServiceRequest, IAnswerOnComplete<abt>, IServiceRequest<abt>, xx
+internal sealed class SyncCountRequest : PhotonRequestBase2<SyncCount>, IServiceRequest, IAnswerOnComplete<SyncCount>, IServiceRequest<SyncCount>, ISyncCountRequest
 {
-	abt dependency;
+	SyncCount dependency;
 
 	/// <summary>
 	/// Zero attempts are passed here, unlike the three for ProfileRequest.
@@ -56,7 +56,7 @@ internal sealed class SyncCountRequest : PhotonRequestBase2<abt>, IServiceReques
 	/// Must be called before the request runs; BuildOperationRequest and ParseResponse
 	/// both dereference this value.
 	/// </summary>
-	public void Inject(abt value)
+	public void Inject(SyncCount value)
 	{
 		dependency = value;
 	}
@@ -65,19 +65,19 @@ internal sealed class SyncCountRequest : PhotonRequestBase2<abt>, IServiceReques
 	{
 		OperationRequest request = new OperationRequest();
 		request.Parameters = new Dictionary<byte, object>();
-		// The uint from mxk is sent under key 48 as an int; Convert.ToInt32 throws
+		// The uint from GetCount is sent under key 48 as an int; Convert.ToInt32 throws
 		// OverflowException for values above int.MaxValue.
-		request.Parameters[48] = Convert.ToInt32(dependency.mxk());
+		request.Parameters[48] = Convert.ToInt32(dependency.GetCount());
 		request.OperationCode = GetOperationCode();
 
 		return request;
 	}
 
-	protected override abt ParseResponse(OperationResponse response)
+	protected override SyncCount ParseResponse(OperationResponse response)
 	{
 		// On success, replaces the session array with a one-element array holding the synced
 		// value; the response content itself is ignored.
-		PhotonSessionState.aese = new uint[] { dependency.mxk() };
+		PhotonSessionState.syncedCounts = new uint[] { dependency.GetCount() };
 
 		return dependency;
 	}

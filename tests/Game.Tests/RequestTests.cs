@@ -91,13 +91,13 @@ namespace Game.Tests
 		[Fact]
 		public void PlayerStatsPointsMatchStateStringsAndProfileStateComeFromTheServersRecord()
 		{
-			PhotonSessionState.aetq = null;
+			PhotonSessionState.cachedMatchGameId = null;
 			PhotonSessionState.cachedStrings = null;
 			PlayerStatsData stats = Run(factory.Create<IFetchStatsRequest>()).Value;
-			bmg points = Run(factory.Create<gk>()).Value;
-			agx match = Run(factory.Create<brw>()).Value;
+			PlayerPoints points = Run(factory.Create<IGetPlayerStatsRequest>()).Value;
+			MatchState match = Run(factory.Create<IFetchMatchStateRequest>()).Value;
 			string[] strings = Run(factory.Create<IPhotonServiceRequest>()).Value;
-			bvf profile = Run(factory.Create<clg>()).Value;
+			ProfileState profile = Run(factory.Create<IProfileStateRequest>()).Value;
 
 			Assert.Equal(7, stats.StatD);
 			Assert.Equal(35, points.ydi);
@@ -110,7 +110,7 @@ namespace Game.Tests
 		[Fact]
 		public void SavedMovementFlagsAreFetchedAgainOnceTheCacheIsCleared()
 		{
-			PhotonSessionState.aetd = null;
+			PhotonSessionState.cachedPlayerFlags = null;
 			Assert.True(Run(factory.Create<IPhotonRequest>()).Value.First);
 			IRequestHandler save = factory.Create<IRequestHandler>();
 			save.Inject(new FlagSettings { StrafeRunToggle = false, DodgeToggle = true, BarrelRollToggle = true });
@@ -128,14 +128,14 @@ namespace Game.Tests
 		[Fact]
 		public void ResetTutorialRobotClearsItsCacheAndFinishesEvenWhenTheServerRefuses()
 		{
-			PhotonSessionState.aesg[9] = new PhotonSessionState.RobotCache { ameh = 1, amek = 2, amem = 3, amei = 4 };
-			cvv reset = factory.Create<cvv>();
-			reset.Inject(new ResetTutorialRobotData { jou = 9 });
+			PhotonSessionState.robotCaches[9] = new PhotonSessionState.RobotCache { ameh = 1, amek = 2, amem = 3, amei = 4 };
+			IResetTutorialRobotRequest reset = factory.Create<IResetTutorialRobotRequest>();
+			reset.Inject(new ResetTutorialRobotData { robotId = 9 });
 			Assert.Equal(9u, Run(reset).Value);
-			Assert.Null(PhotonSessionState.aesg[9].amei);
+			Assert.Null(PhotonSessionState.robotCaches[9].amei);
 
-			ResetTutorialRobotRequest unknown = (ResetTutorialRobotRequest)factory.Create<cvv>();
-			unknown.Inject(new ResetTutorialRobotData { jou = 5 });
+			ResetTutorialRobotRequest unknown = (ResetTutorialRobotRequest)factory.Create<IResetTutorialRobotRequest>();
+			unknown.Inject(new ResetTutorialRobotData { robotId = 5 });
 			Outcome<uint> refused = Run(unknown);
 			Assert.Equal(StandInServer.InvalidParameters, refused.Failure.errorCode);
 			Assert.True(unknown.isDone);
@@ -144,8 +144,8 @@ namespace Game.Tests
 		[Fact]
 		public void CountsCratesLogsAndStatusesReachTheServer()
 		{
-			xx sync = factory.Create<xx>();
-			sync.Inject(new abt(41));
+			ISyncCountRequest sync = factory.Create<ISyncCountRequest>();
+			sync.Inject(new SyncCount(41));
 			Run(sync);
 			ICrateCategoryRequest crate = factory.Create<ICrateCategoryRequest>();
 			crate.Inject(3);
@@ -155,11 +155,11 @@ namespace Game.Tests
 			List<ClanStatusUpdate> broadcasts = new List<ClanStatusUpdate>();
 			EventDispatcher.GetInstance().Subscribe<ClanStatusRequest, ClanStatusUpdate>(broadcasts.Add);
 			kg status = factory.Create<kg>();
-			status.Inject(new bsr { zsd = "mate", zse = "online" });
+			status.Inject(new PlayerStatusUpdate { player = "mate", status = "online" });
 			Run(status);
 
 			Assert.Equal(41, StandInServer.Player.SyncedCount);
-			Assert.Equal(new uint[] { 41 }, PhotonSessionState.aese);
+			Assert.Equal(new uint[] { 41 }, PhotonSessionState.syncedCounts);
 			Assert.Equal("3", StandInServer.Player.CrateCategories[StandInServer.Player.CrateCategories.Count - 1]);
 			Assert.Equal(logs + 1, StandInServer.Player.SessionLogs);
 			Assert.Contains("462351107", game.Log);
@@ -183,8 +183,8 @@ namespace Game.Tests
 		public void JoiningARoomNeedsTheLobbySessionAndAnUnknownRoomRaisesTheQueueError()
 		{
 			game.RunUntilStarted(200);
-			List<bsn> queueErrors = new List<bsn>();
-			game.Get<dfg>().AddListener(queueErrors.Add);
+			List<LobbyQueueError> queueErrors = new List<LobbyQueueError>();
+			game.Get<ILobbyErrorEventHandler>().AddListener(queueErrors.Add);
 			IJoinRoomRequest join = factory.Create<IJoinRoomRequest>();
 			join.Inject(new JoinRoomDependency { roomName = "practice", sessionToken = "token" });
 			RoomInfo room = Run(join).Value;
@@ -196,7 +196,7 @@ namespace Game.Tests
 			GameStart.RunFrames(2);
 
 			Assert.Equal(LobbyServer.RoomNotFound, refused.Failure.errorCode);
-			Assert.Contains((bsn)LobbyServer.RoomNotFound, queueErrors);
+			Assert.Contains((LobbyQueueError)LobbyServer.RoomNotFound, queueErrors);
 			Assert.Contains(game.Log, line => line.StartsWith("nowhere"));
 		}
 
@@ -207,11 +207,11 @@ namespace Game.Tests
 			Assert.Same(PhotonSessionState.Name, Run(factory.Create<IAnswerable>()).Value.commanderAvatar);
 			Assert.ThrowsAny<Exception>(() => factory.Create<IAnswerable>().Execute());
 
-			aen write = factory.Create<aen>();
+			IFileWriteRequest write = factory.Create<IFileWriteRequest>();
 			write.Inject(new byte[] { 1, 2, 3 });
 			Assert.Equal(new byte[] { 1, 2, 3 }, Run(write).Value);
 			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes("462360146"));
-			Assert.Equal(new byte[] { 1, 2, 3 }, bc.eqk);
+			Assert.Equal(new byte[] { 1, 2, 3 }, LocalFileCache.Bytes);
 			File.Delete("462360146");
 		}
 

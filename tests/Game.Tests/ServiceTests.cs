@@ -18,14 +18,14 @@ namespace Game.Tests
 			LongEventSource notifier = game.Get<LongEventSource>();
 			InputBlockerService screens = game.Get<InputBlockerService>();
 			List<long> ticks = new List<long>();
-			notifier.AddTickListener(ticks.Add);
+			notifier.AddBalanceListener(ticks.Add);
 			Assert.True(screens.IsInputBlocked());
 
 			GameStart.RunFrames(3);
 			Assert.False(screens.IsInputBlocked());
 			Assert.Equal(new[] { StandInServer.Player.Balance }, ticks);
 
-			notifier.RemoveSyncListener(null);
+			notifier.RefreshBalance(null);
 			GameStart.RunFrames(3);
 			Assert.Equal(2, ticks.Count);
 			UnityEngine.Object.Destroy(game.Scene);
@@ -36,7 +36,7 @@ namespace Game.Tests
 		{
 			GameStart game = new GameStart();
 			GameStart.RunFrames(1);
-			acg changes = game.Get<acg>();
+			ChangeTracker changes = game.Get<ChangeTracker>();
 			List<int> saved = StandInServer.Player.SavedChanges;
 			saved.Clear();
 			changes.RecordChange(5);
@@ -123,7 +123,7 @@ namespace Game.Tests
 			GameStart.RunFrames(2);
 			GameStart game = new GameStart();
 			List<string> heard = new List<string>();
-			game.Get<bwt>().AddListener(heard.Add);
+			game.Get<INoRobotFoundHandler>().AddListener(heard.Add);
 			GameStart.RunFrames(3);
 
 			Assert.Contains(string.Empty, heard);

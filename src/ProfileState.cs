@@ -1,12 +1,12 @@
 /// <summary>
 /// The player's profile state: a flag and a text.
 /// </summary>
-internal sealed class bvf
+internal sealed class ProfileState
 {
 	public readonly bool Flag;
 	public readonly string Text;
 
-	public bvf(bool flag, string text)
+	public ProfileState(bool flag, string text)
 	{
 		Flag = flag;
 		Text = text;

@@ -5,11 +5,11 @@ using SinglePlayerServiceLayer.Photon;
 /// <summary>
 /// A module that handles one single-player event and tells its listeners what it read from it.
 /// </summary>
-internal abstract class awu<T> : IDependentModule<T>
+internal abstract class SinglePlayerEventListenerBase<T> : IDependentModule<T>
 {
 	event Action<T> listeners = delegate { };
 
-	protected awu()
+	protected SinglePlayerEventListenerBase()
 	{
 		EventRegistry.GetInstance().GetSinglePlayerEvents()[GetEventCode()] = HandleEvent;
 	}
@@ -23,7 +23,7 @@ internal abstract class awu<T> : IDependentModule<T>
 		listeners += listener;
 	}
 
-	protected void uac(T value)
+	protected void DispatchEvent(T value)
 	{
 		listeners(value);
 	}

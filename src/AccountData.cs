@@ -1,11 +1,11 @@
 /// <summary>
 /// The player's account as the web services hold it.
 /// </summary>
-internal sealed class bmw
+internal sealed class AccountData
 {
 	public readonly string Name;
 
-	public bmw(string name)
+	public AccountData(string name)
 	{
 		Name = name;
 	}

@@ -1,14 +1,14 @@
 /// <summary>
 /// The match state: the game id and three values.
 /// </summary>
-internal sealed class agx
+internal sealed class MatchState
 {
 	public readonly uint GameId;
 	public readonly uint First;
 	public readonly bool Second;
 	public readonly uint Third;
 
-	public agx(uint gameId, uint first, bool second, uint third)
+	public MatchState(uint gameId, uint first, bool second, uint third)
 	{
 		GameId = gameId;
 		First = first;

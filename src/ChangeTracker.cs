@@ -2,15 +2,15 @@ using System;
 using Svelto.DataStructures;
 
 /// <summary>
-/// Collects the ids of things the player changed; each change tells the listeners, and mzv hands
+/// Collects the ids of things the player changed; each change tells the listeners, and TakeChangedIds hands
 /// over the ids collected since it was last called.
 /// </summary>
-internal sealed class acg
+internal sealed class ChangeTracker
 {
 	FasterList<int> changed = new FasterList<int>();
 	Action onChanged = delegate { };
 
-	public void mzr(Action listener)
+	public void AddChangeListener(Action listener)
 	{
 		onChanged += listener;
 	}
@@ -21,7 +21,7 @@ internal sealed class acg
 		onChanged();
 	}
 
-	public FasterList<int> mzv()
+	public FasterList<int> TakeChangedIds()
 	{
 		FasterList<int> ids = changed;
 		changed = new FasterList<int>();

@@ -1,6 +1,6 @@
 /// <summary>
 /// The lobby's queue error codes.
 /// </summary>
-internal enum bsn : short
+internal enum LobbyQueueError : short
 {
 }

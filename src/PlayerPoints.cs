@@ -1,7 +1,7 @@
 /// <summary>
 /// The player's points.
 /// </summary>
-internal sealed class bmg
+internal sealed class PlayerPoints
 {
 	public int ydh;
 	public int ydi;

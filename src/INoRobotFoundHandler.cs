@@ -1,6 +1,6 @@
 /// <summary>
 /// The module that handles the single-player server's missing robot.
 /// </summary>
-internal interface bwt : IDependentModule<string>
+internal interface INoRobotFoundHandler : IDependentModule<string>
 {
 }

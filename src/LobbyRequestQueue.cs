@@ -2,28 +2,28 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The lobby request queue: requests go out one at a time, each once the one before it has its
-/// answer; agym drops the requests still waiting.
+/// answer; ClearWaiting drops the requests still waiting.
 /// </summary>
-internal sealed class cty
+internal sealed class LobbyRequestQueue
 {
-	static readonly cty instance = new cty();
+	static readonly LobbyRequestQueue instance = new LobbyRequestQueue();
 
-	readonly Queue<bwr> waiting = new Queue<bwr>();
+	readonly Queue<QueuedRequest> waiting = new Queue<QueuedRequest>();
 	bool sending;
 
-	public static cty agyi()
+	public static LobbyRequestQueue GetInstance()
 	{
 		return instance;
 	}
 
-	public void agyj(bwr request)
+	public void Enqueue(QueuedRequest request)
 	{
 		waiting.Enqueue(request);
 		if (!sending)
 			SendNext();
 	}
 
-	public void agym()
+	public void ClearWaiting()
 	{
 		waiting.Clear();
 	}
@@ -39,11 +39,11 @@ internal sealed class cty
 /// <summary>
 /// A request waiting in the lobby queue.
 /// </summary>
-internal sealed class bwr
+internal sealed class QueuedRequest
 {
 	readonly RequestBase2 request;
 
-	public bwr(RequestBase2 request)
+	public QueuedRequest(RequestBase2 request)
 	{
 		this.request = request;
 	}

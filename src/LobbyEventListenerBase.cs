@@ -5,11 +5,11 @@ using LobbyServiceLayer.Photon;
 /// <summary>
 /// A module that handles one lobby event and tells its listeners what it read from it.
 /// </summary>
-internal abstract class bxj<T> : IDependentModule<T>
+internal abstract class LobbyEventListenerBase<T> : IDependentModule<T>
 {
 	event Action<T> listeners = delegate { };
 
-	protected bxj()
+	protected LobbyEventListenerBase()
 	{
 		EventRegistry.GetInstance().GetLobbyEvents()[EventCode()] = OnPhotonEvent;
 	}
@@ -23,7 +23,7 @@ internal abstract class bxj<T> : IDependentModule<T>
 		listeners += listener;
 	}
 
-	protected void uac(T value)
+	protected void DispatchEvent(T value)
 	{
 		listeners(value);
 	}

@@ -1,6 +1,6 @@
 /// <summary>
 /// The module that handles the lobby's queue errors.
 /// </summary>
-internal interface dfg : IDependentModule<bsn>
+internal interface ILobbyErrorEventHandler : IDependentModule<LobbyQueueError>
 {
 }

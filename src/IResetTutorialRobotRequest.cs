@@ -1,0 +1,6 @@
+/// <summary>
+/// Resets a tutorial robot.
+/// </summary>
+internal interface IResetTutorialRobotRequest : Svelto.ServiceLayer.IServiceRequest<ResetTutorialRobotData>, Svelto.ServiceLayer.IAnswerOnComplete<uint>
+{
+}

@@ -1,6 +1,0 @@
-/// <summary>
-/// Asks for the player's balance; the flag asks for the answer to reach every listener.
-/// </summary>
-internal interface bbw : Svelto.ServiceLayer.IServiceRequest<bool>, Svelto.ServiceLayer.IAnswerOnComplete<long>
-{
-}

@@ -1,6 +1,0 @@
-/// <summary>
-/// Loads the match state.
-/// </summary>
-internal interface brw : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<agx>
-{
-}
