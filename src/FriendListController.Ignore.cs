@@ -12,7 +12,7 @@ internal sealed partial class FriendListController
     {
         if (error)
         {
-            this.Dialogs.OnInterfaceError(StringTableBase<StringTable>.Instance.GetString(SocialErrorReason.STR_SOCIAL_REASON_UNEXPECTED_ERROR.ToString()));
+            this.ChatCommands.OnInterfaceError(StringTableBase<StringTable>.Instance.GetString(SocialErrorReason.STR_SOCIAL_REASON_UNEXPECTED_ERROR.ToString()));
             return;
         }
 

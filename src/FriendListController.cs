@@ -21,7 +21,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     }
 
     [Inject]
-    internal PartyInviteChannel Dialogs
+    internal PartyInviteChannel ChatCommands
     {
         get;
         private set;
@@ -70,7 +70,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     {
         // Each command accepts from 0 to int.MaxValue arguments, so the argument count is checked
         // by the handler rather than by the channel.
-        this.Dialogs.RegisterInterfaceCallback(
+        this.ChatCommands.RegisterInterfaceCallback(
             "undo",
             PartyInviteChannel.ChannelSettings.ChannelMode.Command,
             Localization.Get("action.undo.ignore"),
@@ -78,7 +78,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
             0,
             int.MaxValue);
 
-        this.Dialogs.RegisterInterfaceCallback(
+        this.ChatCommands.RegisterInterfaceCallback(
             "forget",
             PartyInviteChannel.ChannelSettings.ChannelMode.Command,
             Localization.Get("mainmenu.deleteplayer.title"),
@@ -86,11 +86,11 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
             0,
             int.MaxValue);
 
-        this.Dialogs.RegisterInterfaceCallback(
+        this.ChatCommands.RegisterInterfaceCallback(
             StringTable2.Get(462396249),
             PartyInviteChannel.ChannelSettings.ChannelMode.Command,
             Localization.Get(StringTable2.Get(462396264)),
-            this.VerifyIgnoreList,
+            this.ShowIgnoreList,
             0,
             int.MaxValue);
 
@@ -113,15 +113,15 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     /// </summary>
     public void OnFrameworkDestroyed()
     {
-        this.Dialogs.UnregisterInterfaceCallback("undo");
-        this.Dialogs.UnregisterInterfaceCallback("forget");
-        this.Dialogs.UnregisterInterfaceCallback(StringTable2.Get(462396249));
+        this.ChatCommands.UnregisterInterfaceCallback("undo");
+        this.ChatCommands.UnregisterInterfaceCallback("forget");
+        this.ChatCommands.UnregisterInterfaceCallback(StringTable2.Get(462396249));
     }
 
     /// <summary>
     /// Upper-cases the name before the lookup, to match how entries are stored.
     /// </summary>
-    public bool IsFriend(string playerName)
+    public bool IsIgnored(string playerName)
     {
         return this.ignoreList.Contains(playerName.ToUpper());
     }
@@ -151,13 +151,13 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
         if (playerName.ToLower() == Authentication.User.Instance().Username.ToLower())
         {
             // Cannot ignore players with the same Username as you
-            this.Dialogs.OnInterfaceError("Cannot ignore self");
+            this.ChatCommands.OnInterfaceError("Cannot ignore self");
             return true;
         }
 
         if (this.ignoreList.Contains(playerName.ToUpper()))
         {
-            this.Dialogs.OnInterfaceError("Already ignored player");
+            this.ChatCommands.OnInterfaceError("Already ignored player");
             return true;
         }
 
@@ -256,7 +256,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
                         }
                         else
                         {
-                            this.Dialogs.OnInterfaceError(answer.errorMessage);
+                            this.ChatCommands.OnInterfaceError(answer.errorMessage);
                         }
                     },
                     this.HandleIgnoreFriendFailure))
@@ -295,7 +295,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
         // Names not on the local list are rejected here, without a request to the server.
         if (!this.ignoreList.Contains(playerName.ToUpper()))
         {
-            this.Dialogs.OnInterfaceError("Not ignoring player");
+            this.ChatCommands.OnInterfaceError("Not ignoring player");
             return true;
         }
 
@@ -318,7 +318,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
         }
         else
         {
-            this.Dialogs.OnInterfaceError(answer.errorMessage);
+            this.ChatCommands.OnInterfaceError(answer.errorMessage);
         }
     }
 
@@ -331,7 +331,7 @@ internal sealed partial class FriendListController : IWaitForFrameworkDestructio
     /// Lists the ignored names separated by ", ". For the set {A, B}, the text is the localized
     /// prefix followed by "A, B".
     /// </summary>
-    private bool VerifyIgnoreList(string input)
+    private bool ShowIgnoreList(string input)
     {
         if (this.ignoreList.Count > 0)
         {

@@ -6,11 +6,11 @@ using System.Collections.Generic;
 internal sealed class FriendListUpdate
 {
 	public readonly string name;
-	public readonly IList<Friend> otu;
+	public readonly IList<Friend> friends;
 
 	public FriendListUpdate(string name, IList<Friend> friends)
 	{
 		this.name = name;
-		otu = friends;
+		this.friends = friends;
 	}
 }

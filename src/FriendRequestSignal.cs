@@ -17,6 +17,6 @@ internal sealed class FriendRequestSignal : PlayerNameEventListener, IModule
 		base.OnEventReceived(eventData);
 		string name = (string)eventData.Parameters[1];
 		ClanCache.FriendEntries.Add(new Friend(name, FriendInviteStatus.InvitePending));
-		EventDispatcher.GetInstance().Dispatch<bqg, FriendListUpdate>(new FriendListUpdate(name, ClanCache.FriendEntries.AsReadOnly()));
+		EventDispatcher.GetInstance().Dispatch<IFriendInviteReceivedEvent, FriendListUpdate>(new FriendListUpdate(name, ClanCache.FriendEntries.AsReadOnly()));
 	}
 }

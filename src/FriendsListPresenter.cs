@@ -8,14 +8,14 @@ using Svelto.ServiceLayer;
 using Svelto.Tasks;
 using UnityEngine;
 
-internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
+internal sealed class FriendsListPresenter : NotificationsBoxPresenter, IWaitForFrameworkDestruction
 {
-	dgr friendsData;
-	clk invitesData;
+	AcceptedFriendListData friendsData;
+	FriendInviteListData invitesData;
 	DataSubscriptions subscriptions;
 
 	[Inject]
-	internal bju ViewBinder { private get; set; }
+	internal FriendListBinder ViewBinder { private get; set; }
 
 	[Inject]
 	internal IDataProvider SubscriptionFactory { private get; set; }
@@ -33,9 +33,9 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 		base.Initialize(view);
 		// Both data sources exist before binding and refresh, and the subscriptions are made last
 		// so no update arrives before data is set up.
-		friendsData = new dgr(FriendRequestService);
-		invitesData = new clk(FriendRequestService);
-		ViewBinder.xku(view, friendsData);
+		friendsData = new AcceptedFriendListData(FriendRequestService);
+		invitesData = new FriendInviteListData(FriendRequestService);
+		ViewBinder.Bind(view, friendsData);
 		RefreshData();
 		subscriptions = SubscriptionFactory.GetData();
 		Subscribe();
@@ -50,8 +50,8 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 	void Subscribe()
 	{
 		// Five distinct event sources all route to the same list update.
-		subscriptions.Subscribe<ary, Friend, IList<Friend>>(OnFriendChanged, null);
-		subscriptions.Subscribe<bqg, FriendListUpdate>(UpdateFriendList, null);
+		subscriptions.Subscribe<IFriendChangedEvent, Friend, IList<Friend>>(OnFriendChanged, null);
+		subscriptions.Subscribe<IFriendInviteReceivedEvent, FriendListUpdate>(UpdateFriendList, null);
 		subscriptions.Subscribe<cr, FriendListUpdate>(UpdateFriendList, null);
 		subscriptions.Subscribe<ISocialEventSubscriber, FriendListUpdate>(UpdateFriendList, null);
 		subscriptions.Subscribe<cbk, FriendListUpdate>(UpdateFriendList, null);
@@ -63,13 +63,13 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 		// Each update restarts the fetch of friends and invites, then applies the pushed list
 		// straight away; the fetch completes later.
 		RefreshData();
-		friendsData.akan(friends);
-		lpl(new GenericComponentMessage(MessageType.RefreshData, lpj.Name, string.Empty));
+		friendsData.SetFriends(friends);
+		SendToView(new GenericComponentMessage(MessageType.RefreshData, view.Name, string.Empty));
 	}
 
 	void UpdateFriendList(FriendListUpdate update)
 	{
-		UpdateFriendList(update.otu);
+		UpdateFriendList(update.friends);
 	}
 
 	void OnFriendChanged(Friend friend, IList<Friend> friends)
@@ -83,9 +83,9 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 
 	public override void HandleMessage(object message)
 	{
-		if (message is ain)
+		if (message is FriendListMessage)
 		{
-			UpdateFriendList((message as ain).oxq());
+			UpdateFriendList((message as FriendListMessage).GetFriends());
 		}
 	}
 
@@ -105,15 +105,15 @@ internal sealed class FriendsListPresenter : yk, IWaitForFrameworkDestruction
 		int pendingInvites = 0;
 		for (int i = 0; i < count; i++)
 		{
-			ctz invite = invitesData.GetItem<ctz>(i);
-			if (invite.agyo.InviteStatus == FriendInviteStatus.InvitePending)
+			FriendInviteEntry invite = invitesData.GetItem<FriendInviteEntry>(i);
+			if (invite.friend.InviteStatus == FriendInviteStatus.InvitePending)
 			{
 				pendingInvites++;
 			}
 		}
 
 		// The alert shows when at least one invite is pending; zero invites hides it.
-		lpj.ShowAlert(pendingInvites > 0);
-		lpl(new GenericComponentMessage(MessageType.RefreshData, lpj.Name, string.Empty));
+		view.ShowAlert(pendingInvites > 0);
+		SendToView(new GenericComponentMessage(MessageType.RefreshData, view.Name, string.Empty));
 	}
 }

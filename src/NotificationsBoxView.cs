@@ -11,20 +11,20 @@ internal sealed class NotificationsBoxView : MonoBehaviour, IChainListener
 {
 	public int itemCount;
 	public bool alertShown;
-	yk presenter;
-	dgr source;
+	NotificationsBoxPresenter presenter;
+	AcceptedFriendListData source;
 
 	public string Name
 	{
 		get { return name; }
 	}
 
-	public void InjectPresenter(yk boxPresenter)
+	public void InjectPresenter(NotificationsBoxPresenter boxPresenter)
 	{
 		presenter = boxPresenter;
 	}
 
-	public void SetSource(dgr data)
+	public void SetSource(AcceptedFriendListData data)
 	{
 		source = data;
 	}

@@ -14,20 +14,20 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	SocialGUIView socialGUIView;
 	bool listingFriend;
 	bool listingClan;
-	DataSubscriptions networkingFacadeSignalChain;
+	DataSubscriptions socialSubscriptions;
 	SignalChain socialGUIMessageChain;
-	InputBlockerService socialSettings;
+	InputBlockerService screenManager;
 	LoadingScreenController loadingIndicator;
 	ServiceRequestFactory socialServiceFactory;
-	CommandFactory errorPopupBuilder;
+	CommandFactory commandFactory;
 	IDataProvider socialServiceLocator;
 	PartyInviteChannel partyInviteChannel;
 
 	[Inject]
-	internal InputBlockerService SocialSettingsProvider
+	internal InputBlockerService ScreenManagerProvider
 	{
-		private get { return socialSettings; }
-		set { socialSettings = value; }
+		private get { return screenManager; }
+		set { screenManager = value; }
 	}
 
 	[Inject]
@@ -45,10 +45,10 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	}
 
 	[Inject]
-	internal CommandFactory ErrorPopupBuilderProvider
+	internal CommandFactory CommandFactoryProvider
 	{
-		private get { return errorPopupBuilder; }
-		set { errorPopupBuilder = value; }
+		private get { return commandFactory; }
+		set { commandFactory = value; }
 	}
 
 	[Inject]
@@ -69,9 +69,9 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	{
 		// On enable, the view is activated before broadcasting; on disable, it is broadcast to
 		// first and then deactivated, so children receive both messages while active.
-		SocialSettingsProvider.AddScreenChangedListener(delegate
+		ScreenManagerProvider.AddScreenChangedListener(delegate
 		{
-			if (SocialSettingsProvider.IsHudVisible())
+			if (ScreenManagerProvider.IsHudVisible())
 			{
 				socialGUIView.gameObject.SetActive(true);
 				socialGUIView.DeepBroadcast(new SocialMessage(SocialMessageType.SocialViewEnabled, string.Empty, null));
@@ -84,7 +84,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		});
 		// Registers the invite-code handler. It is unregistered under the same "SocialGUIModule"
 		// key in OnFrameworkDestroyed.
-		PartyInviteChannelProvider.RegisterInterfaceCallback("SocialGUIModule", PartyInviteChannel.ChannelSettings.ChannelMode.Initialization, StringTableBase<StringTable>.Instance.GetString("FriendGUITextSceneInit"), new Func<string, bool>(watchdog_cancelListener), 1, int.MaxValue);
+		PartyInviteChannelProvider.RegisterInterfaceCallback("SocialGUIModule", PartyInviteChannel.ChannelSettings.ChannelMode.Initialization, StringTableBase<StringTable>.Instance.GetString("FriendGUITextSceneInit"), new Func<string, bool>(joinClanByInviteCode), 1, int.MaxValue);
 	}
 
 	public void OnFrameworkInitialized()
@@ -93,21 +93,21 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		// transform.
 		socialGUIMessageChain = new SignalChain(socialGUIView.transform);
 
-		networkingFacadeSignalChain = SocialServiceLocatorProvider.GetData();
+		socialSubscriptions = SocialServiceLocatorProvider.GetData();
 		// Two listeners are registered for ClanStateSignal: this toast and friendStatusChanged
 		// below.
-		networkingFacadeSignalChain.Subscribe<ClanStateSignal, string, PlayerSlotPair>(delegate (string username, PlayerSlotPair status)
+		socialSubscriptions.Subscribe<ClanStateSignal, string, PlayerSlotPair>(delegate (string username, PlayerSlotPair status)
 		{
 			if (status.International == EServiceOpResponseCodes.ServiceOpCallResultOK && status.OnlineStatus == ReadyStates.ReadyState.Ready)
 			{
 				var message = StringTableBase<StringTable>.Instance.GetString("UserIsOnlineOnlyEnabledInviteLobby").Replace("{USERNAME}", username);
-				ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(message).Execute();
+				CommandFactoryProvider.Build<ToastPopup>().SetMessage(message).Execute();
 			}
 		}, null);
 
-		networkingFacadeSignalChain.Subscribe<ClanErrorSignal, string, ReadyStates.ReadyState>(clanErrorReceived, null);
+		socialSubscriptions.Subscribe<ClanErrorSignal, string, ReadyStates.ReadyState>(clanErrorReceived, null);
 
-		networkingFacadeSignalChain.Subscribe<FriendRequestSignal, string>(delegate (string userFrom)
+		socialSubscriptions.Subscribe<FriendRequestSignal, string>(delegate (string userFrom)
 		{
 			string message = string.Empty;
 			// A request naming the local user gets a separate message instead of the usernamed
@@ -120,32 +120,32 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 			{
 				message = StringTableBase<StringTable>.Instance.GetString("strFriendRequestSelf");
 			}
-			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(message).Execute();
+			CommandFactoryProvider.Build<ToastPopup>().SetMessage(message).Execute();
 		}, null);
 
-		networkingFacadeSignalChain.Subscribe<PartyLeftSignal>(delegate
+		socialSubscriptions.Subscribe<PartyLeftSignal>(delegate
 		{
-			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetString("strPartyLeft")).Execute();
+			CommandFactoryProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetString("strPartyLeft")).Execute();
 		}, null);
 
-		networkingFacadeSignalChain.Subscribe<PartyUpdatedEvent, PartyStatus>(partyUpdated, null);
+		socialSubscriptions.Subscribe<PartyUpdatedEvent, PartyStatus>(partyUpdated, null);
 
-		networkingFacadeSignalChain.Subscribe<FriendAddedSignal, string>(delegate (string userFrom)
+		socialSubscriptions.Subscribe<FriendAddedSignal, string>(delegate (string userFrom)
 		{
 			if (userFrom.Equals(User.Instance().Username, StringComparison.InvariantCultureIgnoreCase) == false)
 				socialGUIMessageChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(false));
 		}, null);
 
-		networkingFacadeSignalChain.Subscribe<ClanStateSignal, string, PlayerSlotPair>(friendStatusChanged, null);
+		socialSubscriptions.Subscribe<ClanStateSignal, string, PlayerSlotPair>(friendStatusChanged, null);
 		// Runs after the chain and listeners exist so the broadcast in the answer has a target.
-		getPartyIdentifier();
+		checkPartyInvite();
 	}
 
 	public void OnFrameworkDestroyed()
 	{
 		PartyInviteChannelProvider.UnregisterInterfaceCallback("SocialGUIModule");
 
-		networkingFacadeSignalChain.Dispose();
+		socialSubscriptions.Dispose();
 	}
 
 	public void RegisterListeners(IContextNotifer enterSceneNotifier)
@@ -205,7 +205,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		{
 			var inviteMessage = message as InviteMessage;
 			// Invite codes arriving as messages go through the same path as typed codes.
-			watchdog_cancelListener(inviteMessage.GetInviteCode());
+			joinClanByInviteCode(inviteMessage.GetInviteCode());
 		}
 	}
 	#endregion
@@ -244,13 +244,13 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	/// Always returns true, whether the code was invalid or a request was sent. The code may be
 	/// rewritten by ValidateInviteCode through ref before use.
 	/// </summary>
-	private bool watchdog_cancelListener(string inviteCode)
+	private bool joinClanByInviteCode(string inviteCode)
 	{
 		string errorMessage;
 
 		if (!SocialTextUtility.ValidateName(ref inviteCode, out errorMessage))
 		{
-			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(errorMessage).Execute();
+			CommandFactoryProvider.Build<ToastPopup>().SetMessage(errorMessage).Execute();
 			return true;
 		}
 
@@ -259,7 +259,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		{
 			// Validates the code a second time against the returned status before joining. A
 			// non-zero result means rejection.
-			leaveInvitePartyLobby(status, inviteCode);
+			joinClanIfInviteValid(status, inviteCode);
 		}, error =>
 		{
 			// Each path that ends the flow hides the loading indicator shown above.
@@ -270,13 +270,13 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		return true;
 	}
 
-	void leaveInvitePartyLobby(ClanStatusUpdate status, string inviteCode)
+	void joinClanIfInviteValid(ClanStatusUpdate status, string inviteCode)
 	{
 		string errorMessage;
 		if (SocialTextUtility.ValidateInvite(status, inviteCode, out errorMessage) != 0)
 		{
 			LoadingIndicatorProvider.Hide();
-			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(errorMessage).Execute();
+			CommandFactoryProvider.Build<ToastPopup>().SetMessage(errorMessage).Execute();
 		}
 		else
 		{
@@ -293,7 +293,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 	void clanJoined(string inviteCode)
 	{
 		LoadingIndicatorProvider.Hide();
-		ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetString("strClanJoined").Replace("{USERNAME}", inviteCode)).Execute();
+		CommandFactoryProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetString("strClanJoined").Replace("{USERNAME}", inviteCode)).Execute();
 	}
 
 	void clanJoinFailed(ServiceBehaviour error, string inviteCode)
@@ -310,20 +310,20 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		else
 		{
 			string message = SocialTextUtility.GetErrorMessage(inviteCode, reason);
-			ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(message).Execute();
+			CommandFactoryProvider.Build<ToastPopup>().SetMessage(message).Execute();
 		}
 	}
 
 	void clanErrorReceived(string username, ReadyStates.ReadyState state)
 	{
 		string message = StringTableBase<StringTable>.Instance.GetString("strClanError").Replace("{USERNAME}", username);
-		ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(message).Execute();
+		CommandFactoryProvider.Build<ToastPopup>().SetMessage(message).Execute();
 	}
 
 	void partyUpdated(PartyStatus status)
 	{
 		socialGUIMessageChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(true));
-		ErrorPopupBuilderProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetReplaceString("strPartyInviteReceived", "{USERNAME}", status.leaderName)).Execute();
+		CommandFactoryProvider.Build<ToastPopup>().SetMessage(StringTableBase<StringTable>.Instance.GetReplaceString("strPartyInviteReceived", "{USERNAME}", status.leaderName)).Execute();
 	}
 
 	void friendStatusChanged(string username, PlayerSlotPair status)
@@ -338,7 +338,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		}
 	}
 
-	void getPartyIdentifier()
+	void checkPartyInvite()
 	{
 		LoadingIndicatorProvider.Show("Checking for lobby invite");
 		((IServiceRequestFactory)SocialServiceFactoryProvider).Create<PartyStatusRequest>().SetAnswer(new ServiceAnswer<PartyStatus>((PartyStatus status) =>

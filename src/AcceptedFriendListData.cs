@@ -4,13 +4,13 @@ using Svelto.ServiceLayer;
 /// <summary>
 /// The player's friends: the entries whose invite was accepted.
 /// </summary>
-internal sealed class dgr : FriendListData
+internal sealed class AcceptedFriendListData : FriendListData
 {
-	public dgr(ServiceRequestFactory requests) : base(requests)
+	public AcceptedFriendListData(ServiceRequestFactory requests) : base(requests)
 	{
 	}
 
-	public void akan(IList<Friend> friends)
+	public void SetFriends(IList<Friend> friends)
 	{
 		Fill(friends);
 	}

@@ -1,6 +1,6 @@
 /// <summary>
 /// The friend-invite-received event's module: its listeners hear the friend list after the change.
 /// </summary>
-internal interface bqg : IDependentModule<FriendListUpdate>
+internal interface IFriendInviteReceivedEvent : IDependentModule<FriendListUpdate>
 {
 }

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 /// <summary>
 /// Hands a presenter a new friend list.
 /// </summary>
-internal sealed class ain
+internal sealed class FriendListMessage
 {
 	readonly IList<Friend> friends;
 
-	public ain(IList<Friend> friends)
+	public FriendListMessage(IList<Friend> friends)
 	{
 		this.friends = friends;
 	}
 
-	public IList<Friend> oxq()
+	public IList<Friend> GetFriends()
 	{
 		return friends;
 	}

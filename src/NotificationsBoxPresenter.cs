@@ -5,13 +5,13 @@ using UnityEngine;
 /// Presents data in a notifications box: it hears the box's messages, plays the box's sound and
 /// sends messages back into the box.
 /// </summary>
-internal abstract class yk
+internal abstract class NotificationsBoxPresenter
 {
-	protected NotificationsBoxView lpj;
+	protected NotificationsBoxView view;
 
 	public virtual void Initialize(NotificationsBoxView view)
 	{
-		lpj = view;
+		this.view = view;
 		view.InjectPresenter(this);
 	}
 
@@ -21,8 +21,8 @@ internal abstract class yk
 
 	public abstract void HandleMessage(object message);
 
-	protected void lpl(GenericComponentMessage message)
+	protected void SendToView(GenericComponentMessage message)
 	{
-		lpj.Listen(message);
+		view.Listen(message);
 	}
 }

@@ -4,9 +4,9 @@ using Svelto.ServiceLayer;
 /// <summary>
 /// The friend invites, sent and received: every entry not yet a friend.
 /// </summary>
-internal sealed class clk : FriendListData
+internal sealed class FriendInviteListData : FriendListData
 {
-	public clk(ServiceRequestFactory requests) : base(requests)
+	public FriendInviteListData(ServiceRequestFactory requests) : base(requests)
 	{
 	}
 
@@ -15,6 +15,6 @@ internal sealed class clk : FriendListData
 		items.Clear();
 		foreach (Friend friend in friends)
 			if (friend.InviteStatus != FriendInviteStatus.Accepted)
-				items.Add(new ctz(friend));
+				items.Add(new FriendInviteEntry(friend));
 	}
 }

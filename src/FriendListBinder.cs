@@ -1,9 +1,9 @@
 /// <summary>
 /// Binds a notifications box to the friend data it lists.
 /// </summary>
-internal sealed class bju
+internal sealed class FriendListBinder
 {
-	public void xku(NotificationsBoxView view, dgr data)
+	public void Bind(NotificationsBoxView view, AcceptedFriendListData data)
 	{
 		view.SetSource(data);
 	}
