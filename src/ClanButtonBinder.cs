@@ -26,8 +26,8 @@ internal sealed class ClanButtonBinder : IGameObjectReceiver
 	public void SetGameObject(GameObject gameObject)
 	{
 		ButtonView view = gameObject.GetComponent<ButtonView>();
-		yu controller = Container.Inject(new yu());
+		ButtonController controller = Container.Inject(new ButtonController());
 		view.InjectController(controller);
-		controller.ltc(view);
+		controller.SetView(view);
 	}
 }

@@ -13,7 +13,7 @@ static class ClanCache
     internal static List<Friend> FriendEntries = null;
     internal static Dictionary<string, object> cachedValues = null;
     internal static ClanStatusUpdate sharedCache = new ClanStatusUpdate();
-    internal static PartyStatus clanRequest = null;
+    internal static PartyStatus platoonInvite = null;
     internal static ClanInfo currentClan = null;
     internal static ClanInfo lastClan = null;
 }

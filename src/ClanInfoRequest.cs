@@ -21,8 +21,8 @@ internal sealed class ClanInfoRequest : RequestBase<ClanDataResponse>, IServiceR
     /// The reset flag forces a refresh, which makes Execute drop the cache and query the
     /// server.
     /// </summary>
-    public bool IsAcknowledged() { return this._forceRefresh; }
-    public void SetAcknowledged(bool value) { this._forceRefresh = value; }
+    public bool GetForceRefresh() { return this._forceRefresh; }
+    public void SetForceRefresh(bool value) { this._forceRefresh = value; }
 
     protected override byte GetOperationCode() { return 33; }
 

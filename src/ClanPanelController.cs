@@ -86,7 +86,7 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 			return;
 
 		_clanName = _savedState.ClanName;
-		_isInClan = _savedState.PendingInvite;
+		_isInClan = _savedState.IsInClan;
 		_clanViewMode = _savedState.ViewMode;
 
 		RefreshAll();
@@ -815,13 +815,13 @@ internal sealed class ClanPanelController : ClanComponentBase, IWaitForFramework
 	sealed class SavedState
 	{
 		public string ClanName;
-		public bool PendingInvite;
+		public bool IsInClan;
 		public ClanViewMode ViewMode;
 
 		public SavedState(string clanName, bool isInClan, ClanViewMode viewMode)
 		{
 			ClanName = clanName;
-			PendingInvite = isInClan;
+			IsInClan = isInClan;
 			ViewMode = viewMode;
 		}
 	}

@@ -12,15 +12,15 @@ internal sealed class FetchPartyStatusRequest : RequestBase<PartyStatus>, PartyS
 
 	public void ClearCache()
 	{
-		ClanCache.clanRequest = null;
+		ClanCache.platoonInvite = null;
 	}
 
 	public override void Execute()
 	{
-		if (ClanCache.clanRequest == null)
+		if (ClanCache.platoonInvite == null)
 			base.Execute();
 		else if (GetAnswer() != null && GetAnswer().succeed != null)
-			GetAnswer().succeed(ClanCache.clanRequest);
+			GetAnswer().succeed(ClanCache.platoonInvite);
 	}
 
 	protected override byte GetOperationCode()
@@ -31,7 +31,7 @@ internal sealed class FetchPartyStatusRequest : RequestBase<PartyStatus>, PartyS
 	protected override PartyStatus ParseResponse(OperationResponse response)
 	{
 		if (response.Parameters.ContainsKey(1))
-			ClanCache.clanRequest = new PartyStatus((string)response.Parameters[1], (string)response.Parameters[16], (int)response.Parameters[18]);
-		return ClanCache.clanRequest;
+			ClanCache.platoonInvite = new PartyStatus((string)response.Parameters[1], (string)response.Parameters[16], (int)response.Parameters[18]);
+		return ClanCache.platoonInvite;
 	}
 }

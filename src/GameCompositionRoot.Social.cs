@@ -25,7 +25,7 @@ internal sealed partial class GameCompositionRoot
 		container.BindSelf<SocialNavigator>();
 		container.BindSelf<MemberActionHandler>();
 		container.BindSelf<ClanPanelController>();
-		container.Bind<aaf>().AsSingle<OwnClan>();
+		container.Bind<IOwnClan>().AsSingle<OwnClan>();
 		container.BindSelf<PresetAvatarLoader>();
 		container.BindSelf<ClanAvatarAtlasBuilder>();
 		container.BindSelf<AvatarAtlasBuilder>();

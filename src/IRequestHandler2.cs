@@ -6,7 +6,7 @@ using Svelto.Tasks;
 /// </summary>
 internal interface IRequestHandler2 : IServiceRequest, IAbstractTask, ITask, IAnswerOnComplete<ClanDataResponse>
 {
-    bool IsAcknowledged();
+    bool GetForceRefresh();
 
-    void SetAcknowledged(bool acknowledged);
+    void SetForceRefresh(bool acknowledged);
 }

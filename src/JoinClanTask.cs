@@ -21,7 +21,7 @@ internal sealed class JoinClanTask : ICommand
 	public void Execute()
 	{
 		IRequestHandler2 request = ((IServiceRequestFactory)Requests).Create<IRequestHandler2>();
-		request.SetAcknowledged(true);
+		request.SetForceRefresh(true);
 		((IServiceRequest)request).Execute();
 	}
 }

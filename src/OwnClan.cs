@@ -1,9 +1,9 @@
 /// <summary>
 /// The player's own clan as the clan cache holds it; none also drops its cached members.
 /// </summary>
-internal sealed class OwnClan : aaf
+internal sealed class OwnClan : IOwnClan
 {
-	public void mkv(ClanInfo clan)
+	public void SetClan(ClanInfo clan)
 	{
 		ClanCache.currentClan = clan;
 		if (clan == null)

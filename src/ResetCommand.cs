@@ -1,16 +1,16 @@
 /// <summary>
-/// Passes null to the injected target's mkv each time it runs.
+/// Passes null to the injected target's SetClan each time it runs.
 /// </summary>
 internal sealed class ResetCommand : Svelto.Command.ICommand
 {
-    private aaf target;
+    private IOwnClan target;
 
     public ResetCommand()
     {
     }
 
     [Svelto.IoC.Inject]
-    internal aaf Target
+    internal IOwnClan Target
     {
         private get
         {
@@ -25,6 +25,6 @@ internal sealed class ResetCommand : Svelto.Command.ICommand
 
     public void Execute()
     {
-        Target.mkv(null);
+        Target.SetClan(null);
     }
 }

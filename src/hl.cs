@@ -18,6 +18,6 @@ internal abstract class hl
 
 	protected void Refresh()
 	{
-		ClanCache.clanRequest = null;
+		ClanCache.platoonInvite = null;
 	}
 }

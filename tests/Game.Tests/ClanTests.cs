@@ -112,7 +112,7 @@ namespace Game.Tests
 			Assert.Equal(string.Empty, again.ClanInfo.ClanDescription);
 			Assert.True(cached.isDone);
 			IRequestHandler2 reset = factory.Create<IRequestHandler2>();
-			reset.SetAcknowledged(true);
+			reset.SetForceRefresh(true);
 			reset.SetAnswer(new ServiceAnswer<ClanDataResponse>(answer => again = answer)).Execute();
 			GameStart.RunFrames(3);
 			Assert.Equal("changed", again.ClanInfo.ClanDescription);

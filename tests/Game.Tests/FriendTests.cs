@@ -20,7 +20,7 @@ namespace Game.Tests
 			StandInServer.Start();
 			GameStart.RunFrames(2);
 			ClanCache.FriendEntries = null;
-			ClanCache.clanRequest = null;
+			ClanCache.platoonInvite = null;
 			game = new GameStart();
 			GameStart.RunFrames(3);
 			factory = game.Get<IServiceRequestFactory>();

@@ -39,7 +39,7 @@ namespace Game.Tests
 			StandInServer.Start();
 			GameStart.RunFrames(2);
 			ClanCache.sharedCache = new ClanStatusUpdate();
-			ClanCache.clanRequest = null;
+			ClanCache.platoonInvite = null;
 			server = (SocialServer)StandInServer.Find("Social");
 		}
 

@@ -7,9 +7,9 @@ namespace Mothership.GUI.Clan
 	/// </summary>
 	internal sealed class ButtonView : MonoBehaviour
 	{
-		yu controller;
+		ButtonController controller;
 
-		public void InjectController(yu buttonController)
+		public void InjectController(ButtonController buttonController)
 		{
 			controller = buttonController;
 		}

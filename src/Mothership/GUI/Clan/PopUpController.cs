@@ -25,7 +25,7 @@ namespace Mothership.GUI.Clan
 			view = popUpView;
 		}
 
-		public void aaul(object message)
+		public void Listen(object message)
 		{
 			SocialMessage socialMessage = message as SocialMessage;
 			if (socialMessage != null && socialMessage.messageDispatched == SocialMessageType.ClanNameEntered)

@@ -27,7 +27,7 @@ namespace Mothership.GUI.Clan
 		/// </summary>
 		public void Listen(object data)
 		{
-			_controller.aaul(data);
+			_controller.Listen(data);
 		}
 
         public void InjectController(PopUpController aController)

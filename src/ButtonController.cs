@@ -5,11 +5,11 @@ using Svelto.SignalChain;
 /// <summary>
 /// A button's controller: a click is bubbled up the interface as the button's name.
 /// </summary>
-internal sealed class yu
+internal sealed class ButtonController
 {
 	ButtonView view;
 
-	public void ltc(ButtonView buttonView)
+	public void SetView(ButtonView buttonView)
 	{
 		view = buttonView;
 	}

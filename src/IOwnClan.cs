@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds the player's own clan.
 /// </summary>
-internal interface aaf
+internal interface IOwnClan
 {
-	void mkv(ClanInfo clan);
+	void SetClan(ClanInfo clan);
 }
