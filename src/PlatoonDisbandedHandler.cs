@@ -19,7 +19,7 @@ internal sealed class PlatoonDisbandedHandler : SocialEventBase, IPlatoonEventHa
             // Replaces the cached status with an empty one before the refresh and dispatch.
             ClanCache.sharedCache = new ClanStatusUpdate();
 
-			Refresh();
+			ClearPlatoonInvite();
 
             // Notify the Platoon HUD and anything else that needs to know
             EventDispatcher.GetInstance().Dispatch<ClanStatusRequest, ClanStatusUpdate>((ClanStatusUpdate)ClanCache.sharedCache.Clone());

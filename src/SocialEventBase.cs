@@ -3,7 +3,7 @@ using SocialServiceLayer.Photon;
 /// <summary>
 /// Event id is the event code truncated to a byte.
 /// </summary>
-internal abstract class SocialEventBase : hl
+internal abstract class SocialEventBase : SocialEventHandlerBase
 {
     public abstract SocialEventCode GetEventCode();
     /// <summary>

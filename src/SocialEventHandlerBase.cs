@@ -5,9 +5,9 @@ using SocialServiceLayer.Photon;
 /// A module that handles one social event, by its id. Refresh drops the cached platoon invite, so
 /// the next look at it asks the server.
 /// </summary>
-internal abstract class hl
+internal abstract class SocialEventHandlerBase
 {
-	protected hl()
+	protected SocialEventHandlerBase()
 	{
 		EventRegistry.GetInstance().GetSocialEvents()[(SocialEventCode)GetEventId()] = OnEventReceived;
 	}
@@ -16,7 +16,7 @@ internal abstract class hl
 
 	protected abstract void OnEventReceived(EventData eventData);
 
-	protected void Refresh()
+	protected void ClearPlatoonInvite()
 	{
 		ClanCache.platoonInvite = null;
 	}
