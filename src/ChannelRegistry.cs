@@ -62,7 +62,7 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 	/// <summary>
 	/// Sends a disconnect request and drops the channel locally only once the server answers.
 	/// </summary>
-	public void RequestJoinChannel(IChatChannel channel)
+	public void LeaveChannel(IChatChannel channel)
 	{
 		Console.Log(StringTable2.Get(462408538) + channel.GetKey());
 
@@ -129,7 +129,7 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 			.Execute();
 	}
 
-	internal void FetchChannelListThen(Action onDone)
+	internal void FetchCustomChannelList(Action onDone)
 	{
 		((IServiceRequestFactory)RequestFactory).Create<LoadCustomChatChannelsService>()
 			.SetAnswer(new ServiceAnswer<IEnumerable<ChatChannelInfo>>(channels => OnChannelListReceived(channels, onDone), OnRequestError))
@@ -140,9 +140,9 @@ internal sealed partial class ChannelRegistry : IDependencyInjectable, IEnumerab
 	/// Loads the standard list first and the custom list only after it succeeds; an error in the
 	/// first skips the second.
 	/// </summary>
-	internal void FetchChannelListAndThen(Action onDone)
+	internal void FetchAllChannelLists(Action onDone)
 	{
-		FetchChannelList(() => FetchChannelListThen(onDone));
+		FetchChannelList(() => FetchCustomChannelList(onDone));
 	}
 
 	public IEnumerable<IChatChannel> GetChannels()

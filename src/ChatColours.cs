@@ -9,7 +9,7 @@ internal static class ChatColours
 		FloatingEmotes
 	}
 
-	public static string amwy(ChatColour colour)
+	public static string GetColourCode(ChatColour colour)
 	{
 		switch (colour)
 		{

@@ -23,8 +23,8 @@ internal sealed class ChatMessage : PropertyKey
 	{
 		StringBuilder stringBuilder = new StringBuilder();
 		// Colour code comes first so it applies to the emote content after it.
-		stringBuilder.Append(ChatColours.amwy(ChatColours.ChatColour.FloatingEmotes));
-		stringBuilder.Append(this.qad());
+		stringBuilder.Append(ChatColours.GetColourCode(ChatColours.ChatColour.FloatingEmotes));
+		stringBuilder.Append(this.GetText());
 		return stringBuilder.ToString();
 	}
 }

@@ -29,7 +29,7 @@ internal sealed class ChatPresenter : IChatPresenter, IServiceCallbacks, IWaitFo
 		view.Dispatched += Filter.HandleCommand;
 		Filter.SetView(view);
 		Filter.SetSource(this);
-		Channels.FetchChannelListAndThen(null);
+		Channels.FetchAllChannelLists(null);
 	}
 
 	/// <summary>
@@ -66,13 +66,13 @@ internal sealed class ChatPresenter : IChatPresenter, IServiceCallbacks, IWaitFo
 	/// </summary>
 	public void RegisterServiceCallbacks(Action onDone, Action<ServiceBehaviour> onFailed)
 	{
-		Channels.FetchChannelListAndThen(onDone);
+		Channels.FetchAllChannelLists(onDone);
 	}
 
 	public IEnumerator WaitForServices()
 	{
 		bool done = false;
-		Channels.FetchChannelListAndThen(() => done = true);
+		Channels.FetchAllChannelLists(() => done = true);
 		while (!done)
 			yield return null;
 	}

@@ -23,8 +23,8 @@ internal sealed class ColouredText : PropertyKey
     {
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         // Output always starts with the default chat colour tag, then the entry's own text.
-        builder.Append(ChatColours.amwy(ChatColours.ChatColour.Default));
-        builder.Append(qad());
+        builder.Append(ChatColours.GetColourCode(ChatColours.ChatColour.Default));
+        builder.Append(GetText());
         return builder.ToString();
     }
 }

@@ -23,13 +23,13 @@ using Svelto.IoC;
             set { _localization = value; }
         }
 
-        private Node _rootN;
+        private Node _root;
         private string _originalString;
-        private List<int> _index = new List<int>();
-        private List<int> _length = new List<int>();
+        private List<int> _matchStarts = new List<int>();
+        private List<int> _matchEnds = new List<int>();
 
         private List<TwoDimensionKey> _rules = new List<TwoDimensionKey>();
-        private List<char> _deletedLett = new List<char>();
+        private List<char> _deletedLetters = new List<char>();
 
         private bool _active = true;
         private bool _loaded;
@@ -90,9 +90,9 @@ using Svelto.IoC;
             // The tree and lists are cleared first, so loading another language replaces the
             // previous data instead of merging with it.
             ResetParser();
-            ReadAA(wordsFile);
-            ReadDD(rulesFile);
-            ReadDel(deletedFile);
+            ReadWords(wordsFile);
+            ReadRules(rulesFile);
+            ReadDeletedLetters(deletedFile);
         }
 
         private void OnFilterToggled(bool active)
@@ -107,26 +107,26 @@ using Svelto.IoC;
         
         private void ResetParser()
         {
-            _rootN = null;
-            _rootN = new Node('r');
+            _root = null;
+            _root = new Node('r');
             _originalString = string.Empty;
-            _index.Clear();
-            _length.Clear();
+            _matchStarts.Clear();
+            _matchEnds.Clear();
 
             _rules.Clear();
-            _deletedLett.Clear();
+            _deletedLetters.Clear();
         }
 
-        private void ReadAA(TextAsset file)
+        private void ReadWords(TextAsset file)
         {
             char[] split = { '\n', ',', '\r' };
             // Words may be separated by newlines, commas or carriage returns, and empty entries
             // are dropped.
             var stringlines = new List<string>(file.text.Split(split, System.StringSplitOptions.RemoveEmptyEntries));
-            AddwordCase(stringlines);
+            AddWords(stringlines);
         }
 
-        private void ReadDD(TextAsset file)
+        private void ReadRules(TextAsset file)
         {
             if(file != null)
             {
@@ -145,7 +145,7 @@ using Svelto.IoC;
             }
         }
 
-        private void ReadDel(TextAsset file)
+        private void ReadDeletedLetters(TextAsset file)
         {
             if(file != null)
             {
@@ -155,16 +155,16 @@ using Svelto.IoC;
                 {
                     // Only the first character of each line is used. Empty lines were already
                     // removed by the split.
-                    _deletedLett.Add(line[0]);
+                    _deletedLetters.Add(line[0]);
                 }
             }
         }
         
-        private void AddwordCase(List<string> wordList)
+        private void AddWords(List<string> wordList)
         {
             foreach (string word in wordList)
             {
-                Node current = _rootN;
+                Node current = _root;
                 for (int letter = 0; letter < word.Length; letter++)
                 {
                     // A word that is a prefix of an existing word only sets end on an existing
@@ -204,8 +204,8 @@ using Svelto.IoC;
             if (!_active || !_loaded)
                 return str;
 
-            _index.Clear();
-            _length.Clear();
+            _matchStarts.Clear();
+            _matchEnds.Clear();
             _originalString = str;
             // Matching runs on the lower-cased copy, but the recorded positions are applied to the
             // original text.
@@ -219,7 +219,7 @@ using Svelto.IoC;
             for (int pointer = 0; pointer < str.Length; pointer++)
             {
                 // A search starts at every position, so overlapping matches are all recorded.
-                NormalSearch(ref str, pointer, pointer, false, _rootN, 0);
+                NormalSearch(ref str, pointer, pointer, false, _root, 0);
             }
         }
 
@@ -241,7 +241,7 @@ using Svelto.IoC;
             // character.
             if (pointer == 0 && !canStart)
             {
-                Node n = _rootN.nodeList.Find(Predicate);
+                Node n = _root.nodeList.Find(IsSpaceNode);
                 if (n != null)
                 {
                     NormalSearch(ref str, 0, 0, true, n, count);
@@ -270,7 +270,7 @@ using Svelto.IoC;
 
             // Once a match has begun, characters from the deleted list are skipped without
             // advancing in the trie. A listed '.' would let "c.a.t" match "cat".
-            if (_deletedLett.Contains(ch) && canStart)
+            if (_deletedLetters.Contains(ch) && canStart)
             {
                 NormalSearch(ref str, pointer + 1, startpos, canStart, prenode, count);
             }
@@ -285,8 +285,8 @@ using Svelto.IoC;
                     {
                         if (prenode.end)
                         {
-                            _index.Add(startpos);
-                            _length.Add(pointer);
+                            _matchStarts.Add(startpos);
+                            _matchEnds.Add(pointer);
                         }
                         NormalSearch(ref str, pointer + 1, startpos, canStart, prenode, count);
                     }
@@ -308,8 +308,8 @@ using Svelto.IoC;
                 temp.Add(node);
                 if (pointer > 0 && ch == str[pointer - 1] && prenode.end)
                 {
-                    _index.Add(startpos);
-                    _length.Add(pointer);
+                    _matchStarts.Add(startpos);
+                    _matchEnds.Add(pointer);
                     NormalSearch(ref str, pointer + 1, startpos, canStart, prenode, count);
                 }
             }
@@ -328,8 +328,8 @@ using Svelto.IoC;
                 {
                     // _length holds the inclusive end position, not a length. ApplyChange turns it
                     // into a length.
-                    _index.Add(startpos);
-                    _length.Add(pointer);
+                    _matchStarts.Add(startpos);
+                    _matchEnds.Add(pointer);
                 }
                 NormalSearch(ref str, pointer + 1, startpos, canStart, n, count);
             }
@@ -338,15 +338,15 @@ using Svelto.IoC;
         private string ApplyChange(char newLetter = '\0')
         {
             string newString = _originalString;
-            for(int i = 0; i < _index.Count; i++)
+            for(int i = 0; i < _matchStarts.Count; i++)
             {
                 // The end is inclusive, so start 2 and end 4 mask 3 characters.
-                int length = _length[i] - _index[i] + 1;
+                int length = _matchEnds[i] - _matchStarts[i] + 1;
                 if (length > _originalString.Length)
                     length = _originalString.Length;
                 if (length <= 0)
                     continue;
-                newString = newString.Remove(_index[i], length);
+                newString = newString.Remove(_matchStarts[i], length);
                 string replace;
                 if (newLetter == '\0')
                     replace = new string('~', length );
@@ -354,7 +354,7 @@ using Svelto.IoC;
                     replace = new string(newLetter, length);
                 // Each replacement has the same length as the text it removes, so positions
                 // recorded for later matches stay valid.
-                newString = newString.Insert(_index[i], replace);
+                newString = newString.Insert(_matchStarts[i], replace);
             }
 
             // With the default '~' mask, every occurrence of a fixed table string is then removed,
@@ -365,7 +365,7 @@ using Svelto.IoC;
             return newString;
         }
 
-        private static bool Predicate(Node obj)
+        private static bool IsSpaceNode(Node obj)
         {
             return obj.key.Equals(' ');
         }

@@ -16,7 +16,7 @@ internal abstract class PropertyKey
 
 	public abstract bool __nfe8d7039a5eacc10ebf4fa0d();
 
-	public string qad()
+	public string GetText()
 	{
 		return text;
 	}

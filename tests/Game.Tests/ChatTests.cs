@@ -121,8 +121,8 @@ namespace Game.Tests
 			IChatChannel platoon = registry.FindPlatoonChannel();
 			ChatChannel stray = registry.CreateChannel("battle", ComponentRef.Battle);
 
-			registry.RequestJoinChannel(platoon);
-			registry.RequestJoinChannel(stray);
+			registry.LeaveChannel(platoon);
+			registry.LeaveChannel(stray);
 			Assert.Equal(3, registry.GetChannelCount());
 			GameStart.RunFrames(2);
 
