@@ -4,12 +4,12 @@
 internal struct CubeReward
 {
 	public string Name;
-	public uint Id;
+	public uint Count;
 	public Loot.CubeRarity Rarity;
 
 	public CubeReward(uint count, Loot.CubeRarity rarity, string name)
 	{
-		Id = count;
+		Count = count;
 		Rarity = rarity;
 		Name = name;
 	}

@@ -141,8 +141,8 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 		container.Bind<IPremiumExpiryEvents>().AsSingle<PremiumTracker>();
 		container.Bind<IDataStorage>().AsSingle<DataStorage>();
 		container.Bind<IPopupFactory>().AsSingle<PopupFactory>();
-		container.Bind<xm>().AsSingle<VolumeSettings>();
-		container.Bind<dnm>().AsSingle<VolumeController>();
+		container.Bind<IVolumeSettings>().AsSingle<VolumeSettings>();
+		container.Bind<IReleasable>().AsSingle<VolumeController>();
 		container.BindSelf<VolumeController>();
 		container.BindSelf<VolumeChangedEvent>();
 		container.BindSelf<SubmissionTracker>();
@@ -223,7 +223,7 @@ internal sealed partial class GameCompositionRoot : ICompositionRoot
 	public void OnContextDestroyed()
 	{
 		notifier.NotifyFrameworkDeinitialized();
-		container.Build<dnm>().Release();
+		container.Build<IReleasable>().Release();
 		container.Build<ICubeWorld>().ClearWorld();
 		Object.Destroy(garageMachine);
 		Object.Destroy(audioGroups);

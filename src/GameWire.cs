@@ -406,11 +406,11 @@ internal interface IGuiStateProvider : Svelto.ES.Legacy.IComponent
     bool IsGuiVisible();
     bool IsTopBarVisible();
     bool IsShortCutsVisible();
-    HudStyle GetAnchorElement();
-    PlayerSession GetGuiModel();
-    bool IsGuiBlocked();
+    HudStyle GetHudStyle();
+    PlayerSession Show();
+    bool TryClose();
     void SetGuiBlocked(bool p0);
-    bool IsTutorialActive();
+    bool IsActive();
 }
 
 internal interface IIntPairReadable
@@ -475,9 +475,9 @@ internal interface IFloatHolder
 internal struct ConnectionFlags
 {
     public bool IsConnected;
-    public uint FirstPeerId;
-    public uint SecondPeerId;
-    public uint ThirdPeerId;
+    public uint Level;
+    public uint UnlockedCpu;
+    public uint PreviousLevel;
 }
 
 internal interface IFloatReadable

@@ -21,9 +21,9 @@ internal sealed class GetCPULevelUpDetails : WebServiceRequest<ConnectionFlags>
 		return new ConnectionFlags
 		{
 			IsConnected = (bool)response.Parameters[1],
-			FirstPeerId = Convert.ToUInt32(response.Parameters[2]),
-			SecondPeerId = Convert.ToUInt32(response.Parameters[3]),
-			ThirdPeerId = Convert.ToUInt32(response.Parameters[4])
+			Level = Convert.ToUInt32(response.Parameters[2]),
+			UnlockedCpu = Convert.ToUInt32(response.Parameters[3]),
+			PreviousLevel = Convert.ToUInt32(response.Parameters[4])
 		};
 	}
 }

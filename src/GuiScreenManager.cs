@@ -152,7 +152,7 @@ internal sealed class GuiScreenManager : IGuiScreenManager, IModalEventSource, I
 	bool Leave()
 	{
 		IGuiStateProvider leaving = GetScreen(current);
-		return leaving == null || leaving.IsGuiBlocked();
+		return leaving == null || leaving.TryClose();
 	}
 
 	void ChangeTo(GuiScreens screen)
@@ -160,8 +160,8 @@ internal sealed class GuiScreenManager : IGuiScreenManager, IModalEventSource, I
 		current = screen;
 		IGuiStateProvider entering = GetScreen(screen);
 		if (entering != null)
-			entering.GetGuiModel();
-		Styles.ApplyWorldSwitch(entering != null ? entering.GetAnchorElement() : HudStyle.None);
+			entering.Show();
+		Styles.ApplyStyle(entering != null ? entering.GetHudStyle() : HudStyle.None);
 		onChanged();
 		onScreenChanged(screen);
 	}

@@ -54,7 +54,7 @@ internal sealed class LeagueScreenComponent : Svelto.ES.Legacy.IComponent, IGuiS
       return ShortCutMode.OnlyGUINoSwitching;
     }
 
-    public HudStyle GetAnchorElement() {
+    public HudStyle GetHudStyle() {
       return HudStyle.None;
     }
 
@@ -77,17 +77,17 @@ internal sealed class LeagueScreenComponent : Svelto.ES.Legacy.IComponent, IGuiS
     /// <summary>
     /// Every call that touches _screen requires SetScreen to have been called first.
     /// </summary>
-    public bool IsTutorialActive() {
+    public bool IsActive() {
       return this._screen.IsActive();
     }
 
-    public bool IsGuiBlocked() {
+    public bool TryClose() {
       // Querying this hides the screen as a side effect and always reports true.
       this._screen.Hide();
       return true;
     }
 
-    public PlayerSession GetGuiModel() {
+    public PlayerSession Show() {
       // Shows the screen as a side effect, and the model returned is always PlayerSession.None.
       this._screen.Show();
       return PlayerSession.None;

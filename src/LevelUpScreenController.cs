@@ -136,7 +136,7 @@ internal sealed class LevelUpScreenController :
         return false;
     }
 
-    public HudStyle GetAnchorElement()
+    public HudStyle GetHudStyle()
     {
         return HudStyle.None;
     }
@@ -145,11 +145,11 @@ internal sealed class LevelUpScreenController :
     /// Building the model starts the unlocked-screen display, and the ticking starts only after
     /// that display calls back. The CPU value shown is the last one OnCpuChanged received.
     /// </summary>
-    public PlayerSession GetGuiModel()
+    public PlayerSession Show()
     {
         this.levelUpWidget.ShowCPUOnlyUnlockedScreen(
             this.cpuValue,
-            this.levelUpData.SecondPeerId,
+            this.levelUpData.UnlockedCpu,
             () =>
             {
                 this.levelUpWidget.StartCpuTicking(
@@ -166,9 +166,9 @@ internal sealed class LevelUpScreenController :
     /// While the widget is active, the block lifts only when TryHide reports that hiding has
     /// completed. With no active widget, the GUI stays blocked.
     /// </summary>
-    public bool IsGuiBlocked()
+    public bool TryClose()
     {
-        if (this.IsTutorialActive())
+        if (this.IsActive())
         {
             return this.TryHide();
         }
@@ -176,7 +176,7 @@ internal sealed class LevelUpScreenController :
         return true;
     }
 
-    public bool IsTutorialActive()
+    public bool IsActive()
     {
         if (this.levelUpWidget == null)
         {
@@ -199,7 +199,7 @@ internal sealed class LevelUpScreenController :
     {
         if (this.levelUpData.IsConnected)
         {
-            this.levelUpWidget.SetLevelNumber(this.levelUpData.FirstPeerId);
+            this.levelUpWidget.SetLevelNumber(this.levelUpData.Level);
             this.Navigator.ShowScreen(GuiScreens.LevelUpScreen);
             return true;
         }
@@ -221,7 +221,7 @@ internal sealed class LevelUpScreenController :
                 this.levelUpData = response;
                 if (this.levelUpData.IsConnected)
                 {
-                    CPULevelUpDataModel model = new CPULevelUpDataModel(this.levelUpData.FirstPeerId, this.levelUpData.ThirdPeerId);
+                    CPULevelUpDataModel model = new CPULevelUpDataModel(this.levelUpData.Level, this.levelUpData.PreviousLevel);
                     this.ContainerBuilder.Build<ShowLevelUpCommand>().Inject(ref model).Execute();
                 }
 

@@ -79,7 +79,7 @@ using Svelto.IoC;
             return false;
         }
 
-        public HudStyle GetAnchorElement()
+        public HudStyle GetHudStyle()
         {
             return HudStyle.Auto;
         }
@@ -96,7 +96,7 @@ using Svelto.IoC;
             SetPauseMenu(widget as PauseMenuWidgetMothership);
         }
 
-        public PlayerSession GetGuiModel()
+        public PlayerSession Show()
         {
             PauseMenuWidgetMothership.PauseMenuStyle style;
 
@@ -121,7 +121,7 @@ using Svelto.IoC;
         /// <summary>
         /// This call hides the menu and releases focus as a side effect, then always reports true.
         /// </summary>
-        public bool IsGuiBlocked()
+        public bool TryClose()
         {
             _widget.Hide();
             MenuVisibility.SetValue(false);
@@ -129,7 +129,7 @@ using Svelto.IoC;
             return true;
         }
 
-        public bool IsTutorialActive()
+        public bool IsActive()
         {
             // Returns false while no widget has been assigned.
             if (_widget == null)

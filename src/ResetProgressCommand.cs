@@ -11,7 +11,7 @@ sealed class ResetProgressCommand : ICommand
     public ProgressStorage Progress { private get; set; }
 
     [Inject]
-    public FeatureFlags SessionHandler { private get; set; }
+    public FeatureFlags Flags { private get; set; }
 
     /// <summary>
     /// Clears the stored progress first, then records that a reset happened.
@@ -19,6 +19,6 @@ sealed class ResetProgressCommand : ICommand
     public void Execute()
     {
         Progress.ResetProgress();
-        SessionHandler.SetProgressReset(true);
+        Flags.SetProgressReset(true);
     }
 }

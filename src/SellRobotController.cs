@@ -29,7 +29,7 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     }
     private ICubeWorld _garageState;
     [Svelto.IoC.Inject]
-    internal IModalEventSource Ticker {
+    internal IModalEventSource ModalEvents {
       private get {
         return this._modalEvents;
       }
@@ -39,7 +39,7 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     }
     private IModalEventSource _modalEvents;
     [Svelto.IoC.Inject]
-    internal TextEventSource LoadingScreen {
+    internal TextEventSource Garage {
       private get {
         return this._garage;
       }
@@ -49,7 +49,7 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     }
     private TextEventSource _garage;
     [Svelto.IoC.Inject]
-    internal LoadingScreenController Notifier {
+    internal LoadingScreenController LoadingOverlay {
       private get {
         return this._loadingOverlay;
       }
@@ -61,11 +61,11 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
 
     void IDependencyInjectable.OnDependenciesInjected() {
       // Any modal event closes the dialog.
-      this.Ticker.AddListener(new Action(this.CloseDialog));
+      this.ModalEvents.AddListener(new Action(this.CloseDialog));
     }
 
     public void OnFrameworkDestroyed() {
-      this.Ticker.RemoveListener(new Action(this.CloseDialog));
+      this.ModalEvents.RemoveListener(new Action(this.CloseDialog));
     }
 
     public void SetDialog(SellRobotDialog dialog) {
@@ -92,15 +92,15 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     }
 
     private void OnSellFailed(Svelto.ServiceLayer.ServiceBehaviour behaviour) {
-      this.Notifier.Hide();
+      this.LoadingOverlay.Hide();
       this._dialog.gameObject.SetActive(false);
       ErrorReporter.Report(behaviour);
       Utility.Console.Log(StringTable2.GetString(462358700));
       // The garage is refreshed and the selection reset even on failure, since GarageState was
       // reset before the request.
-      this.LoadingScreen.RefreshGarage(new Action(() => {
-        this.LoadingScreen.ResetSelection();
-        this.LoadingScreen.UpdateDisplay();
+      this.Garage.RefreshGarage(new Action(() => {
+        this.Garage.ResetSelection();
+        this.Garage.UpdateDisplay();
       }));
     }
 
@@ -114,22 +114,22 @@ internal sealed class SellRobotController : IWaitForFrameworkDestruction, IDepen
     private void OnSellRequested() {
       // The indicator is shown and the garage locked before the request. Both success and failure
       // hide the indicator.
-      this.Notifier.Show(StringTable2.GetString(462373135));
-      this.LoadingScreen.Lock();
+      this.LoadingOverlay.Show(StringTable2.GetString(462373135));
+      this.Garage.Lock();
       this.GarageState.ClearWorld();
       ISellRobotRequest sellRequest = this.RequestFactory.Create<ISellRobotRequest, uint>(this._robotId);
       sellRequest.SetAnswer(new Svelto.ServiceLayer.ServiceAnswer<uint>(new Action<uint>(soldRobotId => {
-        this.Notifier.Hide();
+        this.LoadingOverlay.Hide();
         this._dialog.gameObject.SetActive(false);
         Utility.Console.Log(StringTable2.GetString(462358687));
         // The sold robot is removed from the display only after the garage refresh has completed.
-        this.LoadingScreen.RefreshGarage(new Action(this.OnGarageRefreshed));
+        this.Garage.RefreshGarage(new Action(this.OnGarageRefreshed));
       }), new Action<Svelto.ServiceLayer.ServiceBehaviour>(this.OnSellFailed)));
       sellRequest.Execute();
     }
 
     private void OnGarageRefreshed() {
-      this.LoadingScreen.RemoveRobot(this._robotId);
-      this.LoadingScreen.UpdateDisplay();
+      this.Garage.RemoveRobot(this._robotId);
+      this.Garage.UpdateDisplay();
     }
 }

@@ -3,9 +3,9 @@
 /// </summary>
 internal interface StatsUpdateRegistry
 {
-    void ApplyWorldSwitch(HudStyle style);
+    void ApplyStyle(HudStyle style);
 
-    void AddTeamMember(IKillStatsListener member);
+    void AddView(IKillStatsListener member);
 
-    void RemoveTeamMember(IKillStatsListener member);
+    void RemoveView(IKillStatsListener member);
 }

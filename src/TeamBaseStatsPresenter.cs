@@ -81,7 +81,7 @@ internal sealed class TeamBaseStatsPresenter : Svelto.Context.IWaitForFrameworkD
     public void OnFrameworkDestroyed()
     {
         // Undoes the registration made in AttachStatsView.
-        ViewRegistry.RemoveTeamMember(this);
+        ViewRegistry.RemoveView(this);
     }
 
     public void SetStyle(HudStyle style)
@@ -99,7 +99,7 @@ internal sealed class TeamBaseStatsPresenter : Svelto.Context.IWaitForFrameworkD
         // The view must be attached before any stats arrive, since the update handlers use it
         // without a null check.
         _statsView = view;
-        ViewRegistry.AddTeamMember(this);
+        ViewRegistry.AddView(this);
     }
 
     public void UpdateOwnTeamStats(float value)

@@ -91,7 +91,7 @@ internal sealed class TeamDeathmatchStatsPresenter : IWaitForFrameworkDestructio
             _view.SetKillLimit(_killLimit);
 
         // Registers for stats only once a view exists, since ApplyKillStats writes to _view.
-        StatsRegistry.AddTeamMember(this);
+        StatsRegistry.AddView(this);
     }
 
     void IDependencyInjectable.OnDependenciesInjected()
@@ -101,7 +101,7 @@ internal sealed class TeamDeathmatchStatsPresenter : IWaitForFrameworkDestructio
 
     public void OnFrameworkDestroyed()
     {
-        StatsRegistry.RemoveTeamMember(this);
+        StatsRegistry.RemoveView(this);
     }
 
     #endregion IEngine

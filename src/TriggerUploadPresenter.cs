@@ -43,16 +43,16 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
         rarityRequest.Execute();
 
         // Keeps the local submission count in step when a submission is removed.
-        ProcessRunner.AddListener(OnSubmissionRemoved);
+        Submissions.AddListener(OnSubmissionRemoved);
     }
 
-    [Inject] internal TextEventSource UploadQuota { private get; set; }
+    [Inject] internal TextEventSource Garage { private get; set; }
     [Inject] internal IServiceRequestFactory ServiceRequestFactory { private get; set; }
-    [Inject] internal LoadingScreenController UploadNotifier { private get; set; }
-    [Inject] internal SubmissionTracker ProcessRunner { private get; set; }
-    [Inject] internal LockedCubesDialog UploadBatcher { private get; set; }
+    [Inject] internal LoadingScreenController LoadingOverlay { private get; set; }
+    [Inject] internal SubmissionTracker Submissions { private get; set; }
+    [Inject] internal LockedCubesDialog LockedCubes { private get; set; }
     [Inject] internal LongEventSource UploadGate { private get; set; }
-    [Inject] internal RobotValidator CubeTypeProvider { private get; set; }
+    [Inject] internal RobotValidator Validator { private get; set; }
     [Inject] internal CubeStatsCache CubeStatsProvider { private get; set; }
     [Inject] internal CubeTypeDatabase ItemDataProvider { private get; set; }
     [Inject] internal CubeEventSource CubeCollection { private get; set; }
@@ -88,7 +88,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
     void TryUpload()
     {
         // An active upload id of 0 means no upload is in progress.
-        bool hasActiveUpload = UploadQuota.GetActiveUploadId() != 0;
+        bool hasActiveUpload = Garage.GetActiveUploadId() != 0;
         if (hasActiveUpload)
         {
             _triggerUploadView.ShowUploadError(StringTableBase<StringTable>.Instance.GetString(StringTable2.Get(462373940)));
@@ -103,7 +103,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
             return;
         }
 
-        RobotValidator.ValidationState state = CubeTypeProvider.Validate();
+        RobotValidator.ValidationState state = Validator.Validate();
         if (state == RobotValidator.ValidationState.Empty)
         {
             _triggerUploadView.ShowUploadError(StringTableBase<StringTable>.Instance.GetString(StringTable2.Get(462371720)));
@@ -119,7 +119,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
         List<CubeReward> cubesNotInCrates = GetCubesNotInCrates();
         if (cubesNotInCrates.Count > 0)
         {
-            UploadBatcher.Show(cubesNotInCrates);
+            LockedCubes.Show(cubesNotInCrates);
             return;
         }
 
@@ -145,14 +145,14 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
             bool canAfford = uploadFee <= balance;
 
             // Earnings shown use the marked-up cost: 1150 with 0.5 gives 575.
-            _submissionView.Show(UploadQuota.GetRobotName(), _thumbnail, (uint)Math.Ceiling(buildCost * _earningsRatio), uploadFee, canAfford);
+            _submissionView.Show(Garage.GetRobotName(), _thumbnail, (uint)Math.Ceiling(buildCost * _earningsRatio), uploadFee, canAfford);
         });
     }
 
     void OnUploadConfirmed(string name, string description)
     {
-        UploadNotifier.Show(StringTable2.Get(462373135));
-        var dependency = new RobotUploadDependency((int)UploadQuota.GetRobotId(), name, description, _thumbnail);
+        LoadingOverlay.Show(StringTable2.Get(462373135));
+        var dependency = new RobotUploadDependency((int)Garage.GetRobotId(), name, description, _thumbnail);
         var request = ServiceRequestFactory.Create<IUploadRobotRequest, RobotUploadDependency>(dependency);
         request.SetAnswer(new ServiceAnswer<bool>(OnUploadResult, OnUploadFailed));
         request.Execute();
@@ -179,13 +179,13 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
             string button = StringTableBase<StringTable>.Instance.GetString(StringTable2.Get(462407479));
             ErrorReporter.ShowErrorDialog(new ErrorDialogData(title, body, button), null, true);
         }
-        UploadNotifier.Hide();
+        LoadingOverlay.Hide();
         UploadGate.SetListener(null);
     }
 
     void OnUploadFailed(ServiceBehaviour behaviour)
     {
-        UploadNotifier.Hide();
+        LoadingOverlay.Hide();
         UploadGate.SetListener(null);
         ErrorReporter.Report(behaviour);
     }
@@ -212,7 +212,7 @@ internal sealed class TriggerUploadPresenter : IDependencyInjectable
                 {
                     CubeReward reward = rewardsByType[cubeType];
                     // CubeReward is copied out, changed and written back, so it is a value type.
-                    reward.Id++;
+                    reward.Count++;
                     rewardsByType[cubeType] = reward;
                 }
                 else

@@ -6,16 +6,16 @@ using System.IO;
 /// </summary>
 internal sealed class ViewportSerializer : BinarySerializable
 {
-    public ViewportRect Viewport;
+    public ViewportRect Settings;
 
     public ViewportSerializer(int crateSubscription, int specialEffects, float musicVolume, float sfxVolume)
     {
-        this.Viewport = new ViewportRect(crateSubscription, specialEffects, musicVolume, sfxVolume);
+        this.Settings = new ViewportRect(crateSubscription, specialEffects, musicVolume, sfxVolume);
     }
 
     public ViewportSerializer(ViewportRect settings)
     {
-        this.Viewport = settings;
+        this.Settings = settings;
     }
 
     public ViewportSerializer(byte[] binary)
@@ -32,10 +32,10 @@ internal sealed class ViewportSerializer : BinarySerializable
             {
                 // Field order here is the wire format; Deserialize reads the same four values in
                 // the same order, so a reorder on one side must be mirrored on the other.
-                binaryWriter.Write(Viewport.CrateSubscription);
-                binaryWriter.Write(Viewport.SpecialEffects);
-                binaryWriter.Write(Viewport.MusicVolume);
-                binaryWriter.Write(Viewport.SfxVolume);
+                binaryWriter.Write(Settings.CrateSubscription);
+                binaryWriter.Write(Settings.SpecialEffects);
+                binaryWriter.Write(Settings.MusicVolume);
+                binaryWriter.Write(Settings.SfxVolume);
                 // ToArray copies the stream contents, so the returned buffer stays valid after the
                 // writer and stream are disposed.
                 result = memoryStream.ToArray();
@@ -56,7 +56,7 @@ internal sealed class ViewportSerializer : BinarySerializable
                 int specialEffects = binaryReader.ReadInt32();
                 float musicVolume = binaryReader.ReadSingle();
                 float sfxVolume = binaryReader.ReadSingle();
-                this.Viewport = new ViewportRect(crateSubscription, specialEffects, musicVolume, sfxVolume);
+                this.Settings = new ViewportRect(crateSubscription, specialEffects, musicVolume, sfxVolume);
             }
         }
     }

@@ -2,7 +2,7 @@
 /// Applies stored volumes to three Fabric groups, or stores the groups' current volumes when
 /// nothing is saved yet.
 /// </summary>
-internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitialization, dnm
+internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitialization, IReleasable
 {
     private Fabric.GroupComponent firstGroup;
 
@@ -10,7 +10,7 @@ internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitial
 
     private Fabric.GroupComponent thirdGroup;
 
-    private xm volumeSource;
+    private IVolumeSettings volumeSource;
 
     private VolumeChangedEvent volumeChangedEvent;
 
@@ -24,7 +24,7 @@ internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitial
     }
 
     [Svelto.IoC.Inject]
-    internal xm VolumeSource
+    internal IVolumeSettings VolumeSource
     {
         private get
         {
@@ -65,25 +65,25 @@ internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitial
     private void ApplyVolumes()
     {
         // Registered before the initial read, so later volume changes reach the groups too.
-        VolumeSource.llq((float first, float second, float third) =>
+        VolumeSource.AddVolumesListener((float first, float second, float third) =>
             {
                 firstGroup.Volume = first;
                 secondGroup.Volume = second;
                 thirdGroup.Volume = third;
             });
 
-        if (VolumeSource.llw())
+        if (VolumeSource.HasStoredVolumes())
         {
-            firstGroup.Volume = VolumeSource.llx();
-            secondGroup.Volume = VolumeSource.lly();
-            thirdGroup.Volume = VolumeSource.llz();
+            firstGroup.Volume = VolumeSource.GetFirstVolume();
+            secondGroup.Volume = VolumeSource.GetSecondVolume();
+            thirdGroup.Volume = VolumeSource.GetThirdVolume();
             // Only the first two volumes are raised, whether loaded or stored.
             VolumeChangedEvent.Raise(firstGroup.Volume, secondGroup.Volume);
         }
         else
         {
             // Nothing stored yet: the groups' current volumes become the stored values.
-            VolumeSource.lls(firstGroup.Volume, secondGroup.Volume, thirdGroup.Volume);
+            VolumeSource.SetVolumes(firstGroup.Volume, secondGroup.Volume, thirdGroup.Volume);
             VolumeChangedEvent.Raise(firstGroup.Volume, secondGroup.Volume);
         }
     }
@@ -92,7 +92,7 @@ internal sealed class VolumeController : Svelto.Context.IWaitForFrameworkInitial
     {
         if (VolumeSource != null)
         {
-            VolumeSource.lma();
+            VolumeSource.ClearListeners();
         }
     }
 }

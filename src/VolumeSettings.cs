@@ -5,37 +5,37 @@ using UnityEngine;
 /// Keeps the three audio volumes in the player's preferences; storing them tells the listeners.
 /// Volumes are clamped to 0..1.
 /// </summary>
-internal sealed class VolumeSettings : xm
+internal sealed class VolumeSettings : IVolumeSettings
 {
 	static readonly string[] keys = { "Volume1", "Volume2", "Volume3" };
 	Action<float, float, float> listeners;
 
-	public void llq(Action<float, float, float> listener)
+	public void AddVolumesListener(Action<float, float, float> listener)
 	{
 		listeners += listener;
 	}
 
-	public bool llw()
+	public bool HasStoredVolumes()
 	{
 		return PlayerPrefs.HasKey(keys[0]);
 	}
 
-	public float llx()
+	public float GetFirstVolume()
 	{
 		return PlayerPrefs.GetFloat(keys[0]);
 	}
 
-	public float lly()
+	public float GetSecondVolume()
 	{
 		return PlayerPrefs.GetFloat(keys[1]);
 	}
 
-	public float llz()
+	public float GetThirdVolume()
 	{
 		return PlayerPrefs.GetFloat(keys[2]);
 	}
 
-	public void lls(float first, float second, float third)
+	public void SetVolumes(float first, float second, float third)
 	{
 		first = Mathf.Clamp01(first);
 		second = Mathf.Clamp01(second);
@@ -47,7 +47,7 @@ internal sealed class VolumeSettings : xm
 			listeners(first, second, third);
 	}
 
-	public void lma()
+	public void ClearListeners()
 	{
 		listeners = null;
 	}

@@ -323,10 +323,10 @@ namespace Game.Tests
 			Assert.Equal("2", GameObject.Find("OtherKills").GetComponent<UILabel>().text);
 			Assert.True(GameObject.Find("NextTeamWins").activeSelf);
 
-			battle.Get<StatsUpdateRegistry>().ApplyWorldSwitch(HudStyle.Hidden);
+			battle.Get<StatsUpdateRegistry>().ApplyStyle(HudStyle.Hidden);
 			Assert.Null(GameObject.Find("TeamBaseStats"));
 			Assert.NotNull(GameObject.Find("TeamDeathmatchStats"));
-			battle.Get<StatsUpdateRegistry>().ApplyWorldSwitch(HudStyle.HideAll);
+			battle.Get<StatsUpdateRegistry>().ApplyStyle(HudStyle.HideAll);
 			Assert.Null(GameObject.Find("TeamDeathmatchStats"));
 			battle.End();
 		}

@@ -126,7 +126,7 @@ namespace Game.Tests
 			locked.Click();
 			CubeReward reward = Assert.Single(game3.Get<LockedCubesDialog>().shown);
 			Assert.Equal(Loot.CubeRarity.Epic, reward.Rarity);
-			Assert.Equal(1u, reward.Id);
+			Assert.Equal(1u, reward.Count);
 			Assert.Null(locked.submission.robotName);
 			PhotonSessionState.CubeRarities = null;
 			UnityEngine.Object.Destroy(game3.Scene);
@@ -318,7 +318,7 @@ namespace Game.Tests
 			Assert.Contains("league 2, stars 3", game.Log);
 			IGuiScreenManager screens = game.Get<IGuiScreenManager>();
 			screens.ShowScreen(GuiScreens.LeagueScreen);
-			Assert.True(league.IsTutorialActive());
+			Assert.True(league.IsActive());
 			screens.HideCurrentScreen();
 			Assert.False(screen.IsActive());
 		}
@@ -390,7 +390,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { 0.3f, 1f }, raised);
 			Assert.Equal(0.3f, PlayerPrefs.GetFloat("Volume1"));
 
-			game.Get<xm>().lls(2f, -1f, 0.5f);
+			game.Get<IVolumeSettings>().SetVolumes(2f, -1f, 0.5f);
 			Assert.Equal(new[] { 1f, 0f, 0.5f }, new[] { music.Volume, effects.Volume, voice.Volume });
 			VolumeController again = game.Root.Container.Inject(new VolumeController());
 			Fabric.GroupComponent[] groups = { audio.AddComponent<Fabric.GroupComponent>(), audio.AddComponent<Fabric.GroupComponent>(), audio.AddComponent<Fabric.GroupComponent>() };
@@ -406,7 +406,7 @@ namespace Game.Tests
 		{
 			byte[] bytes = new ViewportSerializer(1, 2, 0.5f, 0.25f).Serialize();
 			Assert.Equal(16, bytes.Length);
-			ViewportRect read = new ViewportSerializer(bytes).Viewport;
+			ViewportRect read = new ViewportSerializer(bytes).Settings;
 			Assert.Equal(new object[] { 1, 2, 0.5f, 0.25f }, new object[] { read.CrateSubscription, read.SpecialEffects, read.MusicVolume, read.SfxVolume });
 			Assert.Throws<System.IO.EndOfStreamException>(() => new ViewportSerializer(new byte[15]));
 		}
@@ -452,7 +452,7 @@ namespace Game.Tests
 		{
 			IGuiScreenManager screens = game.Get<IGuiScreenManager>();
 			BattleScreenTests.Listener hud = new BattleScreenTests.Listener();
-			game.Get<StatsUpdateRegistry>().AddTeamMember(hud);
+			game.Get<StatsUpdateRegistry>().AddView(hud);
 			screens.ShowScreen(GuiScreens.PauseMenu);
 			Assert.Equal(HudStyle.Auto, hud.style);
 			screens.HideCurrentScreen();
@@ -505,10 +505,10 @@ namespace Game.Tests
 			PauseMenuComponent pause = battle.Get<PauseMenuComponent>();
 			Assert.Equal(TopBarStyle.OffScreen, pause.GetTopBarStyle());
 			pause.OnButtonPressed(ButtonType.QuitGame);
-			Assert.True(pause.IsTutorialActive());
+			Assert.True(pause.IsActive());
 			pause.OnButtonPressed(ButtonType.Cancel);
 			pause.OnButtonPressed(ButtonType.ResumeGame);
-			Assert.False(pause.IsTutorialActive());
+			Assert.False(pause.IsActive());
 			Assert.Equal(GuiScreens.None, screens.GetCurrentScreen());
 
 			WeaponSwitchNotifier switches = battle.Get<WeaponSwitchNotifier>();
@@ -518,12 +518,12 @@ namespace Game.Tests
 
 			StatsUpdateRegistry styles = battle.Get<StatsUpdateRegistry>();
 			Listener first = new Listener(), second = new Listener();
-			styles.AddTeamMember(first);
+			styles.AddView(first);
 			Assert.Equal(HudStyle.None, first.style);
-			styles.ApplyWorldSwitch(HudStyle.Auto);
-			styles.AddTeamMember(second);
-			styles.RemoveTeamMember(first);
-			styles.ApplyWorldSwitch(HudStyle.None);
+			styles.ApplyStyle(HudStyle.Auto);
+			styles.AddView(second);
+			styles.RemoveView(first);
+			styles.ApplyStyle(HudStyle.None);
 			Assert.Equal(new[] { HudStyle.Auto, HudStyle.None }, new[] { first.style, second.style });
 			battle.End();
 		}

@@ -1,7 +1,7 @@
 /// <summary>
 /// Lets go of what it holds when the game shuts down.
 /// </summary>
-internal interface dnm
+internal interface IReleasable
 {
 	void Release();
 }
