@@ -2,7 +2,7 @@ using ExitGames.Client.Photon;
 using SocialServiceLayer.Photon;
 
 /// <summary>
-/// A module that handles one social event, by its id. Refresh drops the cached platoon invite, so
+/// A module that handles one social event, by its id. ClearPlatoonInvite drops the cached platoon invite, so
 /// the next look at it asks the server.
 /// </summary>
 internal abstract class SocialEventHandlerBase
