@@ -3,7 +3,7 @@
 /// </summary>
 internal sealed class BulletNode : Svelto.ECS.NodeWithID
 {
-    public abl bulletData;
+    public IBulletData bulletData;
 
-    public dda bulletEffect;
+    public IBulletEffect bulletEffect;
 }

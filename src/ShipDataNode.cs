@@ -5,11 +5,11 @@ using Svelto.ECS;
     /// </summary>
     internal sealed class ShipDataNode : NodeWithID
     {
-        public bpa    Body;
-        public li     Health;
-        public bcf    Weapon;
+        public IShipBody    Body;
+        public IShipHealth     Health;
+        public IShipWeapon    Weapon;
         public IFloatHolder    Owner;
         public IShieldOwner    Shield;
         public IFloatSettable    Engine;
-        public dqc    LauncherData;
+        public IShipLauncherData    LauncherData;
     }

@@ -30,7 +30,7 @@ internal sealed class TargetTracker
 
         m_shooterId = shooterId;
         
-        SetShotDirection(shotOrigin);
+        SetShotOrigin(shotOrigin);
         
         SetCurrentTimeFromRequestOnServer(currentServerTimeMs);
     }
@@ -40,7 +40,7 @@ internal sealed class TargetTracker
         return m_shotOrigin;
     }
 
-    void SetShotDirection(UnityEngine.Vector3 shotOrigin)
+    void SetShotOrigin(UnityEngine.Vector3 shotOrigin)
     {
         m_shotOrigin = shotOrigin;
     }
@@ -48,7 +48,7 @@ internal sealed class TargetTracker
     /// <summary>
     /// Returns the stored server request time, not a distance.
     /// </summary>
-    public float GetRange()
+    public float GetCurrentTimeMs()
     {
         return m_CurrentTimeMs;
     }

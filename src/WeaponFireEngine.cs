@@ -10,15 +10,15 @@ internal sealed class WeaponFireEngine : IEngine, INodesEngine, INodeEngine<INod
     private FireDispatcher _fireDispatcher;
     private Dictionary<int, DescriptorNodeHit> _nodes = new Dictionary<int, DescriptorNodeHit>();
     [Svelto.IoC.Inject]
-    internal DamageImpactSveltoEntitiesFactory Ballistics {
+    internal DamageImpactSveltoEntitiesFactory ImpactFactory {
       get {
-        return this._ballistics;
+        return this._impactFactory;
       }
       private set {
-        this._ballistics = value;
+        this._impactFactory = value;
       }
     }
-    private DamageImpactSveltoEntitiesFactory _ballistics;
+    private DamageImpactSveltoEntitiesFactory _impactFactory;
 
     public WeaponFireEngine(FireDispatcher fireDispatcher) {
       this._fireDispatcher = fireDispatcher;
@@ -49,7 +49,7 @@ internal sealed class WeaponFireEngine : IEngine, INodesEngine, INodeEngine<INod
         return;
       Vector3 visualForwardFromHardPoint = HardPointHelper.GetVisualForwardFromHardPoint(node._hardPointNodes);
       Vector3 hitPoint = hardPointHitInfo.GetHitPoint();
-      this.Ballistics.SpawnImpact(node, ref visualForwardFromHardPoint, ref hitPoint);
+      this.ImpactFactory.SpawnImpact(node, ref visualForwardFromHardPoint, ref hitPoint);
       node._hardpointSveltoDispatchers.GetDamageDispatcher().Dispatch<int>(ref ID);
       node._hardpointSveltoDispatchers.GetImpactDispatcher().Dispatch<int>(ref ID);
       node._hardpointSveltoDispatchers.GetEffectDispatcher().Dispatch<int>(ref ID);

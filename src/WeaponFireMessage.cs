@@ -7,8 +7,8 @@ internal sealed class WeaponFireMessage : BinarySerializable
 	public int PlayerId;
 	public Vector3 Origin;
 	public Vector3 Direction;
-	public bool IsAiming;
-	public bool IsTriggered;
+	public bool IsHardLockOn;
+	public bool IsSoftLockOn;
 	public TargetType Target;
 	public float Range;
 	public ItemDescriptor Weapon = new NoWeaponDescriptor(ItemCategory.NotAWeapon, ItemSize.NotAWeapon);
@@ -31,8 +31,8 @@ internal sealed class WeaponFireMessage : BinarySerializable
 		Weapon = weaponItemDescriptor;
 		Origin = bulletStart;
 		Direction = bulletDirection;
-		IsTriggered = softLockOn;
-		IsAiming = hardLockOn;
+		IsSoftLockOn = softLockOn;
+		IsHardLockOn = hardLockOn;
 		Range = weaponRange;
         Target = targetType;
 	}
@@ -42,8 +42,8 @@ internal sealed class WeaponFireMessage : BinarySerializable
         Weapon = weaponItemDescriptor;
         Origin = bulletStart;
         Direction = bulletDirection;
-        IsTriggered = softLockOn;
-        IsAiming = hardLockOn;
+        IsSoftLockOn = softLockOn;
+        IsHardLockOn = hardLockOn;
         Range = weaponRange;
         Target = targetType;
     }
@@ -75,8 +75,8 @@ internal sealed class WeaponFireMessage : BinarySerializable
 				byte lockOnMask = 0;
 				// Bit 0 holds IsTriggered and bit 1 holds IsAiming; Deserialize reads them in the
 				// same order.
-				lockOnMask |= (byte)(IsTriggered ? 1 : 0);
-				lockOnMask |= (byte)((IsAiming ? 1 : 0) << 1);
+				lockOnMask |= (byte)(IsSoftLockOn ? 1 : 0);
+				lockOnMask |= (byte)((IsHardLockOn ? 1 : 0) << 1);
 				//write out bitmask for lock on states
 				stream.WriteByte(lockOnMask);
 
@@ -110,8 +110,8 @@ internal sealed class WeaponFireMessage : BinarySerializable
 				Range = reader.ReadSingle();
 
 				byte lockOnMask = reader.ReadByte();
-				IsTriggered = ((lockOnMask & 1) != 0); 
-				IsAiming = ((lockOnMask >> 1 & 1) != 0);
+				IsSoftLockOn = ((lockOnMask & 1) != 0); 
+				IsHardLockOn = ((lockOnMask >> 1 & 1) != 0);
 
 				Target = (TargetType)reader.ReadByte();
 

@@ -7,5 +7,5 @@ internal sealed class WeaponShellNode : Svelto.ECS.NodeWithID
 
     public EntityGroup shellSource;
 
-    public IDamageable shellPool;
+    public IDamageable damageable;
 }

@@ -12,7 +12,7 @@ sealed class WeaponStateSnapshot : BinarySerializable
         public int amountOfNodes;
         public int amountOfModules;
         public float Spread;
-        public FasterList<Vector3> Tints = new FasterList<Vector3>();
+        public FasterList<Vector3> Directions = new FasterList<Vector3>();
         public FasterList<Vector3> Positions = new FasterList<Vector3>();
         public FasterList<bool> areHorizontal = new FasterList<bool>();
         public FasterList<bool> PrimaryFlags = new FasterList<bool>();
@@ -39,7 +39,7 @@ sealed class WeaponStateSnapshot : BinarySerializable
             amountOfNodes = nodes;
             amountOfModules = modules;
             Positions = positions;
-            Tints = directions;
+            Directions = directions;
             PrimaryFlags = primaryFlags;
             areHorizontal = areHorizontals;
             TargetTypes = targetTypes;
@@ -68,11 +68,11 @@ sealed class WeaponStateSnapshot : BinarySerializable
                         writer.Write(
                             FloatQuantizer.Compress(Positions[i].z, FloatQuantizer.QuantizationRange.Half16Bit));
                         writer.Write(
-                            FloatQuantizer.Compress(Tints[i].x, FloatQuantizer.QuantizationRange.Byte));
+                            FloatQuantizer.Compress(Directions[i].x, FloatQuantizer.QuantizationRange.Byte));
                         writer.Write(
-                            FloatQuantizer.Compress(Tints[i].y, FloatQuantizer.QuantizationRange.Byte));
+                            FloatQuantizer.Compress(Directions[i].y, FloatQuantizer.QuantizationRange.Byte));
                         writer.Write(
-                            FloatQuantizer.Compress(Tints[i].z, FloatQuantizer.QuantizationRange.Byte));
+                            FloatQuantizer.Compress(Directions[i].z, FloatQuantizer.QuantizationRange.Byte));
                         // Bit 0 holds the primary flag and bit 1 holds the horizontal flag. For
                         // example, primary and horizontal together give 0b11 = 3.
                         byte bitRailData = 0;
@@ -125,7 +125,7 @@ sealed class WeaponStateSnapshot : BinarySerializable
                         var targetType = (TargetType) reader.ReadByte();
 
                         Positions.Add(position);
-                        Tints.Add(direction);
+                        Directions.Add(direction);
                         PrimaryFlags.Add(isPrimary);
                         areHorizontal.Add(isHorizontal);
                         TargetTypes.Add(targetType);

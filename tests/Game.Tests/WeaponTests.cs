@@ -318,7 +318,7 @@ namespace Game.Tests
 			tracker.Evaluate(0.7f);
 
 			Assert.Equal(new[] { "acquired1", "1@0.1", "1@0.2", "lost1", "0@0.3", "0@0.4", "acquired1", "1@0.6", "lost1" }, heard);
-			Assert.Equal(1250f, tracker.GetRange());
+			Assert.Equal(1250f, tracker.GetCurrentTimeMs());
 			Assert.Equal(Vector3.one, tracker.GetPosition());
 		}
 
@@ -384,8 +384,8 @@ namespace Game.Tests
 
 			Assert.Equal(new Vector3(1.5f, -2.25f, 3f), back.Origin);
 			Assert.Equal(new Vector3(0f, 0.5f, -1f), back.Direction);
-			Assert.True(back.IsTriggered);
-			Assert.False(back.IsAiming);
+			Assert.True(back.IsSoftLockOn);
+			Assert.False(back.IsHardLockOn);
 			Assert.Equal(new object[] { 12, 150f, TargetType.FusionTower, ItemCategory.Ion, ItemSize.Mega }, new object[] { back.PlayerId, back.Range, back.Target, back.Weapon.itemCategory, back.Weapon.itemSize });
 			// Origins pack to 1/8192 steps within 4 units.
 			Assert.Equal(4096, FloatQuantizer.Compress(0.5f, FloatQuantizer.QuantizationRange.TQ3Q13));
@@ -420,7 +420,7 @@ namespace Game.Tests
 			WeaponStateSnapshot back = new WeaponStateSnapshot(bytes);
 			Assert.Equal(new Vector3(1f, 2f, 3f), back.Positions[0]);
 			Assert.Equal(new Vector3(-4f, 5.5f, 6f), back.Positions[1]);
-			Assert.Equal(Vector3.up, back.Tints[1]);
+			Assert.Equal(Vector3.up, back.Directions[1]);
 			Assert.Equal(new[] { true, false }, new[] { back.areHorizontal[0], back.areHorizontal[1] });
 			Assert.Equal(TargetType.TeamBase, back.TargetTypes[0]);
 			Assert.Equal(0.75f, back.Spread);

@@ -9,7 +9,7 @@ namespace Simulation.Hardware.Modules
 	/// sends.
 	/// </summary>
 	internal sealed class ModuleComponentImplementor : HardwareComponentImplementor, MovementState, ArmorState, ICollisionEvents,
-		CooldownState, IPowerConsumptionComponent, bpa, li, bcf, IFloatHolder, IShieldOwner, IFloatSettable, dqc, abl, dda
+		CooldownState, IPowerConsumptionComponent, IShipBody, IShipHealth, IShipWeapon, IFloatHolder, IShieldOwner, IFloatSettable, IShipLauncherData, IBulletData, IBulletEffect
 	{
 		public float power = 20f;
 		public float scale = 1f;

@@ -1,6 +1,6 @@
 /// <summary>
 /// The launcher data of a ship.
 /// </summary>
-internal interface dqc
+internal interface IShipLauncherData
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The body of a ship.
 /// </summary>
-internal interface bpa
+internal interface IShipBody
 {
 }

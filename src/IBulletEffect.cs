@@ -1,6 +1,6 @@
 /// <summary>
 /// The effect a bullet shows in flight.
 /// </summary>
-internal interface dda
+internal interface IBulletEffect
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The data of a bullet in flight.
 /// </summary>
-internal interface abl
+internal interface IBulletData
 {
 }

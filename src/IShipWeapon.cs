@@ -1,6 +1,6 @@
 /// <summary>
 /// The weapon of a ship.
 /// </summary>
-internal interface bcf
+internal interface IShipWeapon
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The health of a ship.
 /// </summary>
-internal interface li
+internal interface IShipHealth
 {
 }
