@@ -24,7 +24,7 @@ internal sealed class AerofoilController : IWaitForFrameworkDestruction, IWaitFo
 
     private float _recalculateTimer;
 
-    private ec _observers;
+    private MachineStunObserver _observers;
 
     private float _lift;
 
@@ -37,7 +37,7 @@ internal sealed class AerofoilController : IWaitForFrameworkDestruction, IWaitFo
     private bool _functionalsEnabled = true;
 
     [Inject]
-    internal ec Observers
+    internal MachineStunObserver Observers
     {
         private get { return _observers; }
         set { _observers = value; }

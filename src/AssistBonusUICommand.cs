@@ -1,6 +1,6 @@
 /// <summary>
 /// Records an assist the local player saw a shooter earn.
 /// </summary>
-internal sealed class AssistBonusUICommand : dnz
+internal sealed class AssistBonusUICommand : AddSpawnRecordCommand
 {
 }

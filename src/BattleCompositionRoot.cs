@@ -98,7 +98,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.Bind<INetworkService>().AsInstance(new NetworkConnector(network, client));
 		container.Bind<CommandFactory>().AsInstance(new CommandFactory(container));
 		container.Bind<Observable<MachineStunnedData>>().AsInstance(stuns);
-		container.Bind<ec>().AsInstance(new ec(stuns));
+		container.Bind<MachineStunObserver>().AsInstance(new MachineStunObserver(stuns));
 		container.Bind<BattlePlayers>().AsInstance(players);
 		container.Bind<TargetRegistry>().AsInstance(players);
 		container.Bind<IAssetLoader>().AsInstance(players);
@@ -119,7 +119,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<TargetObjectRegistry>();
 		container.BindSelf<MessageBus>();
 		container.BindSelf<PhysicsSettingsProvider>();
-		container.BindSelf<ca>();
+		container.BindSelf<InjectingFactory>();
 		container.BindSelf<AerofoilController>();
 		container.BindSelf<MechControllerRegistry>();
 		container.BindSelf<WorldSwitchInput>();
@@ -165,11 +165,11 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.BindSelf<ShipStats>();
 		container.BindSelf<ServiceLifetimeManager>();
 		container.BindSelf<ActionChannel>();
-		container.BindSelf<bjy>();
-		container.BindSelf<bgk>();
-		container.BindSelf<baf>();
-		container.BindSelf<bon>();
-		container.BindSelf<rc>();
+		container.BindSelf<MirrorModeState>();
+		container.BindSelf<BuildModeSelection>();
+		container.BindSelf<PlayerSpawnConfig>();
+		container.BindSelf<BattleSettings>();
+		container.BindSelf<LocalPlayerSetup>();
 		container.BindSelf<PlayerSpawner>();
 		container.BindSelf<HeadLightController>();
 		container.BindSelf<SurrenderVoteTimer>();
@@ -262,7 +262,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		container.Bind<ITicker>().AsInstance(ticker);
 		foreach (Robot robot in robots)
 			if (robot.data.isLocal)
-				container.Build<PlayerSpawner>().SpawnPlayer(new sb(robot.machine.GetComponent<Rigidbody>()), new dlm(new SpawningPoint()), true);
+				container.Build<PlayerSpawner>().SpawnPlayer(new SpawnedPlayer(robot.machine.GetComponent<Rigidbody>()), new SpawnLocation(new SpawningPoint()), true);
 		localInput = robots.Find(robot => robot.data.isLocal).machine.GetComponent<MachineInputWrapper>();
 		CharacterInputNotifier characterInput = new CharacterInputNotifier();
 		characterInput.AddCharacterInputHandler(localInput.HandleCharacterInput);
@@ -396,12 +396,12 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		network.SendCommand<OnHardPointImpactedCommand>(NetworkEvent.HardPointImpacted, commands.Build<SpawnProjectileCommand>());
 		network.SendCommand<BytePairPayload>(NetworkEvent.DestroyTarget, commands.Build<DestroyTargetCommand>());
 		network.SendCommand<SpawnPlacementMessage>(NetworkEvent.SpawnPlacement, commands.Build<SpawnPlacementCommand>().BuildCubesWith((machineId, type, cell) => BuildCube(robots.Find(robot => robot.data.machineId == machineId), type, cell)));
-		network.SendCommand<bas>(NetworkEvent.ScoreChanged, commands.Build<ForwardPayloadCommand>());
+		network.SendCommand<ScoreChangedPayload>(NetworkEvent.ScoreChanged, commands.Build<ForwardPayloadCommand>());
 		network.SendCommand<SurrenderVoteState>(NetworkEvent.SurrenderVoteState, commands.Build<SurrenderVoteStateCommand>());
 		network.SendCommand<TowerRequest>(NetworkEvent.TowerCaptured, commands.Build<FusionTowerCommand>());
 		network.SendCommand<ItemDependency>(NetworkEvent.TeamItem, commands.Build<DispatchItemCommand>());
 		network.SendCommand<StatPayload>(NetworkEvent.DestroyCubesBonus, commands.Build<DestroyedCubesStatCommand>());
-		network.SendCommand<dgb>(NetworkEvent.AiProjectile, commands.Build<DispatchBuildCommand>());
+		network.SendCommand<AiProjectilePayload>(NetworkEvent.AiProjectile, commands.Build<DispatchBuildCommand>());
 		MessageBus messages = container.Build<MessageBus>();
 		new Svelto.Observer.IntraNamespace.Observer<TargetDestroyedData>(container.Build<DestructionBroadcaster>()).AddAction((ref TargetDestroyedData destroyed) => messages.RaiseSessionCreated(destroyed.TargetId, container.Build<ShipNames>().GetPlayerNameFromID(destroyed.TargetId)));
 	}
@@ -571,7 +571,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		foreach (BattleServer.Cube cube in robot.data.cubes)
 			maxHealth += cubeTypes.GetCubeTypeData(new CubeTypeID(cube.type)).health;
 		container.Build<DamageRegistry>().SetMaxHealth(robot.data.playerId, maxHealth);
-		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { akys = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
+		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { Machine = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
 		container.Build<MessageBus>().RaisePlayerChanged(new ChannelJoinRequest(robot.data.playerId, robot.machine.name, 1, false, ownerInfo, false));
 		GameObject headLight = new GameObject("HeadLight");
 		headLight.transform.parent = robot.machine.transform;
@@ -607,9 +607,9 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 				robot.weaponSlots.Add(slot);
 			}
 			for (int index = slot.Handlers.Count - 1; index >= 0; index--)
-				if ((Object)slot.Handlers[index].afos == null)
+				if ((Object)slot.Handlers[index].Switch == null)
 					slot.Handlers.UnorderredRemoveAt(index);
-			slot.AddHandler(new WeaponHandler { afos = weapon });
+			slot.AddHandler(new WeaponHandler { Switch = weapon });
 		}
 		ModuleComponentImplementor module = cubeObject.GetComponent<ModuleComponentImplementor>();
 		if (module != null)

@@ -7,5 +7,5 @@ internal sealed class BotNode : NodeWithID
 {
     public AmmoState Team;
 
-    public dhf Threat;
+    public IThreatComponent Threat;
 }

@@ -3,7 +3,7 @@
 /// </summary>
 internal sealed class ChannelOwnerInfo
 {
-	public UnityEngine.GameObject akys;
+	public UnityEngine.GameObject Machine;
 	public int akyz;
 	public aqp[] akyt;
 }

@@ -195,7 +195,7 @@ internal sealed class WeaponSlot
 		// current state.
 		if (isActive)
 		{
-			handler.afos.__n949415ceaf1d6a72a6c2cf71(true);
+			handler.Switch.__n949415ceaf1d6a72a6c2cf71(true);
 		}
 	}
 
@@ -205,7 +205,7 @@ internal sealed class WeaponSlot
 		for (int num = Handlers.Count - 1; num >= 0; num--)
 		{
 			WeaponHandler handler = Handlers[num];
-			handler.afos.__n949415ceaf1d6a72a6c2cf71(enabled);
+			handler.Switch.__n949415ceaf1d6a72a6c2cf71(enabled);
 		}
 	}
 
@@ -213,7 +213,7 @@ internal sealed class WeaponSlot
 	{
 		Item = desc;
 		ItemId = ItemUtility.GetItemKey(Item);
-		ItemUtility.aegc(ItemId, out Magazine);
+		ItemUtility.GetMagazineSize(ItemId, out Magazine);
 	}
 }
 
@@ -636,45 +636,45 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 	{
 		// Only Player changes raise onChanged and go through destruction handling. TeamBase and
 		// FusionTower changes only raise their added events.
-		if (change.oht == Simulation.Hardware.Weapons.TargetType.Player)
+		if (change.TargetType == Simulation.Hardware.Weapons.TargetType.Player)
 		{
-			if (change.ohw)
+			if (change.TargetIsLocalPlayer)
 			{
-				// ohu is read without a null check, so it must always be non-null. ohv may be
+				// DamagedChunks is read without a null check, so it must always be non-null. GroupChunks may be
 				// null.
-				if (change.ohu.Count > 0)
+				if (change.DamagedChunks.Count > 0)
 				{
-					onEntityAdded(change.ohq, change.ohu, change.ohp);
+					onEntityAdded(change.ShooterId, change.DamagedChunks, change.Destroyed);
 				}
-				if (change.ohv != null && change.ohv.Count > 0)
+				if (change.GroupChunks != null && change.GroupChunks.Count > 0)
 				{
-					onEntityGroupAdded(change.ohq, change.ohv);
+					onEntityGroupAdded(change.ShooterId, change.GroupChunks);
 				}
 			}
 			else
 			{
-				if (change.ohu.Count > 0)
+				if (change.DamagedChunks.Count > 0)
 				{
-					onPlayerAdded(change.ohq, change.ohr, change.ohu, change.ohp);
+					onPlayerAdded(change.ShooterId, change.TargetId, change.DamagedChunks, change.Destroyed);
 				}
-				if (change.ohv != null && change.ohv.Count > 0)
+				if (change.GroupChunks != null && change.GroupChunks.Count > 0)
 				{
-					onPlayerGroupAdded(change.ohq, change.ohr, change.ohv);
+					onPlayerGroupAdded(change.ShooterId, change.TargetId, change.GroupChunks);
 				}
 			}
 			// Raised for every Player change, even when both chunk lists are empty.
-			onChanged(change.ohq, change.ohr);
-			if (change.ohp)
+			onChanged(change.ShooterId, change.TargetId);
+			if (change.Destroyed)
 			{
 				// Guards against handling one transform's destruction twice. A repeat is logged as
 				// an exception and the event is not raised again.
-				if (!processedTransforms.Contains(change.oib))
+				if (!processedTransforms.Contains(change.TargetTransform))
 				{
 					// The validator entry and the score are updated before listeners hear about
 					// the removal and relocation.
-					HandleDestroyed(change.ohr, change.ohq, change.oht);
-					NotifyDestroyed(change.ohr, change.ohq, change.ohw, change.oht);
-					processedTransforms.Add(change.oib);
+					HandleDestroyed(change.TargetId, change.ShooterId, change.TargetType);
+					NotifyDestroyed(change.TargetId, change.ShooterId, change.TargetIsLocalPlayer, change.TargetType);
+					processedTransforms.Add(change.TargetTransform);
 				}
 				else
 				{
@@ -682,26 +682,26 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 				}
 			}
 		}
-		else if (change.oht == Simulation.Hardware.Weapons.TargetType.TeamBase)
+		else if (change.TargetType == Simulation.Hardware.Weapons.TargetType.TeamBase)
 		{
-			if (change.ohu.Count > 0)
+			if (change.DamagedChunks.Count > 0)
 			{
-				onTeamBaseAdded(change.ohq, change.ohr, change.ohu, change.ohp);
+				onTeamBaseAdded(change.ShooterId, change.TargetId, change.DamagedChunks, change.Destroyed);
 			}
-			if (change.ohv != null && change.ohv.Count > 0)
+			if (change.GroupChunks != null && change.GroupChunks.Count > 0)
 			{
-				onTeamBaseGroupAdded(change.ohq, change.ohr, change.ohv);
+				onTeamBaseGroupAdded(change.ShooterId, change.TargetId, change.GroupChunks);
 			}
 		}
-		else if (change.oht == Simulation.Hardware.Weapons.TargetType.FusionTower)
+		else if (change.TargetType == Simulation.Hardware.Weapons.TargetType.FusionTower)
 		{
-			if (change.ohu.Count > 0)
+			if (change.DamagedChunks.Count > 0)
 			{
-				onFusionTowerAdded(change.ohq, change.ohr, change.ohu, change.ohp);
+				onFusionTowerAdded(change.ShooterId, change.TargetId, change.DamagedChunks, change.Destroyed);
 			}
-			if (change.ohv != null && change.ohv.Count > 0)
+			if (change.GroupChunks != null && change.GroupChunks.Count > 0)
 			{
-				onFusionTowerGroupAdded(change.ohq, change.ohr, change.ohv);
+				onFusionTowerGroupAdded(change.ShooterId, change.TargetId, change.GroupChunks);
 			}
 		}
 	}
@@ -732,7 +732,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 	private void HandleChannelRequest(ChannelJoinRequest request)
 	{
 		// Makes the owner's transform eligible for destruction handling again.
-		processedTransforms.Remove(request.ownerInfo.akys.transform);
+		processedTransforms.Remove(request.ownerInfo.Machine.transform);
 	}
 
 	private void NotifyDestroyed(int targetId, int shooterId, bool isGroup, Simulation.Hardware.Weapons.TargetType targetType)
@@ -749,7 +749,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 		if (targetType == Simulation.Hardware.Weapons.TargetType.Player)
 		{
 			// Only player targets pass the shooter id to the scoring service.
-			Scoring.jmw(shooterId);
+			Scoring.AddKill(shooterId);
 		}
 	}
 

@@ -17,9 +17,9 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
 
     private CubeTypeDatabase _cpuCalculator;
 
-    private bjy _stateEvents;
+    private MirrorModeState _stateEvents;
 
-    private bgk _modeService;
+    private BuildModeSelection _modeService;
 
     private HUDCPUPowerGauge _gauge;
 
@@ -52,10 +52,10 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
         CubeEvents.AddCubeTypeListener(OnCubeTypeChanged);
         // Recomputes the preview only when the mode value is 0; otherwise only the multiplier
         // changes.
-        StateEvents.xlq(delegate (bool doubled)
+        StateEvents.AddDoubledListener(delegate (bool doubled)
         {
             _cpuMultiplier = (uint)(doubled ? 2 : 1);
-            if (ModeService.wgf() == 0)
+            if (ModeService.GetModeIndex() == 0)
             {
                 _selectedCubeCpu = CpuCalculator.GetCubeWeight(CubeEvents.GetCubeType()) * _cpuMultiplier;
                 // Kill stops the running load tween before the slider is snapped to the exact
@@ -65,10 +65,10 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
                 AppendAddCpuPowerTween(DOTween.Sequence());
             }
         });
-        ModeService.wfx(delegate(bgk.bgm mode)
+        ModeService.AddModeListener(delegate(BuildModeSelection.BuildMode mode)
         {
             // Paint mode places no cubes, so the preview adds no CPU.
-            if (mode == bgk.bgm.Paint)
+            if (mode == BuildModeSelection.BuildMode.Paint)
             {
                 _selectedCubeCpu = 0u;
             }
@@ -104,14 +104,14 @@ internal sealed class CpuPowerGaugePresenter : IDependencyInjectable
     }
 
     [Inject]
-    internal bjy StateEvents
+    internal MirrorModeState StateEvents
     {
         private get { return _stateEvents; }
         set { _stateEvents = value; }
     }
 
     [Inject]
-    internal bgk ModeService
+    internal BuildModeSelection ModeService
     {
         private get { return _modeService; }
         set { _modeService = value; }

@@ -54,7 +54,7 @@ internal sealed class DestroyTargetCommand : ICommand, IInjectableCommand<BytePa
     }
 
     [Inject]
-    public CommandFactory ContainerBuilder
+    public CommandFactory CommandFactory
     {
         private get;
         set;
@@ -79,7 +79,7 @@ internal sealed class DestroyTargetCommand : ICommand, IInjectableCommand<BytePa
         Vector3 velocity = rigidbody.velocity;
         Vector3 angularVelocity = rigidbody.angularVelocity;
 
-        this.ContainerBuilder.Build<RelocateCommand>().Inject(targetId).Execute();
+        this.CommandFactory.Build<RelocateCommand>().Inject(targetId).Execute();
         // The owner is set before the ownership check below, so that check sees the new owner.
         this.Targets.SetOwner(TargetType.Player, targetId, ownerId);
         this.Effects.Invalidate(TargetType.Player, targetId);

@@ -4,7 +4,7 @@ using Svelto.IoC;
 
 internal sealed class DispatchBuildCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
-    private dgb _payload;
+    private AiProjectilePayload _payload;
 
     private CommandFactory _dispatcher;
 
@@ -19,7 +19,7 @@ internal sealed class DispatchBuildCommand : ICommand, IInjectableCommand, IInje
 
     public ICommand Inject(object payload)
     {
-        _payload = payload as dgb;
+        _payload = payload as AiProjectilePayload;
         return this;
     }
 
@@ -29,7 +29,7 @@ internal sealed class DispatchBuildCommand : ICommand, IInjectableCommand, IInje
     /// </summary>
     public void Execute()
     {
-        var record = new SpawnRecord(_payload.umn, _payload.ajte(), 1u, OwnerReference.AIProjectile);
-        Dispatcher.Build<dnz>().Inject(ref record).Execute();
+        var record = new SpawnRecord(_payload.BotId, _payload.GetTargetId(), 1u, OwnerReference.AIProjectile);
+        Dispatcher.Build<AddSpawnRecordCommand>().Inject(ref record).Execute();
     }
 }

@@ -4,28 +4,28 @@ using Svelto.DataStructures;
 using UnityEngine;
 
 /// <summary>
-/// A default instance has false flags, zero ids and Priority, and null Body and oib.
+/// A default instance has false flags, zero ids and Priority, and null Body and TargetTransform.
 /// </summary>
 internal struct EntityChange
 {
-	public bool ohp;
+	public bool Destroyed;
 
 	/// <summary>
-	/// ohq and ohr are independent ids.
+	/// ShooterId and TargetId are independent ids.
 	/// </summary>
-	public int ohq;
+	public int ShooterId;
 
-	public int ohr;
+	public int TargetId;
 
 	public int Priority;
 
-	public TargetType oht;
+	public TargetType TargetType;
 
-	public FasterList<ChunkDamageInfo> ohu;
+	public FasterList<ChunkDamageInfo> DamagedChunks;
 
-	public FasterList<ChunkDamageInfo> ohv;
+	public FasterList<ChunkDamageInfo> GroupChunks;
 
-	public bool ohw;
+	public bool TargetIsLocalPlayer;
 
 	public CubeEventSource Map;
 
@@ -35,5 +35,5 @@ internal struct EntityChange
 
 	public Rigidbody Body;
 
-	public Transform oib;
+	public Transform TargetTransform;
 }

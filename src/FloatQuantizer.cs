@@ -34,9 +34,9 @@ internal static class FloatQuantizer
 	/// </summary>
 	internal struct aaq
 	{
-		public short mnk;
-		public short mnl;
-		public short mnm;
+		public short X;
+		public short Y;
+		public short Z;
 	}
 
 	/// <summary>
@@ -44,9 +44,9 @@ internal static class FloatQuantizer
 	/// </summary>
 	internal struct aar
 	{
-		public short mnn;
-		public short mno;
-		public short mnp;
+		public short X;
+		public short Y;
+		public short Z;
 	}
 
 	static float Scale(QuantizationRange range)
@@ -82,27 +82,27 @@ internal static class FloatQuantizer
 		return value / Scale(range);
 	}
 
-	public static aaq mni(Vector3 value, QuantizationRange range)
+	public static aaq CompressVector(Vector3 value, QuantizationRange range)
 	{
-		return new aaq { mnk = Compress(value.x, range), mnl = Compress(value.y, range), mnm = Compress(value.z, range) };
+		return new aaq { X = Compress(value.x, range), Y = Compress(value.y, range), Z = Compress(value.z, range) };
 	}
 
-	public static Vector3 mnj(aaq value, QuantizationRange range)
+	public static Vector3 DecompressVector(aaq value, QuantizationRange range)
 	{
-		return new Vector3(Decompress(value.mnk, range), Decompress(value.mnl, range), Decompress(value.mnm, range));
+		return new Vector3(Decompress(value.X, range), Decompress(value.Y, range), Decompress(value.Z, range));
 	}
 
-	public static aar mng(Quaternion value, QuantizationRange range)
+	public static aar CompressRotation(Quaternion value, QuantizationRange range)
 	{
 		float sign = value.w < 0f ? -1f : 1f;
-		return new aar { mnn = Compress(value.x * sign, range), mno = Compress(value.y * sign, range), mnp = Compress(value.z * sign, range) };
+		return new aar { X = Compress(value.x * sign, range), Y = Compress(value.y * sign, range), Z = Compress(value.z * sign, range) };
 	}
 
-	public static Quaternion mnh(aar value, QuantizationRange range)
+	public static Quaternion DecompressRotation(aar value, QuantizationRange range)
 	{
-		float x = Decompress(value.mnn, range);
-		float y = Decompress(value.mno, range);
-		float z = Decompress(value.mnp, range);
+		float x = Decompress(value.X, range);
+		float y = Decompress(value.Y, range);
+		float z = Decompress(value.Z, range);
 		float w = (float)Math.Sqrt(Math.Max(0f, 1f - x * x - y * y - z * z));
 		return new Quaternion(x, y, z, w);
 	}

@@ -3,7 +3,7 @@ using Svelto.IoC;
 
 internal sealed class ForwardPayloadCommand : ICommand, Svelto.Command.Dispatcher.IInjectableCommand, IInjectableCommand<object>
 {
-	bas payload;
+	ScoreChangedPayload payload;
 
 	[Inject]
 	internal MessageBus Forwarder { private get; set; }
@@ -11,12 +11,12 @@ internal sealed class ForwardPayloadCommand : ICommand, Svelto.Command.Dispatche
 	public ICommand Inject(object dependency)
 	{
 		// A dependency of any other type leaves payload null, and Execute then throws.
-		payload = dependency as bas;
+		payload = dependency as ScoreChangedPayload;
 		return this;
 	}
 
 	public void Execute()
 	{
-		Forwarder.RaiseScoreChanged(payload.urs, payload.urt);
+		Forwarder.RaiseScoreChanged(payload.PlayerId, payload.Score);
 	}
 }

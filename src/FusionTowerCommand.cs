@@ -118,15 +118,15 @@ internal sealed class FusionTowerCommand : ICommand, Svelto.Command.Dispatcher.I
     }
 
     [Inject]
-    public DisconnectInfo DamageRegistry
+    public DisconnectInfo CubeEvents
     {
         private get
         {
-            return _damageRegistry;
+            return _cubeEvents;
         }
         set
         {
-            _damageRegistry = value;
+            _cubeEvents = value;
         }
     }
 
@@ -275,7 +275,7 @@ internal sealed class FusionTowerCommand : ICommand, Svelto.Command.Dispatcher.I
         if (meshUpdater != null)
         {
             // The cube events are looked up by tower index, as in ReportDamagedChunks.
-            CubeEventSource cubeEvents = DamageRegistry.GetCubeEvents(TargetType.FusionTower, towerIndex);
+            CubeEventSource cubeEvents = CubeEvents.GetCubeEvents(TargetType.FusionTower, towerIndex);
             HashSet<ChunkDamageInfo> damagedChunks = cubeEvents.GetDamagedChunks();
 
             // The damaged chunks go in as the second argument to the destroy-texture update and as
@@ -288,7 +288,7 @@ internal sealed class FusionTowerCommand : ICommand, Svelto.Command.Dispatcher.I
     void ReportDamagedChunks()
     {
         int towerIndex = IndexLookup.GetTargetIndex(TargetType.FusionTower, _request.GetTowerId());
-        CubeEventSource cubeEvents = DamageRegistry.GetCubeEvents(TargetType.FusionTower, towerIndex);
+        CubeEventSource cubeEvents = CubeEvents.GetCubeEvents(TargetType.FusionTower, towerIndex);
         HashSet<ChunkDamageInfo> damagedChunks = cubeEvents.GetDamagedChunks();
 
         // Each chunk still short of full health after the rebuild is reported by its chunk id.
@@ -317,7 +317,7 @@ internal sealed class FusionTowerCommand : ICommand, Svelto.Command.Dispatcher.I
     MessageBus _statusPublisher;
     TowerPresentation _presentation;
 
-    DisconnectInfo _damageRegistry;
+    DisconnectInfo _cubeEvents;
     TowerColliderSwitch _colliderSwitch;
 
     TowerSoundFactory _soundFactory;

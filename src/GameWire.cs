@@ -22,7 +22,7 @@ internal interface IServiceCallbacks
 
 internal interface IEntityProvider
 {
-    dnz GetEntityData();
+    AddSpawnRecordCommand GetEntityData();
 }
 
 internal interface IShieldOwner

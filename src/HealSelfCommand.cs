@@ -5,7 +5,7 @@ using Svelto.IoC;
 
 internal sealed class HealSelfCommand : ICommand, IInjectableCommand, IInjectableCommand<object>
 {
-    private my _payload;
+    private HealSelfPayload _payload;
     private INetworkCommandSender _network;
     [Inject]
     public INetworkCommandSender Network
@@ -15,7 +15,7 @@ internal sealed class HealSelfCommand : ICommand, IInjectableCommand, IInjectabl
     }
     public ICommand Inject(object payload)
     {
-        _payload = payload as my;
+        _payload = payload as HealSelfPayload;
         return this;
     }
 

@@ -61,13 +61,13 @@ internal sealed class HitResolver : WeaponHitResolver
 				Damage.ReportDamage(shooterId, targetType, targetId, -destroyed.Count);
 			EntityChange change = new EntityChange
 			{
-				ohp = cubes.GetCubeCount() == 0,
-				ohq = shooterId,
-				ohr = targetId,
-				oht = targetType,
-				ohu = damaged,
-				ohw = Targets.IsLocalPlayer(targetType, targetId),
-				oib = MachineObjects.GetGameObject(targetType, machineId).transform
+				Destroyed = cubes.GetCubeCount() == 0,
+				ShooterId = shooterId,
+				TargetId = targetId,
+				TargetType = targetType,
+				DamagedChunks = damaged,
+				TargetIsLocalPlayer = Targets.IsLocalPlayer(targetType, targetId),
+				TargetTransform = MachineObjects.GetGameObject(targetType, machineId).transform
 			};
 			Changes.DispatchEntityChange(ref change);
 			DestroyedCubes.Dispatch(shooterId, targetId, destroyed, destroyed, targetType);

@@ -22,7 +22,7 @@ internal static class ItemUtility
 		size = itemTypeId % 100;
 	}
 
-	public static void aegc(int itemId, out int magazine)
+	public static void GetMagazineSize(int itemId, out int magazine)
 	{
 		magazine = (int)PhotonSessionState.WeaponStats[itemId].magSize;
 	}

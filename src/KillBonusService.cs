@@ -96,7 +96,7 @@ internal sealed class KillBonusService : Svelto.Context.IWaitForFrameworkDestruc
     {
         // Sends a one-count record for the player, then the bonus request event, in that order.
         SpawnRecord record = new SpawnRecord(playerId, TargetLookup.GetLocalPlayerId(), 1u, (OwnerReference)4);
-        NetworkEvents.Build<dnz>().Inject(ref record).Execute();
-        Messages.SendNetworkCommand(Network.Events.NetworkEvent.KillBonusRequest, new baj(playerId));
+        NetworkEvents.Build<AddSpawnRecordCommand>().Inject(ref record).Execute();
+        Messages.SendNetworkCommand(Network.Events.NetworkEvent.KillBonusRequest, new KillBonusPayload(playerId));
     }
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 internal sealed class MachineComponentImplementor : HardwareComponentImplementor, MovementState, HealthState, TeamState, WeaponState,
 	IMultiValueHolder, ArmorState, CooldownState, IFloatAccessor, IWeaponEnabledState, AudioPlayer, IPrefabPairProvider, PhysicsBody,
 	EffectsPlayer, DamageReceiver, IPrefabNameProvider, IPlayerStatsComponent, IInventoryComponent, IAudioSource, IProgressComponent,
-	IProfileComponent, dhf, AlignmentRectifier.IAIBotNameComponent
+	IProfileComponent, IThreatComponent, AlignmentRectifier.IAIBotNameComponent
 {
 	public GameObject primaryPrefab;
 	public GameObject secondaryPrefab;

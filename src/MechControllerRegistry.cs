@@ -42,7 +42,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     public TargetRegistry targetRegistry { private get; set; }
 
     [Inject]
-    public ca objectFactory { private get; set; }
+    public InjectingFactory objectFactory { private get; set; }
 
     [Inject]
     public DisconnectInfo disconnectInfo { protected get; set; }
@@ -51,7 +51,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     public PhysicsSettingsProvider physicsSettings { protected get; set; }
 
     [Inject]
-    public ec controllerSettings { protected get; set; }
+    public MachineStunObserver controllerSettings { protected get; set; }
 
     private void OnEntityDestroyed(DestroyedEntity entity)
     {
@@ -70,11 +70,11 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
         int machineId = request.ownerInfo.akyz;
         if (targetRegistry.IsLocalPlayer(TargetType.Player, request.channelId))
         {
-            machineControllers[machineId] = objectFactory.ewa(typeof(bei), new object[]
+            machineControllers[machineId] = objectFactory.Create(typeof(bei), new object[]
             {
-                request.ownerInfo.akys,
+                request.ownerInfo.Machine,
                 disconnectInfo,
-                request.ownerInfo.akys.GetComponentInChildren<aqp>(),
+                request.ownerInfo.Machine.GetComponentInChildren<aqp>(),
                 SoundEvents.amoo,
                 physicsSettings,
                 controllerSettings
@@ -83,12 +83,12 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
         }
         else if (FeatureFlags.IsClient())
         {
-            machineControllers[machineId] = new bcj(request.ownerInfo.akys, disconnectInfo, request.ownerInfo.akys.GetComponentInChildren<MachineInputWrapperRemoteClient>());
+            machineControllers[machineId] = new bcj(request.ownerInfo.Machine, disconnectInfo, request.ownerInfo.Machine.GetComponentInChildren<MachineInputWrapperRemoteClient>());
             machineControllers[machineId].met(machineId);
         }
         else
         {
-            machineControllers[machineId] = new bei(request.ownerInfo.akys, disconnectInfo, request.ownerInfo.akys.GetComponentInChildren<AIInputWrapper>(), SoundEvents.amop, controllerSettings);
+            machineControllers[machineId] = new bei(request.ownerInfo.Machine, disconnectInfo, request.ownerInfo.Machine.GetComponentInChildren<AIInputWrapper>(), SoundEvents.amop, controllerSettings);
             machineControllers[machineId].met(machineId);
         }
     }

@@ -11,9 +11,9 @@ internal sealed class PlayerSpawner
 	/// <summary>
 	/// Empty delegates let the events fire without null checks, even with no listeners.
 	/// </summary>
-	Action<sb> onPlayerSpawned = delegate { };
+	Action<SpawnedPlayer> onPlayerSpawned = delegate { };
 	Action<PlayerWeaponRaycast> onWeaponRaycastCreated = delegate { };
-	Action<GameObject, dlm, bool> onSpawnComplete = delegate { };
+	Action<GameObject, SpawnLocation, bool> onSpawnComplete = delegate { };
 	Action<int> onTeamChanged = delegate { };
 
 	/// <summary>
@@ -21,13 +21,13 @@ internal sealed class PlayerSpawner
 	/// the delegates.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void AddSpawnedListener(Action<sb> listener)
+	public void AddSpawnedListener(Action<SpawnedPlayer> listener)
 	{
 		onPlayerSpawned += listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void RemoveSpawnedListener(Action<sb> listener)
+	public void RemoveSpawnedListener(Action<SpawnedPlayer> listener)
 	{
 		onPlayerSpawned -= listener;
 	}
@@ -45,13 +45,13 @@ internal sealed class PlayerSpawner
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void AddSpawnCompleteListener(Action<GameObject, dlm, bool> listener)
+	public void AddSpawnCompleteListener(Action<GameObject, SpawnLocation, bool> listener)
 	{
 		onSpawnComplete += listener;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void RemoveSpawnCompleteListener(Action<GameObject, dlm, bool> listener)
+	public void RemoveSpawnCompleteListener(Action<GameObject, SpawnLocation, bool> listener)
 	{
 		onSpawnComplete -= listener;
 	}
@@ -69,7 +69,7 @@ internal sealed class PlayerSpawner
 	}
 
 	[Inject]
-	public baf Config { private get; set; }
+	public PlayerSpawnConfig Config { private get; set; }
 
 	[Inject]
 	public IMonoBehaviourFactory MonoBehaviourFactory { private get; set; }
@@ -78,32 +78,32 @@ internal sealed class PlayerSpawner
 	public ITicker Ticker { private get; set; }
 
 	[Inject]
-	public bon Settings { private get; set; }
+	public BattleSettings Settings { private get; set; }
 
 	[Inject]
 	public IGameObjectFactory GameObjectFactory { private get; set; }
 
 	[Inject]
-	public ServiceLifetimeManager ObjectPool { private get; set; }
+	public ServiceLifetimeManager ServiceLifetime { private get; set; }
 
 	[Inject]
-	public ca ComponentResolver { private get; set; }
+	public InjectingFactory ComponentResolver { private get; set; }
 
 	[Inject]
-	public rc PlayerSetup { get; private set; }
+	public LocalPlayerSetup PlayerSetup { get; private set; }
 
 	[Inject]
-	public PhysicsSettingsProvider SharedState { get; private set; }
+	public PhysicsSettingsProvider PhysicsSettings { get; private set; }
 
 	[Inject]
-	public ec EventBus { private get; set; }
+	public MachineStunObserver StunObserver { private get; set; }
 
 	/// <summary>
 	/// The root object is resolved before any component is added to the player object.
 	/// </summary>
-	public void SpawnPlayer(sb playerData, dlm spawnData, bool spawnFlag)
+	public void SpawnPlayer(SpawnedPlayer playerData, SpawnLocation spawnData, bool spawnFlag)
 	{
-		Rigidbody playerBody = playerData.kfr;
+		Rigidbody playerBody = playerData.Rigidbody;
 		GameObject playerObject = playerBody.gameObject;
 
 		GameObject rootObject = StringEncoder.GetRoot(playerObject.transform);
@@ -122,20 +122,20 @@ internal sealed class PlayerSpawner
 
 		// The as casts yield null if the resolver returns some other type, and the next call then
 		// throws.
-		bad inputSystem = ComponentResolver.ewa(typeof(bad)) as bad;
-		inputSystem.ulr(playerBody, machineInput, Ticker, EventBus);
-		bds physicsSystem = ComponentResolver.ewa(typeof(bds)) as bds;
-		physicsSystem.vnd(playerObject, Ticker, SharedState, EventBus);
-		cre objectSystem = ComponentResolver.ewa(typeof(cre)) as cre;
-		objectSystem.agbg(playerObject, Ticker, EventBus);
-		cbb controlSystem = ComponentResolver.ewa(typeof(cbb)) as cbb;
-		controlSystem.abwh(playerBody, machineInput, Ticker, EventBus);
+		MachineInputSystem inputSystem = ComponentResolver.Create(typeof(MachineInputSystem)) as MachineInputSystem;
+		inputSystem.Initialize(playerBody, machineInput, Ticker, StunObserver);
+		MachinePhysicsSystem physicsSystem = ComponentResolver.Create(typeof(MachinePhysicsSystem)) as MachinePhysicsSystem;
+		physicsSystem.Initialize(playerObject, Ticker, PhysicsSettings, StunObserver);
+		MachineObjectSystem objectSystem = ComponentResolver.Create(typeof(MachineObjectSystem)) as MachineObjectSystem;
+		objectSystem.Initialize(playerObject, Ticker, StunObserver);
+		MachineControlSystem controlSystem = ComponentResolver.Create(typeof(MachineControlSystem)) as MachineControlSystem;
+		controlSystem.Initialize(playerBody, machineInput, Ticker, StunObserver);
 
 		// These two systems are created fresh for each spawn, unlike the resolved ones above.
-		sh poolSystem = new sh();
-		poolSystem.kgg(playerBody, Ticker, GameObjectFactory, ObjectPool);
-		bkx effectsSystem = new bkx();
-		effectsSystem.xvk(playerBody, Ticker, Settings.ysa(), GameObjectFactory, ObjectPool);
+		MachinePoolSystem poolSystem = new MachinePoolSystem();
+		poolSystem.Initialize(playerBody, Ticker, GameObjectFactory, ServiceLifetime);
+		MachineEffectsSystem effectsSystem = new MachineEffectsSystem();
+		effectsSystem.Initialize(playerBody, Ticker, Settings.GetEffectsDetail(), GameObjectFactory, ServiceLifetime);
 
 		PlayerWeaponRaycast weaponRaycast = MonoBehaviourFactory.Build<PlayerWeaponRaycast>(() => playerObject.AddComponent<PlayerWeaponRaycast>());
 
@@ -147,7 +147,7 @@ internal sealed class PlayerSpawner
 
 		// Listeners are notified only after every component and system is in place, in this order:
 		// spawned, raycast, complete.
-		StartupState.irm();
+		StartupState.MarkPlayerSpawned();
 
 		onPlayerSpawned(playerData);
 		onWeaponRaycastCreated(weaponRaycast);
@@ -164,7 +164,7 @@ internal sealed class PlayerSpawner
 	/// </summary>
 	void SetupLocalPlayer(GameObject playerObject)
 	{
-		PlayerSetup.jva(playerObject);
+		PlayerSetup.SetLocalPlayerLayer(playerObject);
 		playerObject.AddComponent<LocallyControlTeleportAway>();
 	}
 }

@@ -22,7 +22,7 @@ internal sealed class ScoreBoard : ScoreService
 	/// <summary>
 	/// The shooter scores a kill.
 	/// </summary>
-	public void jmw(int shooterId)
+	public void AddKill(int shooterId)
 	{
 		int scored;
 		kills.TryGetValue(shooterId, out scored);

@@ -3,5 +3,5 @@
 /// </summary>
 internal interface ScoreService
 {
-	void jmw(int shooterId);
+	void AddKill(int shooterId);
 }

@@ -50,15 +50,15 @@ internal sealed class SpawnPlacementMessage : BinarySerializable
 
 				// Position packs into three 16-bit values and rotation into three more, using
 				// ranges that apply only to spawning.
-				FloatQuantizer.aaq position = FloatQuantizer.mni(Position, FloatQuantizer.QuantizationRange.SpawnPosition);
-				writer.Write(position.mnk);
-				writer.Write(position.mnl);
-				writer.Write(position.mnm);
+				FloatQuantizer.aaq position = FloatQuantizer.CompressVector(Position, FloatQuantizer.QuantizationRange.SpawnPosition);
+				writer.Write(position.X);
+				writer.Write(position.Y);
+				writer.Write(position.Z);
 
-				FloatQuantizer.aar rotation = FloatQuantizer.mng(Rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
-				writer.Write(rotation.mnn);
-				writer.Write(rotation.mno);
-				writer.Write(rotation.mnp);
+				FloatQuantizer.aar rotation = FloatQuantizer.CompressRotation(Rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
+				writer.Write(rotation.X);
+				writer.Write(rotation.Y);
+				writer.Write(rotation.Z);
 
 				return stream.ToArray();
 			}
@@ -77,16 +77,16 @@ internal sealed class SpawnPlacementMessage : BinarySerializable
 				Score = reader.ReadInt32();
 
 				FloatQuantizer.aaq position = new FloatQuantizer.aaq();
-				position.mnk = reader.ReadInt16();
-				position.mnl = reader.ReadInt16();
-				position.mnm = reader.ReadInt16();
-				Position = FloatQuantizer.mnj(position, FloatQuantizer.QuantizationRange.SpawnPosition);
+				position.X = reader.ReadInt16();
+				position.Y = reader.ReadInt16();
+				position.Z = reader.ReadInt16();
+				Position = FloatQuantizer.DecompressVector(position, FloatQuantizer.QuantizationRange.SpawnPosition);
 
 				FloatQuantizer.aar rotation = new FloatQuantizer.aar();
-				rotation.mnn = reader.ReadInt16();
-				rotation.mno = reader.ReadInt16();
-				rotation.mnp = reader.ReadInt16();
-				Rotation = FloatQuantizer.mnh(rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
+				rotation.X = reader.ReadInt16();
+				rotation.Y = reader.ReadInt16();
+				rotation.Z = reader.ReadInt16();
+				Rotation = FloatQuantizer.DecompressRotation(rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
 			}
 		}
 	}

@@ -41,7 +41,7 @@ internal static class StartupState
 	/// </summary>
 	public static bool PlayerSpawned { get; private set; }
 
-	public static void irm()
+	public static void MarkPlayerSpawned()
 	{
 		PlayerSpawned = true;
 	}

@@ -3,7 +3,7 @@
 /// </summary>
 internal sealed class WeaponHandler
 {
-	public IWeaponSwitch afos;
+	public IWeaponSwitch Switch;
 }
 
 /// <summary>

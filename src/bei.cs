@@ -15,12 +15,12 @@ internal sealed class bei : aad
 	float forward;
 	float turn;
 
-	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, PhysicsSettingsProvider physicsSettings, ec stuns) : this(machine, cubeEvents, input, stepSound, stuns)
+	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, PhysicsSettingsProvider physicsSettings, MachineStunObserver stuns) : this(machine, cubeEvents, input, stepSound, stuns)
 	{
 		this.physicsSettings = physicsSettings;
 	}
 
-	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, ec stuns) : base(machine, cubeEvents, input)
+	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, MachineStunObserver stuns) : base(machine, cubeEvents, input)
 	{
 		this.stepSound = stepSound;
 		stuns.AddAction(OnMachineStunned);

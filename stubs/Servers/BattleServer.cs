@@ -248,7 +248,7 @@ namespace Servers
 					DamageReports.Add(new DamageRequest(payload));
 					break;
 				case NetworkEvent.KillBonusRequest:
-					KillBonuses.Add(new baj(payload).PlayerId);
+					KillBonuses.Add(new KillBonusPayload(payload).PlayerId);
 					break;
 				case NetworkEvent.AssistBonusRequest:
 					AssistBonuses.Add(new OpAssistBonus(payload).Players);
@@ -261,7 +261,7 @@ namespace Servers
 					ProtectTeamMateBonuses.Add(new StatPayload(payload).GetCubeCountsByPlayer());
 					break;
 				case NetworkEvent.HealSelf:
-					Heal(new my(payload).PlayerId);
+					Heal(new HealSelfPayload(payload).PlayerId);
 					break;
 				case NetworkEvent.RespawnRequest:
 					Respawn(new BytePairPayload(payload).targetSector);
@@ -353,7 +353,7 @@ namespace Servers
 				SurrenderedTeam = votingTeam;
 				foreach (Robot robot in match.robots)
 					if (robot.teamId == votingTeam)
-						Send(NetworkEvent.ScoreChanged, new bas(robot.playerId, 0).Serialize());
+						Send(NetworkEvent.ScoreChanged, new ScoreChangedPayload(robot.playerId, 0).Serialize());
 			}
 			votingTeam = -1;
 			Send(NetworkEvent.SurrenderVoteState, new SurrenderVoteState(SurrenderVoteState.Ended, -1, VoteCooldown, passed, new List<bool>(votes)).Serialize());
@@ -399,7 +399,7 @@ namespace Servers
 					Send(NetworkEvent.HardPointImpacted, new OnHardPointImpactedCommand(robot.playerId, hit.Position, robot.machineId, top, machine.up).Serialize());
 				}
 				if (shooter != null && shooter.isAi)
-					Send(NetworkEvent.AiProjectile, new dgb(shooter.playerId, robot.playerId).Serialize());
+					Send(NetworkEvent.AiProjectile, new AiProjectilePayload(shooter.playerId, robot.playerId).Serialize());
 				if (cells.Count == 0 && left <= 0 && shooter != null)
 				{
 					int kills;

@@ -104,7 +104,7 @@ namespace Game.Tests
 			battle.Send(NetworkEvent.FireWeapon, Shot(Bot, Hit(Player, 0, 1, 0, 10)));
 			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 1, 1, 1, 10)));
 			// Once the bot has hit someone else, the local player's damage counts.
-			EntityChange attack = new EntityChange { oht = TargetType.Player, ohq = Bot, ohr = 9, ohu = new FasterList<ChunkDamageInfo>() };
+			EntityChange attack = new EntityChange { TargetType = TargetType.Player, ShooterId = Bot, TargetId = 9, DamagedChunks = new FasterList<ChunkDamageInfo>() };
 			battle.Get<EntityChangeNotifier>().DispatchEntityChange(ref attack);
 			battle.Send(NetworkEvent.FireWeapon, Shot(Player, Hit(Bot, 1, 1, 1, 10), Hit(Bot, 0, 1, 1, 10)));
 			Assert.Empty(battle.Root.Server.ProtectTeamMateBonuses);
@@ -252,7 +252,7 @@ namespace Game.Tests
 			Assert.NotNull(machine.GetComponent<PlayerWeaponRaycast>());
 			Assert.NotNull(machine.GetComponent<LocallyControlTeleportAway>());
 			Assert.Equal("462402507", machine.tag);
-			Assert.Equal(rc.LocalPlayerLayer, machine.GetComponentInChildren<MachineCenter>().gameObject.layer);
+			Assert.Equal(LocalPlayerSetup.LocalPlayerLayer, machine.GetComponentInChildren<MachineCenter>().gameObject.layer);
 
 			GameObject light = machine.GetComponentInChildren<HeadLightSwitch>().lightObject;
 			Assert.True(light.activeSelf);
@@ -282,7 +282,7 @@ namespace Game.Tests
 			spawner.AddRaycastListener(raycast => heard += "raycast ");
 			spawner.AddSpawnCompleteListener((root, spawn, flag) => heard += root.name);
 			GameObject other = new GameObject("other");
-			spawner.SpawnPlayer(new sb(other.AddComponent<Rigidbody>()), new dlm(new SpawningPoint()), true);
+			spawner.SpawnPlayer(new SpawnedPlayer(other.AddComponent<Rigidbody>()), new SpawnLocation(new SpawningPoint()), true);
 			Assert.Equal("spawned raycast 462363200", heard);
 			UnityEngine.Object.Destroy(other);
 			battle.End();
@@ -303,10 +303,10 @@ namespace Game.Tests
 			battle.Get<ICubeTypeSelector>().SetCubeType(new CubeTypeID(6));
 			GameStart.RunFrames(40);
 			Assert.Equal(0.205f, gauge.AddCpuPowerSliderValue, 4);
-			battle.Get<bjy>().SetDoubled(true);
+			battle.Get<MirrorModeState>().SetDoubled(true);
 			GameStart.RunFrames(40);
 			Assert.Equal(0.225f, gauge.AddCpuPowerSliderValue, 4);
-			battle.Get<bgk>().SetMode(bgk.bgm.Paint);
+			battle.Get<BuildModeSelection>().SetMode(BuildModeSelection.BuildMode.Paint);
 			GameStart.RunFrames(40);
 			Assert.Equal(0.185f, gauge.AddCpuPowerSliderValue, 4);
 			Assert.Equal(Color.white, gauge.addCpuArrow.color);
@@ -318,8 +318,8 @@ namespace Game.Tests
 		{
 			BattleStart battle = new BattleStart();
 			Assert.Equal("3", GameObject.Find("KillLimit").GetComponent<UILabel>().text);
-			battle.Get<ScoreBoard>().jmw(Bot);
-			battle.Get<ScoreBoard>().jmw(Bot);
+			battle.Get<ScoreBoard>().AddKill(Bot);
+			battle.Get<ScoreBoard>().AddKill(Bot);
 			Assert.Equal("2", GameObject.Find("OtherKills").GetComponent<UILabel>().text);
 			Assert.True(GameObject.Find("NextTeamWins").activeSelf);
 
@@ -352,7 +352,7 @@ namespace Game.Tests
 		public void AHealedPlayerAndABotsShotsAreKeptByTheServerAndTheBattlesRecord()
 		{
 			BattleStart battle = new BattleStart();
-			battle.Get<CommandFactory>().Build<HealSelfCommand>().Inject(new my(Player)).Execute();
+			battle.Get<CommandFactory>().Build<HealSelfCommand>().Inject(new HealSelfPayload(Player)).Execute();
 			battle.Send(NetworkEvent.FireWeapon, Shot(Bot, Hit(Player, 0, 1, 0, 10), Hit(Player, 1, 1, 0, 10)));
 
 			Assert.Equal(new[] { Player }, battle.Root.Server.Heals);

@@ -262,7 +262,7 @@ namespace Game.Tests
 			Svelto.DataStructures.FasterList<WeaponHandler> handlers = battle.Local.weaponSlots.Single().Handlers;
 			// The rebuilt weapon takes the destroyed one's place.
 			Assert.Equal(1, handlers.Count);
-			Assert.Same(weapon, handlers[0].afos);
+			Assert.Same(weapon, handlers[0].Switch);
 			battle.End();
 		}
 

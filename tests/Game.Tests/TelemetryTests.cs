@@ -92,7 +92,7 @@ namespace Game.Tests
 		{
 			FasterList<ChunkDamageInfo> chunks = new FasterList<ChunkDamageInfo>();
 			chunks.Add(default(ChunkDamageInfo));
-			EntityChange change = new EntityChange { oht = TargetType.TeamBase, ohq = shooter, ohr = teamBase, ohp = destroyed, ohu = destroyed ? chunks : new FasterList<ChunkDamageInfo>(), ohv = destroyed ? null : chunks };
+			EntityChange change = new EntityChange { TargetType = TargetType.TeamBase, ShooterId = shooter, TargetId = teamBase, Destroyed = destroyed, DamagedChunks = destroyed ? chunks : new FasterList<ChunkDamageInfo>(), GroupChunks = destroyed ? null : chunks };
 			battle.Get<EntityChangeNotifier>().DispatchEntityChange(ref change);
 		}
 

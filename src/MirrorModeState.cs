@@ -3,11 +3,11 @@ using System;
 /// <summary>
 /// Whether cubes are placed doubled (mirrored), and the listeners of its changes.
 /// </summary>
-internal sealed class bjy
+internal sealed class MirrorModeState
 {
 	Action<bool> onChanged = delegate { };
 
-	public void xlq(Action<bool> listener)
+	public void AddDoubledListener(Action<bool> listener)
 	{
 		onChanged += listener;
 	}

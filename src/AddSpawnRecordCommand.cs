@@ -4,14 +4,14 @@ using Svelto.IoC;
 /// <summary>
 /// Records an entry of the battle (a bonus earned, a projectile spawned) in the battle's record.
 /// </summary>
-internal class dnz : ICommand
+internal class AddSpawnRecordCommand : ICommand
 {
 	SpawnRecord record;
 
 	[Inject]
 	internal SpawnRecords Records { private get; set; }
 
-	public dnz Inject(ref SpawnRecord spawnRecord)
+	public AddSpawnRecordCommand Inject(ref SpawnRecord spawnRecord)
 	{
 		record = spawnRecord;
 		return this;

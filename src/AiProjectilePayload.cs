@@ -3,22 +3,22 @@ using System.IO;
 /// <summary>
 /// A projectile an AI bot fires: the bot and its target.
 /// </summary>
-internal sealed class dgb : BinarySerializable
+internal sealed class AiProjectilePayload : BinarySerializable
 {
-	public int umn;
+	public int BotId;
 	int targetId;
 
-	public dgb(int botId, int targetId)
+	public AiProjectilePayload(int botId, int targetId)
 	{
-		umn = botId;
+		BotId = botId;
 		this.targetId = targetId;
 	}
 
-	public dgb(byte[] data) : base(data)
+	public AiProjectilePayload(byte[] data) : base(data)
 	{
 	}
 
-	public int ajte()
+	public int GetTargetId()
 	{
 		return targetId;
 	}
@@ -29,7 +29,7 @@ internal sealed class dgb : BinarySerializable
 		{
 			using (BinaryWriter writer = new BinaryWriter(stream))
 			{
-				writer.Write(umn);
+				writer.Write(BotId);
 				writer.Write(targetId);
 				return stream.ToArray();
 			}
@@ -40,7 +40,7 @@ internal sealed class dgb : BinarySerializable
 	{
 		using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
 		{
-			umn = reader.ReadInt32();
+			BotId = reader.ReadInt32();
 			targetId = reader.ReadInt32();
 		}
 	}

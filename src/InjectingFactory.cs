@@ -5,12 +5,12 @@ using Svelto.IoC;
 /// Builds objects of a given type with constructor arguments, then fills their injected
 /// dependencies from the container.
 /// </summary>
-internal sealed class ca
+internal sealed class InjectingFactory
 {
 	[Inject]
 	internal IContainer Container { private get; set; }
 
-	public object ewa(Type type, params object[] arguments)
+	public object Create(Type type, params object[] arguments)
 	{
 		return Container.Inject(Activator.CreateInstance(type, arguments));
 	}

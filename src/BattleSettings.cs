@@ -1,11 +1,11 @@
 /// <summary>
 /// The battle's settings: the detail the player's effects are shown at, 0 to 1.
 /// </summary>
-internal sealed class bon
+internal sealed class BattleSettings
 {
 	float effectsDetail = 1f;
 
-	public float ysa()
+	public float GetEffectsDetail()
 	{
 		return effectsDetail;
 	}

@@ -4,9 +4,9 @@ using Svelto.Observer.IntraNamespace;
 /// <summary>
 /// Runs its actions on every machine stun or recovery the battle's stun observable dispatches.
 /// </summary>
-internal sealed class ec : Observer<MachineStunnedData>
+internal sealed class MachineStunObserver : Observer<MachineStunnedData>
 {
-	public ec(Observable<MachineStunnedData> stuns) : base(stuns)
+	public MachineStunObserver(Observable<MachineStunnedData> stuns) : base(stuns)
 	{
 	}
 }

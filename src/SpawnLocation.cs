@@ -1,11 +1,11 @@
 /// <summary>
 /// Where a player spawns.
 /// </summary>
-internal sealed class dlm
+internal sealed class SpawnLocation
 {
 	public readonly SpawningPoint Point;
 
-	public dlm(SpawningPoint point)
+	public SpawnLocation(SpawningPoint point)
 	{
 		Point = point;
 	}

@@ -1,6 +1,6 @@
 /// <summary>
 /// The configuration of the local player's spawn.
 /// </summary>
-internal sealed class baf
+internal sealed class PlayerSpawnConfig
 {
 }

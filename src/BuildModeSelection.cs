@@ -3,31 +3,31 @@ using System;
 /// <summary>
 /// The build tool in use, and the listeners of its changes.
 /// </summary>
-internal sealed class bgk
+internal sealed class BuildModeSelection
 {
-	internal enum bgm
+	internal enum BuildMode
 	{
 		Build,
 		Paint
 	}
 
-	Action<bgm> onChanged = delegate { };
-	bgm mode;
+	Action<BuildMode> onChanged = delegate { };
+	BuildMode mode;
 
 	/// <summary>
 	/// The tool's number; 0 is building.
 	/// </summary>
-	public int wgf()
+	public int GetModeIndex()
 	{
 		return (int)mode;
 	}
 
-	public void wfx(Action<bgm> listener)
+	public void AddModeListener(Action<BuildMode> listener)
 	{
 		onChanged += listener;
 	}
 
-	public void SetMode(bgm tool)
+	public void SetMode(BuildMode tool)
 	{
 		mode = tool;
 		onChanged(tool);

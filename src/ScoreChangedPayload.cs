@@ -3,18 +3,18 @@ using System.IO;
 /// <summary>
 /// A player's new score, as the battle server forwards it.
 /// </summary>
-internal sealed class bas : BinarySerializable
+internal sealed class ScoreChangedPayload : BinarySerializable
 {
-	public int urs;
-	public int urt;
+	public int PlayerId;
+	public int Score;
 
-	public bas(int playerId, int score)
+	public ScoreChangedPayload(int playerId, int score)
 	{
-		urs = playerId;
-		urt = score;
+		PlayerId = playerId;
+		Score = score;
 	}
 
-	public bas(byte[] data) : base(data)
+	public ScoreChangedPayload(byte[] data) : base(data)
 	{
 	}
 
@@ -24,8 +24,8 @@ internal sealed class bas : BinarySerializable
 		{
 			using (BinaryWriter writer = new BinaryWriter(stream))
 			{
-				writer.Write(urs);
-				writer.Write(urt);
+				writer.Write(PlayerId);
+				writer.Write(Score);
 				return stream.ToArray();
 			}
 		}
@@ -35,8 +35,8 @@ internal sealed class bas : BinarySerializable
 	{
 		using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
 		{
-			urs = reader.ReadInt32();
-			urt = reader.ReadInt32();
+			PlayerId = reader.ReadInt32();
+			Score = reader.ReadInt32();
 		}
 	}
 }

@@ -1,14 +1,14 @@
 /// <summary>
 /// The local machine's control system, set up with its body, input, ticker and stun events.
 /// </summary>
-internal sealed class cbb
+internal sealed class MachineControlSystem
 {
 	/// <summary>
 	/// The machine part the system was set up for.
 	/// </summary>
 	public UnityEngine.Rigidbody Owner { get; private set; }
 
-	public void abwh(UnityEngine.Rigidbody body, MachineInputWrapper input, Svelto.Ticker.ITicker ticker, ec stuns)
+	public void Initialize(UnityEngine.Rigidbody body, MachineInputWrapper input, Svelto.Ticker.ITicker ticker, MachineStunObserver stuns)
 	{
 		Owner = body;
 	}

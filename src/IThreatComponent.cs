@@ -1,6 +1,6 @@
 /// <summary>
 /// The threat a bot poses.
 /// </summary>
-internal interface dhf
+internal interface IThreatComponent
 {
 }
