@@ -1,6 +1,6 @@
 /// <summary>
 /// The input of a machine an AI drives.
 /// </summary>
-internal sealed class AIInputWrapper : aqp
+internal sealed class AIInputWrapper : MachineInputWrapperBase
 {
 }

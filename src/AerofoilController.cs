@@ -171,9 +171,9 @@ internal sealed class AerofoilController : IWaitForFrameworkDestruction, IWaitFo
             // Wings add lift and paddles add carry capacity, each scaled by a diminishing-returns
             // curve of its count.
             if (aerofoil.iAmAWing)
-                SetLift(GetLift() + aerofoil.maxCarryingMass * aerofoil.verticalDiminishingReturns.anfb(wingCount));
+                SetLift(GetLift() + aerofoil.maxCarryingMass * aerofoil.verticalDiminishingReturns.GetScale(wingCount));
             else
-                SetCarryCapacity(GetCarryCapacity() + aerofoil.maxCarryingMass * aerofoil.horizontalCarryingMassScale * aerofoil.horizontalDiminishingReturns.anfb(paddleCount));
+                SetCarryCapacity(GetCarryCapacity() + aerofoil.maxCarryingMass * aerofoil.horizontalCarryingMassScale * aerofoil.horizontalDiminishingReturns.GetScale(paddleCount));
         }
 
         var invSumOfInvCOMRatios = 1.0f / sumOfInvCOMRatios;

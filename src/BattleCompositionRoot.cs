@@ -571,7 +571,7 @@ internal sealed class BattleCompositionRoot : ICompositionRoot
 		foreach (BattleServer.Cube cube in robot.data.cubes)
 			maxHealth += cubeTypes.GetCubeTypeData(new CubeTypeID(cube.type)).health;
 		container.Build<DamageRegistry>().SetMaxHealth(robot.data.playerId, maxHealth);
-		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { Machine = robot.machine, akyz = robot.data.machineId, akyt = new aqp[] { robot.machine.GetComponent<aqp>() } };
+		ChannelOwnerInfo ownerInfo = new ChannelOwnerInfo { Machine = robot.machine, machineId = robot.data.machineId, inputs = new MachineInputWrapperBase[] { robot.machine.GetComponent<MachineInputWrapperBase>() } };
 		container.Build<MessageBus>().RaisePlayerChanged(new ChannelJoinRequest(robot.data.playerId, robot.machine.name, 1, false, ownerInfo, false));
 		GameObject headLight = new GameObject("HeadLight");
 		headLight.transform.parent = robot.machine.transform;

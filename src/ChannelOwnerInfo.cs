@@ -4,6 +4,6 @@
 internal sealed class ChannelOwnerInfo
 {
 	public UnityEngine.GameObject Machine;
-	public int akyz;
-	public aqp[] akyt;
+	public int machineId;
+	public MachineInputWrapperBase[] inputs;
 }

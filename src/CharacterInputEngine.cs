@@ -24,7 +24,7 @@ internal sealed class CharacterInputEngine : ITickable
 	{
 		CharacterInputData input = new CharacterInputData { data = new float[ACTION_COUNT] };
 		for (int action = 0; action < ACTION_COUNT; action++)
-			input.data[action] = InputManager.zaa().GetAxis(action);
+			input.data[action] = InputManager.GetInstance().GetAxis(action);
 		listener.HandleCharacterInput(input);
 		worldSwitchInput.ProcessInput();
 	}

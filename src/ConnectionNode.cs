@@ -21,9 +21,9 @@ internal sealed class ConnectionNode
 
     public ConnectionNode()
     {
-        _neighbors = new FasterList<ConnectionNode>(bpf.yxx());
-        _children = new FasterList<ConnectionNode>(bpf.yxx());
-        _connectedNodes = new FasterList<ConnectionNode>(bpf.yxx());
+        _neighbors = new FasterList<ConnectionNode>(CubeGraphSizes.InitialListCapacity());
+        _children = new FasterList<ConnectionNode>(CubeGraphSizes.InitialListCapacity());
+        _connectedNodes = new FasterList<ConnectionNode>(CubeGraphSizes.InitialListCapacity());
         _connectionPointsByNode = new Dictionary<ConnectionNode, ConnectionPoint>();
     }
 

@@ -22,7 +22,7 @@ internal sealed class ContinuousCollisionEngine : Svelto.ECS.SingleNodeEngine<Ph
     }
 
     private void UpdateCollisionMode(PhysicsNode node, float deltaTime) {
-        UnityEngine.Rigidbody body = node.aayc.rb;
+        UnityEngine.Rigidbody body = node.rigidbodyComponent.rb;
         if (body != null) {
             float speed = body.velocity.magnitude;
             float distance = speed * deltaTime;
@@ -43,7 +43,7 @@ internal sealed class ContinuousCollisionEngine : Svelto.ECS.SingleNodeEngine<Ph
     protected override void Add(PhysicsNode node) {
         // Only the node owned by this client is tracked; a later owned node replaces the earlier
         // one.
-        if (node.aayd.IsLocalPlayer()) {
+        if (node.ownerComponent.IsLocalPlayer()) {
             _node = node;
         }
     }

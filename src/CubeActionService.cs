@@ -17,7 +17,7 @@ internal sealed class CubeActionService
 		onAction -= listener;
 	}
 
-	public void __n21866fb0764e9130093f5b43(int first, int second)
+	public void DispatchAction(int first, int second)
 	{
 		onAction(first, second);
 	}

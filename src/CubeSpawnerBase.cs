@@ -62,7 +62,7 @@ abstract class CubeSpawnerBase : ISpawnFactory
 
         // Parent first, then zero the local position, so the cube sits at the origin of the world
         // root until the caller places it.
-        cubeGameObject.transform.parent = CubeWorld.vwf().vwg();
+        cubeGameObject.transform.parent = CubeWorld.GetInstance().GetRoot();
         cubeGameObject.transform.localPosition = Vector3.zero;
 
         // A fresh CubeInstance is added and initialised from the prefab's CubeInstance, so the

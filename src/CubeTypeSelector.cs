@@ -7,18 +7,18 @@ using System;
 internal sealed class CubeTypeSelector : ICubeTypeSelector
 {
 	Action<CubeTypeID> onCubeType = delegate { };
-	Action<ox> onCubeFace = delegate { };
+	Action<CubeFaceChoice> onCubeFace = delegate { };
 	Action<byte> onByte = delegate { };
 	Action<int> onInt = delegate { };
 	CubeTypeID cubeType;
-	ox cubeFace;
+	CubeFaceChoice cubeFace;
 	byte byteValue;
 	int intValue;
 
 	public void AddCubeTypeListener(Action<CubeTypeID> listener) { onCubeType += listener; }
 	public void RemoveCubeTypeListener(Action<CubeTypeID> listener) { onCubeType -= listener; }
-	public void AddCubeFaceListener(Action<ox> listener) { onCubeFace += listener; }
-	public void RemoveCubeFaceListener(Action<ox> listener) { onCubeFace -= listener; }
+	public void AddCubeFaceListener(Action<CubeFaceChoice> listener) { onCubeFace += listener; }
+	public void RemoveCubeFaceListener(Action<CubeFaceChoice> listener) { onCubeFace -= listener; }
 	public void AddByteListener(Action<byte> listener) { onByte += listener; }
 	public void RemoveByteListener(Action<byte> listener) { onByte -= listener; }
 	public void AddIntListener(Action<int> listener) { onInt += listener; }
@@ -48,11 +48,11 @@ internal sealed class CubeTypeSelector : ICubeTypeSelector
 
 	public byte GetByteValue() { return byteValue; }
 
-	public void SetCubeFace(ox value)
+	public void SetCubeFace(CubeFaceChoice value)
 	{
 		cubeFace = value;
 		onCubeFace(value);
 	}
 
-	public ox GetCubeFace() { return cubeFace; }
+	public CubeFaceChoice GetCubeFace() { return cubeFace; }
 }

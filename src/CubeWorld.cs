@@ -9,7 +9,7 @@ internal sealed class CubeWorld
 
 	GameObject root;
 
-	public static CubeWorld vwf()
+	public static CubeWorld GetInstance()
 	{
 		return instance;
 	}
@@ -17,7 +17,7 @@ internal sealed class CubeWorld
 	/// <summary>
 	/// The root, made again if it was destroyed.
 	/// </summary>
-	public Transform vwg()
+	public Transform GetRoot()
 	{
 		if (root == null)
 			root = new GameObject("CubeWorld");

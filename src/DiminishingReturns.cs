@@ -6,7 +6,7 @@ internal sealed class DiminishingReturns
 {
 	public float[] scaleByCount = { 1f };
 
-	public float anfb(int count)
+	public float GetScale(int count)
 	{
 		int index = count < 1 ? 0 : count > scaleByCount.Length ? scaleByCount.Length - 1 : count - 1;
 		return scaleByCount[index];

@@ -44,7 +44,7 @@ internal interface ISpawnFactory
 internal interface IAnchorableScreen : IAnchorableUIElement
 {
     void Setup();
-    void ApplyAnchorData(anv p0);
+    void ApplyAnchorData(AnchorData p0);
     void Show();
     void Hide();
 }
@@ -202,8 +202,8 @@ internal interface ICubeTypeSelector
 {
     void AddCubeTypeListener(System.Action<CubeTypeID> p0);
     void RemoveCubeTypeListener(System.Action<CubeTypeID> p0);
-    void AddCubeFaceListener(System.Action<ox> p0);
-    void RemoveCubeFaceListener(System.Action<ox> p0);
+    void AddCubeFaceListener(System.Action<CubeFaceChoice> p0);
+    void RemoveCubeFaceListener(System.Action<CubeFaceChoice> p0);
     void AddByteListener(System.Action<byte> p0);
     void RemoveByteListener(System.Action<byte> p0);
     void AddIntListener(System.Action<int> p0);
@@ -214,8 +214,8 @@ internal interface ICubeTypeSelector
     int GetIntValue();
     void SetByteValue(byte p0);
     byte GetByteValue();
-    void SetCubeFace(ox p0);
-    ox GetCubeFace();
+    void SetCubeFace(CubeFaceChoice p0);
+    CubeFaceChoice GetCubeFace();
 }
 
 internal interface ITransformHolder
@@ -671,8 +671,8 @@ internal interface IDispatchedFloatHolder
 internal interface IGuiFactory
 {
     void RegisterComponentType(string p0, System.Type p1, System.Type p2);
-    dgh CreateGuiComponent(Robocraft.GUI.GUIComponentType p0, IServiceCallbacks p1, UnityEngine.GameObject p2);
-    dgh CreateNamedGuiComponent(string p0, IServiceCallbacks p1, UnityEngine.GameObject p2);
+    GuiComponent CreateGuiComponent(Robocraft.GUI.GUIComponentType p0, IServiceCallbacks p1, UnityEngine.GameObject p2);
+    GuiComponent CreateNamedGuiComponent(string p0, IServiceCallbacks p1, UnityEngine.GameObject p2);
 }
 
 /// <summary>
@@ -768,7 +768,7 @@ internal interface IVector3PairReadable
     UnityEngine.Vector3 GetPositionB();
 }
 
-internal interface IAnswerRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<agz>
+internal interface IAnswerRequest : Svelto.ServiceLayer.IServiceRequest, Svelto.ServiceLayer.IAnswerOnComplete<AnswerData>
 {
     void Execute();
 }
@@ -782,7 +782,7 @@ internal interface ICubeFaceProvider
 
 internal interface IInputWrapperHolder
 {
-    aqp inputWrapper { get; }
+    MachineInputWrapperBase inputWrapper { get; }
 }
 
 internal interface IExecutable

@@ -8,19 +8,19 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
 
     private int localPlayerId;
 
-    private System.Collections.Generic.Dictionary<int, aqp> inputs = new System.Collections.Generic.Dictionary<int, aqp>();
+    private System.Collections.Generic.Dictionary<int, MachineInputWrapperBase> inputs = new System.Collections.Generic.Dictionary<int, MachineInputWrapperBase>();
 
     private System.Collections.Generic.Dictionary<int, System.Action<bool>> listeners = new System.Collections.Generic.Dictionary<int, System.Action<bool>>();
 
     private bool togglePressed;
 
-    private IAssetLoader targetRegistry;
+    private IAssetLoader targetLookup;
 
-    private PlayerSpawner targetBinder;
+    private PlayerSpawner playerSpawner;
 
-    private MessageBus itemEvents;
+    private MessageBus messageBus;
 
-    private TargetObjectRegistry lightProvider;
+    private TargetObjectRegistry objectRegistry;
 
     public HeadLightController()
     {
@@ -30,71 +30,71 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
     {
         // The local player gets its input from its machine's MachineInputWrapper, found by the
         // player id the spawner reports.
-        TargetBinder.AddTeamListener(new System.Action<int>((int playerId) =>
+        PlayerSpawner.AddTeamListener(new System.Action<int>((int playerId) =>
             {
                 localPlayerId = playerId;
-                int machineId = TargetRegistry.GetMachineId(Simulation.Hardware.Weapons.TargetType.Player, playerId);
-                UnityEngine.GameObject machine = LightProvider.GetGameObject(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+                int machineId = TargetLookup.GetMachineId(Simulation.Hardware.Weapons.TargetType.Player, playerId);
+                UnityEngine.GameObject machine = ObjectRegistry.GetGameObject(Simulation.Hardware.Weapons.TargetType.Player, machineId);
                 MachineInputWrapper input = machine.GetComponentInChildren<MachineInputWrapper>();
                 RegisterPlayer(playerId, input);
             }));
 
-        ItemEvents.AddPlayerChangedListener(new System.Action<ChannelJoinRequest>(OnPlayerJoined));
+        MessageBus.AddPlayerChangedListener(new System.Action<ChannelJoinRequest>(OnPlayerJoined));
     }
 
     [Svelto.IoC.Inject]
-    public IAssetLoader TargetRegistry
+    public IAssetLoader TargetLookup
     {
         private get
         {
-            return targetRegistry;
+            return targetLookup;
         }
 
         set
         {
-            targetRegistry = value;
+            targetLookup = value;
         }
     }
 
     [Svelto.IoC.Inject]
-    public PlayerSpawner TargetBinder
+    public PlayerSpawner PlayerSpawner
     {
         private get
         {
-            return targetBinder;
+            return playerSpawner;
         }
 
         set
         {
-            targetBinder = value;
+            playerSpawner = value;
         }
     }
 
     [Svelto.IoC.Inject]
-    public MessageBus ItemEvents
+    public MessageBus MessageBus
     {
         private get
         {
-            return itemEvents;
+            return messageBus;
         }
 
         set
         {
-            itemEvents = value;
+            messageBus = value;
         }
     }
 
     [Svelto.IoC.Inject]
-    public TargetObjectRegistry LightProvider
+    public TargetObjectRegistry ObjectRegistry
     {
         private get
         {
-            return lightProvider;
+            return objectRegistry;
         }
 
         set
         {
-            lightProvider = value;
+            objectRegistry = value;
         }
     }
 
@@ -102,16 +102,16 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
     {
         // Players joining without an input array are still registered, so state and listener
         // lookups for them do not throw. Only entries in inputs are ticked.
-        if (request.ownerInfo.akyt != null)
+        if (request.ownerInfo.inputs != null)
         {
-            RegisterPlayer(request.channelId, request.ownerInfo.akyt[0]);
+            RegisterPlayer(request.channelId, request.ownerInfo.inputs[0]);
             return;
         }
 
         RegisterPlayer(request.channelId, null);
     }
 
-    private void RegisterPlayer(int playerId, aqp input)
+    private void RegisterPlayer(int playerId, MachineInputWrapperBase input)
     {
         if (input != null)
         {
@@ -128,8 +128,8 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
     public void RegisterListener(Simulation.HeadLightSwitch lightSwitch, System.Action<bool> listener)
     {
         UnityEngine.GameObject root = StringEncoder.GetRoot(lightSwitch.transform);
-        int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
-        int playerId = TargetRegistry.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+        int machineId = ObjectRegistry.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
+        int playerId = TargetLookup.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
         // The player must already be registered. Otherwise the indexer throws
         // KeyNotFoundException.
         listeners[playerId] = (System.Action<bool>)System.Delegate.Combine(listeners[playerId], listener);
@@ -139,14 +139,14 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
     {
         // During teardown the provider or the machine object may be gone, so removal is skipped
         // quietly.
-        if (LightProvider != null)
+        if (ObjectRegistry != null)
         {
             UnityEngine.GameObject root = StringEncoder.GetRoot(lightSwitch.transform);
 
-            if (LightProvider.HasGameObject(Simulation.Hardware.Weapons.TargetType.Player, root))
+            if (ObjectRegistry.HasGameObject(Simulation.Hardware.Weapons.TargetType.Player, root))
             {
-                int machineId = LightProvider.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
-                int playerId = TargetRegistry.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
+                int machineId = ObjectRegistry.GetId(Simulation.Hardware.Weapons.TargetType.Player, root);
+                int playerId = TargetLookup.GetPlayerId(Simulation.Hardware.Weapons.TargetType.Player, machineId);
                 listeners[playerId] = (System.Action<bool>)System.Delegate.Remove(listeners[playerId], listener);
             }
         }
@@ -154,7 +154,7 @@ internal sealed class HeadLightController : IDependencyInjectable, Svelto.Ticker
 
     public void Tick(float deltaTime)
     {
-        foreach (System.Collections.Generic.KeyValuePair<int, aqp> entry in inputs)
+        foreach (System.Collections.Generic.KeyValuePair<int, MachineInputWrapperBase> entry in inputs)
         {
             // The local player's flag is a held button, so it is edge-detected. Remote flags are
             // taken as the light state itself.

@@ -10,7 +10,7 @@ internal sealed class InputManager
 	/// <summary>
 	/// The one instance.
 	/// </summary>
-	public static InputManager zaa()
+	public static InputManager GetInstance()
 	{
 		return instance;
 	}
@@ -18,7 +18,7 @@ internal sealed class InputManager
 	/// <summary>
 	/// True in the frame the action's button went down.
 	/// </summary>
-	public bool zac(string actionName)
+	public bool GetButtonDown(string actionName)
 	{
 		return player.GetButtonDown(actionName);
 	}
@@ -26,7 +26,7 @@ internal sealed class InputManager
 	/// <summary>
 	/// True in the frame the action's button came up.
 	/// </summary>
-	public bool zad(string actionName)
+	public bool GetButtonUp(string actionName)
 	{
 		return player.GetButtonUp(actionName);
 	}

@@ -1,7 +1,7 @@
 /// <summary>
 /// The local player's machine input, taken from the character input of each frame.
 /// </summary>
-internal sealed class MachineInputWrapper : aqp
+internal sealed class MachineInputWrapper : MachineInputWrapperBase
 {
 	/// <summary>
 	/// Positions in CharacterInputData.data of the actions a machine is driven by.

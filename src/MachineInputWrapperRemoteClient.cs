@@ -1,6 +1,6 @@
 /// <summary>
 /// The input of a machine another player drives, as this client hears of it.
 /// </summary>
-internal sealed class MachineInputWrapperRemoteClient : aqp
+internal sealed class MachineInputWrapperRemoteClient : MachineInputWrapperBase
 {
 }

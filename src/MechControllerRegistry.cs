@@ -13,7 +13,7 @@ using UnityEngine;
 /// </summary>
 internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependencyInjectable, IPhysicallyTickable, ITickable
 {
-    protected Dictionary<int, aad> machineControllers = new Dictionary<int, aad>();
+    protected Dictionary<int, MachineController> machineControllers = new Dictionary<int, MachineController>();
 
     void IDependencyInjectable.OnDependenciesInjected()
     {
@@ -51,7 +51,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     public PhysicsSettingsProvider physicsSettings { protected get; set; }
 
     [Inject]
-    public MachineStunObserver controllerSettings { protected get; set; }
+    public MachineStunObserver stunObserver { protected get; set; }
 
     private void OnEntityDestroyed(DestroyedEntity entity)
     {
@@ -67,29 +67,29 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     /// </summary>
     protected virtual void OnMachineSpawned(ChannelJoinRequest request)
     {
-        int machineId = request.ownerInfo.akyz;
+        int machineId = request.ownerInfo.machineId;
         if (targetRegistry.IsLocalPlayer(TargetType.Player, request.channelId))
         {
-            machineControllers[machineId] = objectFactory.Create(typeof(bei), new object[]
+            machineControllers[machineId] = objectFactory.Create(typeof(LocalMachineController), new object[]
             {
                 request.ownerInfo.Machine,
                 disconnectInfo,
-                request.ownerInfo.Machine.GetComponentInChildren<aqp>(),
-                SoundEvents.amoo,
+                request.ownerInfo.Machine.GetComponentInChildren<MachineInputWrapperBase>(),
+                SoundEvents.MechLegStep,
                 physicsSettings,
-                controllerSettings
-            }) as bei;
-            machineControllers[machineId].met(machineId);
+                stunObserver
+            }) as LocalMachineController;
+            machineControllers[machineId].SetMachineId(machineId);
         }
         else if (FeatureFlags.IsClient())
         {
-            machineControllers[machineId] = new bcj(request.ownerInfo.Machine, disconnectInfo, request.ownerInfo.Machine.GetComponentInChildren<MachineInputWrapperRemoteClient>());
-            machineControllers[machineId].met(machineId);
+            machineControllers[machineId] = new RemoteMachineController(request.ownerInfo.Machine, disconnectInfo, request.ownerInfo.Machine.GetComponentInChildren<MachineInputWrapperRemoteClient>());
+            machineControllers[machineId].SetMachineId(machineId);
         }
         else
         {
-            machineControllers[machineId] = new bei(request.ownerInfo.Machine, disconnectInfo, request.ownerInfo.Machine.GetComponentInChildren<AIInputWrapper>(), SoundEvents.amop, controllerSettings);
-            machineControllers[machineId].met(machineId);
+            machineControllers[machineId] = new LocalMachineController(request.ownerInfo.Machine, disconnectInfo, request.ownerInfo.Machine.GetComponentInChildren<AIInputWrapper>(), SoundEvents.MechLegStepAi, stunObserver);
+            machineControllers[machineId].SetMachineId(machineId);
         }
     }
 
@@ -97,17 +97,17 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     {
         // Handlers called here must not spawn or destroy machines, since changing the dictionary
         // during foreach throws.
-        foreach (KeyValuePair<int, aad> pair in machineControllers)
+        foreach (KeyValuePair<int, MachineController> pair in machineControllers)
         {
-            pair.Value.__nd56982fc2a9c029d0f11e464(deltaTime);
+            pair.Value.Tick(deltaTime);
         }
     }
 
     public void PhysicsTick(float deltaTime)
     {
-        foreach (KeyValuePair<int, aad> pair in machineControllers)
+        foreach (KeyValuePair<int, MachineController> pair in machineControllers)
         {
-            pair.Value.__na51582a62ef1100f3f8607b7(deltaTime);
+            pair.Value.PhysicsTick(deltaTime);
         }
     }
 
@@ -118,20 +118,20 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     public void SetInputEnabled(bool enabled)
     {
         int machineId = assetLoader.GetMachineId(TargetType.Player, targetRegistry.GetLocalPlayerId());
-        aad controller;
+        MachineController controller;
         if (machineControllers.TryGetValue(machineId, out controller))
         {
-            controller.__nc9defce379426cfe5c6dfb99(enabled);
+            controller.SetInputEnabled(enabled);
         }
     }
 
     public void ClearInput()
     {
         int machineId = assetLoader.GetMachineId(TargetType.Player, targetRegistry.GetLocalPlayerId());
-        aad controller;
+        MachineController controller;
         if (machineControllers.TryGetValue(machineId, out controller))
         {
-            controller.__nca661b94582a06519d0312db();
+            controller.ClearInput();
         }
     }
 
@@ -143,7 +143,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
     {
         GameObject machine = StringEncoder.GetRoot(leg.T);
         int machineId = targetObjectRegistry.GetId(TargetType.Player, machine);
-        machineControllers[machineId].__nd985e1f2d975c762918ea32e(leg);
+        machineControllers[machineId].OnOwnLegStep(leg);
     }
 
     public void RouteLegEvent(CubeMechLeg leg)
@@ -156,7 +156,7 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
                 int machineId = targetObjectRegistry.GetId(TargetType.Player, machine);
                 if (machineControllers.ContainsKey(machineId))
                 {
-                    machineControllers[machineId].__nc543c613039b7e862823bd9e(leg);
+                    machineControllers[machineId].OnLegStep(leg);
                 }
             }
             else
@@ -169,9 +169,9 @@ internal class MechControllerRegistry : IWaitForFrameworkDestruction, IDependenc
 
     private void BroadcastLegEvent(CubeMechLeg leg)
     {
-        foreach (KeyValuePair<int, aad> pair in machineControllers)
+        foreach (KeyValuePair<int, MachineController> pair in machineControllers)
         {
-            pair.Value.__nc543c613039b7e862823bd9e(leg);
+            pair.Value.OnLegStep(leg);
         }
     }
 }

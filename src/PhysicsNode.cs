@@ -5,6 +5,6 @@ using Svelto.ECS;
 /// </summary>
 internal sealed class PhysicsNode : NodeWithID
 {
-	public IMovementPartRigidbody aayc;
-	public ICountedState aayd;
+	public IMovementPartRigidbody rigidbodyComponent;
+	public ICountedState ownerComponent;
 }

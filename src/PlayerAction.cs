@@ -12,12 +12,12 @@ internal sealed class PlayerAction
 		this.second = second;
 	}
 
-	public int abfg()
+	public int GetFirst()
 	{
 		return first;
 	}
 
-	public int abfe()
+	public int GetSecond()
 	{
 		return second;
 	}

@@ -26,6 +26,6 @@ internal sealed class PlayerActionCommand : ICommand, Svelto.Command.Dispatcher.
     /// </summary>
     public void Execute()
     {
-        CubeService.__n21866fb0764e9130093f5b43(playerAction.abfg(), playerAction.abfe());
+        CubeService.DispatchAction(playerAction.GetFirst(), playerAction.GetSecond());
     }
 }

@@ -6,8 +6,8 @@ internal static class SoundEvents
 	/// <summary>
 	/// The step of a mech leg on the local player's machine, and on an AI machine.
 	/// </summary>
-	public const AudioFabricGameEvents amoo = AudioFabricGameEvents.MechLegStep;
-	public const AudioFabricGameEvents amop = AudioFabricGameEvents.MechLegStepAi;
+	public const AudioFabricGameEvents MechLegStep = AudioFabricGameEvents.MechLegStep;
+	public const AudioFabricGameEvents MechLegStepAi = AudioFabricGameEvents.MechLegStepAi;
 
 	/// <summary>
 	/// Objects on this layer keep it when a cube is shown as a preview.

@@ -62,7 +62,7 @@ internal sealed class SpawnPlacementCommand : IInjectableCommand<SpawnPlacementM
 		int playerId = Players.GetPlayerId(TargetType.Player, placement.MachineIndex);
 		Players.Revive(TargetType.Player, playerId);
 		Damage.AddTarget(TargetType.Player, playerId, cubes.GetCubeCount());
-		ChannelJoinRequest request = new ChannelJoinRequest(playerId, machine.name, 1, false, new ChannelOwnerInfo { Machine = machine, akyz = placement.MachineIndex }, false);
+		ChannelJoinRequest request = new ChannelJoinRequest(playerId, machine.name, 1, false, new ChannelOwnerInfo { Machine = machine, machineId = placement.MachineIndex }, false);
 		Messages.RaisePlayerRemoved(request);
 		Messages.RaisePlayerChanged(request);
 	}

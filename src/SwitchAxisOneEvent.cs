@@ -3,5 +3,5 @@
 /// </summary>
 internal interface SwitchAxisOneEvent : Svelto.ES.Legacy.IComponent, ICharacterInputHandler
 {
-	void __nbc45b75309c2bf4042c818a4();
+	void HandleSwitchAxisOne();
 }

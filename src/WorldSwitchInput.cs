@@ -37,7 +37,7 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
             OnSwitchAxisZero += new System.Action((listener as SwitchAxisZeroEvent).Trigger);
         }
         if (listener is SwitchAxisOneEvent) {
-            OnSwitchAxisOne += new System.Action((listener as SwitchAxisOneEvent).__nbc45b75309c2bf4042c818a4);
+            OnSwitchAxisOne += new System.Action((listener as SwitchAxisOneEvent).HandleSwitchAxisOne);
         }
         if (listener is IDisposableComponent) {
             OnSwitchAxisFourA += new System.Action((listener as IDisposableComponent).Dispose);
@@ -74,7 +74,7 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
             OnSwitchAxisZero -= new System.Action((listener as SwitchAxisZeroEvent).Trigger);
         }
         if (listener is SwitchAxisOneEvent) {
-            OnSwitchAxisOne -= new System.Action((listener as SwitchAxisOneEvent).__nbc45b75309c2bf4042c818a4);
+            OnSwitchAxisOne -= new System.Action((listener as SwitchAxisOneEvent).HandleSwitchAxisOne);
         }
         if (listener is IDisposableComponent) {
             OnSwitchAxisFourA -= new System.Action((listener as IDisposableComponent).Dispose);
@@ -119,48 +119,48 @@ internal sealed class WorldSwitchInput : Svelto.ES.Legacy.IComponent, IWorldSwit
     /// The toggle is checked on its own, so it can fire in the same frame as a switch key.
     /// </summary>
     public void ProcessInput() {
-        if (InputManager.zaa().zac(StringTable2.aaia(462397428))) {
+        if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397428))) {
             OnToggled.Invoke(true);
-        } else if (InputManager.zaa().zad(StringTable2.aaia(462397428))) {
+        } else if (InputManager.GetInstance().GetButtonUp(StringTable2.aaia(462397428))) {
             OnToggled.Invoke(false);
         }
         // The switch keys form one else-if chain: at most one switch event fires per frame, and
         // earlier keys win when several go down together.
-        if (InputManager.zaa().zac(StringTable2.aaia(462397279))) {
+        if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397279))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 0)) {
                 OnSwitchAxisZero.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397232))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397232))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 1)) {
                 OnSwitchAxisOne.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397300))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397300))) {
             // Five different keys share axis index 4, so one mask entry allows or blocks all of
             // them together.
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
                 OnSwitchAxisFourA.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397072))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397072))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
                 OnSwitchAxisFourB.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397117))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397117))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
                 OnSwitchAxisFourC.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397057))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397057))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
                 OnSwitchAxisFourD.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397291))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397291))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 4)) {
                 OnSwitchAxisFourE.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397217))) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397217))) {
             if (InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 2)) {
                 OnSwitchAxisTwo.Invoke();
             }
-        } else if (InputManager.zaa().zac(StringTable2.aaia(462397415)) && InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3)) {
+        } else if (InputManager.GetInstance().GetButtonDown(StringTable2.aaia(462397415)) && InputService.IsInputAllowed(InputMask.UserInputCategory.WorldSwitchingInputAxis, 3)) {
             OnSwitchAxisThree.Invoke();
         }
     }

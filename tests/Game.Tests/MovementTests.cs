@@ -371,7 +371,7 @@ namespace Game.Tests
 			Assert.False(spawner.TrySpawnCube(Vector3.zero, Quaternion.identity, new CubeTypeID(99)));
 			Assert.True(spawner.TrySpawnCube(new Vector3(5f, 0f, 5f), Quaternion.identity, new CubeTypeID(3)));
 
-			GameObject cube = CubeWorld.vwf().vwg().GetComponentsInChildren<CubeAerofoil>().Last().gameObject;
+			GameObject cube = CubeWorld.GetInstance().GetRoot().GetComponentsInChildren<CubeAerofoil>().Last().gameObject;
 			Assert.Equal("3", cube.name);
 			Assert.Equal(new Vector3(5f, 0f, 5f), cube.transform.position);
 			Assert.NotNull(cube.GetComponent<CubeInstance>().editorCube);
@@ -387,7 +387,7 @@ namespace Game.Tests
 			Application.LogCallback heard = (message, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(message); };
 			Application.logMessageReceivedThreaded += heard;
 			((CubeSpawnAdapter)battle.Get<ISpawnFactory>()).TrySpawnCube(new Vector3(5f, 0f, 5f), Quaternion.identity, new CubeTypeID(3));
-			CubeAerofoil wing = CubeWorld.vwf().vwg().GetComponentsInChildren<CubeAerofoil>().Last();
+			CubeAerofoil wing = CubeWorld.GetInstance().GetRoot().GetComponentsInChildren<CubeAerofoil>().Last();
 			GameStart.RunFrames(120);
 			UnityEngine.Object.Destroy(wing.gameObject);
 			GameStart.RunFrames(1);

@@ -1,6 +1,6 @@
 /// <summary>
 /// A GUI component the GUI factory makes.
 /// </summary>
-internal class dgh
+internal class GuiComponent
 {
 }

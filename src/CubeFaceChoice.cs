@@ -1,6 +1,6 @@
 /// <summary>
 /// A cube face choice.
 /// </summary>
-internal struct ox
+internal struct CubeFaceChoice
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The answer of an IAnswerRequest.
 /// </summary>
-internal class agz
+internal class AnswerData
 {
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The input of a machine: what its driver (the local player, an AI or a remote player) asks of
 /// it this frame. Subclasses fill it from their source.
 /// </summary>
-internal class aqp : MonoBehaviour, IMachineInput
+internal class MachineInputWrapperBase : MonoBehaviour, IMachineInput
 {
 	public float horizontalAxis { get; protected set; }
 	public float forwardAxis { get; protected set; }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// step it turns that into drive forces on the machine's wheels. Its machine's leg steps play its
 /// step sound.
 /// </summary>
-internal sealed class bei : aad
+internal sealed class LocalMachineController : MachineController
 {
 	readonly AudioFabricGameEvents stepSound;
 	readonly PhysicsSettingsProvider physicsSettings;
@@ -15,12 +15,12 @@ internal sealed class bei : aad
 	float forward;
 	float turn;
 
-	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, PhysicsSettingsProvider physicsSettings, MachineStunObserver stuns) : this(machine, cubeEvents, input, stepSound, stuns)
+	public LocalMachineController(GameObject machine, DisconnectInfo cubeEvents, MachineInputWrapperBase input, AudioFabricGameEvents stepSound, PhysicsSettingsProvider physicsSettings, MachineStunObserver stuns) : this(machine, cubeEvents, input, stepSound, stuns)
 	{
 		this.physicsSettings = physicsSettings;
 	}
 
-	public bei(GameObject machine, DisconnectInfo cubeEvents, aqp input, AudioFabricGameEvents stepSound, MachineStunObserver stuns) : base(machine, cubeEvents, input)
+	public LocalMachineController(GameObject machine, DisconnectInfo cubeEvents, MachineInputWrapperBase input, AudioFabricGameEvents stepSound, MachineStunObserver stuns) : base(machine, cubeEvents, input)
 	{
 		this.stepSound = stepSound;
 		stuns.AddAction(OnMachineStunned);
@@ -32,7 +32,7 @@ internal sealed class bei : aad
 			stunned = stunData.isStunned;
 	}
 
-	public override void __nd56982fc2a9c029d0f11e464(float deltaTime)
+	public override void Tick(float deltaTime)
 	{
 		bool driven = inputEnabled && !stunned;
 		forward = driven ? input.forwardAxis : 0f;
@@ -46,7 +46,7 @@ internal sealed class bei : aad
 	/// turn input pushes the wheels with the centre of mass on their right forward and the others
 	/// back, by their acceleration, so a turn of +1 turns the machine right.
 	/// </summary>
-	public override void __na51582a62ef1100f3f8607b7(float deltaTime)
+	public override void PhysicsTick(float deltaTime)
 	{
 		Rigidbody body = machine.GetComponent<Rigidbody>();
 		WheelPartComponentImplementor[] wheels = machine.GetComponentsInChildren<WheelPartComponentImplementor>();
@@ -61,12 +61,12 @@ internal sealed class bei : aad
 		}
 	}
 
-	public override void __nd985e1f2d975c762918ea32e(CubeMechLeg leg)
+	public override void OnOwnLegStep(CubeMechLeg leg)
 	{
 		Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(stepSound));
 	}
 
-	public override void __nc543c613039b7e862823bd9e(CubeMechLeg leg)
+	public override void OnLegStep(CubeMechLeg leg)
 	{
 		Fabric.EventManager.Instance.PostEvent(AudioFabricEvent.Name(stepSound));
 	}

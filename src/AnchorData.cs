@@ -1,6 +1,6 @@
 /// <summary>
 /// Anchor data of a screen.
 /// </summary>
-internal struct anv
+internal struct AnchorData
 {
 }
