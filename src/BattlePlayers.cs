@@ -116,7 +116,7 @@ internal sealed class BattlePlayers : TargetRegistry, IAssetLoader, EntityValida
 		return ids;
 	}
 
-	public ReadOnlyCollection<int> nod(TargetType targetType, int teamId)
+	public ReadOnlyCollection<int> GetTeamMemberIds(TargetType targetType, int teamId)
 	{
 		List<int> ids = new List<int>();
 		foreach (KeyValuePair<KeyValuePair<TargetType, int>, int> target in teams)

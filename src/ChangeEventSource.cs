@@ -5,7 +5,7 @@ using System;
 /// </summary>
 internal interface ChangeEventSource
 {
-	void aiar(Action<uint> listener);
+	void AddRobotShownListener(Action<uint> listener);
 
-	void aias(Action<uint> listener);
+	void RemoveRobotShownListener(Action<uint> listener);
 }

@@ -7,7 +7,7 @@ internal sealed class ChatDataProvider : IChatDataProvider
 	public GlobalChatChannelsStruct GetGlobalChatChannels()
 	{
 		string[] names;
-		ConfigStore.iya("globalChatChannels", out names);
+		ConfigStore.TryGet("globalChatChannels", out names);
 		return new GlobalChatChannelsStruct(names ?? new string[0]);
 	}
 }

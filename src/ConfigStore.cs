@@ -17,7 +17,7 @@ internal static class ConfigStore
 	/// <summary>
 	/// value is the default of T when the key has no setting.
 	/// </summary>
-	public static bool iya<T>(string key, out T value)
+	public static bool TryGet<T>(string key, out T value)
 	{
 		object setting;
 		bool found = settings.TryGetValue(key, out setting);

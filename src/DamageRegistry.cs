@@ -31,12 +31,12 @@ internal sealed class DamageRegistry
 		onMaxHealthSet(playerId, maxHealth);
 	}
 
-	public void ufv(Action<int, int, int, TargetType> listener)
+	public void RegisterDamageDealtListener(Action<int, int, int, TargetType> listener)
 	{
 		onDamageDealt += listener;
 	}
 
-	public void ufw(Action<int, int, int, TargetType> listener)
+	public void UnregisterDamageDealtListener(Action<int, int, int, TargetType> listener)
 	{
 		onDamageDealt -= listener;
 	}
@@ -64,7 +64,7 @@ internal sealed class DamageRegistry
 	/// <summary>
 	/// The target's health left, as a fraction of its full health.
 	/// </summary>
-	public float ugu(TargetType targetType, int targetId)
+	public float GetHealthFraction(TargetType targetType, int targetId)
 	{
 		KeyValuePair<TargetType, int> key = new KeyValuePair<TargetType, int>(targetType, targetId);
 		return (float)health[key] / fullHealth[key];
@@ -88,6 +88,6 @@ internal sealed class DamageRegistry
 		health[new KeyValuePair<TargetType, int>(targetType, targetId)] += damage;
 		if (targetType == TargetType.Player)
 			onDamageDealt(attackerId, targetId, damage, targetType);
-		onTargetDamaged(targetType, targetId, damage, ugu(targetType, targetId));
+		onTargetDamaged(targetType, targetId, damage, GetHealthFraction(targetType, targetId));
 	}
 }

@@ -36,11 +36,11 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
 
     private Svelto.ServiceLayer.ServiceRequestFactory requests;
 
-    private PlayerStateEvents cellLayout;
+    private PlayerStateEvents playerState;
 
-    private TargetRegistry playerLayout;
+    private TargetRegistry targets;
 
-    private das settings;
+    private GameEventsSettings settings;
 
     private System.Action closed;
 
@@ -187,35 +187,35 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
     }
 
     [Svelto.IoC.Inject]
-    internal PlayerStateEvents CellLayout
+    internal PlayerStateEvents PlayerState
     {
         get
         {
-            return cellLayout;
+            return playerState;
         }
 
         set
         {
-            cellLayout = value;
+            playerState = value;
         }
     }
 
     [Svelto.IoC.Inject]
-    internal TargetRegistry PlayerLayout
+    internal TargetRegistry Targets
     {
         get
         {
-            return playerLayout;
+            return targets;
         }
 
         set
         {
-            playerLayout = value;
+            targets = value;
         }
     }
 
     [Svelto.IoC.Inject]
-    internal das Settings
+    internal GameEventsSettings Settings
     {
         get
         {

@@ -7,7 +7,7 @@ internal sealed partial class GameEventsReporter
     /// The player's friend list: the names on it, joined with the same separator as the
     /// categories, go under the info key sized for them.
     /// </summary>
-    void eux(ConfigResponse response)
+    void OnFriendListReceived(ConfigResponse response)
     {
         List<string> names = new List<string>();
         foreach (Friend friend in response.friends)

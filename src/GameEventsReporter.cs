@@ -71,12 +71,12 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         FloatSignals.AddFloatListener(OnFloatValue);
         StatusSignals.AddUintListener(OnStatusValue);
         LongSignals.AddBalanceListener(OnLongValue);
-        Changes.aiar(OnChapterChanged);
+        Changes.AddRobotShownListener(OnRobotShown);
         CubeState.AddCountChangedListener(OnCubeCountChanged);
-        TextEvents.sgl(OnInitialCubesReady);
-        TextEvents.sgf(OnTextReceived);
-        TextEvents.sgq(OnTrackingStopped);
-        TextEvents.sgs(OnTrackingStarted);
+        TextEvents.AddGarageLoadedListener(OnInitialCubesReady);
+        TextEvents.AddRobotNameShownListener(OnRobotNameShown);
+        TextEvents.AddCountingStoppedListener(OnTrackingStopped);
+        TextEvents.AddCountingStartedListener(OnTrackingStarted);
         CreateGameEvents();
     }
 
@@ -90,12 +90,12 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         FloatSignals.RemoveFloatListener(OnFloatValue);
         StatusSignals.RemoveUintListener(OnStatusValue);
         LongSignals.RemoveBalanceListener(OnLongValue);
-        Changes.aias(OnChapterChanged);
+        Changes.RemoveRobotShownListener(OnRobotShown);
         CubeState.RemoveCountChangedListener(OnCubeCountChanged);
-        TextEvents.sgm(OnInitialCubesReady);
-        TextEvents.sgg(OnTextReceived);
-        TextEvents.sgr(OnTrackingStopped);
-        TextEvents.sgt(OnTrackingStarted);
+        TextEvents.RemoveGarageLoadedListener(OnInitialCubesReady);
+        TextEvents.RemoveRobotNameShownListener(OnRobotNameShown);
+        TextEvents.RemoveCountingStoppedListener(OnTrackingStopped);
+        TextEvents.RemoveCountingStartedListener(OnTrackingStarted);
         // The handle is not reset after closing, so a second call would close it again.
         if (_eventsHandle != IntPtr.Zero)
         {
@@ -176,7 +176,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         categoriesRequest.Execute();
 
         ConfigRequest configRequest = Router.Create<ConfigRequest>();
-        configRequest.SetAnswer(new ServiceAnswer<ConfigResponse>(eux,
+        configRequest.SetAnswer(new ServiceAnswer<ConfigResponse>(OnFriendListReceived,
             behaviour => RemoteLogger.LogErrorDetails(behaviour.errorTitle, behaviour.errorBody, null, null)));
         configRequest.Execute();
 
@@ -215,7 +215,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
     }
 
-    void OnTextReceived(string robotName)
+    void OnRobotNameShown(string robotName)
     {
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
         SetInfo(StringTable2.aaia(462370164), StringTable2.aaia(462368004), robotName);
@@ -251,7 +251,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
             }
         }
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);
-        TextEvents.sgm(OnInitialCubesReady);
+        TextEvents.RemoveGarageLoadedListener(OnInitialCubesReady);
     }
 
     void OnCubeCountChanged(CubeTypeID cubeId, uint count)
@@ -265,7 +265,7 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
         }
     }
 
-    void OnChapterChanged(uint robotId)
+    void OnRobotShown(uint robotId)
     {
         IServiceRequest request = ServiceRequests.Create<IChapterRequest, uint?>(robotId)
             .SetAnswer(new ServiceAnswer<PlayerStatsResponse>(OnPlayerStats, OnPlayerStatsFailed));
@@ -370,11 +370,11 @@ internal sealed partial class GameEventsReporter : IWaitForFrameworkDestruction,
     void OnPlayerStats(PlayerStatsResponse stats)
     {
         // Kept in a field and also written under the stats key.
-        _statValue = stats.adjp;
+        _statValue = stats.CubeCount;
         OwGameEventsDllWrapper.owgame_events_begin_info_transaction(_eventsHandle);
-        string movement = StringUtil.EnumListToString<MovementCategory>(StringTable2.aaia(462409910), stats.adjq);
+        string movement = StringUtil.EnumListToString<MovementCategory>(StringTable2.aaia(462409910), stats.MovementCategories);
         SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462368050), movement);
-        string items = StringUtil.EnumListToString<ItemCategory>(StringTable2.aaia(462409910), stats.adjs.GetItemCategories());
+        string items = StringUtil.EnumListToString<ItemCategory>(StringTable2.aaia(462409910), stats.Weapons.GetItemCategories());
         SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462368094), items);
         SetInfo(StringTable2.aaia(462367891), StringTable2.aaia(462368122), _statValue.ToString());
         OwGameEventsDllWrapper.owgame_events_commit_info_transaction(_eventsHandle);

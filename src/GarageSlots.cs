@@ -113,52 +113,52 @@ internal sealed class GarageSlots : TextEventSource, SlotRegistry, ChangeEventSo
 		selected = Math.Min(selected, Math.Max(slots.Count - 1, 0));
 	}
 
-	public void sgl(Action listener)
+	public void AddGarageLoadedListener(Action listener)
 	{
 		onLoaded += listener;
 	}
 
-	public void sgm(Action listener)
+	public void RemoveGarageLoadedListener(Action listener)
 	{
 		onLoaded -= listener;
 	}
 
-	public void sgf(Action<string> listener)
+	public void AddRobotNameShownListener(Action<string> listener)
 	{
 		onRobotNameShown += listener;
 	}
 
-	public void sgg(Action<string> listener)
+	public void RemoveRobotNameShownListener(Action<string> listener)
 	{
 		onRobotNameShown -= listener;
 	}
 
-	public void sgq(Action listener)
+	public void AddCountingStoppedListener(Action listener)
 	{
 		onCountingStopped += listener;
 	}
 
-	public void sgr(Action listener)
+	public void RemoveCountingStoppedListener(Action listener)
 	{
 		onCountingStopped -= listener;
 	}
 
-	public void sgs(Action listener)
+	public void AddCountingStartedListener(Action listener)
 	{
 		onCountingStarted += listener;
 	}
 
-	public void sgt(Action listener)
+	public void RemoveCountingStartedListener(Action listener)
 	{
 		onCountingStarted -= listener;
 	}
 
-	public void aiar(Action<uint> listener)
+	public void AddRobotShownListener(Action<uint> listener)
 	{
 		onRobotShown += listener;
 	}
 
-	public void aias(Action<uint> listener)
+	public void RemoveRobotShownListener(Action<uint> listener)
 	{
 		onRobotShown -= listener;
 	}

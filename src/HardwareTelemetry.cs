@@ -14,12 +14,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	void IDependencyInjectable.OnDependenciesInjected()
 	{
 		// When the check fails, no listener is added.
-		this.IsEnabled = acl.nbf(StringTable2.aaia(462386019));
+		this.IsEnabled = FeatureSwitches.IsEnabled(StringTable2.aaia(462386019));
 		if (!this.IsEnabled)
 		{
 			return;
 		}
-		this.EventSource.AddConnectedListener(new Action(this.OnSessionConnected));
+		this.EventSource.AddConnectedListener(new Action(this.OnSessionClosed));
 	}
 
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -247,7 +247,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 
 	protected virtual void RegisterCallbacks()
 	{
-		this.Damage.ufv(new Action<int, int, int, TargetType>(this.OnDamageDealt));
+		this.Damage.RegisterDamageDealtListener(new Action<int, int, int, TargetType>(this.OnDamageDealt));
 		this.Notifier.SubscribeSecondary(new Action<int, int, FasterList<ChunkDamageInfo>, TargetType>(this.OnCubesDestroyed));
 		// The same accumulation as OnEntityChanged, but keyed by the given attacker and done only
 		// when attackerId is the player.
@@ -272,10 +272,10 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.Hits.AddEntityAddedCallback(new Action<int, FasterList<ChunkDamageInfo>, bool>(this.OnEntityChanged));
 		this.Hits.AddRefreshCallback(new Action(this.OnRefreshed));
 		this.Removals.AddSessionCreatedListener(new Action<DestroyedEntity>(this.OnEntityDestroyed));
-		this.PlayerState.nfy(new Action<bool>(this.OnPlayerStateChanged));
+		this.PlayerState.AddStateChangedListener(new Action<bool>(this.OnPlayerStateChanged));
 		this.Shots.__n01f67f3e153cba9e8c740acd(new Action<int, int>(this.OnUnitAction));
-		this.Shields.izw(new Action<int>(this.OnShieldEventFirst));
-		this.Shields.izy(new Action<int>(this.OnShieldEventSecond));
+		this.Shields.AddFirstEventListener(new Action<int>(this.OnShieldEventFirst));
+		this.Shields.AddSecondEventListener(new Action<int>(this.OnShieldEventSecond));
 	}
 
 	private void OnCubesDestroyed(int attackerId, int targetId, FasterList<ChunkDamageInfo> chunks, TargetType targetType)
@@ -291,7 +291,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		}
 		// The threatened mark is dropped once the target's value is back above 0.25, so a later
 		// drop below that can announce low health again.
-		if (this.ThreatenedTargets.Contains(targetId) && this.Damage.ugu(TargetType.Player, targetId) > 0.25f)
+		if (this.ThreatenedTargets.Contains(targetId) && this.Damage.GetHealthFraction(TargetType.Player, targetId) > 0.25f)
 		{
 			this.ThreatenedTargets.Remove(targetId);
 		}
@@ -555,12 +555,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	protected virtual void UnregisterCallbacks()
 	{
-		this.Damage.ufw(new Action<int, int, int, TargetType>(this.OnDamageDealt));
+		this.Damage.UnregisterDamageDealtListener(new Action<int, int, int, TargetType>(this.OnDamageDealt));
 		this.Removals.RemoveSessionCreatedListener(new Action<DestroyedEntity>(this.OnEntityDestroyed));
-		this.PlayerState.nfz(new Action<bool>(this.OnPlayerStateChanged));
+		this.PlayerState.RemoveStateChangedListener(new Action<bool>(this.OnPlayerStateChanged));
 		this.Shots.__n10f20e0def002a6ceb1a5263(new Action<int, int>(this.OnUnitAction));
-		this.Shields.izx(new Action<int>(this.OnShieldEventFirst));
-		this.Shields.izz(new Action<int>(this.OnShieldEventSecond));
+		this.Shields.RemoveFirstEventListener(new Action<int>(this.OnShieldEventFirst));
+		this.Shields.RemoveSecondEventListener(new Action<int>(this.OnShieldEventSecond));
 		this.Notifier.UnsubscribeSecondary(new Action<int, int, FasterList<ChunkDamageInfo>, TargetType>(this.OnCubesDestroyed));
 		this.Hits.RemoveEntityAddedCallback(new Action<int, FasterList<ChunkDamageInfo>, bool>(this.OnEntityChanged));
 		this.Hits.RemoveRefreshCallback(new Action(this.OnRefreshed));
@@ -748,11 +748,11 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	protected void UpdateTargets(float deltaTime)
 	{
-		this.ScanTimer += deltaTime;
-		this.UpdateTimer += deltaTime;
+		this.AllyBaseEventTimer += deltaTime;
+		this.EnemyBaseEventTimer += deltaTime;
 		List<int> playerIds = this.Targets.GetIds(TargetType.Player);
 		int team = this.Targets.GetTeamId(TargetType.Player, this.Targets.GetLocalPlayerId());
-		ReadOnlyCollection<int> teamMembers = this.Targets.nod(TargetType.Player, team);
+		ReadOnlyCollection<int> teamMembers = this.Targets.GetTeamMemberIds(TargetType.Player, team);
 		// Each valid member of the player's team that has a rigidbody is paired with every other
 		// valid player-type entity that has one. Entities without a rigidbody are skipped.
 		for (int i = teamMembers.Count - 1; i >= 0; i--)
@@ -982,7 +982,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	protected void ApplyDamage(int attackerId, int targetId, int damage, bool attackerIsPlayer, bool targetIsPlayer)
 	{
-		float healthFraction = this.Damage.ugu(TargetType.Player, targetId);
+		float healthFraction = this.Damage.GetHealthFraction(TargetType.Player, targetId);
 		if (targetIsPlayer)
 		{
 			// The low-health event fires once for each target. ThreatenedTargets suppresses
@@ -1199,12 +1199,12 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.PendingDamage.Remove(entity.Id);
 	}
 
-	private void OnSessionConnected()
+	private void OnSessionClosed()
 	{
 		// This handler also removes its own listener, so it runs at most once for each
 		// registration.
 		this.IsActive = false;
-		this.EventSource.RemoveConnectedListener(new Action(this.OnSessionConnected));
+		this.EventSource.RemoveConnectedListener(new Action(this.OnSessionClosed));
 	}
 
 	private static List<int> ExpiredTimers = new List<int>();
@@ -1218,13 +1218,13 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	protected internal static StringBuilder EventPayload = new StringBuilder();
 
-	protected int ShotCount;
+	protected int AllyBaseHealth;
 
-	protected int HitCount;
+	protected int EnemyBaseHealth;
 
-	protected int KillCount;
+	protected int AllyBaseHalfHealth;
 
-	protected int MissCount;
+	protected int EnemyBaseHalfHealth;
 
 	protected HashSet<int> WatchedTargets = new HashSet<int>();
 
@@ -1248,9 +1248,9 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 	/// </summary>
 	protected internal bool IsActive = true;
 
-	protected float ScanTimer = 5f;
+	protected float AllyBaseEventTimer = 5f;
 
-	protected float UpdateTimer = 5f;
+	protected float EnemyBaseEventTimer = 5f;
 
 	protected bool IsEnabled;
 

@@ -8,12 +8,12 @@ internal sealed class PlayerStateEvents
 {
 	Action<bool> onStateChanged = delegate { };
 
-	public void nfy(Action<bool> listener)
+	public void AddStateChangedListener(Action<bool> listener)
 	{
 		onStateChanged += listener;
 	}
 
-	public void nfz(Action<bool> listener)
+	public void RemoveStateChangedListener(Action<bool> listener)
 	{
 		onStateChanged -= listener;
 	}

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A robot's statistics as a service answers them: its cube count (adjp), the kinds of movement
-/// part it moves by (adjq) and the weapons it carries (adjs).
+/// A robot's statistics as a service answers them: its cube count (CubeCount), the kinds of movement
+/// part it moves by (MovementCategories) and the weapons it carries (Weapons).
 /// </summary>
 internal class PlayerStatsResponse
 {
-	public uint adjp;
-	public List<MovementCategory> adjq;
-	public WeaponLoadout adjs;
+	public uint CubeCount;
+	public List<MovementCategory> MovementCategories;
+	public WeaponLoadout Weapons;
 }

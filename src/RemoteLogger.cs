@@ -36,7 +36,7 @@ internal static class RemoteLogger
             string address;
             // Port stays 0 unless the configured address passes the check below and is split.
             int port = 0;
-            ConfigStore.iya<string>(StringTable2.aaia(462404590), out address);
+            ConfigStore.TryGet<string>(StringTable2.aaia(462404590), out address);
             if (address.Contains(StringTable2.aaia(462399259)))
             {
                 // Expects "host:port"; only the first two parts are used, and a non-numeric port

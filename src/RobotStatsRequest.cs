@@ -47,6 +47,6 @@ internal sealed class RobotStatsRequest : LobbyServiceRequest<PlayerStatsRespons
 		List<ItemCategory> weapons = new List<ItemCategory>();
 		foreach (string name in (string[])response.Parameters[3])
 			weapons.Add((ItemCategory)Enum.Parse(typeof(ItemCategory), name));
-		return new PlayerStatsResponse { adjp = (uint)response.Parameters[1], adjq = movement, adjs = new WeaponLoadout(weapons) };
+		return new PlayerStatsResponse { CubeCount = (uint)response.Parameters[1], MovementCategories = movement, Weapons = new WeaponLoadout(weapons) };
 	}
 }

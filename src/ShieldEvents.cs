@@ -8,22 +8,22 @@ internal sealed class ShieldEvents
 	Action<int> onFirst = delegate { };
 	Action<int> onSecond = delegate { };
 
-	public void izw(Action<int> listener)
+	public void AddFirstEventListener(Action<int> listener)
 	{
 		onFirst += listener;
 	}
 
-	public void izx(Action<int> listener)
+	public void RemoveFirstEventListener(Action<int> listener)
 	{
 		onFirst -= listener;
 	}
 
-	public void izy(Action<int> listener)
+	public void AddSecondEventListener(Action<int> listener)
 	{
 		onSecond += listener;
 	}
 
-	public void izz(Action<int> listener)
+	public void RemoveSecondEventListener(Action<int> listener)
 	{
 		onSecond -= listener;
 	}

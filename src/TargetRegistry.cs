@@ -15,7 +15,7 @@ internal interface TargetRegistry
 	/// <summary>
 	/// The targets of the type on the team.
 	/// </summary>
-	ReadOnlyCollection<int> nod(TargetType targetType, int teamId);
+	ReadOnlyCollection<int> GetTeamMemberIds(TargetType targetType, int teamId);
 	/// <summary>
 	/// Whether the local player has joined.
 	/// </summary>

@@ -43,8 +43,8 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
         {
             if (Targets.IsAlly(targetType, targetId))
             {
-                ShotCount += damage;
-                if (ShotCount < KillCount && ScanTimer >= 5f)
+                AllyBaseHealth += damage;
+                if (AllyBaseHealth < AllyBaseHalfHealth && AllyBaseEventTimer >= 5f)
                 {
                     TriggerEvent(StringTable2.Decode(462368714), new string[]
                     {
@@ -55,13 +55,13 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
                     });
                     // Restarting the timer keeps this event to at most one per 5 seconds.
                     // OnBaseHit uses the same timer for ally hits.
-                    ScanTimer = 0f;
+                    AllyBaseEventTimer = 0f;
                 }
             }
             else
             {
-                HitCount += damage;
-                if (HitCount < MissCount && UpdateTimer >= 5f)
+                EnemyBaseHealth += damage;
+                if (EnemyBaseHealth < EnemyBaseHalfHealth && EnemyBaseEventTimer >= 5f)
                 {
                     TriggerEvent(StringTable2.Decode(462368751), new string[]
                     {
@@ -70,7 +70,7 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
                         Stats.GetElapsedTime().ToString(),
                         StringTable2.Decode(462367481)
                     });
-                    UpdateTimer = 0f;
+                    EnemyBaseEventTimer = 0f;
                 }
             }
         }
@@ -82,15 +82,15 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
         {
             if (Targets.IsAlly(targetEvent.targetType, targetEvent.targetId))
             {
-                ShotCount = health;
+                AllyBaseHealth = health;
                 // The threshold is half of the starting health. For example, 1000 health gives
                 // 500.
-                KillCount = health / 2;
+                AllyBaseHalfHealth = health / 2;
             }
             else
             {
-                HitCount = health;
-                MissCount = health / 2;
+                EnemyBaseHealth = health;
+                EnemyBaseHalfHealth = health / 2;
             }
         }
     }
@@ -114,15 +114,15 @@ sealed class TeamBaseEventReporter : HardwareTelemetry
     {
         // The ally and enemy checks each have their own timer, so a hit on one side never blocks
         // an event for the other.
-        if (Targets.IsAlly(TargetType.TeamBase, targetId) && ScanTimer >= 5f)
+        if (Targets.IsAlly(TargetType.TeamBase, targetId) && AllyBaseEventTimer >= 5f)
         {
             TriggerEvent(StringTable2.Decode(462368574), BuildShooterData(shooterId));
-            ScanTimer = 0f;
+            AllyBaseEventTimer = 0f;
         }
-        else if (!Targets.IsAlly(TargetType.TeamBase, targetId) && UpdateTimer >= 5f)
+        else if (!Targets.IsAlly(TargetType.TeamBase, targetId) && EnemyBaseEventTimer >= 5f)
         {
             TriggerEvent(StringTable2.Decode(462368579), BuildShooterData(shooterId));
-            UpdateTimer = 0f;
+            EnemyBaseEventTimer = 0f;
         }
     }
 

@@ -23,19 +23,19 @@ internal interface TextEventSource
 
 	void RemoveRobot(uint robotId);
 
-	void sgl(Action listener);
+	void AddGarageLoadedListener(Action listener);
 
-	void sgm(Action listener);
+	void RemoveGarageLoadedListener(Action listener);
 
-	void sgf(Action<string> listener);
+	void AddRobotNameShownListener(Action<string> listener);
 
-	void sgg(Action<string> listener);
+	void RemoveRobotNameShownListener(Action<string> listener);
 
-	void sgq(Action listener);
+	void AddCountingStoppedListener(Action listener);
 
-	void sgr(Action listener);
+	void RemoveCountingStoppedListener(Action listener);
 
-	void sgs(Action listener);
+	void AddCountingStartedListener(Action listener);
 
-	void sgt(Action listener);
+	void RemoveCountingStartedListener(Action listener);
 }

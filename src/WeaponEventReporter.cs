@@ -16,7 +16,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
     }
 
     [Inject]
-    internal IEventDispatcher EventSource2
+    internal IEventDispatcher EventDispatcher
     {
         get
         {
@@ -36,7 +36,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
     {
         base.RegisterCallbacks();
         this.Context.AddAction(new Action(this.OnToonDespawned));
-        this.EventSource2.CubeOpened += new Action<int>(this.OnLootCubeObtained);
+        this.EventDispatcher.CubeOpened += new Action<int>(this.OnLootCubeObtained);
     }
 
     protected override void UnregisterCallbacks()
@@ -45,7 +45,7 @@ internal sealed class WeaponEventReporter : HardwareTelemetry
         // Removing with a new delegate still works because delegates to the same method and target
         // compare equal.
         this.Context.RemoveAction(new Action(this.OnToonDespawned));
-        this.EventSource2.CubeOpened -= new Action<int>(this.OnLootCubeObtained);
+        this.EventDispatcher.CubeOpened -= new Action<int>(this.OnLootCubeObtained);
     }
 
     private void OnLootCubeObtained(int challengerID)

@@ -15,7 +15,7 @@ namespace Authentication
 			if (instance == null)
 			{
 				string username;
-				ConfigStore.iya<string>("username", out username);
+				ConfigStore.TryGet<string>("username", out username);
 				instance = new User { Username = username };
 			}
 			return instance;

@@ -1,6 +1,6 @@
 /// <summary>
 /// Settings handed to the game-events connector; it reads none of them.
 /// </summary>
-internal sealed class das
+internal sealed class GameEventsSettings
 {
 }

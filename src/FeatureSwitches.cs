@@ -4,9 +4,9 @@ using UnityEngine;
 /// Feature switches: a feature is on unless the player's settings switch it off, with 0 under its
 /// name.
 /// </summary>
-internal static class acl
+internal static class FeatureSwitches
 {
-	public static bool nbf(string feature)
+	public static bool IsEnabled(string feature)
 	{
 		return PlayerPrefs.GetInt(feature, 1) != 0;
 	}
