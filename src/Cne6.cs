@@ -195,7 +195,7 @@ internal sealed class WeaponSlot
 		// current state.
 		if (isActive)
 		{
-			handler.Switch.__n949415ceaf1d6a72a6c2cf71(true);
+			handler.Switch.SetActive(true);
 		}
 	}
 
@@ -205,7 +205,7 @@ internal sealed class WeaponSlot
 		for (int num = Handlers.Count - 1; num >= 0; num--)
 		{
 			WeaponHandler handler = Handlers[num];
-			handler.Switch.__n949415ceaf1d6a72a6c2cf71(enabled);
+			handler.Switch.SetActive(enabled);
 		}
 	}
 

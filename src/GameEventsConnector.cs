@@ -99,18 +99,18 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
     public static readonly uint robotTimeKeySize = 30u;
 
     /// <summary>
-    /// Despite the names, these add and remove handlers for the session-closed notification.
+    /// These add and remove handlers for the session-closed notification.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     [System.Runtime.CompilerServices.SpecialName]
-    public void AddConnectedListener(System.Action listener)
+    public void AddClosedListener(System.Action listener)
     {
         closed += listener;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     [System.Runtime.CompilerServices.SpecialName]
-    public void RemoveConnectedListener(System.Action listener)
+    public void RemoveClosedListener(System.Action listener)
     {
         closed -= listener;
     }
@@ -393,34 +393,34 @@ internal class GameEventsConnector : Svelto.Context.IWaitForFrameworkDestruction
     }
 
     /// <summary>
-    /// This and the next four getters return the computed sizes, not peer ids.
+    /// This and the next four getters return the computed sizes.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public uint GetFirstPeerId()
+    public uint GetMaxPlayerNameLength()
     {
         return maxPlayerNameLength;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public uint GetSecondPeerId()
+    public uint GetNameDataSize()
     {
         return nameDataSize;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public uint GetThirdPeerId()
+    public uint GetRobotNameDataSize()
     {
         return robotNameDataSize;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public uint GetFourthPeerId()
+    public uint GetTimeNameDataSize()
     {
         return timeNameDataSize;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public uint GetFifthPeerId()
+    public uint GetTimeDataSize()
     {
         return timeDataSize;
     }

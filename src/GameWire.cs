@@ -470,11 +470,11 @@ internal interface IFloatHolder
 }
 
 /// <summary>
-/// The three peer ids are uints. Their default of zero is indistinguishable from a real id of zero.
+/// The three numbers are uints. Their default of zero is indistinguishable from a real zero.
 /// </summary>
 internal struct ConnectionFlags
 {
-    public bool IsConnected;
+    public bool HasLevelUp;
     public uint Level;
     public uint UnlockedCpu;
     public uint PreviousLevel;
@@ -952,18 +952,18 @@ internal interface IDampingSettings
 
 internal interface INetworkSession
 {
-    void AddConnectedListener(System.Action p0);
-    void RemoveConnectedListener(System.Action p0);
+    void AddClosedListener(System.Action p0);
+    void RemoveClosedListener(System.Action p0);
     /// <summary>
     /// Returns a native handle. IntPtr.Zero is how a handle is usually reported as absent, so
     /// compare against it before use.
     /// </summary>
     System.IntPtr GetSessionHandle();
-    uint GetFirstPeerId();
-    uint GetSecondPeerId();
-    uint GetThirdPeerId();
-    uint GetFourthPeerId();
-    uint GetFifthPeerId();
+    uint GetMaxPlayerNameLength();
+    uint GetNameDataSize();
+    uint GetRobotNameDataSize();
+    uint GetTimeNameDataSize();
+    uint GetTimeDataSize();
     string[] GetPlayerNames();
     void AddPlayerDataListener(System.Action<Svelto.DataStructures.ReadOnlyDictionary<string, PlayerDataDependency>> p0);
 }

@@ -20,7 +20,7 @@ internal sealed class GetCPULevelUpDetails : WebServiceRequest<ConnectionFlags>
 	{
 		return new ConnectionFlags
 		{
-			IsConnected = (bool)response.Parameters[1],
+			HasLevelUp = (bool)response.Parameters[1],
 			Level = Convert.ToUInt32(response.Parameters[2]),
 			UnlockedCpu = Convert.ToUInt32(response.Parameters[3]),
 			PreviousLevel = Convert.ToUInt32(response.Parameters[4])

@@ -19,7 +19,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		{
 			return;
 		}
-		this.EventSource.AddConnectedListener(new Action(this.OnSessionClosed));
+		this.EventSource.AddClosedListener(new Action(this.OnSessionClosed));
 	}
 
 	void IWaitForFrameworkDestruction.OnFrameworkDestroyed()
@@ -273,7 +273,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.Hits.AddRefreshCallback(new Action(this.OnRefreshed));
 		this.Removals.AddSessionCreatedListener(new Action<DestroyedEntity>(this.OnEntityDestroyed));
 		this.PlayerState.AddStateChangedListener(new Action<bool>(this.OnPlayerStateChanged));
-		this.Shots.__n01f67f3e153cba9e8c740acd(new Action<int, int>(this.OnUnitAction));
+		this.Shots.AddActionListener(new Action<int, int>(this.OnUnitAction));
 		this.Shields.AddFirstEventListener(new Action<int>(this.OnShieldEventFirst));
 		this.Shields.AddSecondEventListener(new Action<int>(this.OnShieldEventSecond));
 	}
@@ -558,7 +558,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		this.Damage.UnregisterDamageDealtListener(new Action<int, int, int, TargetType>(this.OnDamageDealt));
 		this.Removals.RemoveSessionCreatedListener(new Action<DestroyedEntity>(this.OnEntityDestroyed));
 		this.PlayerState.RemoveStateChangedListener(new Action<bool>(this.OnPlayerStateChanged));
-		this.Shots.__n10f20e0def002a6ceb1a5263(new Action<int, int>(this.OnUnitAction));
+		this.Shots.RemoveActionListener(new Action<int, int>(this.OnUnitAction));
 		this.Shields.RemoveFirstEventListener(new Action<int>(this.OnShieldEventFirst));
 		this.Shields.RemoveSecondEventListener(new Action<int>(this.OnShieldEventSecond));
 		this.Notifier.UnsubscribeSecondary(new Action<int, int, FasterList<ChunkDamageInfo>, TargetType>(this.OnCubesDestroyed));
@@ -1204,7 +1204,7 @@ internal class HardwareTelemetry : IDependencyInjectable, IWaitForFrameworkDestr
 		// This handler also removes its own listener, so it runs at most once for each
 		// registration.
 		this.IsActive = false;
-		this.EventSource.RemoveConnectedListener(new Action(this.OnSessionClosed));
+		this.EventSource.RemoveClosedListener(new Action(this.OnSessionClosed));
 	}
 
 	private static List<int> ExpiredTimers = new List<int>();

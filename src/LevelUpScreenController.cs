@@ -192,12 +192,12 @@ internal sealed class LevelUpScreenController :
     }
 
     /// <summary>
-    /// The widget must be bound before this is called when the data is connected, because the level
+    /// The widget must be bound before this is called when a level-up is reported, because the level
     /// number is set on it directly.
     /// </summary>
     public bool TryShowLevelUp()
     {
-        if (this.levelUpData.IsConnected)
+        if (this.levelUpData.HasLevelUp)
         {
             this.levelUpWidget.SetLevelNumber(this.levelUpData.Level);
             this.Navigator.ShowScreen(GuiScreens.LevelUpScreen);
@@ -219,7 +219,7 @@ internal sealed class LevelUpScreenController :
             (ConnectionFlags response) =>
             {
                 this.levelUpData = response;
-                if (this.levelUpData.IsConnected)
+                if (this.levelUpData.HasLevelUp)
                 {
                     CPULevelUpDataModel model = new CPULevelUpDataModel(this.levelUpData.Level, this.levelUpData.PreviousLevel);
                     this.ContainerBuilder.Build<ShowLevelUpCommand>().Inject(ref model).Execute();

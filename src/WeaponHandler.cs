@@ -11,5 +11,5 @@ internal sealed class WeaponHandler
 /// </summary>
 internal interface IWeaponSwitch
 {
-	void __n949415ceaf1d6a72a6c2cf71(bool active);
+	void SetActive(bool active);
 }

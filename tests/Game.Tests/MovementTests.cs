@@ -436,7 +436,7 @@ namespace Game.Tests
 		{
 			BattleStart battle = new BattleStart();
 			int[] heard = null;
-			battle.Get<CubeActionService>().__n01f67f3e153cba9e8c740acd((first, second) => heard = new[] { first, second });
+			battle.Get<CubeActionService>().AddActionListener((first, second) => heard = new[] { first, second });
 			battle.Get<CommandFactory>().Build<PlayerActionCommand>().Inject(new PlayerAction(4, 7)).Execute();
 
 			Assert.Equal(new[] { 4, 7 }, heard);

@@ -148,7 +148,7 @@ namespace Simulation.Hardware.Weapons
 		/// <summary>
 		/// Switching the weapon on or off turns its aiming rail on or off.
 		/// </summary>
-		public void __n949415ceaf1d6a72a6c2cf71(bool active)
+		public void SetActive(bool active)
 		{
 			int id = gameObject.GetInstanceID();
 			if (active)
