@@ -127,23 +127,23 @@ internal abstract class ContextBase : IContextRoot
 
 internal sealed class PlayerNode : Svelto.ECS.NodeWithID
 {
-	public CombatState Movement;
+	public CombatState Combat;
 
-	public EntityGroup Input;
+	public EntityGroup Group;
 
-	public AmmoState Weapon;
+	public AmmoState Ammo;
 
-	public AudioPlayer Physics;
+	public AudioPlayer Audio;
 
-	public IPrefabPairProvider Audio;
+	public IPrefabPairProvider Prefabs;
 
-	public PhysicsBody Animation;
+	public PhysicsBody Body;
 
 	public EffectsPlayer Effects;
 
 	public DamageReceiver Damage;
 
-	public IPrefabNameProvider Team;
+	public IPrefabNameProvider PrefabName;
 }
 
 /// <summary>
@@ -735,7 +735,7 @@ internal sealed class EntityChangeNotifier : IDependencyInjectable
 		processedTransforms.Remove(request.ownerInfo.Machine.transform);
 	}
 
-	private void NotifyDestroyed(int targetId, int shooterId, bool isGroup, Simulation.Hardware.Weapons.TargetType targetType)
+	private void NotifyDestroyed(int targetId, int shooterId, bool targetIsLocalPlayer, Simulation.Hardware.Weapons.TargetType targetType)
 	{
 		// Removal listeners run before relocation listeners. The shooter id is passed as the
 		// second relocation argument.

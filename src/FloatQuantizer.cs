@@ -32,7 +32,7 @@ internal static class FloatQuantizer
 	/// <summary>
 	/// Three packed components.
 	/// </summary>
-	internal struct aaq
+	internal struct PackedVector
 	{
 		public short X;
 		public short Y;
@@ -42,7 +42,7 @@ internal static class FloatQuantizer
 	/// <summary>
 	/// The packed x, y and z of a rotation.
 	/// </summary>
-	internal struct aar
+	internal struct PackedRotation
 	{
 		public short X;
 		public short Y;
@@ -82,23 +82,23 @@ internal static class FloatQuantizer
 		return value / Scale(range);
 	}
 
-	public static aaq CompressVector(Vector3 value, QuantizationRange range)
+	public static PackedVector CompressVector(Vector3 value, QuantizationRange range)
 	{
-		return new aaq { X = Compress(value.x, range), Y = Compress(value.y, range), Z = Compress(value.z, range) };
+		return new PackedVector { X = Compress(value.x, range), Y = Compress(value.y, range), Z = Compress(value.z, range) };
 	}
 
-	public static Vector3 DecompressVector(aaq value, QuantizationRange range)
+	public static Vector3 DecompressVector(PackedVector value, QuantizationRange range)
 	{
 		return new Vector3(Decompress(value.X, range), Decompress(value.Y, range), Decompress(value.Z, range));
 	}
 
-	public static aar CompressRotation(Quaternion value, QuantizationRange range)
+	public static PackedRotation CompressRotation(Quaternion value, QuantizationRange range)
 	{
 		float sign = value.w < 0f ? -1f : 1f;
-		return new aar { X = Compress(value.x * sign, range), Y = Compress(value.y * sign, range), Z = Compress(value.z * sign, range) };
+		return new PackedRotation { X = Compress(value.x * sign, range), Y = Compress(value.y * sign, range), Z = Compress(value.z * sign, range) };
 	}
 
-	public static Quaternion DecompressRotation(aar value, QuantizationRange range)
+	public static Quaternion DecompressRotation(PackedRotation value, QuantizationRange range)
 	{
 		float x = Decompress(value.X, range);
 		float y = Decompress(value.Y, range);

@@ -432,7 +432,7 @@ internal interface IVector3Pair
 
 internal interface ICommandSender
 {
-    void SendCommand(all p0);
+    void SendCommand(CommandData p0);
 }
 
 internal interface IIntPairSettable
@@ -454,7 +454,7 @@ internal interface IShieldState
 
 internal struct PlayerSlotPair
 {
-    public EServiceOpResponseCodes International;
+    public EServiceOpResponseCodes ResultCode;
     public ReadyStates.ReadyState OnlineStatus;
 }
 

@@ -10,10 +10,6 @@ internal static class ItemUtility
 	}
 
 	/// <summary>
-	/// The magazine of the item's row in the weapon table the lobby sent; throws when the table
-	/// has no such row.
-	/// </summary>
-	/// <summary>
 	/// Splits an item key back into its category and size.
 	/// </summary>
 	public static void DecodeItemTypeId(int itemTypeId, out int category, out int size)
@@ -22,6 +18,10 @@ internal static class ItemUtility
 		size = itemTypeId % 100;
 	}
 
+	/// <summary>
+	/// The magazine of the item's row in the weapon table the lobby sent; throws when the table
+	/// has no such row.
+	/// </summary>
 	public static void GetMagazineSize(int itemId, out int magazine)
 	{
 		magazine = (int)PhotonSessionState.WeaponStats[itemId].magSize;

@@ -19,13 +19,13 @@ using Svelto.IoC;
         /// Adding and removing listeners lock on this instance.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public void AddCloseListener(System.Action listener)
+        public void AddActivatedListener(System.Action listener)
         {
             OnComponentActivated += listener;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
-        public void RemoveCloseListener(System.Action listener)
+        public void RemoveActivatedListener(System.Action listener)
         {
             OnComponentActivated -= listener;
         }

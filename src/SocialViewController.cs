@@ -98,7 +98,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		// below.
 		socialSubscriptions.Subscribe<ClanStateSignal, string, PlayerSlotPair>(delegate (string username, PlayerSlotPair status)
 		{
-			if (status.International == EServiceOpResponseCodes.ServiceOpCallResultOK && status.OnlineStatus == ReadyStates.ReadyState.Ready)
+			if (status.ResultCode == EServiceOpResponseCodes.ServiceOpCallResultOK && status.OnlineStatus == ReadyStates.ReadyState.Ready)
 			{
 				var message = StringTableBase<StringTable>.Instance.GetString("UserIsOnlineOnlyEnabledInviteLobby").Replace("{USERNAME}", username);
 				CommandFactoryProvider.Build<ToastPopup>().SetMessage(message).Execute();
@@ -331,7 +331,7 @@ internal sealed class SocialViewController : IWaitForFrameworkDestruction, IWait
 		// Reacts only to the local user's own status going OK and Ready, which clears the invite
 		// indicator.
 		if (username.Equals(User.Instance().Username, StringComparison.InvariantCultureIgnoreCase)
-			&& status.International == EServiceOpResponseCodes.ServiceOpCallResultOK
+			&& status.ResultCode == EServiceOpResponseCodes.ServiceOpCallResultOK
 			&& status.OnlineStatus == ReadyStates.ReadyState.Ready)
 		{
 			socialGUIMessageChain.DeepBroadcast<SocialReceivedPartyInviteMessage>(new SocialReceivedPartyInviteMessage(false));

@@ -50,12 +50,12 @@ internal sealed class SpawnPlacementMessage : BinarySerializable
 
 				// Position packs into three 16-bit values and rotation into three more, using
 				// ranges that apply only to spawning.
-				FloatQuantizer.aaq position = FloatQuantizer.CompressVector(Position, FloatQuantizer.QuantizationRange.SpawnPosition);
+				FloatQuantizer.PackedVector position = FloatQuantizer.CompressVector(Position, FloatQuantizer.QuantizationRange.SpawnPosition);
 				writer.Write(position.X);
 				writer.Write(position.Y);
 				writer.Write(position.Z);
 
-				FloatQuantizer.aar rotation = FloatQuantizer.CompressRotation(Rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
+				FloatQuantizer.PackedRotation rotation = FloatQuantizer.CompressRotation(Rotation, FloatQuantizer.QuantizationRange.SpawnRotation);
 				writer.Write(rotation.X);
 				writer.Write(rotation.Y);
 				writer.Write(rotation.Z);
@@ -76,13 +76,13 @@ internal sealed class SpawnPlacementMessage : BinarySerializable
 				PlayerName = reader.ReadString();
 				Score = reader.ReadInt32();
 
-				FloatQuantizer.aaq position = new FloatQuantizer.aaq();
+				FloatQuantizer.PackedVector position = new FloatQuantizer.PackedVector();
 				position.X = reader.ReadInt16();
 				position.Y = reader.ReadInt16();
 				position.Z = reader.ReadInt16();
 				Position = FloatQuantizer.DecompressVector(position, FloatQuantizer.QuantizationRange.SpawnPosition);
 
-				FloatQuantizer.aar rotation = new FloatQuantizer.aar();
+				FloatQuantizer.PackedRotation rotation = new FloatQuantizer.PackedRotation();
 				rotation.X = reader.ReadInt16();
 				rotation.Y = reader.ReadInt16();
 				rotation.Z = reader.ReadInt16();

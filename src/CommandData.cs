@@ -1,6 +1,6 @@
 /// <summary>
 /// A command a sender sends.
 /// </summary>
-internal struct all
+internal struct CommandData
 {
 }
