@@ -1,4 +1,4 @@
-// Namespaces of the game that scripts import before any type of theirs is in the build.
+// Namespaces that scripts import but that hold no type of this build.
 namespace Client.UI
 {
 }
